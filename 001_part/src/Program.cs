@@ -1,0 +1,641 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+
+public sealed class AppListForm : Form
+{
+    public static string ThemePath;
+    public static KeyValueStore CatalogFile;
+    public static KeyValueStore ConfigFile;
+    public static SettingsStore Theme = null;
+    public static bool HasLocale = false;
+    public static Localizer Translator = null;
+    public static LicenseInfo.EditionLevel Edition;
+    public static IconCache Icons;
+    private IContainer components;
+    private BorderedPanel btncont;
+    private ImageList imageListBuilt;
+    private Button buttonOK;
+    private AppListView listView1;
+    private BorderedPanel panelBox;
+    private Label labelProductName;
+    private Label labelVersion;
+    private BorderedPanel title;
+    private Label labelDesc;
+    private Label l1;
+    public readonly string Identifier = Strs.rennenoKHA;
+    public static int IconSize = 32;
+    public static readonly int BaseSize = 48;
+
+    [STAThread]
+    private static void Main()
+    {
+        // The window is shown only when StartupGuard.Check64Bit returns true. Otherwise the
+        // process exits with no UI.
+        if (StartupGuard.Check64Bit())
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(new AppListForm());
+        }
+    }
+
+    public AppListForm()
+    {
+        this.InitializeComponent();
+        AppInfo.SetTheme(Path.GetFileNameWithoutExtension(Application.ExecutablePath));
+        // This must run first. It creates Translator, Theme and IconSize, which every later step
+        // and the hash check rely on.
+        this.Initialization();
+        this.columnCheckByApp();
+        LayoutHelper.AppNamePath(this);
+        this.SetColor();
+        // Labels get their final text here, before SetDynamicSize measures that text to set their
+        // heights.
+        this.SetLanguage();
+        this.SetDynamicSize();
+        this.IntializeStyle();
+        // The group must exist before PopulateList, which assigns every item to Groups[0].
+        this.SetGroup();
+        this.PopulateList();
+    }
+
+    private void Form1_Load(object sender, EventArgs e)
+    {
+        this.Icon = IconProvider.GetApplicationIcon();
+        try
+        {
+            // If this fails, the list keeps the CollapseMode.None set in InitializeComponent.
+            listView1.AttachResizingToGroup(AppListView.CollapseMode.Collapsible);
+        }
+        catch { }
+
+        // l1 is written from this background thread. That relies on
+        // CheckForIllegalCrossThreadCalls being set false in Initialization. IsBackground keeps
+        // the thread from holding the process open.
+        Thread EditionThread = new Thread(iconchkThread) { IsBackground = true };
+        EditionThread.SetApartmentState(ApartmentState.MTA);
+        EditionThread.Priority = ThreadPriority.Highest;
+        EditionThread.Start();
+    }
+    private void Form1_FormClosing(object sender, FormClosingEventArgs e)
+    {
+        try
+        {
+            // Closing the window ends the whole process with exit code 0, including the edition
+            // thread.
+            Environment.Exit(0);
+            Application.Exit();
+        }
+        catch
+        {
+
+        }
+    }
+    /// <summary>
+    /// Column 0 stays at least list width / 1.5 and the other columns at least width / 3.5. For a
+    /// 651-pixel list that is 434 and 186. Any exception cancels the resize.
+    /// </summary>
+    private void listView1_ColumnWidthChanging(object sender, ColumnWidthChangingEventArgs e)
+    {
+        try
+        {
+            if (e.ColumnIndex == 0)
+            {
+                if (e.NewWidth < Convert.ToInt32(this.listView1.Size.Width / 1.5))
+                {
+                    e.NewWidth = Convert.ToInt32(this.listView1.Size.Width / 1.5);
+                    this.listView1.Columns[e.ColumnIndex].Width = Convert.ToInt32(this.listView1.Size.Width / 1.5);
+                    e.Cancel = true;
+                }
+            }
+            else if (e.ColumnIndex > 0)
+            {
+                if (e.NewWidth < Convert.ToInt32(this.listView1.Size.Width / 3.5))
+                {
+                    e.NewWidth = Convert.ToInt32(this.listView1.Size.Width / 3.5);
+                    this.listView1.Columns[e.ColumnIndex].Width = Convert.ToInt32(this.listView1.Size.Width / 3.5);
+                    e.Cancel = true;
+                }
+            }
+        }
+        catch
+        {
+            e.Cancel = true;
+        }
+    }
+    private void buttonOK_Click(object sender, EventArgs e)
+    {
+        this.Close();
+    }
+
+    void columnCheckByApp()
+    {
+        // The MD5 hash of the running executable must equal Strs.rennenoKHA. On a mismatch the
+        // modal error dialog is shown first, then the process is killed, so no later constructor
+        // step runs.
+        if (FileChecker.GetMD5Hash(Application.ExecutablePath) != Strs.rennenoKHA)
+        {
+            ErrorDialog noApp = new ErrorDialog(Translator.toArabicMessageBox("Error", "Error"),
+                Translator.toArabicMessageBox("Error", "File has been moved or deleted !"),
+                Translator.toArabicMessageBox("Error", "Some Applications could not function properly"),
+                ErrorDialog.DialogButtons.OK, ErrorDialog.DialogIcons.Error, false,
+            (Bitmap)ImageScaler.resizer(SystemIcons.Error.ToBitmap(), IconSize / 2, IconSize / 2));
+            noApp.ShowDialog();
+
+            Application.Exit();
+            System.Diagnostics.Process.GetCurrentProcess().Kill();
+        }
+    }
+    /// <summary>
+    /// Any edition level not listed falls through to "Unknown". l1 is re-enabled here after
+    /// SetLanguage disabled it while it showed "Checking".
+    /// </summary>
+    void iconchk()
+    {
+        Edition = LicenseInfo.Load().Level;
+        if (Edition == LicenseInfo.EditionLevel.Personal)
+        {
+            l1.Text = Translator.toArabicMessageBox("Label", "Icons Info") + "  :  " + Translator.toArabicMessageBox("Label", "Exists");
+        }
+        else if (Edition == LicenseInfo.EditionLevel.Standard)
+        {
+            l1.Text = Translator.toArabicMessageBox("Label", "Icons Info") + "  :  " + Translator.toArabicMessageBox("Label", "External");
+        }
+        else if (Edition == LicenseInfo.EditionLevel.Professional)
+        {
+            l1.Text = Translator.toArabicMessageBox("Label", "Icons Info") + "  :  " + Translator.toArabicMessageBox("Label", "Both");
+        }
+        else if (Edition == LicenseInfo.EditionLevel.Enterprise)
+        {
+            l1.Text = Translator.toArabicMessageBox("Label", "Icons Info") + "  :  " + Translator.toArabicMessageBox("Label", "Internal");
+        }
+        else
+        {
+            l1.Text = Translator.toArabicMessageBox("Label", "Icons Info") + "  :  " + Translator.toArabicMessageBox("Label", "Unknown");
+        }
+        l1.Enabled = true;
+    }
+    /// <summary>
+    /// Every theme key is optional. A missing or empty value keeps the colour set in
+    /// InitializeComponent.
+    /// </summary>
+    private void SetColor()
+    {
+        string dcol = Theme.ReadValue("Form");
+        if (!string.IsNullOrEmpty(dcol))
+        {
+            Color opc = Theme.ParseColor(dcol);
+            this.BackColor = opc;
+        }
+        dcol = Theme.ReadValue("Button");
+        if (!string.IsNullOrEmpty(dcol))
+        {
+            Color opc = Theme.ParseColor(dcol);
+            this.buttonOK.ForeColor = opc;
+        }
+        dcol = Theme.ReadValue("Headders");
+        if (!string.IsNullOrEmpty(dcol))
+        {
+            Color opc = Theme.ParseColor(dcol);
+            this.panelBox.BackColor = opc;
+            this.labelVersion.BackColor = opc;
+            this.labelProductName.BackColor = opc;
+            this.labelDesc.BackColor = opc;
+            this.l1.BackColor = opc;
+        }
+        dcol = Theme.ReadValue("General");
+        if (!string.IsNullOrEmpty(dcol))
+        {
+            Color opc = Theme.ParseColor(dcol);
+            LayoutHelper.SetColor(this.Controls, opc);
+        }
+        dcol = Theme.ReadValue("General_Panel_Text");
+        if (!string.IsNullOrEmpty(dcol))
+        {
+            this.panelBox.SetLeftBorderColor(Theme.ParseColor(dcol));
+        }
+        dcol = Theme.ReadValue("General_Panel_BackGround");
+        if (!string.IsNullOrEmpty(dcol))
+        {
+            Color opc = Theme.ParseColor(dcol);
+            this.title.BackColor = opc;
+        }
+        dcol = Theme.ReadValue("Headders_Panel_BackGround");
+        if (!string.IsNullOrEmpty(dcol))
+        {
+            Color opc = Theme.ParseColor(dcol);
+            this.title.SetLeftBorderColor(opc);
+        }
+        dcol = Theme.ReadValue("Headders_Panel_Text");
+        if (!string.IsNullOrEmpty(dcol))
+        {
+            this.title.ForeColor = Theme.ParseColor(dcol);
+        }
+        // General_Panel_Text is read a second time here; this time it colours all four borders of
+        // btncont.
+        dcol = Theme.ReadValue("General_Panel_Text");
+        if (!string.IsNullOrEmpty(dcol))
+        {
+            Color opc = Theme.ParseColor(dcol);
+            this.btncont.SetLeftBorderColor(opc);
+            this.btncont.SetTopBorderColor(opc);
+            this.btncont.SetRightBorderColor(opc);
+            this.btncont.SetBottomBorderColor(opc);
+        }
+        dcol = Theme.ReadValue("ListView_BackGround");
+        if (!string.IsNullOrEmpty(dcol))
+        {
+            Color opc = Theme.ParseColor(dcol);
+            this.listView1.BackColor = opc;
+        }
+        dcol = Theme.ReadValue("ListView_Text");
+        if (!string.IsNullOrEmpty(dcol))
+        {
+            Color opc = Theme.ParseColor(dcol);
+            this.listView1.ForeColor = opc;
+        }
+
+    }
+
+    /// <summary>
+    /// Height is the primary screen height less 20%, e.g. 1080 - 216 = 864. The full screen height
+    /// is used only when the screen is shorter than the 200-pixel size set just above.
+    /// </summary>
+    private void SetDynamicSize()
+    {
+        base.Size = new Size(400, 0xc8);
+        this.MinimumSize = new Size(20, 10);
+        imageListBuilt.ImageSize = new Size(IconSize / 2, IconSize / 2);
+        Rectangle rect = System.Windows.Forms.Screen.PrimaryScreen.Bounds;
+        int cheight = 0;
+        if (rect.Height < this.Size.Height)
+        {
+            cheight = rect.Height;
+        }
+        else
+        {
+            cheight = rect.Height - Convert.ToInt32(rect.Height * 0.20);
+        }
+        // Taking the minimum of cheight plus a non-negative amount and cheight always gives
+        // cheight, so width starts equal to height (864 + 2 → 864). The next check then clamps it
+        // to the screen width.
+        this.Size = new Size(Math.Min(cheight + Convert.ToInt32(cheight * 0.002), cheight), cheight);
+        if (rect.Width < this.Size.Width)
+        {
+            this.Size = new Size(rect.Width, this.Size.Height);
+        }
+        this.labelVersion.Font = new Font(this.labelVersion.Font.FontFamily, this.labelVersion.Font.Size + 0.02f, this.labelVersion.Font.Style);
+        // The labels are stacked top to bottom in order: version, product name, l1. Each one's Y
+        // depends on the height set just before it.
+        int b = this.labelVersion.Text.getEmptyHeighPadding(this.labelVersion.Size.Width, 7, false);
+        this.labelVersion.Size = new Size(this.labelVersion.Size.Width, b);
+        b = this.labelProductName.Text.getEmptyHeighPadding(this.labelProductName.Size.Width, 7, false);
+        this.labelProductName.Size = new Size(this.labelProductName.Size.Width, b);
+        this.labelProductName.Location = new Point(this.labelVersion.Location.X, this.labelVersion.Location.Y + this.labelVersion.Size.Height);
+        b = this.l1.Text.getEmptyHeighPadding(this.l1.Size.Width, 7, false);
+        this.l1.Size = new Size(this.l1.Size.Width, b);
+        this.l1.Location = new Point(this.labelProductName.Location.X, this.labelProductName.Location.Y + this.labelProductName.Size.Height);
+        // The list container sits 2 pixels below l1. The list is inset 1 pixel inside its border,
+        // and the description sits 4 pixels below the container.
+        this.btncont.Location = new Point(this.l1.Location.X, this.l1.Location.Y + this.l1.Size.Height + 2);
+        this.listView1.Location = new Point(this.btncont.Location.X + 1, this.btncont.Location.Y + 1);
+        this.labelDesc.Location = new Point(this.btncont.Location.X, this.btncont.Location.Y + this.btncont.Size.Height + 4);
+        // panelBox starts below the title, so its height subtracts the title height and ends 2
+        // pixels past the description.
+        this.panelBox.Size = new Size(this.panelBox.Size.Width, (this.labelDesc.Location.Y + this.labelDesc.Size.Height) - this.title.Size.Height + 2);
+        this.ClientSize = new Size(this.panelBox.Width, this.panelBox.Height + this.title.Size.Height + this.buttonOK.Size.Height + ((this.Location.Y + this.ClientSize.Height - (this.buttonOK.Location.Y + this.buttonOK.Size.Height)) * 2));
+    }
+    private void SetLanguage()
+    {
+        this.Text = Translator.toArabicMessageBox("Label", "About ");
+        this.title.Text = Translator.toArabicMessageBox("Label", "Product Info");
+        this.labelDesc.Text = Translator.toArabicMessageBox("Label", "Developed In Hail City, Ha'il Region, Saudi Arabia");
+        // This appends to the designer text, so calling it a second time would repeat the suffix.
+        this.labelProductName.Text = this.labelProductName.Text + "  :  " + Translator.toArabicMessageBox("Label", "Personal Use - 64 Bit");
+        this.l1.Text = Translator.toArabicMessageBox("Label", "Icons Info") + "  :  " + Translator.toArabicMessageBox("Label", "Checking");
+        this.l1.Enabled = false;
+        if (Environment.Is64BitOperatingSystem)
+        {
+            this.labelVersion.Text = this.labelVersion.Text + "  -  " + Translator.toArabicMessageBox("Label", "Windows 64 bit");
+        }
+        this.buttonOK.Text = Translator.toArabicMessageBox("Error", "OK");
+    }
+
+    private void PopulateList()
+    {
+        try
+        {
+            // Only files in the startup folder that match the OsDirectoryFiles.prefix pattern are
+            // considered. Any exception stops the scan silently and keeps the items already added.
+            string[] acceptedFiles = Directory.GetFiles(Application.StartupPath, OsDirectoryFiles.prefix);
+
+            ListViewItem item;
+            FileVersionInfo fv;
+            IconCache ig = new IconCache(16);
+            foreach (string system in acceptedFiles)
+            {
+                fv = FileVersionInfo.GetVersionInfo(system);
+                if (fv.CompanyName == Strs.rennenoKHA)
+                {
+                    FileIcon rd = ig.getIconImage(system);
+                    // The image is added even when the description is empty. The item must be
+                    // created right after its own image, because it uses Count - 1 as the image
+                    // index.
+                    imageListBuilt.Images.Add(rd.GetImage());
+                    string lb = fv.FileDescription;
+
+                    if (!string.IsNullOrEmpty(lb))
+                    {
+                        item = new ListViewItem(lb, imageListBuilt.Images.Count - 1);
+                        item.SubItems.Add(fv.ProductVersion);
+                        item.Group = this.listView1.Groups[0];
+                        item.IndentCount = 1;
+                        listView1.Items.Add(item);
+                    }
+                }
+            }
+            ig = null;
+        }
+        catch
+        {
+
+        }
+
+    }
+
+    private void IntializeStyle()
+    {
+        // These starting widths equal the minimums enforced in listView1_ColumnWidthChanging.
+        this.listView1.Columns.Add(Translator.toArabicMessageBox("Error", "Application"));
+        this.listView1.Columns[0].Width = Convert.ToInt32(this.listView1.Size.Width / 1.5);
+        this.listView1.Columns.Add(Translator.toArabicMessageBox("Error", "Version"));
+        this.listView1.Columns[1].Width = Convert.ToInt32(this.listView1.Size.Width / 3.5);
+    }
+    private void SetGroup()
+    {
+        this.listView1.Groups.Add(new ListViewGroup(Translator.toArabicMessageBox("Label", "Applications Information")));
+    }
+
+    private void Initialization()
+    {
+        this.SetStyle(ControlStyles.DoubleBuffer, true);
+        Control.CheckForIllegalCrossThreadCalls = false;
+        Translator = new Localizer();
+        ConfigFile = new KeyValueStore((Application.StartupPath) + OsClsFol.IniOptions);
+        CatalogFile = new KeyValueStore((Application.StartupPath) + @"\FENVARO\settings.fenvaro");
+        // Twice the message box font height, e.g. 16 → 32. The small image list then uses half of
+        // this.
+        IconSize = SystemFonts.MessageBoxFont.Height * 2;
+        Icons = new IconCache(IconSize);
+        if (Translator.isItArabic())
+        {
+            HasLocale = true;
+        }
+        else
+        {
+            HasLocale = false;
+        }
+        // An empty LocalDataPath falls back to the fixed folder under the startup path.
+        String dir = ConfigFile.GetValue(OsIniPath.LocalData, OsIniPath.LocalDataPath);
+        if (string.IsNullOrEmpty(dir))
+        {
+            ThemePath = Application.StartupPath + @"\FENVARO";
+        }
+        else
+        {
+            ThemePath = Application.StartupPath + OsClsFol.PersonalData + dir;
+        }
+        Theme = new SettingsStore(ThemePath);
+    }
+    /// <summary>
+    /// The theme folder is searched before the startup folder. An empty string is returned when
+    /// neither holds the file.
+    /// </summary>
+    public static string ResolveResourcePath(string file)
+    {
+        string returnFile = string.Empty;
+        if (FileHelper.FileExists(ThemePath + @"\SystemFiles\" + file))
+        {
+            returnFile = ThemePath + @"\SystemFiles\" + file;
+        }
+        else if (FileHelper.FileExists(Application.StartupPath + @"\SystemFiles\" + file))
+        {
+            returnFile = Application.StartupPath + @"\SystemFiles\" + file;
+        }
+        return returnFile;
+    }
+    protected override void Dispose(bool disposing)
+    {
+        if (disposing && (components != null))
+        {
+            components.Dispose();
+        }
+        base.Dispose(disposing);
+    }
+    private void InitializeComponent()
+    {
+        this.components = new System.ComponentModel.Container();
+        System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AppListForm));
+        this.imageListBuilt = new System.Windows.Forms.ImageList(this.components);
+        this.buttonOK = new System.Windows.Forms.Button();
+        this.labelProductName = new System.Windows.Forms.Label();
+        this.labelVersion = new System.Windows.Forms.Label();
+        this.labelDesc = new System.Windows.Forms.Label();
+        this.l1 = new System.Windows.Forms.Label();
+        this.listView1 = new AppListView();
+        this.btncont = new BorderedPanel();
+        this.title = new BorderedPanel();
+        this.panelBox = new BorderedPanel();
+        this.SuspendLayout();
+        // 
+        // imageListBuilt
+        // 
+        this.imageListBuilt.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
+        this.imageListBuilt.ImageSize = new System.Drawing.Size(16, 16);
+        this.imageListBuilt.TransparentColor = System.Drawing.Color.Transparent;
+        // 
+        // buttonOK
+        // 
+        this.buttonOK.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+        this.buttonOK.AutoSize = true;
+        this.buttonOK.FlatStyle = System.Windows.Forms.FlatStyle.System;
+        this.buttonOK.Location = new System.Drawing.Point(575, 502);
+        this.buttonOK.Margin = new System.Windows.Forms.Padding(4, 4, 4, 4);
+        this.buttonOK.Name = "buttonOK";
+        this.buttonOK.Size = new System.Drawing.Size(93, 28);
+        this.buttonOK.TabIndex = 42;
+        this.buttonOK.Text = "&OK";
+        this.buttonOK.UseMnemonic = false;
+        this.buttonOK.UseVisualStyleBackColor = true;
+        this.buttonOK.Click += new System.EventHandler(this.buttonOK_Click);
+        // 
+        // labelProductName
+        // 
+        this.labelProductName.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+        this.labelProductName.Location = new System.Drawing.Point(16, 69);
+        this.labelProductName.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+        this.labelProductName.Name = "labelProductName";
+        this.labelProductName.Size = new System.Drawing.Size(652, 27);
+        this.labelProductName.TabIndex = 56;
+        this.labelProductName.Text = "labelProductName";
+        this.labelProductName.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+        this.labelProductName.UseMnemonic = false;
+        // 
+        // labelVersion
+        // 
+        this.labelVersion.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+        this.labelVersion.Font = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.labelVersion.Location = new System.Drawing.Point(16, 38);
+        this.labelVersion.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+        this.labelVersion.Name = "labelVersion";
+        this.labelVersion.Size = new System.Drawing.Size(652, 28);
+        this.labelVersion.TabIndex = 55;
+        this.labelVersion.Text = "labelVersion";
+        this.labelVersion.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+        this.labelVersion.UseMnemonic = false;
+        // 
+        // labelDesc
+        // 
+        this.labelDesc.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+        this.labelDesc.Location = new System.Drawing.Point(17, 423);
+        this.labelDesc.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+        this.labelDesc.Name = "svrlbl";
+        this.labelDesc.Size = new System.Drawing.Size(652, 71);
+        this.labelDesc.TabIndex = 57;
+        this.labelDesc.Tag = "WM";
+        this.labelDesc.Text = resources.GetString("svrlbl.Text");
+        this.labelDesc.UseMnemonic = false;
+        // 
+        // l1
+        // 
+        this.l1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+        this.l1.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+        this.l1.Location = new System.Drawing.Point(16, 98);
+        this.l1.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+        this.l1.Name = "l1";
+        this.l1.Size = new System.Drawing.Size(652, 27);
+        this.l1.TabIndex = 59;
+        this.l1.Text = "l1";
+        this.l1.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+        this.l1.UseMnemonic = false;
+        // 
+        // listView1
+        // 
+        this.listView1.BorderStyle = System.Windows.Forms.BorderStyle.None;
+        this.listView1.FullRowSelect = true;
+        this.listView1.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.Nonclickable;
+        this.listView1.LoadColumnWidths((System.Collections.Generic.Dictionary<int, int>)resources.GetObject("listView1.ColumnWidths"));
+        this.listView1.LoadEntries((System.Collections.Generic.List<AppEntry>)resources.GetObject("listView1.Entries"));
+        this.listView1.Location = new System.Drawing.Point(17, 128);
+        this.listView1.Margin = new System.Windows.Forms.Padding(4, 4, 4, 4);
+        this.listView1.MultiSelect = false;
+        this.listView1.Name = "listView1";
+        this.listView1.AttachResizingToGroup(AppListView.CollapseMode.None);
+        this.listView1.RightToLeftLayout = true;
+        this.listView1.ShowItemToolTips = true;
+        this.listView1.Size = new System.Drawing.Size(651, 293);
+        this.listView1.SmallImageList = this.imageListBuilt;
+        this.listView1.Sorting = System.Windows.Forms.SortOrder.Ascending;
+        this.listView1.TabIndex = 52;
+        this.listView1.UseCompatibleStateImageBehavior = false;
+        this.listView1.View = System.Windows.Forms.View.Details;
+        this.listView1.ColumnWidthChanging += new System.Windows.Forms.ColumnWidthChangingEventHandler(this.listView1_ColumnWidthChanging);
+        // 
+        // btncont
+        // 
+        this.btncont.SetLeftBorderColor(System.Drawing.Color.Gainsboro);
+        this.btncont.SetTopBorderColor(System.Drawing.Color.Gainsboro);
+        this.btncont.SetRightBorderColor(System.Drawing.Color.Gainsboro);
+        this.btncont.SetBottomBorderColor(System.Drawing.Color.Gainsboro);
+        this.btncont.Location = new System.Drawing.Point(16, 127);
+        this.btncont.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+        this.btncont.Name = "btncont";
+        this.btncont.Size = new System.Drawing.Size(653, 295);
+        this.btncont.TabIndex = 53;
+        // 
+        // title
+        // 
+        this.title.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+        this.title.BackColor = System.Drawing.Color.SlateGray;
+        this.title.SetLeftBorderColor(System.Drawing.Color.Transparent);
+        this.title.SetTopBorderColor(System.Drawing.Color.Transparent);
+        this.title.SetRightBorderColor(System.Drawing.Color.Transparent);
+        this.title.SetBottomBorderColor(System.Drawing.Color.Transparent);
+        this.title.ForeColor = System.Drawing.Color.White;
+        this.title.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+        this.title.Location = new System.Drawing.Point(0, 0);
+        this.title.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+        this.title.Name = "title";
+        this.title.Padding = new System.Windows.Forms.Padding(13, 0, 13, 0);
+        this.title.Size = new System.Drawing.Size(688, 34);
+        this.title.TabIndex = 3;
+        this.title.Text = "";
+        this.title.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+        this.title.UseMnemonic = false;
+        // 
+        // panelBox
+        // 
+        this.panelBox.BackColor = System.Drawing.Color.White;
+        this.panelBox.SetLeftBorderColor(System.Drawing.Color.Transparent);
+        this.panelBox.SetTopBorderColor(System.Drawing.Color.Transparent);
+        this.panelBox.SetRightBorderColor(System.Drawing.Color.Transparent);
+        this.panelBox.SetBottomBorderColor(System.Drawing.Color.Transparent);
+        this.panelBox.ForeColor = System.Drawing.Color.White;
+        this.panelBox.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+        this.panelBox.Location = new System.Drawing.Point(-1, 34);
+        this.panelBox.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+        this.panelBox.Name = "panelBox";
+        this.panelBox.Padding = new System.Windows.Forms.Padding(13, 0, 13, 0);
+        this.panelBox.Size = new System.Drawing.Size(688, 464);
+        this.panelBox.TabIndex = 58;
+        this.panelBox.Text = "";
+        this.panelBox.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+        // 
+        // AppListForm
+        // 
+        this.AcceptButton = this.buttonOK;
+        this.AutoScaleDimensions = new System.Drawing.SizeF(8F, 16F);
+        this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+        this.ClientSize = new System.Drawing.Size(685, 545);
+        this.Controls.Add(this.l1);
+        this.Controls.Add(this.labelDesc);
+        this.Controls.Add(this.labelProductName);
+        this.Controls.Add(this.labelVersion);
+        this.Controls.Add(this.listView1);
+        this.Controls.Add(this.btncont);
+        this.Controls.Add(this.buttonOK);
+        this.Controls.Add(this.title);
+        this.Controls.Add(this.panelBox);
+        this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
+        this.Margin = new System.Windows.Forms.Padding(4, 4, 4, 4);
+        this.MaximizeBox = false;
+        this.MinimizeBox = false;
+        this.Name = "MyAboutApp";
+        this.RightToLeftLayout = true;
+        this.ShowInTaskbar = false;
+        this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+        this.Text = "About Application";
+        this.TopMost = true;
+        this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form1_FormClosing);
+        this.Load += new System.EventHandler(this.Form1_Load);
+        this.ResumeLayout(false);
+        this.PerformLayout();
+
+    }
+    private void iconchkThread()
+    {
+        iconchk();
+    }
+}

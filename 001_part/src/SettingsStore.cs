@@ -1,0 +1,53 @@
+using System;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using System.Drawing;
+
+public sealed class SettingsStore : IDisposable
+{
+    private KeyValueStore store;
+    public SettingsStore(string registryPath)
+    {
+        store = new KeyValueStore($"{registryPath}\\AAbout");
+    }
+    public string ReadValue(string key)
+    {
+        // Any lookup failure yields this empty string instead of an exception.
+        string result = string.Empty;
+        try
+        {
+            result = store.di(@"__n36ce50187cd18637086a1642", key);
+        }
+        catch { }
+        return result;
+    }
+    public string FormatColor(Color color)
+    {
+        return color.R.ToString() + @"__n863efc4503177f3f1a27fbc4" + color.G.ToString() + @"__n863efc4503177f3f1a27fbc4" + color.B.ToString();
+    }
+    public Color ParseColor(string text)
+    {
+        // Returned as-is when parsing fails: too few parts, non-numbers or values outside 0–255.
+        Color result = new Color();
+        try
+        {
+            string[] parts = text.Split(new char[]{','});
+            // Always opaque; "10,20,30" gives red 10, green 20, blue 30.
+            result = Color.FromArgb(255, Convert.ToInt32(parts[0]), Convert.ToInt32(parts[1]), Convert.ToInt32(parts[2]));
+        }
+        catch {}
+        return result;
+	}
+	public void Dispose()
+	{
+		this.Dispose(true);
+		GC.SuppressFinalize(this);
+	}
+	private void Dispose(bool disposing)
+	{
+		if(disposing)
+		{
+			this.store.Dispose();
+		}
+	}
+}

@@ -1,0 +1,37 @@
+[global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
+[global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+internal sealed class ResourceStrings
+{
+    private static global::System.Resources.ResourceManager _resmgr;
+    private static global::System.Globalization.CultureInfo _crrntclt;
+
+    internal ResourceStrings()
+    {
+    }
+
+    internal static global::System.Resources.ResourceManager GetResourceManager()
+    {
+        if (object.ReferenceEquals(_resmgr, null))
+        {
+            global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("AMalClean.Resources.Resources", typeof(ResourceStrings).Assembly);
+            _resmgr = temp;
+        }
+        return _resmgr;
+    }
+
+    internal static global::System.Globalization.CultureInfo GetResourceCulture()
+    {
+        return _crrntclt;
+    }
+
+    internal static void SetResourceCulture(global::System.Globalization.CultureInfo value)
+    {
+        _crrntclt = value;
+    }
+
+    internal static global::System.Drawing.Icon GetIcon()
+    {
+        object obj = GetResourceManager().GetObject("AppIcon", _crrntclt);
+        return ((global::System.Drawing.Icon)(obj));
+    }
+}

@@ -1,0 +1,447 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+
+public sealed class InstalledProgramFinder
+{
+	private RegistryHives registry;
+
+	public InstalledProgramFinder()
+	{
+		registry = new RegistryHives();
+	}
+
+	public bool HasRegistryEntry(RegistryKey program)
+	{
+		if (program.aqt() == RegistryHives.RegistryArch.All)
+		{
+			return registry.zn(program.xm(), program.aqr() + StringLookup.ut(415187734) + program.ahy(), RegistryHives.RegistryArch.x86) || registry.zn(program.xm(), program.aqr() + StringLookup.ut(415187734) + program.ahy(), RegistryHives.RegistryArch.x64);
+		}
+		return registry.zn(program.xm(), program.aqr() + StringLookup.ut(415187734) + program.ahy(), program.aqt());
+	}
+
+	public IEnumerable<string> IntersectKeys(string[] first, string[] second)
+	{
+		return first.Intersect(second);
+	}
+
+	public List<RegistryKey> UnionPrograms(List<RegistryKey> first, List<RegistryKey> second)
+	{
+		return first.Union(second).ToList();
+	}
+
+	public bool IsHivePrefixed(string path)
+	{
+		return path.StartsWith(StringLookup.ut(415195562));
+	}
+
+	public string NormalizeRegistryPath(string path)
+	{
+		return path.Replace(StringLookup.ut(415195602), StringLookup.ut(415195562)).Replace(StringLookup.ut(415195609), StringLookup.ut(415195584));
+	}
+
+	public bool ExistsInView(RegistryHives.RegistryHive hive, string subKeyPath, RegistryHives.RegistryArch view)
+	{
+		return registry.zm(hive, subKeyPath, view);
+	}
+
+	public List<RegistryKey> FindPrograms(RegistryHives.RegistryHive hive, string subKeyPath, bool recursive)
+	{
+		List<RegistryKey> result = new List<RegistryKey>();
+		string[] array = registry.zm(hive, subKeyPath, RegistryHives.RegistryArch.x86, recursive);
+		if (Environment.Is64BitOperatingSystem)
+		{
+			string[] array2 = registry.zm(hive, subKeyPath, RegistryHives.RegistryArch.x64, recursive);
+			IEnumerable<string> enumerable = IntersectKeys(array, array2);
+			List<RegistryKey> list = BuildProgramsFromKeys(hive, subKeyPath, RegistryHives.RegistryArch.All, enumerable);
+			List<RegistryKey> list2 = BuildPrograms(hive, subKeyPath, RegistryHives.RegistryArch.x86, array.Except(enumerable).ToArray());
+			List<RegistryKey> range = BuildPrograms(hive, subKeyPath, RegistryHives.RegistryArch.x64, array2.Except(enumerable).ToArray());
+			result = UnionPrograms(list, list2);
+			result = UnionPrograms(result, range);
+		}
+		else
+		{
+			result = BuildPrograms(hive, subKeyPath, RegistryHives.RegistryArch.x86, array);
+		}
+		return result;
+	}
+
+	public List<RegistryKey> BuildPrograms(RegistryHives.RegistryHive hive, string subKeyPath, RegistryHives.RegistryArch view, string[] keys)
+	{
+		if (keys == null || keys.Length == 0)
+		{
+			return new List<RegistryKey>();
+		}
+		return keys.Select((string key) => new RegistryKey(false, subKeyPath, key, null, string.Empty, hive, view)).ToList();
+	}
+
+	public List<RegistryKey> BuildProgramsFromKeys(RegistryHives.RegistryHive hive, string subKeyPath, RegistryHives.RegistryArch view, IEnumerable<string> keys)
+	{
+		if (keys == null || keys.Count() == 0)
+		{
+			return new List<RegistryKey>();
+		}
+		return keys.Select((string key) => new RegistryKey(false, subKeyPath, key, null, string.Format(string.Empty, key), hive, view)).ToList();
+	}
+
+	public List<RegistryKey> FindProgramsUncached(RegistryHives.RegistryHive hive, string subKeyPath, bool recursive)
+	{
+		List<RegistryKey> result = new List<RegistryKey>();
+		string[] array = registry.zn(hive, subKeyPath, RegistryHives.RegistryArch.x86, recursive);
+		if (Environment.Is64BitOperatingSystem)
+		{
+			string[] array2 = registry.zn(hive, subKeyPath, RegistryHives.RegistryArch.x64, recursive);
+			IEnumerable<string> enumerable = IntersectKeys(array, array2);
+			List<RegistryKey> list = BuildProgramsUncachedFromKeys(hive, subKeyPath, RegistryHives.RegistryArch.All, enumerable);
+			List<RegistryKey> list2 = BuildProgramsUncached(hive, subKeyPath, RegistryHives.RegistryArch.x86, array.Except(enumerable).ToArray());
+			List<RegistryKey> range = BuildProgramsUncached(hive, subKeyPath, RegistryHives.RegistryArch.x64, array2.Except(enumerable).ToArray());
+			result = UnionPrograms(list, list2);
+			result = UnionPrograms(result, range);
+		}
+		else
+		{
+			result = BuildProgramsUncached(hive, subKeyPath, RegistryHives.RegistryArch.x86, array);
+		}
+		return result;
+	}
+
+	public List<RegistryKey> BuildProgramsUncached(RegistryHives.RegistryHive hive, string subKeyPath, RegistryHives.RegistryArch view, string[] keys)
+	{
+		if (keys == null || keys.Length == 0)
+		{
+			return new List<RegistryKey>();
+		}
+		return keys.Select((string key) => new RegistryKey(true, subKeyPath, key, null, string.Empty, hive, view)).ToList();
+	}
+
+	public List<RegistryKey> BuildProgramsUncachedFromKeys(RegistryHives.RegistryHive hive, string subKeyPath, RegistryHives.RegistryArch view, IEnumerable<string> keys)
+	{
+		if (keys == null || keys.Count() == 0)
+		{
+			return new List<RegistryKey>();
+		}
+		return keys.Select((string key) => new RegistryKey(true, subKeyPath, key, null, string.Format(string.Empty, key), hive, view)).ToList();
+	}
+
+	public void MarkEmptyProgram(List<RegistryKey> subKeys, List<RegistryKey> values, RegistryKey program)
+	{
+		if (subKeys.Count == 0 && values.Count == 0 && HasRegistryEntry(program))
+		{
+			program.xm(RegistryConstants.dj.Key);
+			program.ahy(RegistryKey.ProgramStatus.KEY_EMPTY);
+			RegistryScanner.AddResultItem(program);
+		}
+	}
+
+	public void ValidateProgramEntry(RegistryKey program, RegistryHives.RegistryHive hive, string basePath, string valueName, bool normalize)
+	{
+		if (!HasRegistryEntry(program))
+		{
+			return;
+		}
+		try
+		{
+			if (program.aqt() == RegistryHives.RegistryArch.All)
+			{
+				string text = ReadRegistryValue(program, valueName, RegistryHives.RegistryArch.x86, normalize);
+				string text2 = ReadRegistryValue(program, valueName, RegistryHives.RegistryArch.x64, normalize);
+				bool flag = text == text2;
+				if (!flag)
+				{
+					program.xm(RegistryHives.RegistryArch.x86);
+				}
+				ValidateReference(program, hive, basePath, valueName, text);
+				if (!flag)
+				{
+					program.xm(RegistryHives.RegistryArch.x64);
+					ValidateReference(program, hive, basePath, valueName, text2);
+				}
+			}
+			else
+			{
+				string value = ReadRegistryValue(program, valueName, program.aqt(), normalize);
+				ValidateReference(program, hive, basePath, valueName, value);
+			}
+		}
+		catch
+		{
+		}
+	}
+
+	public void ValidateReference(RegistryKey program, RegistryHives.RegistryHive hive, string basePath, string valueName, string value)
+	{
+		if (!ExistsAtPath(hive, basePath, value))
+		{
+			program.xm((valueName != value) ? value : null);
+			program.ahy(RegistryKey.ProgramStatus.REFERENCE_NOT_FOUND);
+			RegistryScanner.AddResultItem(program);
+		}
+	}
+
+	public bool ExistsAtPath(RegistryHives.RegistryHive hive, string basePath, string name)
+	{
+		return registry.zm(hive, basePath + StringLookup.ut(415187734) + name, RegistryHives.RegistryArch.x86) || (Environment.Is64BitOperatingSystem && registry.zm(hive, basePath + StringLookup.ut(415187734) + name, RegistryHives.RegistryArch.x64));
+	}
+
+	public bool CheckProgramIntegrity(RegistryKey program, bool useStoredValue, bool report, bool checkSubKeys)
+	{
+		bool result = true;
+		if (!HasRegistryEntry(program))
+		{
+			return result;
+		}
+		try
+		{
+			if (program.aqt() == RegistryHives.RegistryArch.All)
+			{
+				string text = ReadRegistryValue(program, null, RegistryHives.RegistryArch.x86, false);
+				string text2 = ReadRegistryValue(program, null, RegistryHives.RegistryArch.x64, false);
+				bool flag = text == text2;
+				if (!IsProgramValid(program, (!useStoredValue || string.IsNullOrEmpty(program.xn())) ? text : program.xn(), checkSubKeys))
+				{
+					if (report)
+					{
+						program.xm(text);
+						program.ahy(string.IsNullOrEmpty((!useStoredValue || string.IsNullOrEmpty(program.xn())) ? text : program.xn()) ? RegistryKey.ProgramStatus.VALUE_NOT_FOUND : RegistryKey.ProgramStatus.VALUE_MISMATCH);
+						if (!flag)
+						{
+							program.xm(RegistryHives.RegistryArch.x86);
+						}
+						RegistryScanner.AddResultItem(program);
+					}
+					result = false;
+				}
+				if (!useStoredValue && !flag && !IsProgramValid(program, text2, checkSubKeys))
+				{
+					if (report)
+					{
+						program.xm(text2);
+						program.ahy(string.IsNullOrEmpty((!useStoredValue || string.IsNullOrEmpty(program.xn())) ? text2 : program.xn()) ? RegistryKey.ProgramStatus.VALUE_NOT_FOUND : RegistryKey.ProgramStatus.VALUE_MISMATCH);
+						if (!flag)
+						{
+							program.xm(RegistryHives.RegistryArch.x64);
+						}
+						RegistryScanner.AddResultItem(program);
+					}
+					result = false;
+				}
+			}
+			else
+			{
+				string value = ReadRegistryValue(program, null, program.aqt(), false);
+				if (!IsProgramValid(program, (!useStoredValue || string.IsNullOrEmpty(program.xn())) ? value : program.xn(), checkSubKeys))
+				{
+					if (report)
+					{
+						program.xm(value);
+						program.ahy(string.IsNullOrEmpty((!useStoredValue || string.IsNullOrEmpty(program.xn())) ? value : program.xn()) ? RegistryKey.ProgramStatus.VALUE_NOT_FOUND : RegistryKey.ProgramStatus.VALUE_MISMATCH);
+						RegistryScanner.AddResultItem(program);
+					}
+					result = false;
+				}
+			}
+		}
+		catch
+		{
+		}
+		return result;
+	}
+
+	public bool IsProgramValid(RegistryKey program, string value, bool checkSubKeys)
+	{
+		return (!checkSubKeys || !string.IsNullOrEmpty(value) || FindPrograms(program.xm(), program.aqr() + StringLookup.ut(415187734) + program.ahy(), true).Count() != 0 || FindProgramsUncached(program.xm(), program.aqr() + StringLookup.ut(415187734) + program.ahy(), true).Count() != 0) && (string.IsNullOrEmpty(value) || PathValidator.apo(value, false) || FileHelper.yj(value));
+	}
+
+	public string ReadRegistryValue(RegistryKey program, string valueName, RegistryHives.RegistryArch view, bool normalize)
+	{
+		try
+		{
+			object obj = registry.arl(program.xm(), program.aqr() + (string.IsNullOrEmpty(program.ahy()) ? string.Empty : (StringLookup.ut(415187734) + program.ahy())), string.IsNullOrEmpty(valueName) ? program.xn() : valueName, view);
+			if (obj is byte[])
+			{
+				obj = Encoding.UTF8.GetString((byte[])obj);
+			}
+			if (normalize)
+			{
+				obj = NormalizeRegistryPath((string)obj);
+			}
+			return (string)obj;
+		}
+		catch
+		{
+		}
+		return null;
+	}
+}
+public sealed class LocalDatabaseWriter : IDisposable
+{
+	private DataStore database;
+
+	private string tableName;
+
+	private List<string> pendingStatements;
+
+	public LocalDatabaseWriter()
+	{
+		tableName = StringLookup.ut(415195749);
+		pendingStatements = new List<string>();
+		string path = Application.StartupPath + StringLookup.ut(415198614);
+		string path2 = path + StringLookup.ut(415187734) + tableName;
+		if (!FileHelper.yj(path))
+		{
+			Directory.CreateDirectory(path);
+		}
+		database = new DataStore(path2, StringLookup.ut(415198598));
+		database.aee();
+		database.aee(tableName, StringLookup.ut(415198625), false);
+	}
+
+	public void CommitChanges()
+	{
+		database.aef();
+	}
+
+	public void QueueInsertRecord(DataStore.StatementKind kind, string name, RegistryHives.RegistryHive hive, string keyPath, string subKey, string value, RegistryHives.RegistryArch view)
+	{
+		string item = StringLookup.ut(415198544) + tableName + StringLookup.ut(415198579) + (int)kind + StringLookup.ut(415198350) + name + StringLookup.ut(415198388) + (int)hive + StringLookup.ut(415198350) + keyPath + StringLookup.ut(415198370) + subKey + StringLookup.ut(415198370) + value + StringLookup.ut(415198388) + (int)view + StringLookup.ut(415198383);
+		lock (pendingStatements)
+		{
+			pendingStatements.Add(item);
+		}
+	}
+
+	public void QueueDeleteRecord(int id)
+	{
+		string item = StringLookup.ut(415198422) + tableName + StringLookup.ut(415198411) + id + StringLookup.ut(415198461);
+		lock (pendingStatements)
+		{
+			pendingStatements.Add(item);
+		}
+	}
+
+	public void CommitPending()
+	{
+		if (pendingStatements.Count > 0)
+		{
+			database.aee(pendingStatements);
+		}
+	}
+
+	public void ReplaceRecord(DataStore.StatementKind kind, string name, RegistryHives.RegistryHive hive, string keyPath, string subKey, string value, RegistryHives.RegistryArch view)
+	{
+		string item = StringLookup.ut(415198437) + (int)kind + StringLookup.ut(415198350) + name + StringLookup.ut(415198388) + (int)hive + StringLookup.ut(415198350) + keyPath + StringLookup.ut(415198370) + subKey + StringLookup.ut(415198370) + value + StringLookup.ut(415198388) + (int)view + StringLookup.ut(415198241);
+		database.aee(tableName, item, null);
+	}
+
+	public void UpdateRecord(DataStore.StatementKind kind, string name, RegistryHives.RegistryHive hive, string keyPath, string subKey, string value, RegistryHives.RegistryArch view, int id)
+	{
+		string value1 = StringLookup.ut(415198249) + (int)kind + StringLookup.ut(415198299) + name + StringLookup.ut(415198282) + (int)hive + StringLookup.ut(415198329) + keyPath + StringLookup.ut(415198319) + subKey + StringLookup.ut(415199132) + value + StringLookup.ut(415199154) + (int)view;
+		string value2 = StringLookup.ut(415199137) + id;
+		database.aef(tableName, value1, value2);
+	}
+
+	public void DeleteRecord(int id)
+	{
+		database.aee(tableName, id);
+	}
+
+	public List<SearchIndexEntry> LoadRecords(string filter)
+	{
+		List<SearchIndexEntry> list = new List<SearchIndexEntry>();
+		foreach (string[] item in database.aee(StringLookup.ut(415199186) + tableName, filter, 8))
+		{
+			SearchIndexEntry entry = new SearchIndexEntry();
+			entry.lz(Convert.ToInt32(item[0]));
+			entry.lz((DataStore.StatementKind)Convert.ToInt32(item[1]));
+			entry.lz(item[2].ToString());
+			entry.lz((RegistryHives.RegistryHive)Convert.ToInt32(item[3]));
+			entry.ma(item[4].ToString());
+			entry.mb(item[5].ToString());
+			entry.mc(item[6].ToString());
+			entry.lz((RegistryHives.RegistryArch)Convert.ToInt32(item[7]));
+			list.Add(entry);
+		}
+		return list;
+	}
+
+	public void Dispose()
+	{
+		DisposeResources(true);
+		GC.SuppressFinalize(this);
+	}
+
+	protected void DisposeResources(bool disposing)
+	{
+		if (disposing)
+		{
+			database.Dispose();
+			tableName = string.Empty;
+		}
+	}
+}
+public sealed class RegistryCleaner2
+{
+	public RegistryCleaner2()
+	{
+	}
+
+	public void RunCleanup(bool full)
+	{
+		RunCleanupCore(full);
+	}
+
+	private void RunCleanupCore(bool full)
+	{
+		GC.Collect();
+		GC.WaitForPendingFinalizers();
+		if (RunState.pf.IsCancellationRequested)
+		{
+			return;
+		}
+		RegistryStatus.CurrentKeyPath = RegistryHives.RegistryHive.HKEY_LOCAL_MACHINE.ToString();
+		ScanLocalMachine();
+		GC.Collect();
+		GC.WaitForPendingFinalizers();
+	}
+
+	private void ScanLocalMachine()
+	{
+		RegistryStatus.CurrentKeyPath = RegistryHives.RegistryHive.HKEY_LOCAL_MACHINE.ToString() + StringLookup.ut(415197970);
+		List<RegistryKey> list = RegistryScanner.scanState.FindPrograms(RegistryHives.RegistryHive.HKEY_LOCAL_MACHINE, StringLookup.ut(415198009), false);
+		CheckEntries(list);
+		list = null;
+		RegistryStatus.CurrentKeyPath = RegistryHives.RegistryHive.HKEY_LOCAL_MACHINE.ToString() + StringLookup.ut(415198017);
+		List<RegistryKey> list2 = RegistryScanner.scanState.FindPrograms(RegistryHives.RegistryHive.HKEY_LOCAL_MACHINE, StringLookup.ut(415197847), false);
+		CheckEntriesWithArguments(list2);
+		list2 = null;
+	}
+
+	private void CheckEntries(List<RegistryKey> entries)
+	{
+		Parallel.ForEach(entries, delegate(RegistryKey entry)
+		{
+			Hashtable rqs = new Hashtable();
+			if (!h.ann(entry.aqr(), entry.xp(), entry.aql(), entry.aqv(), entry.aqx(), string.Empty, entry, ref rqs))
+			{
+				entry.xp(string.Empty);
+			}
+		});
+	}
+
+	private void CheckEntriesWithArguments(List<RegistryKey> entries)
+	{
+		Parallel.ForEach(entries, delegate(RegistryKey entry)
+		{
+			Hashtable rqs = new Hashtable();
+			if (!h.ann(entry.aqr(), entry.xp(), entry.aql(), entry.aqv(), entry.aqx(), entry.aqs(), entry, ref rqs))
+			{
+				entry.xp(string.Empty);
+			}
+		});
+	}
+}

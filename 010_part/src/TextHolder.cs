@@ -1,0 +1,16 @@
+public sealed class TextHolder {
+
+    private string text;
+
+    public TextHolder() {
+    }
+
+    public string Text() {
+        return this.text;
+    }
+
+    public void Text(string arg) {
+        this.text = arg;
+    }
+
+}
