@@ -52,3 +52,6 @@ internal static class TestSupport
         throw new FileNotFoundException(path);
     }
 }
+
+// The programs' forms share one WinForms driver under Mono: run the tests one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]

@@ -1,11 +1,11 @@
 [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
 [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-internal sealed class ResourceStrings
+internal sealed class AppIcon
 {
     private static global::System.Resources.ResourceManager _resmgr;
     private static global::System.Globalization.CultureInfo _crrntclt;
 
-    internal ResourceStrings()
+    internal AppIcon()
     {
     }
 
@@ -13,7 +13,7 @@ internal sealed class ResourceStrings
     {
         if (object.ReferenceEquals(_resmgr, null))
         {
-            global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("AMalClean.Resources.Resources", typeof(ResourceStrings).Assembly);
+            global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("AMalClean.Resources.Resources", typeof(AppIcon).Assembly);
             _resmgr = temp;
         }
         return _resmgr;
