@@ -2,6 +2,9 @@ using System;
 using System.Diagnostics;
 using System.IO;
 
+// The programs' forms share one WinForms driver under Mono: run the tests one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 // Paths and process runs shared by the tests.
 internal static class TestSupport
 {
@@ -52,6 +55,3 @@ internal static class TestSupport
         throw new FileNotFoundException(path);
     }
 }
-
-// The programs' forms share one WinForms driver under Mono: run the tests one at a time.
-[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
