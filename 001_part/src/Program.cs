@@ -11,22 +11,22 @@ using System.Windows.Forms;
 public sealed class AppListForm : Form
 {
     public static string ThemePath;
-    public static KeyValueStore CatalogFile;
-    public static KeyValueStore ConfigFile;
+    public static IniFile CatalogFile;
+    public static IniFile ConfigFile;
     public static SettingsStore Theme = null;
     public static bool HasLocale = false;
     public static Localizer Translator = null;
-    public static LicenseInfo.EditionLevel Edition;
+    public static LicenseStorage.LicenseKind Edition;
     public static IconCache Icons;
     private IContainer components;
-    private BorderedPanel btncont;
+    private ColorBorderLabel btncont;
     private ImageList imageListBuilt;
     private Button buttonOK;
     private AppListView listView1;
-    private BorderedPanel panelBox;
+    private ColorBorderLabel panelBox;
     private Label labelProductName;
     private Label labelVersion;
-    private BorderedPanel title;
+    private ColorBorderLabel title;
     private Label labelDesc;
     private Label l1;
     public readonly string Identifier = Strs.rennenoKHA;
@@ -146,7 +146,7 @@ public sealed class AppListForm : Form
                 Translator.toArabicMessageBox("Error", "File has been moved or deleted !"),
                 Translator.toArabicMessageBox("Error", "Some Applications could not function properly"),
                 ErrorDialog.DialogButtons.OK, ErrorDialog.DialogIcons.Error, false,
-            (Bitmap)ImageScaler.resizer(SystemIcons.Error.ToBitmap(), IconSize / 2, IconSize / 2));
+            (Bitmap)ImageHelper.Resize(SystemIcons.Error.ToBitmap(), IconSize / 2, IconSize / 2));
             noApp.ShowDialog();
 
             Application.Exit();
@@ -159,20 +159,20 @@ public sealed class AppListForm : Form
     /// </summary>
     void iconchk()
     {
-        Edition = LicenseInfo.Load().Level;
-        if (Edition == LicenseInfo.EditionLevel.Personal)
+        Edition = LicenseStorage.Load().Kind;
+        if (Edition == LicenseStorage.LicenseKind.Personal)
         {
             l1.Text = Translator.toArabicMessageBox("Label", "Icons Info") + "  :  " + Translator.toArabicMessageBox("Label", "Exists");
         }
-        else if (Edition == LicenseInfo.EditionLevel.Standard)
+        else if (Edition == LicenseStorage.LicenseKind.Standard)
         {
             l1.Text = Translator.toArabicMessageBox("Label", "Icons Info") + "  :  " + Translator.toArabicMessageBox("Label", "External");
         }
-        else if (Edition == LicenseInfo.EditionLevel.Professional)
+        else if (Edition == LicenseStorage.LicenseKind.Professional)
         {
             l1.Text = Translator.toArabicMessageBox("Label", "Icons Info") + "  :  " + Translator.toArabicMessageBox("Label", "Both");
         }
-        else if (Edition == LicenseInfo.EditionLevel.Enterprise)
+        else if (Edition == LicenseStorage.LicenseKind.Enterprise)
         {
             l1.Text = Translator.toArabicMessageBox("Label", "Icons Info") + "  :  " + Translator.toArabicMessageBox("Label", "Internal");
         }
@@ -344,7 +344,7 @@ public sealed class AppListForm : Form
                 fv = FileVersionInfo.GetVersionInfo(system);
                 if (fv.CompanyName == Strs.rennenoKHA)
                 {
-                    FileIcon rd = ig.getIconImage(system);
+                    IconBundle rd = ig.getIconImage(system);
                     // The image is added even when the description is empty. The item must be
                     // created right after its own image, because it uses Count - 1 as the image
                     // index.
@@ -388,8 +388,8 @@ public sealed class AppListForm : Form
         this.SetStyle(ControlStyles.DoubleBuffer, true);
         Control.CheckForIllegalCrossThreadCalls = false;
         Translator = new Localizer();
-        ConfigFile = new KeyValueStore((Application.StartupPath) + OsClsFol.IniOptions);
-        CatalogFile = new KeyValueStore((Application.StartupPath) + @"\FENVARO\settings.fenvaro");
+        ConfigFile = new IniFile((Application.StartupPath) + OsClsFol.IniOptions);
+        CatalogFile = new IniFile((Application.StartupPath) + @"\FENVARO\settings.fenvaro");
         // Twice the message box font height, e.g. 16 → 32. The small image list then uses half of
         // this.
         IconSize = SystemFonts.MessageBoxFont.Height * 2;
@@ -421,11 +421,11 @@ public sealed class AppListForm : Form
     public static string ResolveResourcePath(string file)
     {
         string returnFile = string.Empty;
-        if (FileHelper.FileExists(ThemePath + @"\SystemFiles\" + file))
+        if (FilePathResolver.FileExists(ThemePath + @"\SystemFiles\" + file))
         {
             returnFile = ThemePath + @"\SystemFiles\" + file;
         }
-        else if (FileHelper.FileExists(Application.StartupPath + @"\SystemFiles\" + file))
+        else if (FilePathResolver.FileExists(Application.StartupPath + @"\SystemFiles\" + file))
         {
             returnFile = Application.StartupPath + @"\SystemFiles\" + file;
         }
@@ -450,9 +450,9 @@ public sealed class AppListForm : Form
         this.labelDesc = new System.Windows.Forms.Label();
         this.l1 = new System.Windows.Forms.Label();
         this.listView1 = new AppListView();
-        this.btncont = new BorderedPanel();
-        this.title = new BorderedPanel();
-        this.panelBox = new BorderedPanel();
+        this.btncont = new ColorBorderLabel();
+        this.title = new ColorBorderLabel();
+        this.panelBox = new ColorBorderLabel();
         this.SuspendLayout();
         // 
         // imageListBuilt

@@ -5,10 +5,10 @@ using System.Drawing;
 
 public sealed class SettingsStore : IDisposable
 {
-    private KeyValueStore store;
+    private IniFile store;
     public SettingsStore(string registryPath)
     {
-        store = new KeyValueStore($"{registryPath}\\AAbout");
+        store = new IniFile($"{registryPath}\\AAbout");
     }
     public string ReadValue(string key)
     {
@@ -37,6 +37,27 @@ public sealed class SettingsStore : IDisposable
         }
         catch {}
         return result;
+	}
+	// The names the other programs' theme readers use for ReadValue and for the colour parsers;
+	// a colour may be written "r,g,b" or "#rrggbb".
+	public string Read(string key) { return ReadValue(key); }
+	public string ReadColor(string key) { return ReadValue(key); }
+	public string GetValue(string key) { return ReadValue(key); }
+	public Color GetColor(string text) { return ConvertFromHTML(text); }
+	public Color FixColorFromString(string text) { return ConvertFromHTML(text); }
+	public Color getColorFromString(string text) { return ConvertFromHTML(text); }
+	public Color ConvertFromHTML(string text)
+	{
+		if (text == null || !text.Trim().StartsWith("#"))
+		{
+			return ParseColor(text);
+		}
+		try
+		{
+			return ColorTranslator.FromHtml(text.Trim());
+		}
+		catch { }
+		return new Color();
 	}
 	public void Dispose()
 	{

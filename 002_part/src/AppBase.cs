@@ -18,10 +18,10 @@ public class AppBase : Form
 	public static readonly int LargeIconSize = 48;
 
 	#region Fields
-	public static SettingsStore Texts;
+	public static Localizer Texts;
 	public static FileStore LocalConfig;
 	public static FileStore UserConfig;
-	public static ThemeSettings Theme;
+	public static SettingsStore Theme;
 	public static CustomRenderer Renderer;
 	public static UpdateChecker.UpdateStatus? UpdateState;
 	public static IconLoader Icons;
@@ -47,9 +47,9 @@ public class AppBase : Form
 
     #region variables
 
-    public static LimitedTaskScheduler PrimaryScheduler;
+    public static LimitedConcurrencyScheduler PrimaryScheduler;
     public static System.Threading.Tasks.TaskFactory PrimaryTaskFactory;
-    public static LimitedTaskScheduler SecondaryScheduler;
+    public static LimitedConcurrencyScheduler SecondaryScheduler;
     public static System.Threading.Tasks.TaskFactory SecondaryTaskFactory;
     public static System.Threading.CancellationTokenSource CancelSource;
     public static System.Threading.CancellationToken CancelToken;
@@ -86,7 +86,7 @@ public class AppBase : Form
 
         CancelToken = CancelSource.Token;
 
-        PrimaryScheduler = new LimitedTaskScheduler(MaxConcurrency);
+        PrimaryScheduler = new LimitedConcurrencyScheduler(MaxConcurrency);
 
         PrimaryTaskFactory = new System.Threading.Tasks.TaskFactory(CancelToken,
 
@@ -94,7 +94,7 @@ System.Threading.Tasks.TaskCreationOptions.LongRunning,
 
 System.Threading.Tasks.TaskContinuationOptions.LongRunning, PrimaryScheduler);
 
-        SecondaryScheduler = new LimitedTaskScheduler(1);
+        SecondaryScheduler = new LimitedConcurrencyScheduler(1);
 
 
         SecondaryTaskFactory = new System.Threading.Tasks.TaskFactory(CancelToken,
@@ -503,7 +503,7 @@ System.Threading.Tasks.TaskContinuationOptions.LongRunning, SecondaryScheduler);
 	private void InitiateVars() {
 		LocalConfig = new FileStore(Application.StartupPath + "\\AAlang.ini");
 		UserConfig = new FileStore(Application.StartupPath + "\\AAinit.ini");
-		Texts = new SettingsStore();
+		Texts = new Localizer();
 
 		// Uses about three quarters of the title height. For 43: 43 − Convert.ToInt32(10.75) = 43
 		// − 11 = 32, so strip images are 28 and dialog icons 16.
@@ -536,7 +536,7 @@ System.Threading.Tasks.TaskContinuationOptions.LongRunning, SecondaryScheduler);
 			DataFolder = Application.StartupPath + "\\" + workDir;
 		}
 		
-		Theme = new ThemeSettings(DataFolder);
+		Theme = new SettingsStore(DataFolder);
 
 		Edition = "he";
 		// Any language code containing "he", ignoring case, keeps the "he" edition. All others use

@@ -329,15 +329,15 @@ public sealed class FileStore : IDisposable
 
 			// Paths are built from Environment.CurrentDirectory, so the result depends on the
 			// working directory rather than the executable folder.
-			if (!FileHelper.IsExistingFile(Environment.CurrentDirectory + @"\Languages\" + _DefaultLang))
+			if (!FilePathResolver.IsExistingFile(Environment.CurrentDirectory + @"\Languages\" + _DefaultLang))
 			{
-				if (FileHelper.IsExistingFile(Environment.CurrentDirectory + @"\English (US).lng"))
+				if (FilePathResolver.IsExistingFile(Environment.CurrentDirectory + @"\English (US).lng"))
 				{
 					WriteValue("Language", "@StartupLocation", @"Languages\");
 
 					_DefaultLang = "English (US).lng";
 				}
-				else if (FileHelper.IsExistingFile(Environment.CurrentDirectory + @"\Portuguese (Brazil).lng"))
+				else if (FilePathResolver.IsExistingFile(Environment.CurrentDirectory + @"\Portuguese (Brazil).lng"))
 				{
 					WriteValue("Language", "@StartupLocation", @"Languages\");
 

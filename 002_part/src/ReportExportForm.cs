@@ -188,8 +188,8 @@ public sealed class ReportExportForm : Form
 			ScanResult _item;
 
 			// The list is cast by position: index 0 files, 1 desktop, 2 scripts, each a
-			// List<ScanResult>; any other shape throws here.
-			List<object> _tResult = MainForm.CollectStates();
+			// List<ScanResult>. The third is there only with the video panel.
+			List<object> _tResult = MainForm.CollectStateSnapshots();
 
 			if (m_ChkFileOpt.Checked)
 			{
@@ -275,7 +275,7 @@ public sealed class ReportExportForm : Form
 				}
 			}
 
-			if (m_ChkScriptOpt.Checked)
+			if (m_ChkScriptOpt.Checked && MainForm.HasVideoPanel)
 			{
 				List<ScanResult> _gsltResult = (List<ScanResult>)_tResult[2];
 				Output(AppBase.Texts.GetResValue("String2449", "@Title_Export_Script_Opt"), _gsltResult.Count);

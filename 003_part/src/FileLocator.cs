@@ -35,7 +35,7 @@ public static class FileLocator {
 
 	public static bool FileExists(string path) {
 		try {
-			string expanded = FormHelper.ExpandPath(path);
+			string expanded = MachineKeyProvider.ExpandPath(path);
 			// Falls back to PathFileExists on the unexpanded path, but a directory never counts as
 			// a file.
 			if (File.Exists(expanded) || (NativeMethods.PathFileExists(path) && !PathChecks.IsDirectory(expanded))) {
@@ -55,7 +55,7 @@ public static class FileLocator {
 		List<string> paths = new List<string>();
 		int expectedCount = 1;
 		try {
-			path = FormHelper.ExpandPath(path);
+			path = MachineKeyProvider.ExpandPath(path);
 			if (Regex.Match(path, StringTable.Get(-365112192)).Success) {
 				path = path.Substring(0, path.LastIndexOf(StringTable.Get(-365112176)));
 			}
@@ -69,12 +69,12 @@ public static class FileLocator {
 				// second time.
 				if (path.ToLower().Contains(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles).ToLower()) &&
 				!path.ToLower().Contains(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86).ToLower())) {
-					path = FormHelper.ReplaceText(path,
+					path = MachineKeyProvider.ReplaceText(path,
 					Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles), Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86));
 					ResolvePart(ref path, ref paths, ref expectedCount, false);
 				}
 				if (path.ToLower().Contains(Environment.GetFolderPath(Environment.SpecialFolder.System).ToLower())) {
-					path = FormHelper.ReplaceText(path, Environment.GetFolderPath(Environment.SpecialFolder.System),
+					path = MachineKeyProvider.ReplaceText(path, Environment.GetFolderPath(Environment.SpecialFolder.System),
 					Environment.GetFolderPath(Environment.SpecialFolder.SystemX86));
 					ResolvePart(ref path, ref paths, ref expectedCount, false);
 				}
@@ -82,7 +82,7 @@ public static class FileLocator {
 				// folder. With acceptUnresolved the path is kept as given.
 				if (!ContainsDrive(path) && !acceptUnresolved) {
 					string found = string.Empty;
-					if (TrySearchPath(path, FormHelper.ReplaceText(Environment.GetFolderPath(Environment.SpecialFolder.System),
+					if (TrySearchPath(path, MachineKeyProvider.ReplaceText(Environment.GetFolderPath(Environment.SpecialFolder.System),
 						StringTable.Get(-365112168), StringTable.Get(-365112151)), out found)) {
 						paths.Add(found);
 					}
@@ -145,7 +145,7 @@ public static class FileLocator {
 		}
 		if (path.Contains(StringTable.Get(-365112176))) {
 			ExtractFirstPath(ref path, ref first);
-			rest = FormHelper.ReplaceText(path, first, string.Empty);
+			rest = MachineKeyProvider.ReplaceText(path, first, string.Empty);
 			if (TryResolveFile(ref first)) {
 				paths.Add(first);
 				ResolveRemainder(ref rest, ref paths, ref count);

@@ -280,7 +280,7 @@ public static class BannerHelper
         #endregion
         #region KillGarbage
         // This runs even when the removal above threw, because it sits outside the try.
-        LayoutHelper.KillGarbage();
+        Diagnostics2.zl();
         #endregion
     }
     /// <summary>
@@ -295,7 +295,7 @@ public static class BannerHelper
             // The 10-pixel border is used both as the outer padding and as the gap between parts.
             int MessageBorder = 10;
             // The caption keeps its height and takes its width from the measured text.
-            RCaption.Size = new Size(MachineId.MeasureTextWidth(RCaption.Text, false), RCaption.Size.Height);
+            RCaption.Size = new Size(MachineKeyProvider.pi(RCaption.Text, false), RCaption.Size.Height);
             // The frame is never narrower than the top line plus padding on both sides: 257 + 20 =
             // 277.
             RTooltip.MinimumSize = new Size(RPictureUpperLine.Size.Width + (MessageBorder * 2), RTooltip.Size.Height);
@@ -546,7 +546,7 @@ public static class BannerHelper
         }
         #endregion
         #region KillGarbage
-        LayoutHelper.KillGarbage();
+        Diagnostics2.zl();
         #endregion
     }
     /// <summary>
@@ -561,7 +561,7 @@ public static class BannerHelper
             // This has the same geometry as the UserControl overload. Keep the two in step when
             // changing either.
             int MessageBorder = 10;
-            RCaption.Size = new Size(MachineId.MeasureTextWidth(RCaption.Text, false), RCaption.Size.Height);
+            RCaption.Size = new Size(MachineKeyProvider.pi(RCaption.Text, false), RCaption.Size.Height);
             RTooltip.MinimumSize = new Size(RPictureUpperLine.Size.Width + (MessageBorder * 2), RTooltip.Size.Height);
             RTooltip.Size = new Size((MessageBorder + RPictureImage.Size.Width + MessageBorder + RCaption.Size.Width + MessageBorder),
                 (MessageBorder + RPictureImage.Size.Height + MessageBorder + RPictureUpperLine.Size.Height + MessageBorder));

@@ -83,10 +83,10 @@ public static class FilePathResolver
     {
         try
         {
-            string trueFile = MachineId.FormatLongPath(path);
+            string trueFile = MachineKeyProvider.ExpandPath(path);
             // The second test uses the raw path and rejects directories, because a directory would
             // also make PathFileExists report true.
-            if (File.Exists(trueFile) || (IniApi.PathFileExists(path) && !FileSystem.IsDirectory(trueFile)))
+            if (File.Exists(trueFile) || (IniApi.PathFileExists(path) && !PathChecks.IsDirectory(trueFile)))
             {
                 return true;
             }
@@ -109,7 +109,7 @@ public static class FilePathResolver
         int layer = 1;
         try
         {
-            path = MachineId.FormatLongPath(path);
+            path = MachineKeyProvider.ExpandPath(path);
             // When the pattern matches, everything from the last match of the separator onward is
             // cut off before the search starts.
             if (Regex.Match(path, StringTable.Get(343233252)).Success)
@@ -126,12 +126,12 @@ public static class FilePathResolver
                 layer = 1;
                 if (path.ToLower().Contains(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles).ToLower()) && !path.ToLower().Contains(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86).ToLower()))
                 {
-                    path = MachineId.FormatLongPath(path, Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles), Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86));
+                    path = MachineKeyProvider.ReplaceText(path, Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles), Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86));
                     FindRealFileName(ref path, ref files, ref layer, false);
                 }
                 if (path.ToLower().Contains(Environment.GetFolderPath(Environment.SpecialFolder.System).ToLower()))
                 {
-                    path = MachineId.FormatLongPath(path, Environment.GetFolderPath(Environment.SpecialFolder.System), Environment.GetFolderPath(Environment.SpecialFolder.SystemX86));
+                    path = MachineKeyProvider.ReplaceText(path, Environment.GetFolderPath(Environment.SpecialFolder.System), Environment.GetFolderPath(Environment.SpecialFolder.SystemX86));
                     FindRealFileName(ref path, ref files, ref layer, false);
                 }
                 // A bare name with no drive is looked up in a folder built under the System
@@ -140,7 +140,7 @@ public static class FilePathResolver
                 if (!ContainsAnyDrive(path) && !isWinDir)
                 {
                     string fileView = string.Empty;
-                    if (DoesFileExist(path, MachineId.FormatLongPath(Environment.GetFolderPath(Environment.SpecialFolder.System), StringTable.Get(343233276), StringTable.Get(343233229)), out fileView))
+                    if (DoesFileExist(path, MachineKeyProvider.ReplaceText(Environment.GetFolderPath(Environment.SpecialFolder.System), StringTable.Get(343233276), StringTable.Get(343233229)), out fileView))
                     {
                         files.Add(fileView);
                     }
@@ -233,7 +233,7 @@ public static class FilePathResolver
         }
         // A directory is accepted only after an earlier file has been found, so that it is treated
         // as an argument of that file rather than as a result of its own.
-        if (FileSystem.IsDirectory(path) && files.Count > 0)
+        if (PathChecks.IsDirectory(path) && files.Count > 0)
         {
             files.Add(path);
             return;
@@ -243,7 +243,7 @@ public static class FilePathResolver
             // This splits off the leading candidate file and leaves the remainder, as subFolder,
             // to be searched as the next layer.
             FindFirstBackSlash(ref path, ref shortenPath);
-            subFolder = MachineId.FormatLongPath(path, shortenPath, string.Empty);
+            subFolder = MachineKeyProvider.ReplaceText(path, shortenPath, string.Empty);
             if (DoesFileExist(ref shortenPath))
             {
                 files.Add(shortenPath);
@@ -703,4 +703,10 @@ public static class FilePathResolver
         catch { }
         return false;
     }
+
+    // The names other callers use for FileExists (their missing FileHelper).
+    public static bool IsExistingFile(string path) { return FileExists(path); }
+    public static bool Exists(string path) { return FileExists(path); }
+    public static bool IsFile(string path) { return FileExists(path); }
+    public static bool aam(string path) { return FileExists(path); }
 }

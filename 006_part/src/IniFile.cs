@@ -62,9 +62,9 @@ public sealed class IniFile : IDisposable
                 // GetPrivateProfileString returns the count of characters copied, excluding the
                 // terminator.
                 rd = IniApi.GetPrivateProfileString(skt, kss, string.Empty, resu, ci, data1);
-                // A result equal to the buffer size means the value may have been cut off, so the
+                // A result of the buffer size minus 1 means the value may have been cut off, so the
                 // buffer doubles and the read repeats; 250 grows to 500, then 1000.
-                if ((rd > 0) && (rd == ci))
+                if ((rd > 0) && (rd == ci - 1))
                 {
                     ci = ci * 2;
                     resu = new StringBuilder(ci);
@@ -319,6 +319,26 @@ public sealed class IniFile : IDisposable
         }
         return r;
     }
+    /// <summary>
+    /// The whole file as text, or "" when it cannot be read.
+    /// </summary>
+    public string ReadAll()
+    {
+        try
+        {
+            return System.IO.File.ReadAllText(data1);
+        }
+        catch { }
+        return string.Empty;
+    }
+    // The names the other programs' INI readers use for ReadValue, WriteValue and ReadAll.
+    public string Read(string section, string key) { return ReadValue(section, key); }
+    public string Read() { return ReadAll(); }
+    public void Write(string section, string key, string value) { WriteValue(section, key, value); }
+    public string GetValue(string section, string key) { return ReadValue(section, key); }
+    public string di(string section, string key) { return ReadValue(section, key); }
+    public string Value(string section, string key) { return ReadValue(section, key); }
+    public void Value(string section, string key, string value) { WriteValue(section, key, value); }
     public void Dispose()
     {
         Dispose2(true);

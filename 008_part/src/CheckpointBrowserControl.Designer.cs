@@ -225,10 +225,10 @@ partial class CheckpointBrowserControl
         this.pnColorChangeToolbar.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
         | System.Windows.Forms.AnchorStyles.Left) 
         | System.Windows.Forms.AnchorStyles.Right)));
-        this.pnColorChangeToolbar.BottomBorderColor = System.Drawing.Color.Gainsboro;
-        this.pnColorChangeToolbar.LeftBorderColor = System.Drawing.Color.Gainsboro;
-        this.pnColorChangeToolbar.RightBorderColor = System.Drawing.Color.Gainsboro;
-        this.pnColorChangeToolbar.TopBorderColor = System.Drawing.Color.Gainsboro;
+        this.pnColorChangeToolbar.BottomBorderColor(System.Drawing.Color.Gainsboro);
+        this.pnColorChangeToolbar.LeftBorderColor(System.Drawing.Color.Gainsboro);
+        this.pnColorChangeToolbar.RightBorderColor(System.Drawing.Color.Gainsboro);
+        this.pnColorChangeToolbar.TopBorderColor(System.Drawing.Color.Gainsboro);
         this.pnColorChangeToolbar.Location = new System.Drawing.Point(7, 36);
         this.pnColorChangeToolbar.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
         this.pnColorChangeToolbar.Name = "pnColorChangeToolbar";

@@ -443,10 +443,10 @@ public sealed partial class CheckpointBrowserControl : UserControl
         if (!string.IsNullOrEmpty(sCol))
         {
             Color col = AppConfig.ThemeReader.getColorFromString(sCol);
-            pnColorChangeToolbar.TopBorderColor = col;
-            pnColorChangeToolbar.LeftBorderColor = col;
-            pnColorChangeToolbar.RightBorderColor = col;
-            pnColorChangeToolbar.BottomBorderColor = col;
+            pnColorChangeToolbar.TopBorderColor(col);
+            pnColorChangeToolbar.LeftBorderColor(col);
+            pnColorChangeToolbar.RightBorderColor(col);
+            pnColorChangeToolbar.BottomBorderColor(col);
         }
         sCol = AppConfig.ThemeReader.Read("ControlList");
         if (!string.IsNullOrEmpty(sCol))

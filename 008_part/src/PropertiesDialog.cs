@@ -156,7 +156,7 @@ public sealed class PropertiesDialog : Form
 		{
 			Color lThemeColor = AppConfig.ThemeSettings.GetValidColorTheme(lThemeValue);
 
-			labelTitle.BottomBorderColor = lThemeColor;
+			labelTitle.BottomBorderColor(lThemeColor);
 		}
 
 		lThemeValue = AppConfig.ThemeSettings.GetThemeValue("DarkTextsColor");
@@ -174,10 +174,10 @@ public sealed class PropertiesDialog : Form
 		{
 			Color lThemeColor = AppConfig.ThemeSettings.GetValidColorTheme(lThemeValue);
 
-			panelListViewInfoViewBorder.BottomBorderColor = lThemeColor;
-			panelListViewInfoViewBorder.TopBorderColor = lThemeColor;
-			panelListViewInfoViewBorder.RightBorderColor = lThemeColor;
-			panelListViewInfoViewBorder.LeftBorderColor = lThemeColor;
+			panelListViewInfoViewBorder.BottomBorderColor(lThemeColor);
+			panelListViewInfoViewBorder.TopBorderColor(lThemeColor);
+			panelListViewInfoViewBorder.RightBorderColor(lThemeColor);
+			panelListViewInfoViewBorder.LeftBorderColor(lThemeColor);
 		}
 
 		lThemeValue = AppConfig.ThemeSettings.GetThemeValue("ControlsLightColor");
@@ -206,7 +206,7 @@ public sealed class PropertiesDialog : Form
 		{
 			Color lThemeColor = AppConfig.ThemeSettings.GetValidColorTheme(lThemeValue);
 
-			panelControlInfoView.BottomBorderColor = lThemeColor;
+			panelControlInfoView.BottomBorderColor(lThemeColor);
 		}
 	}
 
@@ -315,10 +315,10 @@ public sealed class PropertiesDialog : Form
 		this.listViewInfoView.UseCompatibleStateImageBehavior = false;
 		this.listViewInfoView.View = System.Windows.Forms.View.Details;
 
-		this.panelListViewInfoViewBorder.BottomBorderColor = System.Drawing.Color.Gainsboro;
-		this.panelListViewInfoViewBorder.TopBorderColor = System.Drawing.Color.Gainsboro;
-		this.panelListViewInfoViewBorder.RightBorderColor = System.Drawing.Color.Gainsboro;
-		this.panelListViewInfoViewBorder.LeftBorderColor = System.Drawing.Color.Gainsboro;
+		this.panelListViewInfoViewBorder.BottomBorderColor(System.Drawing.Color.Gainsboro);
+		this.panelListViewInfoViewBorder.TopBorderColor(System.Drawing.Color.Gainsboro);
+		this.panelListViewInfoViewBorder.RightBorderColor(System.Drawing.Color.Gainsboro);
+		this.panelListViewInfoViewBorder.LeftBorderColor(System.Drawing.Color.Gainsboro);
 		this.panelListViewInfoViewBorder.Location = new System.Drawing.Point(16, 47);
 		this.panelListViewInfoViewBorder.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
 		this.panelListViewInfoViewBorder.Name = "panelListViewInfoViewBorder";
@@ -326,10 +326,10 @@ public sealed class PropertiesDialog : Form
 		this.panelListViewInfoViewBorder.TabIndex = 43;
 
 		this.panelControlInfoView.BackColor = System.Drawing.Color.White;
-		this.panelControlInfoView.BottomBorderColor = System.Drawing.Color.Transparent;
-		this.panelControlInfoView.TopBorderColor = System.Drawing.Color.Transparent;
-		this.panelControlInfoView.RightBorderColor = System.Drawing.Color.Transparent;
-		this.panelControlInfoView.LeftBorderColor = System.Drawing.Color.Transparent;
+		this.panelControlInfoView.BottomBorderColor(System.Drawing.Color.Transparent);
+		this.panelControlInfoView.TopBorderColor(System.Drawing.Color.Transparent);
+		this.panelControlInfoView.RightBorderColor(System.Drawing.Color.Transparent);
+		this.panelControlInfoView.LeftBorderColor(System.Drawing.Color.Transparent);
 		this.panelControlInfoView.Location = new System.Drawing.Point(0, 34);
 		this.panelControlInfoView.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
 		this.panelControlInfoView.Name = "panelControlInfoView";
@@ -338,10 +338,10 @@ public sealed class PropertiesDialog : Form
 
 		this.labelTitle.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
 		this.labelTitle.BackColor = System.Drawing.Color.SlateGray;
-		this.labelTitle.BottomBorderColor = System.Drawing.Color.Transparent;
-		this.labelTitle.TopBorderColor = System.Drawing.Color.Transparent;
-		this.labelTitle.RightBorderColor = System.Drawing.Color.Transparent;
-		this.labelTitle.LeftBorderColor = System.Drawing.Color.Transparent;
+		this.labelTitle.BottomBorderColor(System.Drawing.Color.Transparent);
+		this.labelTitle.TopBorderColor(System.Drawing.Color.Transparent);
+		this.labelTitle.RightBorderColor(System.Drawing.Color.Transparent);
+		this.labelTitle.LeftBorderColor(System.Drawing.Color.Transparent);
 		this.labelTitle.ForeColor = System.Drawing.Color.White;
 		this.labelTitle.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
 		this.labelTitle.Location = new System.Drawing.Point(0, 0);

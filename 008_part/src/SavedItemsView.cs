@@ -486,10 +486,10 @@ public sealed class SavedItemsView : UserControl
         if (!string.IsNullOrEmpty(color))
         {
             Color backc = AppConfig.ThemeSettings.ParseColor(color);
-            boxList1.setColor(backc);
-            boxList1.setGradient(backc);
-            boxList1.setTextColor(backc);
-            boxList1.setBorderColor(backc);
+            boxList1.TopBorderColor(backc);
+            boxList1.BottomBorderColor(backc);
+            boxList1.LeftBorderColor(backc);
+            boxList1.RightBorderColor(backc);
         }
         // ListView BackColor
         color = AppConfig.ThemeSettings.GetSetting("htmlColor_GradientControlBackColor");
@@ -886,10 +886,10 @@ public sealed class SavedItemsView : UserControl
         // boxList1
         // 
         this.boxList1.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
-        this.boxList1.setColor(System.Drawing.Color.Gainsboro);
-        this.boxList1.setGradient(System.Drawing.Color.Gainsboro);
-        this.boxList1.setTextColor(System.Drawing.Color.Gainsboro);
-        this.boxList1.setBorderColor(System.Drawing.Color.Gainsboro);
+        this.boxList1.TopBorderColor(System.Drawing.Color.Gainsboro);
+        this.boxList1.BottomBorderColor(System.Drawing.Color.Gainsboro);
+        this.boxList1.LeftBorderColor(System.Drawing.Color.Gainsboro);
+        this.boxList1.RightBorderColor(System.Drawing.Color.Gainsboro);
         this.boxList1.Location = new System.Drawing.Point(7, 36);
         this.boxList1.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
         this.boxList1.Name = "boxList1";

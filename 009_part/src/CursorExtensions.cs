@@ -14,7 +14,7 @@ public static class CursorExtensions
 	public static int GetCursorVerticalOffset(this Cursor cursor)
 	{
 		// Example: visible height 20 and HotSpot.Y 5 give 15 pixels below the click point.
-		int offset = cursor.GetCursorHeight() - cursor.HotSpot.Y;
+		int offset = GetCursorHeight(cursor) - cursor.HotSpot.Y;
 		return offset;
 	}
 

@@ -6,6 +6,11 @@ using System.IO;
 
 using System.Windows.Forms;
 
+// The backup writers are the classes that read the backups back (AppConfig's saved items).
+using FileBackup = ArchiveReader;
+using HistoryLogger = ItemRepository;
+using RegistryBackup = ScratchFile;
+
 
 
 public sealed partial class ComponentRegistrar
@@ -309,8 +314,8 @@ public sealed partial class ComponentRegistrar
 	/// <summary>
 	/// Removes main entries one by one and appends a localized line to report for each success.
 	/// When backups are on, files, folders and shared libraries are not deleted here. They are
-	/// counted as removed, relying on the earlier backup copy, which presumably moves or keeps
-	/// them. An exception stops the loop silently, but the phase still completes.
+	/// counted as removed, relying on the earlier backup, which moves them into the backup folder.
+	/// An exception stops the loop silently, but the phase still completes.
 	/// </summary>
 	private void RemoveMainEntries(bool previousErrors)
 
@@ -400,8 +405,6 @@ public sealed partial class ComponentRegistrar
 
 				{
 
-					// RemoveConfigEntry always returns false, so every config entry is counted as
-					// an error and never enters report.
 					removed = RemoveConfigEntry(entry);
 
 				}
@@ -556,7 +559,8 @@ public sealed partial class ComponentRegistrar
 	/// <summary>
 	/// ConfigSection entries first get an item removed, with a trailing character stripped from the
 	/// entry text. The text is then rewritten into a section header and that whole section is
-	/// removed. ConfigListEntry entries remove the matching list item.
+	/// removed. ConfigListEntry entries remove the matching list item. The result is whether the
+	/// last edit wrote the file.
 	/// </summary>
 	private bool RemoveConfigEntry(ComponentEntry entry)
 
@@ -598,7 +602,7 @@ public sealed partial class ComponentRegistrar
 
 				}
 
-				EditConfigFile(entry, EditMode.RemoveSection, StringResolver.Resolve(-730711341) + text, StringResolver.Resolve(-730711421), StringResolver.Resolve(-730713434), string.Empty, StringResolver.Resolve(-730716604));
+				removed = EditConfigFile(entry, EditMode.RemoveSection, StringResolver.Resolve(-730711341) + text, StringResolver.Resolve(-730711421), StringResolver.Resolve(-730713434), string.Empty, StringResolver.Resolve(-730716604));
 
 			}
 
@@ -606,7 +610,7 @@ public sealed partial class ComponentRegistrar
 
 			{
 
-				EditConfigFile(entry, EditMode.RemoveItem, StringResolver.Resolve(-730716625), StringResolver.Resolve(-730716422), StringResolver.Resolve(-730716436), string.Empty, StringResolver.Resolve(-730716604));
+				removed = EditConfigFile(entry, EditMode.RemoveItem, StringResolver.Resolve(-730716625), StringResolver.Resolve(-730716422), StringResolver.Resolve(-730716436), string.Empty, StringResolver.Resolve(-730716604));
 
 			}
 
@@ -626,9 +630,9 @@ public sealed partial class ComponentRegistrar
 	/// Closes the named window first, presumably so that program cannot overwrite the file. It then
 	/// reads the config file and finds the first block from startMarker to endMarker, matched
 	/// case-insensitively, and writes the edited content back. Nothing is written when either
-	/// marker is missing. All errors are swallowed.
+	/// marker is missing. All errors are swallowed. The result is true when the file was written.
 	/// </summary>
-	private void EditConfigFile(ComponentEntry entry, EditMode mode, string startMarker, string endMarker, string separator, string item, string windowName)
+	private bool EditConfigFile(ComponentEntry entry, EditMode mode, string startMarker, string endMarker, string separator, string item, string windowName)
 
 	{
 
@@ -778,6 +782,8 @@ public sealed partial class ComponentRegistrar
 
 						writer.Close();
 
+						return true;
+
 					}
 
 				}
@@ -792,25 +798,25 @@ public sealed partial class ComponentRegistrar
 
 		}
 
+		return false;
+
 	}
 
 	/// <summary>
-	/// Deletes each key or value from both registry views, 64-bit first. removed is not reset
-	/// between entries, so an entry found in neither view inherits the previous entry's result. For
-	/// the first entry it stays false and counts as an error. registryChanged is set even when the
-	/// list is empty.
+	/// Deletes each key or value from both registry views, 64-bit first. An entry found in neither
+	/// view counts as an error. registryChanged is set only when there is an entry.
 	/// </summary>
 	private void RemoveRegistryValues()
 
 	{
 
-		bool removed = false;
-
-		registryChanged = true;
-
 		foreach (ComponentEntry entry in registryValueEntries)
 
 		{
+
+			bool removed = false;
+
+			registryChanged = true;
 
 			if (entry.GetRegistryItem().GetItemKind() == RegistryItemKind.Key)
 

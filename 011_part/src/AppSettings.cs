@@ -20,9 +20,9 @@ public sealed class AppSettings : Form
 	#region Instance Fields
 
 	public static Translator Translator;
-	public static SettingsStore LegacySettings;
-	public static SettingsStore SettingsStore;
-	public static ThemeSettings ThemeSettings;
+	public static IniFile LegacySettings;
+	public static IniFile SettingsStore;
+	public static SettingsStore ThemeSettings;
 	public static string ThemeFolder;
 	public static bool HasExtraFeatures;
 	public static List<Bitmap> LoadedBitmaps;
@@ -42,11 +42,11 @@ public sealed class AppSettings : Form
 	public static bool IsStandalone;
 	public static bool IsAutoUpdate;
 	private IContainer components;
-	private OverlayPanel topPanel;
-	private OverlayPanel _pnlMain;
+	private BorderColorLabel topPanel;
+	private BorderColorLabel _pnlMain;
 	private Button _btnRestore;
 	private ImageButton _lv;
-	private OverlayPanel _pnlList;
+	private BorderColorLabel _pnlList;
 	private ImageList _updateImages;
 	private ColumnHeader columnHeader1;
 	private ColumnHeader columnHeader2;
@@ -59,6 +59,19 @@ public sealed class AppSettings : Form
 	/// </summary>
 	public static int IconSize = 32;
 	public static readonly int LargeIconSize = 16 * 3;
+
+	/// <summary>
+	/// The names under which LoadingOverlay and BannerHelper read the theme, the overlay's
+	/// vertical offset, the right-to-left flag and the theme file lookup.
+	/// </summary>
+	public static SettingsStore ColorSettings => ThemeSettings;
+	public static SettingsStore ColorConfig => ThemeSettings;
+	public static int ib => BatchSize;
+	public static int FormPositionVerticalSettings => BatchSize;
+	public static bool hs => HasExtraFeatures;
+	public static bool Local_RightToLeftIntegration => HasExtraFeatures;
+	public static string iv(string fileName) => FindFilePath(fileName);
+	public static string GetTempFilePath(string fileName) => FindFilePath(fileName);
 
 	#endregion
 
@@ -259,7 +272,7 @@ public sealed class AppSettings : Form
 		if (!string.IsNullOrEmpty(color))
 		{
 			Color TopPanelBorder = ThemeSettings.ToColor(color);
-			topPanel.SetNormalColor(TopPanelBorder);
+			topPanel.SetBottomColor(TopPanelBorder);
 		}
 
 		color = ThemeSettings.GetValue(ResourceStrings.Get(-2132073897));
@@ -272,10 +285,10 @@ public sealed class AppSettings : Form
 		if (!string.IsNullOrEmpty(color))
 		{
 			Color colorStyle = ThemeSettings.ToColor(color);
-			_pnlList.SetNormalColor(colorStyle);
-			_pnlList.SetNormalFontColor(colorStyle);
-			_pnlList.SetBorderColor(colorStyle);
 			_pnlList.SetBottomColor(colorStyle);
+			_pnlList.SetTopColor(colorStyle);
+			_pnlList.SetRightColor(colorStyle);
+			_pnlList.SetLeftColor(colorStyle);
 		}
 
 		color = ThemeSettings.GetValue(ResourceStrings.Get(-2132072580));
@@ -296,7 +309,7 @@ public sealed class AppSettings : Form
 		if (!string.IsNullOrEmpty(color))
 		{
 			Color TextImage = ThemeSettings.ToColor(color);
-			_pnlMain.SetNormalColor(TextImage);
+			_pnlMain.SetBottomColor(TextImage);
 		}
 	}
 
@@ -506,8 +519,8 @@ public sealed class AppSettings : Form
 		// from another thread no longer throws. ToggleOverlay still marshals through Invoke.
 		Control.CheckForIllegalCrossThreadCalls = false;
 		Translator = new Translator();
-		SettingsStore = new SettingsStore(Application.StartupPath + ResourceStrings.Get(-2132072851));
-		LegacySettings = new SettingsStore(Application.StartupPath + ResourceStrings.Get(-2132072847));
+		SettingsStore = new IniFile(Application.StartupPath + ResourceStrings.Get(-2132072851));
+		LegacySettings = new IniFile(Application.StartupPath + ResourceStrings.Get(-2132072847));
 		LoadedBitmaps = new List<Bitmap>();
 		// ImageCache is built with this value, so it must be set first.
 		IconSize = SystemFonts.MessageBoxFont.Height * 2;
@@ -535,7 +548,7 @@ public sealed class AppSettings : Form
 			ThemeFolder = Application.StartupPath + ResourceStrings.Get(-2132072910) + theme;
 		}
 
-		ThemeSettings = new ThemeSettings(ThemeFolder);
+		ThemeSettings = new SettingsStore(ThemeFolder);
 		if (SettingsStore.Read(ResourceStrings.Get(-2132070978), ResourceStrings.Get(-2132073023)).ToLower() == ResourceStrings.Get(-2132072983))
 		{
 			IsAutoUpdate = true;
@@ -707,9 +720,9 @@ public sealed class AppSettings : Form
 		_lv = new ImageButton();
 		columnHeader1 = new ColumnHeader();
 		columnHeader2 = new ColumnHeader();
-		_pnlList = new OverlayPanel();
-		topPanel = new OverlayPanel();
-		_pnlMain = new OverlayPanel();
+		_pnlList = new BorderColorLabel();
+		topPanel = new BorderColorLabel();
+		_pnlMain = new BorderColorLabel();
 		this.SuspendLayout();
 		// 
 		// _btnRestore
@@ -777,10 +790,10 @@ public sealed class AppSettings : Form
 		// 
 		// _pnlList
 		// 
-		_pnlList.SetNormalColor(Color.Gainsboro);
-		_pnlList.SetNormalFontColor(Color.Gainsboro);
-		_pnlList.SetBorderColor(Color.Gainsboro);
 		_pnlList.SetBottomColor(Color.Gainsboro);
+		_pnlList.SetTopColor(Color.Gainsboro);
+		_pnlList.SetRightColor(Color.Gainsboro);
+		_pnlList.SetLeftColor(Color.Gainsboro);
 		_pnlList.Location = new Point(12, 38);
 		_pnlList.Name = ResourceStrings.Get(-2132073297);
 		_pnlList.Size = new Size(465, 219);
@@ -790,10 +803,10 @@ public sealed class AppSettings : Form
 		// 
 		topPanel.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
 		topPanel.BackColor = Color.SlateGray;
-		topPanel.SetNormalColor(Color.Transparent);
-		topPanel.SetNormalFontColor(Color.Transparent);
-		topPanel.SetBorderColor(Color.Transparent);
 		topPanel.SetBottomColor(Color.Transparent);
+		topPanel.SetTopColor(Color.Transparent);
+		topPanel.SetRightColor(Color.Transparent);
+		topPanel.SetLeftColor(Color.Transparent);
 		topPanel.ForeColor = Color.White;
 		topPanel.ImageAlign = ContentAlignment.MiddleLeft;
 		topPanel.Location = new Point(0, 0);
@@ -808,10 +821,10 @@ public sealed class AppSettings : Form
 		// _pnlMain
 		// 
 		_pnlMain.BackColor = Color.White;
-		_pnlMain.SetNormalColor(Color.Transparent);
-		_pnlMain.SetNormalFontColor(Color.Transparent);
-		_pnlMain.SetBorderColor(Color.Transparent);
 		_pnlMain.SetBottomColor(Color.Transparent);
+		_pnlMain.SetTopColor(Color.Transparent);
+		_pnlMain.SetRightColor(Color.Transparent);
+		_pnlMain.SetLeftColor(Color.Transparent);
 		_pnlMain.Location = new Point(0, 28);
 		_pnlMain.Name = ResourceStrings.Get(-2132072563);
 		_pnlMain.Size = new Size(489, 240);

@@ -16,7 +16,16 @@ public static class CursorMetrics
     /// <returns>The height of the cursor part below its hot spot.</returns>
     public static int GetCursorBelowHotSpot(this System.Windows.Forms.Cursor cursor)
     {
-        return cursor.GetCursorHeight() - cursor.HotSpot.Y;
+        return GetCursorHeight(cursor) - cursor.HotSpot.Y;
+    }
+
+    /// <summary>
+    /// Gets the height of the cursor part below its hot spot, the offset TooltipToolStrip keeps
+    /// its tip from the cursor.
+    /// </summary>
+    public static int GetCursorSize(System.Windows.Forms.Cursor cursor)
+    {
+        return GetCursorBelowHotSpot(cursor);
     }
 
     /// <summary>

@@ -9,7 +9,7 @@ public static partial class LoadingOverlay
     /// Only one overlay is tracked at a time. A second Show call replaces these fields, so layout
     /// and text changes reach only the newest overlay.
     /// </summary>
-    private static OverlayPanel frame;
+    private static BorderColorLabel frame;
     private static PictureBox banner;
     private static PictureBox imageBox;
     private static Label messageLabel;
@@ -40,7 +40,7 @@ public static partial class LoadingOverlay
             List<Control> list = new List<Control>();
             foreach (Control control2 in host.Controls)
             {
-                if (control2.GetType() == typeof(Label) || control2.GetType() == typeof(PictureBox) || control2.GetType() == typeof(OverlayPanel))
+                if (control2.GetType() == typeof(Label) || control2.GetType() == typeof(PictureBox) || control2.GetType() == typeof(BorderColorLabel))
                 {
                     // These are the four names given to the pieces in ShowOverlay, so only the
                     // overlay's own label, pictures and panel are removed.
@@ -121,7 +121,7 @@ public static partial class LoadingOverlay
             List<Control> list = new List<Control>();
             foreach (Control control2 in host.Controls)
             {
-                if (control2.GetType() == typeof(Label) || control2.GetType() == typeof(PictureBox) || control2.GetType() == typeof(OverlayPanel))
+                if (control2.GetType() == typeof(Label) || control2.GetType() == typeof(PictureBox) || control2.GetType() == typeof(BorderColorLabel))
                 {
                     if (control2.Name == ResourceStrings.yv(-2132068918) || control2.Name == ResourceStrings.yv(-2132068842) || control2.Name == ResourceStrings.yv(-2132068784) || control2.Name == ResourceStrings.yv(-2132068678))
                     {
@@ -171,7 +171,7 @@ public static partial class LoadingOverlay
     /// Disables the host's inputs, builds the four overlay pieces in the colours for mode, adds
     /// them and centres them.
     /// </summary>
-    public static void ShowOverlay(UserControl host, Bitmap image, string text, cq mode)
+    public static void ShowOverlay(UserControl host, Bitmap image, string text, OverlayMode mode)
     {
         try
         {
@@ -194,7 +194,7 @@ public static partial class LoadingOverlay
             // text. messageBoxMode uses one setting for both background and border,
             // NavAndButtonMode reads each colour separately, and any other mode keeps all
             // defaults.
-            if (mode == cq.messageBoxMode) //messageBox settings
+            if (mode == OverlayMode.messageBoxMode) //messageBox settings
             {
                 string text1 = AppSettings.ColorSettings.tn(ResourceStrings.yv(-2132073823));
                 if (!string.IsNullOrEmpty(text1))
@@ -208,7 +208,7 @@ public static partial class LoadingOverlay
                     color3 = AppSettings.ColorSettings.aax(text1);
                 }
             } // nav and button settings
-            else if (mode == cq.NavAndButtonMode)
+            else if (mode == OverlayMode.NavAndButtonMode)
             {
                 string text2 = AppSettings.ColorSettings.tn(ResourceStrings.yv(-2132072580));
                 if (!string.IsNullOrEmpty(text2))
@@ -226,13 +226,13 @@ public static partial class LoadingOverlay
                     color3 = AppSettings.ColorSettings.aax(text2);
                 }
             }
-            frame = new OverlayPanel();
+            frame = new BorderColorLabel();
             frame.Name = ResourceStrings.yv(-2132068678);
             frame.BackColor = color;
-            frame.lr(color2);
-            frame.lq(color2);
-            frame.ls(color2);
-            frame.lt(color2);
+            frame.SetBottomColor(color2);
+            frame.SetTopColor(color2);
+            frame.SetRightColor(color2);
+            frame.SetLeftColor(color2);
             // The 50 here becomes the floor on the box height, because the layout methods take the
             // minimum height from the current height.
             frame.Size = new Size(281, 50);
@@ -298,7 +298,7 @@ public static partial class LoadingOverlay
     /// <summary>
     /// Same steps as ShowOverlay, for a Form host.
     /// </summary>
-    public static void ShowFormOverlay(Form host, Bitmap image, string text, cq mode)
+    public static void ShowFormOverlay(Form host, Bitmap image, string text, OverlayMode mode)
     {
         try
         {
@@ -316,7 +316,7 @@ public static partial class LoadingOverlay
             }
             Color color = Color.Black; Color color2 = color; Color color3 = Color.White;
             string tag = ResourceStrings.yv(-2132068693);
-            if (mode == cq.messageBoxMode) //messageBox settings
+            if (mode == OverlayMode.messageBoxMode) //messageBox settings
             {
                 string text1 = AppSettings.ColorSettings.tn(ResourceStrings.yv(-2132073823));
                 if (!string.IsNullOrEmpty(text1))
@@ -330,7 +330,7 @@ public static partial class LoadingOverlay
                     color3 = AppSettings.ColorSettings.aax(text1);
                 }
             } // nav and button settings
-            else if (mode == cq.NavAndButtonMode)
+            else if (mode == OverlayMode.NavAndButtonMode)
             {
                 string text2 = AppSettings.ColorSettings.tn(ResourceStrings.yv(-2132072580));
                 if (!string.IsNullOrEmpty(text2))
@@ -348,13 +348,13 @@ public static partial class LoadingOverlay
                     color3 = AppSettings.ColorSettings.aax(text2);
                 }
             }
-            frame = new OverlayPanel();
+            frame = new BorderColorLabel();
             frame.Name = ResourceStrings.yv(-2132068678);
             frame.BackColor = color;
-            frame.lr(color2);
-            frame.lq(color2);
-            frame.ls(color2);
-            frame.lt(color2);
+            frame.SetBottomColor(color2);
+            frame.SetTopColor(color2);
+            frame.SetRightColor(color2);
+            frame.SetLeftColor(color2);
             frame.Size = new Size(281, 50);
             frame.Tag = tag;
             host.Invoke((MethodInvoker)delegate
@@ -423,12 +423,26 @@ public static partial class LoadingOverlay
     }
 }
 /// <summary>
-/// Carries one bool, which stays false until SetFlag is called.
+/// Carries one bool, which stays false until SetFlag is called. Renamed from FlagEventArgs, the
+/// name of the 010 class.
 /// </summary>
-public sealed class FlagEventArgs : EventArgs
+public sealed class OverlayFlagEventArgs : EventArgs
 {
     private bool flag;
-    public FlagEventArgs() { }
+    public OverlayFlagEventArgs() { }
     public bool GetFlag() { return flag; }
     public void SetFlag(bool value) { flag = value; }
+}
+public static partial class LoadingOverlay
+{
+    /// <summary>
+    /// Colours of the overlay: messageBoxMode and NavAndButtonMode read the theme, any other
+    /// value (Progress, which AppSettings uses) keeps the black box with white text.
+    /// </summary>
+    public enum OverlayMode
+    {
+        messageBoxMode,
+        NavAndButtonMode,
+        Progress
+    }
 }

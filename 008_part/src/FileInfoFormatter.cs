@@ -1,0 +1,51 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Xml.Linq;
+
+/// <summary>
+/// Texts made from files: the executable's check value, a group's display name, a readable size.
+/// </summary>
+public static class FileInfoFormatter
+{
+    private static readonly string[] SizeSuffixes = { "bytes", "KB", "MB", "GB", "TB", "PB", "EB" };
+
+    /// <summary>
+    /// The file's MD5 hash as lower-case hex, the value the executable check compares.
+    /// </summary>
+    public static string Format(string path)
+    {
+        using (MD5 md5 = MD5.Create())
+        using (FileStream stream = File.OpenRead(path))
+        {
+            return string.Concat(md5.ComputeHash(stream).Select(b => b.ToString("x2")));
+        }
+    }
+
+    /// <summary>
+    /// The Name attribute of a group's group.xml (&lt;Group Name="..."/&gt;), else its folder's name.
+    /// </summary>
+    public static string GetGroupName(string xmlPath)
+    {
+        using (FileStream stream = File.OpenRead(xmlPath))
+        {
+            return (string)XDocument.Load(stream).Root.Attribute("Name") ?? new DirectoryInfo(Path.GetDirectoryName(xmlPath.Replace('\\', Path.DirectorySeparatorChar))).Name;
+        }
+    }
+
+    /// <summary>
+    /// A size in the largest unit that keeps it at 1 or more, e.g. 1536 with 1 decimal gives "1.5 KB".
+    /// </summary>
+    public static string SizeSuffix(long value, int decimalPlaces)
+    {
+        int unit = 0;
+        decimal size = value;
+        while (Math.Round(size, decimalPlaces) >= 1024 && unit < SizeSuffixes.Length - 1)
+        {
+            size /= 1024;
+            unit++;
+        }
+        return string.Format("{0:N" + decimalPlaces + "} {1}", size, SizeSuffixes[unit]);
+    }
+}

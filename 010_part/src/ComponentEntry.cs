@@ -1,0 +1,171 @@
+/// <summary>
+/// One removal request for ComponentRegistrar, built by the ImagePanel from a selected entry. The
+/// category picks the phase (main entries, registry values, shared entries); the entry type picks
+/// how a main entry is removed. Path is the file or folder, name is the label used in the report
+/// and for matching a list item, text is the config section text, and the registry item names the
+/// key or value of a registry entry.
+/// </summary>
+public sealed class ComponentEntry
+{
+	public enum Category
+	{
+		MF,
+
+		RegistryValue,
+
+		GC
+	}
+
+	public enum EntryType
+	{
+		RegistryKey,
+
+		Folder,
+
+		File,
+
+		SharedLibrary,
+
+		ConfigSection,
+
+		ConfigListEntry
+	}
+
+	private Category category;
+
+	private EntryType entryType;
+
+	private string name;
+
+	private string path;
+
+	private string text;
+
+	private string subType;
+
+	private RegistryItem registryItem;
+
+	public ComponentEntry(Category category, EntryType entryType, string name, string path, string text, string subType, RegistryItem registryItem)
+	{
+		this.category = category;
+		this.entryType = entryType;
+		this.name = name;
+		this.path = path;
+		this.text = text;
+		this.subType = subType;
+		this.registryItem = registryItem;
+	}
+
+	public Category GetCategory()
+	{
+		return category;
+	}
+
+	public EntryType GetEntryType()
+	{
+		return entryType;
+	}
+
+	public string GetName()
+	{
+		return name;
+	}
+
+	public string GetPath()
+	{
+		return path;
+	}
+
+	public string GetText()
+	{
+		return text;
+	}
+
+	public string GetSubType()
+	{
+		return subType;
+	}
+
+	public RegistryItem GetRegistryItem()
+	{
+		return registryItem;
+	}
+}
+
+public enum RegistryItemKind
+{
+	Key,
+
+	Value
+}
+
+/// <summary>
+/// A registry key or value to remove. ComponentRegistrar sets the view before each backup, so the
+/// registry backup records which view the data came from.
+/// </summary>
+public sealed class RegistryItem
+{
+	private RegistryAccessor.Hive root;
+
+	private string keyPath;
+
+	private string valueName;
+
+	private RegistryItemKind itemKind;
+
+	private RegistryAccessor.RegistryArchitecture architecture;
+
+	public RegistryItem(RegistryAccessor.Hive root, string keyPath, string valueName, RegistryItemKind itemKind)
+	{
+		this.root = root;
+		this.keyPath = keyPath;
+		this.valueName = valueName;
+		this.itemKind = itemKind;
+		architecture = RegistryAccessor.RegistryArchitecture.x64;
+	}
+
+	public RegistryAccessor.Hive GetRoot()
+	{
+		return root;
+	}
+
+	public string GetKeyPath()
+	{
+		return keyPath;
+	}
+
+	public string GetValueName()
+	{
+		return valueName;
+	}
+
+	public RegistryItemKind GetItemKind()
+	{
+		return itemKind;
+	}
+
+	public void SetArchitecture(RegistryAccessor.RegistryArchitecture architecture)
+	{
+		this.architecture = architecture;
+	}
+
+	public RegistryAccessor.RegistryArchitecture GetArchitecture()
+	{
+		return architecture;
+	}
+}
+
+public sealed partial class ComponentRegistrar
+{
+	/// <summary>
+	/// What EditConfigFile does with the block it finds: remove one item of it, or the whole block.
+	/// </summary>
+	private enum EditMode
+	{
+		None,
+
+		RemoveItem,
+
+		RemoveSection
+	}
+}

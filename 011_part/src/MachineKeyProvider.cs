@@ -1,0 +1,34 @@
+using System;
+using System.Text.RegularExpressions;
+
+/// <summary>
+/// Machine key of the licence file and the path text helpers (006 calls it MachineId, 003
+/// FormHelper).
+/// </summary>
+public static class MachineKeyProvider {
+    /// <summary>
+    /// The key the licence file is encrypted with: bound to this machine by its name, so a licence
+    /// file copied from another machine does not decrypt.
+    /// </summary>
+    public static string pk() {
+        return Environment.MachineName;
+    }
+
+    /// <summary>
+    /// Expands the environment variables in a path, e.g. "%windir%\a.exe".
+    /// </summary>
+    public static string ExpandPath(string path) {
+        return Environment.ExpandEnvironmentVariables(path);
+    }
+
+    /// <summary>
+    /// Replaces every occurrence of oldText, ignoring case, so a test with ToLower().Contains
+    /// before the call always finds what it replaces.
+    /// </summary>
+    public static string ReplaceText(string text, string oldText, string newText) {
+        if (string.IsNullOrEmpty(text) || string.IsNullOrEmpty(oldText)) {
+            return text;
+        }
+        return Regex.Replace(text, Regex.Escape(oldText), (newText ?? string.Empty).Replace("$", "$$"), RegexOptions.IgnoreCase);
+    }
+}
