@@ -46,6 +46,13 @@ public sealed class SettingsStore : IDisposable
 	public Color GetColor(string text) { return ConvertFromHTML(text); }
 	public Color FixColorFromString(string text) { return ConvertFromHTML(text); }
 	public Color getColorFromString(string text) { return ConvertFromHTML(text); }
+	public Color ToColor(string text) { return ConvertFromHTML(text); }
+	public string tn(string key) { return ReadValue(key); }
+	public Color aax(string text) { return ConvertFromHTML(text); }
+	public string GetSetting(string key) { return ReadValue(key); }
+	public string GetThemeValue(string key) { return ReadValue(key); }
+	public string GetCode(string key) { return ReadValue(key); }
+	public Color GetValidColorTheme(string text) { return ConvertFromHTML(text); }
 	public Color ConvertFromHTML(string text)
 	{
 		if (text == null || !text.Trim().StartsWith("#"))

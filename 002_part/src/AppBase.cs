@@ -22,7 +22,7 @@ public class AppBase : Form
 	public static FileStore LocalConfig;
 	public static FileStore UserConfig;
 	public static SettingsStore Theme;
-	public static CustomRenderer Renderer;
+	public static NoBorderToolStripRenderer Renderer;
 	public static UpdateChecker.UpdateStatus? UpdateState;
 	public static IconLoader Icons;
 	public FileSystemWatcher ConfigWatcher;
@@ -31,7 +31,7 @@ public class AppBase : Form
 	public static int SpareCounter;
 	public static string Edition;
 	private IContainer components;
-	internal CustomToolStrip WindowToolStrip;
+	internal TooltipToolStrip WindowToolStrip;
 	internal ToolStripButton ToolsButton;
 	internal ToolStripButton ReportButton;
 	internal ToolStripButton LaunchButton;
@@ -40,8 +40,8 @@ public class AppBase : Form
 	internal ToolStripButton ContactButton;
 	internal ToolStripButton RegistrationButton;
 	internal ToolStripButton ManualButton;
-	internal CustomToolStrip ActionToolStrip;
-	internal ColorFrame TitleLabel;
+	internal TooltipToolStrip ActionToolStrip;
+	internal ColorBorderLabel TitleLabel;
 	#endregion
 
 
@@ -55,6 +55,18 @@ public class AppBase : Form
     public static System.Threading.CancellationToken CancelToken;
 
     #endregion
+
+    /// <summary>
+    /// AppState is this same window in the running main program and loads the globals there; the
+    /// statics start from those, and an AppBase instance loads its own over them.
+    /// </summary>
+    static AppBase()
+    {
+        Texts = AppState.EnvInfo;
+        Theme = AppState.Config;
+        DataFolder = AppState.ThemePath;
+        IconSize = AppState.StandardIconSize;
+    }
 
     /// <summary>
     /// InitiateVars reads TitleLabel and the tool strips, so it must follow InitializeComponent.
@@ -147,7 +159,7 @@ System.Threading.Tasks.TaskContinuationOptions.LongRunning, SecondaryScheduler);
 			_browser = UserConfig.ReadValue("Source", "Browser");
 			if (_browser.ToLower() == "iexplore.exe")
 			{
-				MessageDialog frm = new MessageDialog(Texts.Read("AAutorunAppName", "Header"), Texts.Read("AAutorunAppName", "Description"), Texts.Read("IE", "YesButtonText"), MessageDialog.ButtonSet.Close, MessageDialog.IconKind.Info, false, (Bitmap)ImageScaler.ResizeImage(SystemIcons.Exclamation.ToBitmap(),
+				MessageDialog frm = new MessageDialog(Texts.Read("AAutorunAppName", "Header"), Texts.Read("AAutorunAppName", "Description"), Texts.Read("IE", "YesButtonText"), MessageDialog.ButtonSet.Close, MessageDialog.IconKind.Info, false, (Bitmap)ImageHelper.Resize(SystemIcons.Exclamation.ToBitmap(),
                                                                                                                                                         IconSize / 2,
                                                                                                                                                         IconSize / 2));
 				frm.ShowDialog();
@@ -330,27 +342,27 @@ System.Threading.Tasks.TaskContinuationOptions.LongRunning, SecondaryScheduler);
 
 	private void About_Click(object sender, EventArgs e)
 	{
-        MessageDialog frm = new MessageDialog(Texts.Read("AAutorunAppName", "Header"), Texts.Read("AAutorunAppName", "Description"), Texts.Read("AAutorunAppName", "CloseButton"), MessageDialog.ButtonSet.Close, MessageDialog.IconKind.None, false, (Bitmap)ImageScaler.ResizeImage(SystemIcons.Exclamation.ToBitmap(),
+        MessageDialog frm = new MessageDialog(Texts.Read("AAutorunAppName", "Header"), Texts.Read("AAutorunAppName", "Description"), Texts.Read("AAutorunAppName", "CloseButton"), MessageDialog.ButtonSet.Close, MessageDialog.IconKind.None, false, (Bitmap)ImageHelper.Resize(SystemIcons.Exclamation.ToBitmap(),
                                                                                                                                                         IconSize / 2,
                                                                                                                                                         IconSize / 2));
-        RegistryAccess registry = new RegistryAccess();
+        RegistryHelper2 registry = new RegistryHelper2();
         String isInstalled = string.Empty;
         try
         {
             // Lookup order is HKCU 32-bit, HKCU 64-bit, HKLM 32-bit, then HKLM 64-bit. The 64-bit
             // views are tried only on a 64-bit OS, and each reads the key's default value.
-            var value = registry.GetValue(RegistryAccess.RegistryHive.HKEY_CURRENT_USER, "Software\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\{770C0728-9F36-4AC2-80F6-85294C45674F}_is1", string.Empty, RegistryAccess.RegistryView.WOW64_32Key);
+            var value = registry.GetValue(RegistryHelper2.RegistryHive.HKEY_CURRENT_USER, "Software\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\{770C0728-9F36-4AC2-80F6-85294C45674F}_is1", string.Empty, RegistryHelper2.RegistryViewKind.Wow64Key32);
             if (value == null && Environment.Is64BitOperatingSystem)
             {
-                value = registry.GetValue(RegistryAccess.RegistryHive.HKEY_CURRENT_USER, "Software\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\{770C0728-9F36-4AC2-80F6-85294C45674F}_is1", string.Empty, RegistryAccess.RegistryView.WOW64_64Key);
+                value = registry.GetValue(RegistryHelper2.RegistryHive.HKEY_CURRENT_USER, "Software\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\{770C0728-9F36-4AC2-80F6-85294C45674F}_is1", string.Empty, RegistryHelper2.RegistryViewKind.Wow64Key64);
             }
             if (value == null)
             {
-                value = registry.GetValue(RegistryAccess.RegistryHive.HKEY_LOCAL_MACHINE, "Software\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\{770C0728-9F36-4AC2-80F6-85294C45674F}_is1", string.Empty, RegistryAccess.RegistryView.WOW64_32Key);
+                value = registry.GetValue(RegistryHelper2.RegistryHive.HKEY_LOCAL_MACHINE, "Software\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\{770C0728-9F36-4AC2-80F6-85294C45674F}_is1", string.Empty, RegistryHelper2.RegistryViewKind.Wow64Key32);
             }
             if (value == null && Environment.Is64BitOperatingSystem)
             {
-                value = registry.GetValue(RegistryAccess.RegistryHive.HKEY_LOCAL_MACHINE, "Software\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\{770C0728-9F36-4AC2-80F6-85294C45674F}_is1", string.Empty, RegistryAccess.RegistryView.WOW64_64Key);
+                value = registry.GetValue(RegistryHelper2.RegistryHive.HKEY_LOCAL_MACHINE, "Software\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\{770C0728-9F36-4AC2-80F6-85294C45674F}_is1", string.Empty, RegistryHelper2.RegistryViewKind.Wow64Key64);
             }
             isInstalled = (value == null) ? string.Empty : value.ToString();
             // A non-empty value opens the update page instead of the about box. An empty value or
@@ -403,7 +415,7 @@ System.Threading.Tasks.TaskContinuationOptions.LongRunning, SecondaryScheduler);
 			
 			MessageDialog.IconKind.Error,
 			false,
-			(Bitmap)ImageScaler.ResizeImage(SystemIcons.Error.ToBitmap(),IconSize / 2,IconSize / 2));
+			(Bitmap)ImageHelper.Resize(SystemIcons.Error.ToBitmap(),IconSize / 2,IconSize / 2));
 			frm.ShowDialog();
 			Application.Exit();
 			Process.GetCurrentProcess().Kill();
@@ -414,11 +426,11 @@ System.Threading.Tasks.TaskContinuationOptions.LongRunning, SecondaryScheduler);
 	/// All five files must exist in the startup folder. Any missing one returns false.
 	/// </summary>
 	private Boolean FilesChecker() {
-		if (FileHelper.IsExistingFile( Application.StartupPath + "\\AAnew.exe") &&
-		    	FileHelper.IsExistingFile( Application.StartupPath + "\\AAtools.exe") &&
-		    	FileHelper.IsExistingFile( Application.StartupPath + "\\AAinit.ini") &&
-		    	FileHelper.IsExistingFile( Application.StartupPath + "\\AAtester.exe") &&
-		    	FileHelper.IsExistingFile( Application.StartupPath + "\\az")
+		if (FilePathResolver.IsExistingFile( Application.StartupPath + "\\AAnew.exe") &&
+		    	FilePathResolver.IsExistingFile( Application.StartupPath + "\\AAtools.exe") &&
+		    	FilePathResolver.IsExistingFile( Application.StartupPath + "\\AAinit.ini") &&
+		    	FilePathResolver.IsExistingFile( Application.StartupPath + "\\AAtester.exe") &&
+		    	FilePathResolver.IsExistingFile( Application.StartupPath + "\\az")
 		    )
 		{
 			return true;
@@ -433,11 +445,11 @@ System.Threading.Tasks.TaskContinuationOptions.LongRunning, SecondaryScheduler);
 	/// </summary>
 	public static string ResolveDataFile(string imgName) {
 		string imgpath = string.Empty;
-		if (FileHelper.IsExistingFile(DataFolder + @"\Resource\Langs\" + imgName))
+		if (FilePathResolver.IsExistingFile(DataFolder + @"\Resource\Langs\" + imgName))
 		{
 			imgpath = DataFolder + @"\Resource\Langs\" + imgName;
 		}
-		else if (FileHelper.IsExistingFile(Application.StartupPath + @"\AAGraphicResources\" + imgName))
+		else if (FilePathResolver.IsExistingFile(Application.StartupPath + @"\AAGraphicResources\" + imgName))
 		{
 			imgpath = Application.StartupPath + @"\AAGraphicResources\" + imgName;
 		}
@@ -547,7 +559,7 @@ System.Threading.Tasks.TaskContinuationOptions.LongRunning, SecondaryScheduler);
 		}
 
 		UpdateState = null;
-		Renderer = new CustomRenderer();
+		Renderer = new NoBorderToolStripRenderer();
 
 		ConfigWatcher = new FileSystemWatcher();
 		ConfigWatcher.Path = Application.StartupPath;
@@ -583,17 +595,17 @@ System.Threading.Tasks.TaskContinuationOptions.LongRunning, SecondaryScheduler);
 	
 	private void InitializeComponent()
 	{
-        this.ActionToolStrip = new CustomToolStrip();
+        this.ActionToolStrip = new TooltipToolStrip();
         this.WebsiteButton = new System.Windows.Forms.ToolStripButton();
         this.ForumButton = new System.Windows.Forms.ToolStripButton();
         this.ContactButton = new System.Windows.Forms.ToolStripButton();
         this.RegistrationButton = new System.Windows.Forms.ToolStripButton();
         this.ManualButton = new System.Windows.Forms.ToolStripButton();
-        this.WindowToolStrip = new CustomToolStrip();
+        this.WindowToolStrip = new TooltipToolStrip();
         this.ToolsButton = new System.Windows.Forms.ToolStripButton();
         this.ReportButton = new System.Windows.Forms.ToolStripButton();
         this.LaunchButton = new System.Windows.Forms.ToolStripButton();
-        this.TitleLabel = new ColorFrame();
+        this.TitleLabel = new ColorBorderLabel();
         this.ActionToolStrip.SuspendLayout();
         this.WindowToolStrip.SuspendLayout();
         this.SuspendLayout();

@@ -18,11 +18,11 @@ public sealed class ReportExportForm : Form
 		private string m_Text;
 		private IContainer components;
 		private ImageList m_ImageList;
-		private ColorFrame m_LblBlock;
-		private ColorFrame m_LblTask;
+		private ColorBorderLabel m_LblBlock;
+		private ColorBorderLabel m_LblTask;
 		private Button m_BtnCancel;
 		private Button m_BtnSave;
-		private ColorFrame m_LblOption;
+		private ColorBorderLabel m_LblOption;
 		private CheckBox m_ChkDesktopOpt;
 		private CheckBox m_ChkFileOpt;
 		private CheckBox m_ChkScriptOpt;
@@ -417,9 +417,9 @@ public sealed class ReportExportForm : Form
 			m_ChkDesktopOpt = new System.Windows.Forms.CheckBox();
 			m_ChkFileOpt = new System.Windows.Forms.CheckBox();
 			m_ChkScriptOpt = new System.Windows.Forms.CheckBox();
-			m_LblOption = new ColorFrame();
-			m_LblBlock = new ColorFrame();
-			m_LblTask = new ColorFrame();
+			m_LblOption = new ColorBorderLabel();
+			m_LblBlock = new ColorBorderLabel();
+			m_LblTask = new ColorBorderLabel();
 			this.SuspendLayout();
 
 			// m_ImageList

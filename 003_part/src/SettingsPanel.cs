@@ -14,13 +14,13 @@ public sealed class SettingsPanel : UserControl {
 	private CheckBox firstOptionCheckBox;
 	private CheckBox secondOptionCheckBox;
 	private NumericUpDown limitUpDown;		
-	private StyledLabel titleLabel;        
-	private StyledLabel limitLabel;
-	private StyledLabel unitLabel;        		
+	private ColorBorderLabel titleLabel;        
+	private ColorBorderLabel limitLabel;
+	private ColorBorderLabel unitLabel;        		
 	public SettingsPanel() {
 		InitializeComponent();
 		sectionName = StringTable.Get(-365103973);
-		FormHelper.ApplyStyle(this);
+		ControlHelper.Apply(this);
 		// ApplyTexts must run before ArrangeControls, which sizes each control from the height of
 		// its current text.
 		ApplyTexts();
@@ -139,22 +139,22 @@ public sealed class SettingsPanel : UserControl {
 		int margin = 20;
 		titleLabel.Location = new Point(12, 4);
 		firstOptionCheckBox.Size = new Size(titleLabel.Size.Width - margin * 2, firstOptionCheckBox.Size.Height);
-		height = FormHelper.GetTextHeight(firstOptionCheckBox.Text, firstOptionCheckBox.Size.Width, 7, false);
+		height = ControlHelper.GetTextHeight(firstOptionCheckBox.Text, firstOptionCheckBox.Size.Width, 7, false);
 		firstOptionCheckBox.Size = new Size(firstOptionCheckBox.Size.Width, height);
 		firstOptionCheckBox.Location = new Point(titleLabel.Location.X + margin,
 			titleLabel.Location.Y + titleLabel.Size.Height + 4);
 		secondOptionCheckBox.Size = new Size(titleLabel.Size.Width - margin * 2, secondOptionCheckBox.Size.Height);
-		height = FormHelper.GetTextHeight(secondOptionCheckBox.Text, secondOptionCheckBox.Size.Width, 7, false);
+		height = ControlHelper.GetTextHeight(secondOptionCheckBox.Text, secondOptionCheckBox.Size.Width, 7, false);
 		secondOptionCheckBox.Size = new Size(secondOptionCheckBox.Size.Width, height);
 		secondOptionCheckBox.Location = new Point(firstOptionCheckBox.Location.X,
 			firstOptionCheckBox.Location.Y + firstOptionCheckBox.Size.Height + 3);
 		limitLabel.Size = new Size(titleLabel.Size.Width - margin * 2, limitLabel.Size.Height);
-		height = FormHelper.GetTextHeight(limitLabel.Text, limitLabel.Size.Width, 7, false);
+		height = ControlHelper.GetTextHeight(limitLabel.Text, limitLabel.Size.Width, 7, false);
 		limitLabel.Size = new Size(limitLabel.Size.Width + 4, height);
 		limitLabel.Location = new Point(secondOptionCheckBox.Location.X - 2,
 			secondOptionCheckBox.Location.Y + secondOptionCheckBox.Size.Height + 4);
-		unitLabel.Size = new Size(FormHelper.GetTextWidth(unitLabel.Text, false) + 4, limitLabel.Size.Height);
-		int labelWidth = FormHelper.GetTextWidth(limitLabel.Text, false);
+		unitLabel.Size = new Size(ControlHelper.GetTextWidth(unitLabel.Text, false) + 4, limitLabel.Size.Height);
+		int labelWidth = ControlHelper.GetTextWidth(limitLabel.Text, false);
 		// In right-to-left layout the number box sits left of the label's text end, and the unit
 		// label goes further left.
 		if (AppConfig.IsRightToLeft) {
@@ -212,9 +212,9 @@ public sealed class SettingsPanel : UserControl {
 		firstOptionCheckBox = new CheckBox();
 		secondOptionCheckBox = new CheckBox();
 		limitUpDown = new NumericUpDown();
-		unitLabel = new StyledLabel();
-		limitLabel = new StyledLabel();
-		titleLabel = new StyledLabel();
+		unitLabel = new ColorBorderLabel();
+		limitLabel = new ColorBorderLabel();
+		titleLabel = new ColorBorderLabel();
 		((ISupportInitialize)limitUpDown).BeginInit();
 		SuspendLayout();
 		firstOptionCheckBox.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;

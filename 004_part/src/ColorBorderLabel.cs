@@ -62,6 +62,21 @@ public sealed class ColorBorderLabel : Label
         this.Invalidate();
     }
 
+    // The names the other programs use for the setters (010 BorderedPanel, 002 ColorFrame), in
+    // their designer order bottom, top, right, left.
+    public void SetHeadLightColor(Color value) { SetBottomBorderColor(value); }
+    public void SetBoreColor(Color value) { SetTopBorderColor(value); }
+    public void SetTailLightColor(Color value) { SetRightBorderColor(value); }
+    public void SetBumperColor(Color value) { SetLeftBorderColor(value); }
+    public void setBackgroundColorFont(Color value) { SetBottomBorderColor(value); }
+    public void setBackgroundLableColor(Color value) { SetTopBorderColor(value); }
+    public void setBackgroungBodyColor(Color value) { SetRightBorderColor(value); }
+    public void setBackgroungFooterColor(Color value) { SetLeftBorderColor(value); }
+    public void SetLinearGradientColor1(Color value) { SetBottomBorderColor(value); }
+    public void SetLinearGradientColor2(Color value) { SetTopBorderColor(value); }
+    public void SetLinearGradientColor3(Color value) { SetRightBorderColor(value); }
+    public void SetLinearGradientColor4(Color value) { SetLeftBorderColor(value); }
+
     protected override void OnSizeChanged(System.EventArgs e)
     {
         base.OnSizeChanged(e);

@@ -38,14 +38,14 @@ public static partial class LicenseStorage
 			// derived from this machine.
 			if(FilePathResolver.FileExists(Application.StartupPath + StringTable.adu(343228798)))
 				{
-				machineKey = MachineId.adk();
+				machineKey = MachineKeyProvider.pk();
 				// Encoding 0 is the system default code page and must match the one Save uses.
 				string[] lines = File.ReadAllLines(Application.StartupPath + StringTable.adu(343228798),Encoding.GetEncoding(0));
-				key = Cipher.gt(lines[0],machineKey);
-				owner = Cipher.gt(lines[1],machineKey);
-				timestamp = Cipher.gt(lines[2],machineKey);
+				key = StringCipher.Decrypt(lines[0],machineKey);
+				owner = StringCipher.Decrypt(lines[1],machineKey);
+				timestamp = StringCipher.Decrypt(lines[2],machineKey);
 				// Kind is stored as the integer text of the enum value.
-				kind = (LicenseKind)Convert.ToInt32(Cipher.gt(lines[3],machineKey));
+				kind = (LicenseKind)Convert.ToInt32(StringCipher.Decrypt(lines[3],machineKey));
 				}
 			}
 		catch
@@ -62,14 +62,14 @@ public static partial class LicenseStorage
 		{
 		try
 			{
-			string machineKey = MachineId.adk();
+			string machineKey = MachineKeyProvider.pk();
 			// The old file is removed first, so a failed write leaves no license file at all.
 			DeleteLicenseFile();
 			File.WriteAllText(Application.StartupPath + StringTable.adu(343228798),
-				Cipher.gs(key,machineKey) + StringTable.adu(343228755) +
-				Cipher.gs(owner,machineKey) + StringTable.adu(343228755) +
-				Cipher.gs(DateTime.Now.ToString(StringTable.adu(343228762)),machineKey) + StringTable.adu(343228755) +
-				Cipher.gs(Convert.ToString((int)kind),machineKey),
+				StringCipher.Encrypt(key,machineKey) + StringTable.adu(343228755) +
+				StringCipher.Encrypt(owner,machineKey) + StringTable.adu(343228755) +
+				StringCipher.Encrypt(DateTime.Now.ToString(StringTable.adu(343228762)),machineKey) + StringTable.adu(343228755) +
+				StringCipher.Encrypt(Convert.ToString((int)kind),machineKey),
 				Encoding.GetEncoding(0));
 			return true;
 			}

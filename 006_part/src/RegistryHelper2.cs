@@ -1,7 +1,7 @@
 using System;
 using Microsoft.Win32;
 
-public sealed partial class RegistryHelper2
+public partial class RegistryHelper2
 	{
 	
 	/// <summary>

@@ -1,4 +1,3 @@
-using IconLib;
 using Microsoft.Win32;
 using System;
 using System.Collections.Generic;
@@ -18,11 +17,11 @@ public sealed class AppConfig : Form
 
 	public static Localizer Localizer;
 
-	public static SettingsFile SettingsFile;
+	public static IniFile SettingsFile;
 
-	public static ThemeReader ThemeReader;
+	public static SettingsStore ThemeReader;
 
-	public static MenuRenderer MenuRenderer;
+	public static NoBorderToolStripRenderer MenuRenderer;
 
 	private CheckpointBrowserControl checkpointBrowser;
 
@@ -41,6 +40,29 @@ public sealed class AppConfig : Form
 	public static int contentOffsetY;
 
 	public static readonly int LargeSize = 48;
+
+	// The statics above under the names the views and the settings page read them by.
+	public static NoBorderToolStripRenderer ToolBarRenderer => MenuRenderer;
+
+	public static Localizer LocalizedStrings => Localizer;
+
+	public static Localizer IniReader => Localizer;
+
+	public static SettingsStore ThemeSettings => ThemeReader;
+
+	public static SettingsStore ColorCodes => ThemeReader;
+
+	public static IniFile IniStore => SettingsFile;
+
+	public static ImageLoader IconLoader => imageLoader;
+
+	public static int ControlHeight => iconSize;
+
+	public static bool AnimationsEnabled => mirrorIcons;
+
+	public static bool IsRightToLeft => mirrorIcons;
+
+	public static string GetImage(string fileName) => FindThemeFile(fileName);
 
 	private Color activeTabBackColor = default;
 
@@ -66,7 +88,7 @@ public sealed class AppConfig : Form
 
 	private ColorSwatchPanel checkpointsFrame;
 
-	private ThemedToolStrip toolStrip;
+	private TooltipToolStrip toolStrip;
 
 	private System.Windows.Forms.ToolStripButton launchButton;
 
@@ -89,7 +111,7 @@ public sealed class AppConfig : Form
 		: base()
 	{
 		this.InitializeComponent();
-		AppNameInitializer.Initialize(System.IO.Path.GetFileNameWithoutExtension(Application.ExecutablePath));
+		WindowHandleHelper.RegisterInstance(System.IO.Path.GetFileNameWithoutExtension(Application.ExecutablePath));
 		this.InitializeSettings();
 		Bootstrapper.Initialize();
 		this.VerifyExecutable();
@@ -261,9 +283,9 @@ public sealed class AppConfig : Form
 	/// </summary>
 	private void VerifyExecutable()
 	{
-		if (FileInfoFormatter.Format(Application.ExecutablePath) != TextLookup.Get(-1440964222))
+		if (FileChecker.GetMD5Hash(Application.ExecutablePath) != TextLookup.Get(-1440964222))
 		{
-			InputDialog dialog = new InputDialog(Localizer.GetText(TextLookup.Get(-1440961467), TextLookup.Get(-1440964201)), Localizer.GetText(TextLookup.Get(-1440961467), TextLookup.Get(-1440961449)), Localizer.GetText(TextLookup.Get(-1440961467), TextLookup.Get(-1440964125)), InputDialog.DialogIcon.Error, InputDialog.DialogButtons.OK, false, ImageResizer.Resize(SystemIcons.Error.ToBitmap(), iconSize / 2, iconSize / 2));
+			InputDialog dialog = new InputDialog(Localizer.GetText(TextLookup.Get(-1440961467), TextLookup.Get(-1440964201)), Localizer.GetText(TextLookup.Get(-1440961467), TextLookup.Get(-1440961449)), Localizer.GetText(TextLookup.Get(-1440961467), TextLookup.Get(-1440964125)), InputDialog.DialogIcon.Error, InputDialog.DialogButtons.OK, false, ImageHelper.Resize(SystemIcons.Error.ToBitmap(), iconSize / 2, iconSize / 2));
 			dialog.ShowDialog();
 			Application.Exit();
 			Process.GetCurrentProcess().Kill();
@@ -379,7 +401,7 @@ public sealed class AppConfig : Form
 		{
 			tabImages.ImageSize = new Size(iconSize / 2, iconSize / 2);
 			IconBundle icon = imageLoader.Load(Application.StartupPath + TextLookup.Get(-1440964344));
-			tabImages.Images.Add(ImageResizer.Resize(icon.SmallImage(), iconSize / 2, iconSize / 2));
+			tabImages.Images.Add(ImageHelper.Resize(icon.SmallImage, iconSize / 2, iconSize / 2));
 			Image image = tabImages.Images[tabImages.Images.Count - 1];
 			if (mirrorIcons)
 			{
@@ -394,7 +416,7 @@ public sealed class AppConfig : Form
 			if (!string.IsNullOrEmpty(checkpointIconPath))
 			{
 				icon = imageLoader.Load(checkpointIconPath);
-				tabImages.Images.Add(ImageResizer.Resize(icon.SmallImage(), iconSize / 2, iconSize / 2));
+				tabImages.Images.Add(ImageHelper.Resize(icon.SmallImage, iconSize / 2, iconSize / 2));
 				image = tabImages.Images[tabImages.Images.Count - 1];
 				if (mirrorIcons)
 				{
@@ -409,7 +431,7 @@ public sealed class AppConfig : Form
 				checkpointsButton.Visible = false;
 				checkpointsFrame.Visible = false;
 			}
-			launchButton.Image = imageLoader.Load(Application.StartupPath + TextLookup.Get(-1440964163)).LargeImage();
+			launchButton.Image = imageLoader.Load(Application.StartupPath + TextLookup.Get(-1440964163)).LargeImage;
 			GC.SuppressFinalize(imageLoader);
 		}
 		catch
@@ -492,7 +514,7 @@ public sealed class AppConfig : Form
 		Control.CheckForIllegalCrossThreadCalls = false;
 		iconSize = SystemFonts.MessageBoxFont.Height * 2;
 		Localizer = new Localizer();
-		SettingsFile = new SettingsFile(Application.StartupPath + TextLookup.Get(-1440964263));
+		SettingsFile = new IniFile(Application.StartupPath + TextLookup.Get(-1440964263));
 		imageLoader = new ImageLoader(iconSize);
 		if (Localizer.IsRightToLeft())
 		{
@@ -513,8 +535,8 @@ public sealed class AppConfig : Form
 		{
 			themeFolder = Application.StartupPath + TextLookup.Get(-1440964451) + themeName;
 		}
-		ThemeReader = new ThemeReader(themeFolder);
-		MenuRenderer = new MenuRenderer();
+		ThemeReader = new SettingsStore(themeFolder);
+		MenuRenderer = new NoBorderToolStripRenderer();
 		toolStrip.Renderer = MenuRenderer;
 	}
 
@@ -566,7 +588,7 @@ public sealed class AppConfig : Form
 		this.checkpointsPanel = new System.Windows.Forms.Panel();
 		this.checkpointsFrame = new ColorSwatchPanel();
 		this.savedItemsFrame = new ColorSwatchPanel();
-		this.toolStrip = new ThemedToolStrip();
+		this.toolStrip = new TooltipToolStrip();
 		this.launchButton = new System.Windows.Forms.ToolStripButton();
 		this.headerLabel = new ColorSwatchPanel();
 		this.contentFrame = new ColorSwatchPanel();

@@ -2,15 +2,10 @@ using System.IO;
 using System.Linq;
 
 /// <summary>
-/// Checks and sizes of file backup folders.
+/// The size of a file backup folder.
 /// </summary>
 public static class BundleLocator
 {
-    public static bool IsDirectory(string path)
-    {
-        return Directory.Exists(path);
-    }
-
     /// <summary>
     /// The total length of the folder's files, with those of its subfolders when recursive.
     /// </summary>

@@ -30,7 +30,7 @@ partial class CheckpointBrowserControl
         this.components = new System.ComponentModel.Container();
         System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(CheckpointBrowserControl));
         this.lstImages = new System.Windows.Forms.ImageList(this.components);
-        this.tsMain = new ThemedToolStrip();
+        this.tsMain = new TooltipToolStrip();
         this.tsbReload = new System.Windows.Forms.ToolStripButton();
         this.tsSep1 = new System.Windows.Forms.ToolStripSeparator();
         this.tsbAdd = new System.Windows.Forms.ToolStripButton();
@@ -257,7 +257,7 @@ partial class CheckpointBrowserControl
     #endregion
     
     private System.Windows.Forms.ImageList lstImages;
-    private ThemedToolStrip tsMain;
+    private TooltipToolStrip tsMain;
     private System.Windows.Forms.ToolStripButton tsbReload;
     private System.Windows.Forms.ToolStripSeparator tsSep1;
     private System.Windows.Forms.ToolStripButton tsbAdd;

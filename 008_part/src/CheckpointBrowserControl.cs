@@ -177,17 +177,17 @@ public sealed partial class CheckpointBrowserControl : UserControl
 
             if (_bu.CheckpointExists() == false)
             {
-                WindowHelper.ShowNotifier(this,
-                    (Bitmap) ImageResizer.GetResizedImage(pic.LargeImage, AppConfig.iconSize, AppConfig.iconSize),
-                    AppConfig.Localizer.GetString("Added", "CheckpointAdded"), WindowHelper.MessageKind.Verbose);
+                LoadingOverlay.ShowOverlay(this,
+                    (Bitmap) ImageHelper.Resize(pic.LargeImage, AppConfig.iconSize, AppConfig.iconSize),
+                    AppConfig.Localizer.GetString("Added", "CheckpointAdded"), LoadingOverlay.OverlayMode.Progress);
 
                 _bu.SetCheckpoint(true);
             }
             else
             {
-                WindowHelper.ShowNotifier(this,
-                    (Bitmap) ImageResizer.GetResizedImage(pic.LargeImage, AppConfig.iconSize, AppConfig.iconSize),
-                    AppConfig.Localizer.GetString("Added", "GenericReplaced"), WindowHelper.MessageKind.Verbose);
+                LoadingOverlay.ShowOverlay(this,
+                    (Bitmap) ImageHelper.Resize(pic.LargeImage, AppConfig.iconSize, AppConfig.iconSize),
+                    AppConfig.Localizer.GetString("Added", "GenericReplaced"), LoadingOverlay.OverlayMode.Progress);
 
                 _bu.SetCheckpoint(
                     AppConfig.Localizer.GetString("Added", "Comment_Checkpoint1"),
@@ -273,9 +273,9 @@ public sealed partial class CheckpointBrowserControl : UserControl
                 string sCoreDbPath = CheckpointStore.GetCoreDbPath();
                 IconBundle pic = AppConfig.imageLoader.GetPic(sCoreDbPath);
 
-                WindowHelper.ShowNotifier(this,
-                    (Bitmap) ImageResizer.GetResizedImage(pic.LargeImage, AppConfig.iconSize, AppConfig.iconSize),
-                    AppConfig.Localizer.GetString("Added", "Deleted"), WindowHelper.MessageKind.Verbose);
+                LoadingOverlay.ShowOverlay(this,
+                    (Bitmap) ImageHelper.Resize(pic.LargeImage, AppConfig.iconSize, AppConfig.iconSize),
+                    AppConfig.Localizer.GetString("Added", "Deleted"), LoadingOverlay.OverlayMode.Progress);
 
                 ListViewItem item = lv.SelectedItems[0];
                 _bu.DeleteBackUp(Convert.ToInt32(item.Tag));
@@ -373,7 +373,7 @@ public sealed partial class CheckpointBrowserControl : UserControl
         // When the theme file is not found, the item keeps no image.
         if (path != string.Empty)
         {
-            Image image = ImageResizer.GetResizedImage(Image.FromFile(path), AppConfig.iconSize/2, AppConfig.iconSize/2);
+            Image image = ImageHelper.Resize(Image.FromFile(path), AppConfig.iconSize/2, AppConfig.iconSize/2);
             tsbReload.Image = image;
             tsmiReloadList.Image = image;
         }
@@ -381,7 +381,7 @@ public sealed partial class CheckpointBrowserControl : UserControl
         path = AppConfig.FindThemeFile("RestoreBackUp");
         if (path != string.Empty)
         {
-            Image image = ImageResizer.GetResizedImage(Image.FromFile(path), AppConfig.iconSize/2, AppConfig.iconSize/2);
+            Image image = ImageHelper.Resize(Image.FromFile(path), AppConfig.iconSize/2, AppConfig.iconSize/2);
             tsbRestore.Image = image;
             tsmiRestore.Image = image;
         }
@@ -395,8 +395,8 @@ public sealed partial class CheckpointBrowserControl : UserControl
             string sCoreDbPath = CheckpointStore.GetCoreDbPath();
             IconBundle pic = AppConfig.imageLoader.GetPic(sCoreDbPath);
 
-            this.lstImages.Images.Add(ImageResizer.GetResizedImage(pic.SmallImage, AppConfig.iconSize/2, AppConfig.iconSize/2));
-            this.lstImages.Images.Add(ImageResizer.GetResizedImage(pic.SmallImage));
+            this.lstImages.Images.Add(ImageHelper.Resize(pic.SmallImage, AppConfig.iconSize/2, AppConfig.iconSize/2));
+            this.lstImages.Images.Add(ImageHelper.Resize(pic.SmallImage, pic.SmallImage.Width, pic.SmallImage.Height));
 
             tsbAdd.Image = lstImages.Images[0];
             tsmiAdd.Image = lstImages.Images[0];
@@ -410,7 +410,7 @@ public sealed partial class CheckpointBrowserControl : UserControl
         path = AppConfig.FindThemeFile("RemoveAny");
         if (path != string.Empty)
         {
-            Image image = ImageResizer.GetResizedImage(Image.FromFile(path), AppConfig.iconSize/2, AppConfig.iconSize/2);
+            Image image = ImageHelper.Resize(Image.FromFile(path), AppConfig.iconSize/2, AppConfig.iconSize/2);
             tsbDelete.Image = image;
             tsmiDelete.Image = image;
         }
@@ -493,23 +493,23 @@ public sealed partial class CheckpointBrowserControl : UserControl
                 {
                     //Zustand nach Sicherung
                     LoadBackUps();
-                    WindowHelper.ShowNotifier(this);
+                    LoadingOverlay.HideOverlay(this);
                 }
                 else if (e.BackUpType == CheckpointEventArgs.CheckpointEventKind.Checkpoint)
                 {
-                    WindowHelper.ShowNotifier(AppConfig.Localizer.GetString("Added", "GenericReplaced"));
+                    LoadingOverlay.SetOverlayText(AppConfig.Localizer.GetString("Added", "GenericReplaced"));
                     _bu.SetCheckpoint(
                         AppConfig.Localizer.GetString("Added", "Comment_Checkpoint1"),
                         CheckpointStore.BackupType.Checkpoint);
                 }
                 else
                 {
-                    WindowHelper.ShowNotifier(this);
+                    LoadingOverlay.HideOverlay(this);
                 }
             }
             else
             {
-                WindowHelper.ShowNotifier(this);
+                LoadingOverlay.HideOverlay(this);
             }
         }
         catch

@@ -107,7 +107,10 @@ public sealed class CheckpointStore
     {
         try
         {
-            return XDocument.Load(folder + "\\Checkpoints.xml");
+            using (Stream stream = File.OpenRead(folder + "\\Checkpoints.xml"))
+            {
+                return XDocument.Load(stream);
+            }
         }
         catch (Exception)
         {

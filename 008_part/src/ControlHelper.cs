@@ -67,6 +67,27 @@ public static class ControlHelper
     public static void SetWindowVisibilityLock(Form form) { SetWindowVisibilityLock(form, true); }
 
     /// <summary>
+    /// The height of the text wrapped at width in the message box font (bold when asked), plus padding.
+    /// </summary>
+    public static int GetTextHeight(string text, int width, int padding, bool bold)
+    {
+        return TextRenderer.MeasureText(text, Font(bold), new Size(width, 0), TextFormatFlags.WordBreak).Height + padding;
+    }
+
+    /// <summary>
+    /// The width of the text on one line in the message box font (bold when asked).
+    /// </summary>
+    public static int GetTextWidth(string text, bool bold)
+    {
+        return TextRenderer.MeasureText(text, Font(bold)).Width;
+    }
+
+    private static Font Font(bool bold)
+    {
+        return bold ? new Font(SystemFonts.MessageBoxFont, FontStyle.Bold) : SystemFonts.MessageBoxFont;
+    }
+
+    /// <summary>
     /// The backup groups: the folders under StartupPath\Groups, by name or full path, sorted on request.
     /// </summary>
     public static List<string> GetGroupsList(bool fullPaths, bool sorted)
@@ -81,5 +102,22 @@ public static class ControlHelper
             groups.Sort();
         }
         return groups;
+    }
+
+    /// <summary>
+    /// An indirect resource reference such as "@shell32.dll,-21" without its "@" and quotes
+    /// (used by ShellResourceLoader).
+    /// </summary>
+    public static string qp(string reference)
+    {
+        return reference.Trim().TrimStart('@').Trim('"');
+    }
+
+    /// <summary>
+    /// The reference with its environment variables expanded (used by ShellResourceLoader).
+    /// </summary>
+    public static string qo(string reference)
+    {
+        return System.Environment.ExpandEnvironmentVariables(reference);
     }
 }

@@ -1,27 +1,13 @@
 using System;
 using System.IO;
-using System.Linq;
-using System.Security.Cryptography;
 using System.Xml.Linq;
 
 /// <summary>
-/// Texts made from files: the executable's check value, a group's display name, a readable size.
+/// Texts made from files: a group's display name and a readable size.
 /// </summary>
 public static class FileInfoFormatter
 {
     private static readonly string[] SizeSuffixes = { "bytes", "KB", "MB", "GB", "TB", "PB", "EB" };
-
-    /// <summary>
-    /// The file's MD5 hash as lower-case hex, the value the executable check compares.
-    /// </summary>
-    public static string Format(string path)
-    {
-        using (MD5 md5 = MD5.Create())
-        using (FileStream stream = File.OpenRead(path))
-        {
-            return string.Concat(md5.ComputeHash(stream).Select(b => b.ToString("x2")));
-        }
-    }
 
     /// <summary>
     /// The Name attribute of a group's group.xml (&lt;Group Name="..."/&gt;), else its folder's name.

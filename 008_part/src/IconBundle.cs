@@ -12,4 +12,10 @@ public sealed class IconBundle
     public Bitmap SmallImage { get; set; }
 
     public Bitmap LargeImage { get; set; }
+
+    /// <summary>The image to show: the large one, else the small one.</summary>
+    public Image GetImage()
+    {
+        return (Image)LargeImage ?? SmallImage;
+    }
 }

@@ -36,7 +36,7 @@ public sealed class ItemRepository
     public List<BackupEntry> getRestorePath(string location)
     {
         List<BackupEntry> entries = new List<BackupEntry>();
-        foreach (XElement record in Load().Elements("Record"))
+        foreach (XElement record in Load().Root.Elements("Record"))
         {
             BackupEntry entry = new BackupEntry(record);
             if (location == null || entry.getLocation() == location)
@@ -74,7 +74,10 @@ public sealed class ItemRepository
     {
         try
         {
-            return XDocument.Load(databaseFile);
+            using (Stream stream = File.OpenRead(databaseFile))
+            {
+                return XDocument.Load(stream);
+            }
         }
         catch (Exception)
         {

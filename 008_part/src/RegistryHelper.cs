@@ -1,11 +1,11 @@
 using System;
 using Microsoft.Win32;
 
-public sealed partial class RegistryHelper
+public sealed partial class RegistryAccessor
 {
 	private string value;
 
-	public RegistryHelper()
+	public RegistryAccessor()
 	{
 		value = string.Empty;
 	}

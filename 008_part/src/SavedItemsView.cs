@@ -22,7 +22,7 @@ public sealed class SavedItemsView : UserControl
     private ItemListView MainListView;
     private ImageList mainImageList;
     private ColorSwatchPanel boxList1;
-    private ThemedToolStrip toolStrip1;
+    private TooltipToolStrip toolStrip1;
     private ToolStripButton toolStripButtonClean;
     private ToolStripButton toolStripButtonInfo;
     private ToolStripSeparator toolStripSeparator1;
@@ -201,7 +201,7 @@ public sealed class SavedItemsView : UserControl
                     // file, so SecureDelete can remove the package.
                     GC.SuppressFinalize(scratchFile);
                     GC.Collect();
-                    PackageLoader.SecureDelete(directoryPath, false, false, false, null);
+                    FileDeleter.Delete(directoryPath, false, false, false, null);
                     groupBoxManage.deleteBoxItem(data.getID());
                     item.Remove();
                 }
@@ -210,7 +210,7 @@ public sealed class SavedItemsView : UserControl
                 {
                     // Copy the directory content back to its original places, then delete the backup
                     string directoryPath = Application.StartupPath + "\\Boxes\\" + data.getLocation() + "\\" + data.getFileName();
-                    if (BundleLocator.IsDirectory(directoryPath))
+                    if (PathChecks.IsDirectory(directoryPath))
                     {
                         ArchiveReader BM2 = new ArchiveReader(directoryPath);
                         List<ArchiveEntry> directoryContent = BM2.GetEntries(null);
@@ -247,7 +247,7 @@ public sealed class SavedItemsView : UserControl
                         }
                         // Main-folder data file is optional. It is restored only when present,
                         // after the individual files.
-                        if (FileHelper.IsFile(directoryPath + "\\" + data.getFileName() + ("_MainFolder.dat")))
+                        if (FilePathResolver.IsFile(directoryPath + "\\" + data.getFileName() + ("_MainFolder.dat")))
                         {
                             scratchFile.RestoreFrom(directoryPath + "\\" + data.getFileName() + ("_MainFolder.dat"));
                         }
@@ -257,10 +257,10 @@ public sealed class SavedItemsView : UserControl
 
                         // Index file is deleted first, then the folder. The record and list item
                         // are removed only when no exception was thrown by then.
-                        PackageLoader.SecureDelete(directoryPath + ("\\Backup.BAA"), false, false, false, null);
+                        FileDeleter.Delete(directoryPath + ("\\Backup.BAA"), false, false, false, null);
 
                         // after that, the folder itself is removed
-                        PackageLoader.SecureDelete(directoryPath, false);
+                        FileDeleter.Delete(directoryPath, false);
                         groupBoxManage.deleteBoxItem(data.getID());
                         item.Remove();
                     }
@@ -311,11 +311,11 @@ public sealed class SavedItemsView : UserControl
                     // use the five-argument one.
                     if (data.getDataType() == EntryKinds.EntryKind.type_Directory)
                     {
-                        deleteResult = PackageLoader.SecureDelete(dataPath, false);
+                        deleteResult = FileDeleter.Delete(dataPath, false);
                     }
                     else
                     {
-                        deleteResult = PackageLoader.SecureDelete(dataPath, false, false, false, null);
+                        deleteResult = FileDeleter.Delete(dataPath, false, false, false, null);
                     }
                     if (deleteResult)
                     {
@@ -431,28 +431,28 @@ public sealed class SavedItemsView : UserControl
         // shared by the toolbar button and its menu item.
         if (imagePath != string.Empty)
         {
-            Image icon = ImageResizer.ResizeImage(Image.FromFile(imagePath), AppConfig.ControlHeight / 2, AppConfig.ControlHeight / 2);
+            Image icon = ImageHelper.Resize(Image.FromFile(imagePath), AppConfig.ControlHeight / 2, AppConfig.ControlHeight / 2);
             toolStripButtonClean.Image = icon;
             contextMenuClean.Image = icon;
         }
         imagePath = AppConfig.GetImage("refresh");
         if (imagePath != string.Empty)
         {
-            Image icon = ImageResizer.ResizeImage(Image.FromFile(imagePath), AppConfig.ControlHeight / 2, AppConfig.ControlHeight / 2);
+            Image icon = ImageHelper.Resize(Image.FromFile(imagePath), AppConfig.ControlHeight / 2, AppConfig.ControlHeight / 2);
             toolStripButtonResotre.Image = icon;
             contextMenuRestore.Image = icon;
         }
         imagePath = AppConfig.GetImage("magnify");
         if (imagePath != string.Empty)
         {
-            Image icon = ImageResizer.ResizeImage(Image.FromFile(imagePath), AppConfig.ControlHeight / 2, AppConfig.ControlHeight / 2);
+            Image icon = ImageHelper.Resize(Image.FromFile(imagePath), AppConfig.ControlHeight / 2, AppConfig.ControlHeight / 2);
             toolStripButtonInfo.Image = icon;
             contextMenuInfo.Image = icon;
         }
         imagePath = AppConfig.GetImage("delete");
         if (imagePath != string.Empty)
         {
-            Image icon = ImageResizer.ResizeImage(Image.FromFile(imagePath), AppConfig.ControlHeight / 2, AppConfig.ControlHeight / 2);
+            Image icon = ImageHelper.Resize(Image.FromFile(imagePath), AppConfig.ControlHeight / 2, AppConfig.ControlHeight / 2);
             toolStripButtonDelete.Image = icon;
             contextMenuDelete.Image = icon;
         }
@@ -541,7 +541,7 @@ public sealed class SavedItemsView : UserControl
                 if (File.Exists(Application.StartupPath + "\\Groups\\" + key + "\\group.xml"))
                 {
                     boxItemConfig = AppConfig.IconLoader.Load(Application.StartupPath + "\\Groups\\" + key + "\\group.xml");
-                    mainImageList.Images.Add(ImageResizer.ResizeImage(boxItemConfig.GetImage(), AppConfig.ControlHeight / 2, AppConfig.ControlHeight / 2));
+                    mainImageList.Images.Add(ImageHelper.Resize(boxItemConfig.SmallImage, AppConfig.ControlHeight / 2, AppConfig.ControlHeight / 2));
                     this.MainListView.Groups.Add("Group::" + key, FileInfoFormatter.GetGroupName(Application.StartupPath + "\\Groups\\" + key + "\\group.xml").Replace(".xml", string.Empty));
                     // Index is incremented only after the image, the group and the key have all
                     // been added. If a step fails partway, the counter no longer matches the
@@ -584,11 +584,11 @@ public sealed class SavedItemsView : UserControl
                 packageExist = false;
                 // Folder entries count as present when the folder exists. Otherwise, for any kind,
                 // a file at that path is accepted.
-                if (item.getDataType() == EntryKinds.EntryKind.type_Directory && BundleLocator.IsDirectory(backUpLocation + item.getLocation() + "\\" + item.getFileName()))
+                if (item.getDataType() == EntryKinds.EntryKind.type_Directory && PathChecks.IsDirectory(backUpLocation + item.getLocation() + "\\" + item.getFileName()))
                 {
                     packageExist = true;
                 }
-                else if (FileHelper.IsFile(backUpLocation + item.getLocation() + "\\" + item.getFileName()))
+                else if (FilePathResolver.IsFile(backUpLocation + item.getLocation() + "\\" + item.getFileName()))
                 {
                     packageExist = true;
                 }
@@ -606,13 +606,14 @@ public sealed class SavedItemsView : UserControl
                     if (item.getDataType() == EntryKinds.EntryKind.type_Directory)
                         addItem.SubItems.Add(FileInfoFormatter.SizeSuffix(BundleLocator.GetZipSize(source, true), 0));
                     else
-                        addItem.SubItems.Add(FileInfoFormatter.SizeSuffix(FileHelper.FileOrFolderSize(source), 0));
+                        addItem.SubItems.Add(FileInfoFormatter.SizeSuffix(FilePathResolver.GetFileLength(source), 0));
                     addItem.IndentCount = 1;
-                    // Location must equal a "Group::" key built by GetImageKeyFromItemGroup. An
-                    // unknown location leaves the item without a group, and the dictionary lookup
-                    // on the next line throws KeyNotFoundException.
-                    addItem.Group = MainListView.Groups[item.getLocation()];
-                    addItem.ImageIndex = groupsImageIndexesDic[item.getLocation()];
+                    // The group and image are the ones GetImageKeyFromItemGroup built under
+                    // "Group::" plus the location. A location without a group leaves the item
+                    // without a group, and the dictionary lookup on the next line throws
+                    // KeyNotFoundException.
+                    addItem.Group = MainListView.Groups["Group::" + item.getLocation()];
+                    addItem.ImageIndex = groupsImageIndexesDic["Group::" + item.getLocation()];
                     addItem.Tag = item;
                     MainListView.Items.Add(addItem);
                 }
@@ -697,7 +698,7 @@ public sealed class SavedItemsView : UserControl
         this.components = new System.ComponentModel.Container();
         System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SavedItemsView));
         this.mainImageList = new System.Windows.Forms.ImageList(this.components);
-        this.toolStrip1 = new ThemedToolStrip();
+        this.toolStrip1 = new TooltipToolStrip();
         this.toolStripButtonClean = new System.Windows.Forms.ToolStripButton();
         this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
         this.toolStripButtonInfo = new System.Windows.Forms.ToolStripButton();

@@ -39,7 +39,12 @@ public sealed class ScratchFile : IDisposable
     /// </summary>
     public void RestoreFrom(string file)
     {
-        foreach (XElement key in XDocument.Load(file).Root.Elements("Key"))
+        XDocument backupFile;
+        using (System.IO.Stream stream = System.IO.File.OpenRead(file))
+        {
+            backupFile = XDocument.Load(stream);
+        }
+        foreach (XElement key in backupFile.Root.Elements("Key"))
         {
             RegistryHive hive = (RegistryHive)Enum.Parse(typeof(RegistryHive), (string)key.Attribute("Hive"));
             RegistryView view = (RegistryView)Enum.Parse(typeof(RegistryView), (string)key.Attribute("View"));
@@ -80,13 +85,20 @@ public sealed class ScratchFile : IDisposable
 
     /// <summary>
     /// The backup file's name below the backup folder prefix: the time stamp, the separator the
-    /// caller cuts the file backup folder's name at, and "MainFolder.dat".
+    /// caller cuts the file backup folder's name at, and "MainFolder.dat". A stamp whose file or
+    /// folder is already there is moved on by a second.
     /// </summary>
     public string GetFileName()
     {
-        if (backupName == null)
+        string prefix = System.Windows.Forms.Application.StartupPath + StringResolver.Resolve(-730716715);
+        string name = StringResolver.Resolve(-730713243) + "MainFolder.dat";
+        for (DateTime stamp = DateTime.Now; (backupName = backupName ?? fileName) == null; stamp = stamp.AddSeconds(1))
         {
-            backupName = fileName ?? DateTime.Now.ToString("yyyyMMdd HHmmss") + StringResolver.Resolve(-730713243) + "MainFolder.dat";
+            string folder = stamp.ToString("yyyyMMdd HHmmss");
+            if (!System.IO.File.Exists(prefix + folder + name) && !System.IO.Directory.Exists(prefix + folder))
+            {
+                backupName = folder + name;
+            }
         }
         return backupName;
     }

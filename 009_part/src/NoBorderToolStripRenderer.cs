@@ -14,9 +14,9 @@ public sealed class NoBorderToolStripRenderer : ToolStripProfessionalRenderer
 
 	protected override void OnRenderToolStripBorder(ToolStripRenderEventArgs e)
 	{
-		// Exact type match: subclasses of ToolStrip or PlainToolStrip, and other strips such as
+		// Exact type match: subclasses of ToolStrip or TooltipToolStrip, and other strips such as
 		// MenuStrip, still get the base border.
-		if (e.ToolStrip.GetType() != typeof(PlainToolStrip) && e.ToolStrip.GetType() != typeof(ToolStrip))
+		if (e.ToolStrip.GetType() != typeof(TooltipToolStrip) && e.ToolStrip.GetType() != typeof(ToolStrip))
 		{
 			base.OnRenderToolStripBorder(e);
 		}

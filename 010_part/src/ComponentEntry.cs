@@ -45,15 +45,26 @@ public sealed class ComponentEntry
 
 	private RegistryItem registryItem;
 
-	public ComponentEntry(Category category, EntryType entryType, string name, string path, string text, string subType, RegistryItem registryItem)
+	/// <summary>
+	/// The request for an entry a tab lists. Its type names the entry type, or the RegistryValue
+	/// category for a registry value, which the entry's name then names. Its registry text is the
+	/// hive name and the key path ("HKEY_CURRENT_USER\Software\..."), its description the config text.
+	/// </summary>
+	public ComponentEntry(ScanResult entry)
 	{
-		this.category = category;
-		this.entryType = entryType;
-		this.name = name;
-		this.path = path;
-		this.text = text;
-		this.subType = subType;
-		this.registryItem = registryItem;
+		category = entry.GetItemType() == Category.RegistryValue.ToString() ? Category.RegistryValue : Category.MF;
+		entryType = category == Category.MF ? (EntryType)System.Enum.Parse(typeof(EntryType), entry.GetItemType()) : EntryType.RegistryKey;
+		name = entry.getName();
+		path = entry.GetItemPath();
+		text = entry.GetItemDescription();
+		subType = string.Empty;
+		string registry = entry.GetItemRegistry();
+		if (registry.Length > 0)
+		{
+			int separator = registry.IndexOf('\\');
+			registryItem = new RegistryItem((RegistryAccessor.RegistryHive)System.Enum.Parse(typeof(RegistryAccessor.RegistryHive), registry.Substring(0, separator)), registry.Substring(separator + 1),
+				name, category == Category.RegistryValue ? RegistryItemKind.Value : RegistryItemKind.Key);
+		}
 	}
 
 	public Category GetCategory()
@@ -105,7 +116,7 @@ public enum RegistryItemKind
 /// </summary>
 public sealed class RegistryItem
 {
-	private RegistryAccessor.Hive root;
+	private RegistryAccessor.RegistryHive root;
 
 	private string keyPath;
 
@@ -115,7 +126,7 @@ public sealed class RegistryItem
 
 	private RegistryAccessor.RegistryArchitecture architecture;
 
-	public RegistryItem(RegistryAccessor.Hive root, string keyPath, string valueName, RegistryItemKind itemKind)
+	public RegistryItem(RegistryAccessor.RegistryHive root, string keyPath, string valueName, RegistryItemKind itemKind)
 	{
 		this.root = root;
 		this.keyPath = keyPath;
@@ -124,7 +135,7 @@ public sealed class RegistryItem
 		architecture = RegistryAccessor.RegistryArchitecture.x64;
 	}
 
-	public RegistryAccessor.Hive GetRoot()
+	public RegistryAccessor.RegistryHive GetRoot()
 	{
 		return root;
 	}
@@ -157,6 +168,14 @@ public sealed class RegistryItem
 
 public sealed partial class ComponentRegistrar
 {
+	/// <summary>
+	/// The localized lines of what was removed, for the tab to show.
+	/// </summary>
+	public string GetReport()
+	{
+		return report;
+	}
+
 	/// <summary>
 	/// What EditConfigFile does with the block it finds: remove one item of it, or the whole block.
 	/// </summary>

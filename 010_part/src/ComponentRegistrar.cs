@@ -6,10 +6,12 @@ using System.IO;
 
 using System.Windows.Forms;
 
-// The backup writers are the classes that read the backups back (AppConfig's saved items).
+// The backup writers are the classes that read the backups back (AppConfig's saved items); the
+// file checks are FilePathResolver's.
 using FileBackup = ArchiveReader;
 using HistoryLogger = ItemRepository;
 using RegistryBackup = ScratchFile;
+using FileHelper = FilePathResolver;
 
 
 

@@ -30,14 +30,14 @@ public sealed partial class MainForm : AppState
   Color miBackColor;
   Color miNameColor;
   readonly System.ComponentModel.IContainer components = null;
-  BorderedPanel windowPanel;
+  ColorBorderLabel windowPanel;
   System.Windows.Forms.Panel panelMain;
   System.Windows.Forms.Button butGhosts;
-  BorderedPanel miniPanelGhostIcon;
+  ColorBorderLabel miniPanelGhostIcon;
   System.Windows.Forms.Button butProcrastination;
-  BorderedPanel miniPanelMainIcon;
+  ColorBorderLabel miniPanelMainIcon;
   System.Windows.Forms.Button butSnapshots;
-  BorderedPanel miniPanelSnapshotIcon;
+  ColorBorderLabel miniPanelSnapshotIcon;
   System.Windows.Forms.Panel panelGhosts;
   System.Windows.Forms.Panel panelSnapshots;
   #endregion Private Fields
@@ -136,7 +136,7 @@ public sealed partial class MainForm : AppState
 
     LoadGlobals();
 
-    Config = new ConfigService(ThemePath);
+    Config = new SettingsStore(ThemePath);
     // The splash screen runs its own message loop on a separate thread so it stays responsive
     // while the main form builds. The constructor waits for this thread to set SplashForm.
     Thread t = new Thread(work_CreateProcrastinationWindow);
@@ -770,8 +770,8 @@ public sealed partial class MainForm : AppState
   /// </summary>
   private static void LoadGlobals()
   {
-    ConfigFile = new FileStore(Application.StartupPath + StringResolver.Get(-730715726));
-    LangFile = new FileStore(Application.StartupPath + StringResolver.Get(-730715741));
+    ConfigFile = new IniFile(Application.StartupPath + StringResolver.Get(-730715726));
+    LangFile = new IniFile(Application.StartupPath + StringResolver.Get(-730715741));
     EnvInfo = new EnvironmentInfo();
 
     // ReverseIcons follows the environment's right-to-left setting and decides whether button
@@ -849,10 +849,10 @@ public sealed partial class MainForm : AppState
     butGhosts = new System.Windows.Forms.Button();
     butProcrastination = new System.Windows.Forms.Button();
     butSnapshots = new System.Windows.Forms.Button();
-    miniPanelSnapshotIcon = new BorderedPanel();
-    miniPanelGhostIcon = new BorderedPanel();
-    miniPanelMainIcon = new BorderedPanel();
-    windowPanel = new BorderedPanel();
+    miniPanelSnapshotIcon = new ColorBorderLabel();
+    miniPanelGhostIcon = new ColorBorderLabel();
+    miniPanelMainIcon = new ColorBorderLabel();
+    windowPanel = new ColorBorderLabel();
     this.SuspendLayout();
     // 
     // panelMain

@@ -77,7 +77,7 @@ public sealed partial class RegistryWatcher:  IDisposable {
             AppState.TaskFactory.StartNew(() => {
                 lock (gate) {
                     try {
-                        this.Store.SetPendingChanges(false);
+                        this.Store.Refresh();
                     } catch {
                     }
                 }
@@ -136,7 +136,7 @@ public sealed partial class RegistryWatcher:  IDisposable {
                 if (Environment.Is64BitOperatingSystem) {
                     // HKCR, x64
                     try {
-                        if (this.registry.KeyExists(RegistryAccessor.Hive.HKEY_CLASSES_ROOT, StringResolver.Resolve(-730700635), RegistryAccessor.View.x64)) {
+                        if (this.registry.KeyExists(RegistryAccessor.RegistryHive.HKEY_CLASSES_ROOT, StringResolver.Resolve(-730700635), RegistryAccessor.RegistryViewMode.x64)) {
                             opened64[0] = true;
                             NativeMethods.RegOpenKeyEx(NativeMethods.HKeyClassesRoot, StringResolver.Resolve(-730700635), 0, NativeMethods.StandardRightsRead | NativeMethods.KeyNotify | NativeMethods.KeyQueryValue | NativeMethods.KeyEnumerateSubKeys | NativeMethods.KeyWow64_64Key, out classesRoot64);
                         }
@@ -145,7 +145,7 @@ public sealed partial class RegistryWatcher:  IDisposable {
 
                     // HKLM, x64
                     try {
-                        if (this.registry.KeyExists(RegistryAccessor.Hive.HKEY_LOCAL_MACHINE, StringResolver.Resolve(-730693639), RegistryAccessor.View.x64)) {
+                        if (this.registry.KeyExists(RegistryAccessor.RegistryHive.HKEY_LOCAL_MACHINE, StringResolver.Resolve(-730693639), RegistryAccessor.RegistryViewMode.x64)) {
                             opened64[1] = true;
                             NativeMethods.RegOpenKeyEx(NativeMethods.HKeyLocalMachine, StringResolver.Resolve(-730693639), 0, NativeMethods.StandardRightsRead | NativeMethods.KeyNotify | NativeMethods.KeyQueryValue | NativeMethods.KeyEnumerateSubKeys | NativeMethods.KeyWow64_64Key, out machine64);
                         }
@@ -154,7 +154,7 @@ public sealed partial class RegistryWatcher:  IDisposable {
 
                     // HKCU, x64
                     try {
-                        if (this.registry.KeyExists(RegistryAccessor.Hive.HKEY_CURRENT_USER, StringResolver.Resolve(-730693639), RegistryAccessor.View.x64)) {
+                        if (this.registry.KeyExists(RegistryAccessor.RegistryHive.HKEY_CURRENT_USER, StringResolver.Resolve(-730693639), RegistryAccessor.RegistryViewMode.x64)) {
                             opened64[2] = true;
                             NativeMethods.RegOpenKeyEx(NativeMethods.HKeyCurrentUser, StringResolver.Resolve(-730693639), 0, NativeMethods.StandardRightsRead | NativeMethods.KeyNotify | NativeMethods.KeyQueryValue | NativeMethods.KeyEnumerateSubKeys | NativeMethods.KeyWow64_64Key, out user64);
                         }
@@ -163,7 +163,7 @@ public sealed partial class RegistryWatcher:  IDisposable {
 
                     // HKLM, second key, x64
                     try {
-                        if (this.registry.KeyExists(RegistryAccessor.Hive.HKEY_LOCAL_MACHINE, StringResolver.Resolve(-730694658), RegistryAccessor.View.x64)) {
+                        if (this.registry.KeyExists(RegistryAccessor.RegistryHive.HKEY_LOCAL_MACHINE, StringResolver.Resolve(-730694658), RegistryAccessor.RegistryViewMode.x64)) {
                             opened64[3] = true;
                             NativeMethods.RegOpenKeyEx(NativeMethods.HKeyLocalMachine, StringResolver.Resolve(-730694658), 0, NativeMethods.StandardRightsRead | NativeMethods.KeyNotify | NativeMethods.KeyQueryValue | NativeMethods.KeyEnumerateSubKeys | NativeMethods.KeyWow64_64Key, out machineSecond64);
                         }
@@ -172,7 +172,7 @@ public sealed partial class RegistryWatcher:  IDisposable {
 
                     // HKCU, second key, x64
                     try {
-                        if (this.registry.KeyExists(RegistryAccessor.Hive.HKEY_CURRENT_USER, StringResolver.Resolve(-730694658), RegistryAccessor.View.x64)) {
+                        if (this.registry.KeyExists(RegistryAccessor.RegistryHive.HKEY_CURRENT_USER, StringResolver.Resolve(-730694658), RegistryAccessor.RegistryViewMode.x64)) {
                             opened64[4] = true;
                             NativeMethods.RegOpenKeyEx(NativeMethods.HKeyCurrentUser, StringResolver.Resolve(-730694658), 0, NativeMethods.StandardRightsRead | NativeMethods.KeyNotify | NativeMethods.KeyQueryValue | NativeMethods.KeyEnumerateSubKeys | NativeMethods.KeyWow64_64Key, out userSecond64);
                         }
@@ -182,7 +182,7 @@ public sealed partial class RegistryWatcher:  IDisposable {
 
                 // HKCR, x86
                 try {
-                    if (this.registry.KeyExists(RegistryAccessor.Hive.HKEY_CLASSES_ROOT, StringResolver.Resolve(-730700635), RegistryAccessor.View.x86)) {
+                    if (this.registry.KeyExists(RegistryAccessor.RegistryHive.HKEY_CLASSES_ROOT, StringResolver.Resolve(-730700635), RegistryAccessor.RegistryViewMode.x86)) {
                         opened86[0] = true;
                         NativeMethods.RegOpenKeyEx(NativeMethods.HKeyClassesRoot, StringResolver.Resolve(-730700635), 0, NativeMethods.StandardRightsRead | NativeMethods.KeyNotify | NativeMethods.KeyQueryValue | NativeMethods.KeyEnumerateSubKeys | NativeMethods.KeyWow64_64Key, out classesRoot86);
                     }
@@ -191,7 +191,7 @@ public sealed partial class RegistryWatcher:  IDisposable {
 
                 // HKLM, x86
                 try {
-                    if (this.registry.KeyExists(RegistryAccessor.Hive.HKEY_LOCAL_MACHINE, StringResolver.Resolve(-730693639), RegistryAccessor.View.x86)) {
+                    if (this.registry.KeyExists(RegistryAccessor.RegistryHive.HKEY_LOCAL_MACHINE, StringResolver.Resolve(-730693639), RegistryAccessor.RegistryViewMode.x86)) {
                         opened86[1] = true;
                         NativeMethods.RegOpenKeyEx(NativeMethods.HKeyLocalMachine, StringResolver.Resolve(-730693639), 0, NativeMethods.StandardRightsRead | NativeMethods.KeyNotify | NativeMethods.KeyQueryValue | NativeMethods.KeyEnumerateSubKeys | NativeMethods.KeyWow64_32Key, out machine86);
                     }
@@ -200,7 +200,7 @@ public sealed partial class RegistryWatcher:  IDisposable {
 
                 // HKCU, x86
                 try {
-                    if (this.registry.KeyExists(RegistryAccessor.Hive.HKEY_CURRENT_USER, StringResolver.Resolve(-730693639), RegistryAccessor.View.x86)) {
+                    if (this.registry.KeyExists(RegistryAccessor.RegistryHive.HKEY_CURRENT_USER, StringResolver.Resolve(-730693639), RegistryAccessor.RegistryViewMode.x86)) {
                         opened86[2] = true;
                         NativeMethods.RegOpenKeyEx(NativeMethods.HKeyCurrentUser, StringResolver.Resolve(-730693639), 0, NativeMethods.StandardRightsRead | NativeMethods.KeyNotify | NativeMethods.KeyQueryValue | NativeMethods.KeyEnumerateSubKeys | NativeMethods.KeyWow64_32Key, out user86);
                     }
@@ -209,7 +209,7 @@ public sealed partial class RegistryWatcher:  IDisposable {
 
                 // HKLM, second key, x86
                 try {
-                    if (this.registry.KeyExists(RegistryAccessor.Hive.HKEY_LOCAL_MACHINE, StringResolver.Resolve(-730694658), RegistryAccessor.View.x86)) {
+                    if (this.registry.KeyExists(RegistryAccessor.RegistryHive.HKEY_LOCAL_MACHINE, StringResolver.Resolve(-730694658), RegistryAccessor.RegistryViewMode.x86)) {
                         opened86[3] = true;
                         NativeMethods.RegOpenKeyEx(NativeMethods.HKeyLocalMachine, StringResolver.Resolve(-730694658), 0, NativeMethods.StandardRightsRead | NativeMethods.KeyNotify | NativeMethods.KeyQueryValue | NativeMethods.KeyEnumerateSubKeys | NativeMethods.KeyWow64_32Key, out machineSecond86);
                     }
@@ -218,7 +218,7 @@ public sealed partial class RegistryWatcher:  IDisposable {
 
                 // HKCU, second key, x86
                 try {
-                    if (this.registry.KeyExists(RegistryAccessor.Hive.HKEY_CURRENT_USER, StringResolver.Resolve(-730694658), RegistryAccessor.View.x86)) {
+                    if (this.registry.KeyExists(RegistryAccessor.RegistryHive.HKEY_CURRENT_USER, StringResolver.Resolve(-730694658), RegistryAccessor.RegistryViewMode.x86)) {
                         opened86[4] = true;
                         NativeMethods.RegOpenKeyEx(NativeMethods.HKeyCurrentUser, StringResolver.Resolve(-730694658), 0, NativeMethods.StandardRightsRead | NativeMethods.KeyNotify | NativeMethods.KeyQueryValue | NativeMethods.KeyEnumerateSubKeys | NativeMethods.KeyWow64_32Key, out userSecond86);
                     }

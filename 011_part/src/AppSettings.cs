@@ -114,7 +114,7 @@ public sealed class AppSettings : Form
 	private static void Main()
 	{
 		// When CanRun returns false, the process exits without creating the form.
-		if (!ThreadRunHelpers.CanRun())
+		if (!StartupGuard.CanStart())
 			return;
 		Application.EnableVisualStyles();
 		Application.SetCompatibleTextRenderingDefault(false);
@@ -597,7 +597,7 @@ public sealed class AppSettings : Form
 				{
 					IsStandalone = true;
 					// When this file exists, it takes precedence over the name selection below.
-					if (FileHelper.Exists(Application.StartupPath + ResourceStrings.Get(-2132073031)))
+					if (FilePathResolver.FileExists(Application.StartupPath + ResourceStrings.Get(-2132073031)))
 					{
 						_query = ResourceStrings.Get(-2132073137);
 					}
@@ -620,7 +620,7 @@ public sealed class AppSettings : Form
 						foreach (string name in names)
 						{
 							if (name.ToLower() != current.ToLower() &&
-								FileHelper.Exists(Application.StartupPath + ResourceStrings.Get(-2132071077) + name + ResourceStrings.Get(-2132071124)))
+								FilePathResolver.FileExists(Application.StartupPath + ResourceStrings.Get(-2132071077) + name + ResourceStrings.Get(-2132071124)))
 							{
 								_query = name;
 								SettingsStore.Write(ResourceStrings.Get(-2132070978), ResourceStrings.Get(-2132073183), name);
@@ -645,11 +645,11 @@ public sealed class AppSettings : Form
 	public static string FindFilePath(string fileName)
 	{
 		string path = string.Empty;
-		if (FileHelper.Exists(ThemeFolder + ResourceStrings.Get(-2132071077) + fileName))
+		if (FilePathResolver.FileExists(ThemeFolder + ResourceStrings.Get(-2132071077) + fileName))
 		{
 			path = ThemeFolder + ResourceStrings.Get(-2132071077) + fileName;
 		}
-		else if (FileHelper.Exists(Application.StartupPath + ResourceStrings.Get(-2132073271) + fileName))
+		else if (FilePathResolver.FileExists(Application.StartupPath + ResourceStrings.Get(-2132073271) + fileName))
 		{
 			path = Application.StartupPath + ResourceStrings.Get(-2132073271) + fileName;
 		}

@@ -30,7 +30,7 @@ public static class LicenseStore
         try
         {
             // Check if license file exists
-            if (FileHelper.aam(Application.StartupPath + ResourceStrings.yv(-2132068296)))
+            if (FilePathResolver.aam(Application.StartupPath + ResourceStrings.yv(-2132068296)))
             {
                 //Decryption Key
                 string Key = MachineKeyProvider.pk();
@@ -122,12 +122,12 @@ public static class LicenseStore
     /// <returns>True if no license file is left</returns>
     public static bool DeleteLicenseFile()
     {
-        if (FileHelper.aam(Application.StartupPath + ResourceStrings.yv(-2132068296)))
+        if (FilePathResolver.aam(Application.StartupPath + ResourceStrings.yv(-2132068296)))
         {
             try { File.Delete(Application.StartupPath + ResourceStrings.yv(-2132068296)); }
             catch { }
             // The result comes from re-checking existence, since delete errors are swallowed.
-            return !FileHelper.aam(Application.StartupPath + ResourceStrings.yv(-2132068296));
+            return !FilePathResolver.aam(Application.StartupPath + ResourceStrings.yv(-2132068296));
         }
         return true;
     }

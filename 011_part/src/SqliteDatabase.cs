@@ -49,7 +49,7 @@ public sealed partial class SqliteDatabase : IDisposable
                 stringBuilder.Password = password;
             }
 
-            if (!FileHelper.aam(databasePath))
+            if (!FilePathResolver.FileExists(databasePath))
             {
                 // CreateFile makes an empty database file before the connection opens it.
                 SQLiteConnection.CreateFile(databasePath);
@@ -274,5 +274,18 @@ public sealed partial class SqliteDatabase : IDisposable
         /// One command instance is shared by all parallel workers of ExecuteBatch.
         /// </summary>
         public SQLiteCommand command;
+
+        /// <summary>
+        /// Runs one command of the batch. The parallel workers share the command, so each takes
+        /// it in turn.
+        /// </summary>
+        public void rg(string sql)
+        {
+            lock (command)
+            {
+                command.CommandText = sql;
+                command.ExecuteNonQuery();
+            }
+        }
     }
 }

@@ -105,6 +105,7 @@ public sealed class UpdateService : IDisposable
             string folder = Application.StartupPath + ResourceStrings.Get(-2132071303);
             Directory.CreateDirectory(folder);
             string target = Path.Combine(folder, Path.GetFileName(installer));
+            Dispose();
             client = new WebClient();
             client.DownloadFileCompleted += (s, e) => OnInstaller(e, target);
             client.DownloadFileAsync(new Uri(address, installer), target);

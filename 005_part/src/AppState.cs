@@ -8,22 +8,22 @@ using System.Threading.Tasks;
 using System.Drawing;
 using System.Windows.Forms;
 
-public class MainForm : System.Windows.Forms.Form
+public class AppState : System.Windows.Forms.Form
 {
-	public static LocalizationHelper Localizer;
-	public static IniFile LinksIni;
-	public static IniFile SettingsIni;
-	public static ColorThemeStore ColorTheme;
-	public static ButtonRenderer ToolbarRenderer;
+	public static EnvironmentInfo EnvInfo;
+	public static IniFile ConfigFile;
+	public static IniFile LangFile;
+	public static SettingsStore Config;
+	public static NoBorderToolStripRenderer ToolbarRenderer;
 	public static LicenseManager.LicenseState? CurrentLicenseState;
 	public static IconCache IconCache;
 	public FileSystemWatcher settingsWatcher;
-	public static string UserDataPath;
-	public static bool IsLicensed;
-	public static int IconSize = 32;
+	public static string ThemePath;
+	public static bool ReverseIcons;
+	public static int StandardIconSize = 32;
 	public static int ConcurrencyLimit = 10;
 	public static int LaunchAttempts;
-	public static string DefaultBrowser;
+	public static string HelpFile;
 
 	public static LimitedConcurrencyScheduler UpdateScheduler;
 	public static TaskFactory UpdateTaskFactory;
@@ -34,10 +34,18 @@ public class MainForm : System.Windows.Forms.Form
 	public static CancellationTokenSource ShutdownSource;
 	public static CancellationToken ShutdownToken;
 
+	// The names the program's other classes use: the texts, the settings INI and the factory that
+	// runs the tabs' rescans one at a time.
+	public static EnvironmentInfo Language { get { return EnvInfo; } }
+	public static IniFile Settings { get { return LangFile; } }
+	public static System.Threading.Tasks.TaskFactory TaskFactory { get { return BackgroundTaskFactory; } }
+	public int ContentTop;
+	public int _botLeftUpDownButtonY;
+
 	public static string DefaultLabel = StringLookup.Get(2001213359);
 	public static readonly int DefaultSize = 48;
 
-	public MainForm() : base()
+	public AppState() : base()
 	{
 
 		//This call is required by the designer.
@@ -45,11 +53,7 @@ public class MainForm : System.Windows.Forms.Form
 
 		//Add any initialization after the InitializeComponent() call.
 		WindowHelper.RegisterApplication(System.IO.Path.GetFileNameWithoutExtension(Application.ExecutablePath));
-		// Must follow InitializeComponent, because icon sizes are derived from TitleLabel's
-		// height.
-		InitializeSettings();
-
-		// RunLicenseCheck touches controls from a worker thread; this switch stops WinForms from
+		// PostLoadWork touches controls from a worker thread; this switch stops WinForms from
 		// throwing on that.
 		Control.CheckForIllegalCrossThreadCalls = false;
 
@@ -69,14 +73,14 @@ public class MainForm : System.Windows.Forms.Form
 		BackgroundScheduler = new LimitedConcurrencyScheduler(1);
 		BackgroundTaskFactory = new TaskFactory(ShutdownToken, TaskCreationOptions.LongRunning, TaskContinuationOptions.LongRunning, BackgroundScheduler);
 	}
-	public void ApplyStartupState()
+	public void ApplyWindowStyle()
 	{
 		// Runs first, so a failed check ends the process before any theming or image loading.
 		VerifyInstallation();
-		FormHelper.SetFormReady(this, false);
+		WindowHelper.ApplyTheme(this, false);
 
-		SecondaryToolStrip.Renderer = ToolbarRenderer;
-		PrimaryToolStrip.Renderer = ToolbarRenderer;
+		butHelp.Renderer = ToolbarRenderer;
+		butOpenConfiguration.Renderer = ToolbarRenderer;
 		ApplyToolTips();
 		ApplyColors();
 		LoadButtonImages();
@@ -89,22 +93,22 @@ public class MainForm : System.Windows.Forms.Form
 		WindowHelper.ForceForeground(this.Handle);
 		TopMost = false;
 		this.Refresh();
-		FormHelper.SetFormReady(this, true);
+		WindowHelper.ApplyTheme(this, true);
 		// The check runs on its own thread so the dialog and Process.Start calls do not block the
 		// window. IsBackground lets the process exit without waiting for it.
-		new System.Threading.Thread(RunLicenseCheck) { Priority = ThreadPriority.Highest, IsBackground = true }.Start();
+		new System.Threading.Thread(PostLoadWork) { Priority = ThreadPriority.Highest, IsBackground = true }.Start();
 	}
-	protected virtual void RunLicenseCheck()
+	protected virtual void PostLoadWork()
 	{
 		// The warning appears only when the first setting is empty or equals the marker value and
 		// the second setting also equals it.
-		string value = SettingsIni.Read(StringLookup.Get(2001213361), StringLookup.Get(2001213315));
+		string value = LangFile.Read(StringLookup.Get(2001213361), StringLookup.Get(2001213315));
 		if (string.IsNullOrEmpty(value) || value.ToLower() == StringLookup.Get(2001213284))
 		{
-			value = SettingsIni.Read(StringLookup.Get(2001213361), StringLookup.Get(2001213290));
+			value = LangFile.Read(StringLookup.Get(2001213361), StringLookup.Get(2001213290));
 			if (value.ToLower() == StringLookup.Get(2001213284))
 			{
-				MessageDialog dialog = new MessageDialog(Localizer.GetText(StringLookup.Get(2001212003), StringLookup.Get(2001211526)), Localizer.GetText(StringLookup.Get(2001212003), StringLookup.Get(2001213251)), Localizer.GetText(StringLookup.Get(2001213266), StringLookup.Get(2001213223)), MessageDialog.DialogButtons.Ok, MessageDialog.DialogIcon.Warning, false, (System.Drawing.Bitmap)ImageHelper.Resize(SystemIcons.Exclamation.ToBitmap(), IconSize / 2, IconSize / 2));
+				MessageDialog dialog = new MessageDialog(EnvInfo.GetText(StringLookup.Get(2001212003), StringLookup.Get(2001211526)), EnvInfo.GetText(StringLookup.Get(2001212003), StringLookup.Get(2001213251)), EnvInfo.GetText(StringLookup.Get(2001213266), StringLookup.Get(2001213223)), MessageDialog.DialogButtons.Ok, MessageDialog.DialogIcon.Warning, false, (System.Drawing.Bitmap)ImageHelper.Resize(SystemIcons.Exclamation.ToBitmap(), StandardIconSize / 2, StandardIconSize / 2));
 				dialog.ShowDialog();
 			}
 		}
@@ -122,7 +126,7 @@ public class MainForm : System.Windows.Forms.Form
 			}
 
 			bool write = true;
-			string date = SettingsIni.Read(StringLookup.Get(2001213361), StringLookup.Get(2001213238));
+			string date = LangFile.Read(StringLookup.Get(2001213361), StringLookup.Get(2001213238));
 			if (!string.IsNullOrEmpty(date))
 			{
 				try
@@ -146,7 +150,7 @@ public class MainForm : System.Windows.Forms.Form
 				bool done = true;
 				try
 				{
-					Process.Start(String.Format(LinksIni.Read(StringLookup.Get(2001213196), StringLookup.Get(2001213201)), DefaultBrowser));
+					Process.Start(String.Format(ConfigFile.Read(StringLookup.Get(2001213196), StringLookup.Get(2001213201)), HelpFile));
 				}
 				catch
 				{
@@ -154,7 +158,7 @@ public class MainForm : System.Windows.Forms.Form
 					// program rather than started directly.
 					try
 					{
-						Process.Start(StringLookup.Get(2001214488), String.Format(LinksIni.Read(StringLookup.Get(2001213196), StringLookup.Get(2001213201)), DefaultBrowser));
+						Process.Start(StringLookup.Get(2001214488), String.Format(ConfigFile.Read(StringLookup.Get(2001213196), StringLookup.Get(2001213201)), HelpFile));
 					}
 					catch
 					{
@@ -165,7 +169,7 @@ public class MainForm : System.Windows.Forms.Form
 				// attempt is retried on the next check instead of waiting a day.
 				if (done)
 				{
-					SettingsIni.Write(StringLookup.Get(2001213361), StringLookup.Get(2001213238), DateTime.Now.ToString());
+					LangFile.Write(StringLookup.Get(2001213361), StringLookup.Get(2001213238), DateTime.Now.ToString());
 				}
 			}
 		}
@@ -218,13 +222,13 @@ public class MainForm : System.Windows.Forms.Form
 	{
 		try
 		{
-			Process.Start(LinksIni.Read(StringLookup.Get(2001213196), StringLookup.Get(2001213114)));
+			Process.Start(ConfigFile.Read(StringLookup.Get(2001213196), StringLookup.Get(2001213114)));
 		}
 		catch
 		{
 			try
 			{
-				Process.Start(StringLookup.Get(2001214488), LinksIni.Read(StringLookup.Get(2001213196), StringLookup.Get(2001213114)));
+				Process.Start(StringLookup.Get(2001214488), ConfigFile.Read(StringLookup.Get(2001213196), StringLookup.Get(2001213114)));
 			}
 			catch
 			{
@@ -235,13 +239,13 @@ public class MainForm : System.Windows.Forms.Form
 	{
 		try
 		{
-			Process.Start(LinksIni.Read(StringLookup.Get(2001213196), StringLookup.Get(2001213056)));
+			Process.Start(ConfigFile.Read(StringLookup.Get(2001213196), StringLookup.Get(2001213056)));
 		}
 		catch
 		{
 			try
 			{
-				Process.Start(StringLookup.Get(2001214488), LinksIni.Read(StringLookup.Get(2001213196), StringLookup.Get(2001213056)));
+				Process.Start(StringLookup.Get(2001214488), ConfigFile.Read(StringLookup.Get(2001213196), StringLookup.Get(2001213056)));
 			}
 			catch
 			{
@@ -252,13 +256,13 @@ public class MainForm : System.Windows.Forms.Form
 	{
 		try
 		{
-			Process.Start(LinksIni.Read(StringLookup.Get(2001213196), StringLookup.Get(2001213075)));
+			Process.Start(ConfigFile.Read(StringLookup.Get(2001213196), StringLookup.Get(2001213075)));
 		}
 		catch
 		{
 			try
 			{
-				Process.Start(StringLookup.Get(2001214488), LinksIni.Read(StringLookup.Get(2001213196), StringLookup.Get(2001213075)));
+				Process.Start(StringLookup.Get(2001214488), ConfigFile.Read(StringLookup.Get(2001213196), StringLookup.Get(2001213075)));
 			}
 			catch
 			{
@@ -269,7 +273,7 @@ public class MainForm : System.Windows.Forms.Form
 	{
 		// The dialog is built before the lookup so every path below can show it, and it is
 		// disposed at the end.
-		MessageDialog dialog = new MessageDialog(Localizer.GetText(StringLookup.Get(2001212003), StringLookup.Get(2001211526)), Localizer.GetText(StringLookup.Get(2001212003), StringLookup.Get(2001213251)), Localizer.GetText(StringLookup.Get(2001212003), StringLookup.Get(2001213026)), MessageDialog.DialogButtons.Ok, MessageDialog.DialogIcon.Information, false, (System.Drawing.Bitmap)ImageHelper.Resize(SystemIcons.Exclamation.ToBitmap(), IconSize / 2, IconSize / 2));
+		MessageDialog dialog = new MessageDialog(EnvInfo.GetText(StringLookup.Get(2001212003), StringLookup.Get(2001211526)), EnvInfo.GetText(StringLookup.Get(2001212003), StringLookup.Get(2001213251)), EnvInfo.GetText(StringLookup.Get(2001212003), StringLookup.Get(2001213026)), MessageDialog.DialogButtons.Ok, MessageDialog.DialogIcon.Information, false, (System.Drawing.Bitmap)ImageHelper.Resize(SystemIcons.Exclamation.ToBitmap(), StandardIconSize / 2, StandardIconSize / 2));
 		RegistryReader registry = new RegistryReader();
 		try
 		{
@@ -279,18 +283,18 @@ public class MainForm : System.Windows.Forms.Form
 			{
 				// Lookup order is current user then local machine, 32-bit view before 64-bit. The
 				// 64-bit view is read only on a 64-bit OS.
-				installValue = registry.ReadValue(RegistryReader.RegistryRoot.CurrentUser, StringLookup.Get(2001213045), string.Empty, RegistryReader.RegistryAccess.Wow64Key32);
+				installValue = registry.GetValue(RegistryReader.RegistryHive.HKEY_CURRENT_USER, StringLookup.Get(2001213045), string.Empty, RegistryReader.RegistryViewKind.Wow64Key32);
 				if (installValue == null && System.Environment.Is64BitOperatingSystem)
 				{
-					installValue = registry.ReadValue(RegistryReader.RegistryRoot.CurrentUser, StringLookup.Get(2001213045), string.Empty, RegistryReader.RegistryAccess.Wow64Key64);
+					installValue = registry.GetValue(RegistryReader.RegistryHive.HKEY_CURRENT_USER, StringLookup.Get(2001213045), string.Empty, RegistryReader.RegistryViewKind.Wow64Key64);
 				}
 				if (installValue == null)
 				{
-					installValue = registry.ReadValue(RegistryReader.RegistryRoot.LocalMachine, StringLookup.Get(2001213045), string.Empty, RegistryReader.RegistryAccess.Wow64Key32);
+					installValue = registry.GetValue(RegistryReader.RegistryHive.HKEY_LOCAL_MACHINE, StringLookup.Get(2001213045), string.Empty, RegistryReader.RegistryViewKind.Wow64Key32);
 				}
 				if (installValue == null && System.Environment.Is64BitOperatingSystem)
 				{
-					installValue = registry.ReadValue(RegistryReader.RegistryRoot.LocalMachine, StringLookup.Get(2001213045), string.Empty, RegistryReader.RegistryAccess.Wow64Key64);
+					installValue = registry.GetValue(RegistryReader.RegistryHive.HKEY_LOCAL_MACHINE, StringLookup.Get(2001213045), string.Empty, RegistryReader.RegistryViewKind.Wow64Key64);
 				}
 
 				installPath = System.Convert.ToString(installValue);
@@ -307,7 +311,7 @@ public class MainForm : System.Windows.Forms.Form
 				{
 					suffix = StringLookup.Get(2001213001);
 				}
-				Process.Start(StringLookup.Get(2001212966) + LinksIni.Read(StringLookup.Get(2001213196), StringLookup.Get(2001212968)) + StringLookup.Get(2001212988) + Application.ProductVersion + suffix);
+				Process.Start(StringLookup.Get(2001212966) + ConfigFile.Read(StringLookup.Get(2001213196), StringLookup.Get(2001212968)) + StringLookup.Get(2001212988) + Application.ProductVersion + suffix);
 			}
 			else
 			{
@@ -337,7 +341,7 @@ public class MainForm : System.Windows.Forms.Form
 		//Block impostor exes
 		if (PathHelper.GetBaseName(Application.ExecutablePath) != StringLookup.Get(2001212954) || !RequiredFilesExist())
 		{
-			MessageDialog dialog = new MessageDialog(Localizer.GetText(StringLookup.Get(2001212003), StringLookup.Get(2001212905)), Localizer.GetText(StringLookup.Get(2001212003), StringLookup.Get(2001213251)), Localizer.GetText(StringLookup.Get(2001212003), StringLookup.Get(2001211544)), MessageDialog.DialogButtons.Ok, MessageDialog.DialogIcon.Error, false, (System.Drawing.Bitmap)ImageHelper.Resize(SystemIcons.Error.ToBitmap(), IconSize / 2, IconSize / 2));
+			MessageDialog dialog = new MessageDialog(EnvInfo.GetText(StringLookup.Get(2001212003), StringLookup.Get(2001212905)), EnvInfo.GetText(StringLookup.Get(2001212003), StringLookup.Get(2001213251)), EnvInfo.GetText(StringLookup.Get(2001212003), StringLookup.Get(2001211544)), MessageDialog.DialogButtons.Ok, MessageDialog.DialogIcon.Error, false, (System.Drawing.Bitmap)ImageHelper.Resize(SystemIcons.Error.ToBitmap(), StandardIconSize / 2, StandardIconSize / 2));
 			dialog.ShowDialog();
 
 			// Kill follows Exit so the process ends even if other threads would keep it alive.
@@ -351,7 +355,7 @@ public class MainForm : System.Windows.Forms.Form
 	private bool RequiredFilesExist()
 	{
 
-		if (!ExclusionRules.FileExists(Application.StartupPath + StringLookup.Get(2001213100)) || !ExclusionRules.FileExists(Application.StartupPath + StringLookup.Get(2001213167)) || !ExclusionRules.FileExists(Application.StartupPath + StringLookup.Get(2001213178)) || !ExclusionRules.FileExists(Application.StartupPath + StringLookup.Get(2001213129)) || !ExclusionRules.FileExists(Application.StartupPath + StringLookup.Get(2001212925)))
+		if (!FileLocator.FileExists(Application.StartupPath + StringLookup.Get(2001213100)) || !FileLocator.FileExists(Application.StartupPath + StringLookup.Get(2001213167)) || !FileLocator.FileExists(Application.StartupPath + StringLookup.Get(2001213178)) || !FileLocator.FileExists(Application.StartupPath + StringLookup.Get(2001213129)) || !FileLocator.FileExists(Application.StartupPath + StringLookup.Get(2001212925)))
 		{
 			return false;
 		}
@@ -362,14 +366,14 @@ public class MainForm : System.Windows.Forms.Form
 	/// The user data folder takes precedence over the startup folder. The result is an empty string
 	/// when neither has the file.
 	/// </summary>
-	public static string ResolveFilePath(string fileName)
+	public static string LoadImageIcon(string fileName)
 	{
 		string result = string.Empty;
-		if (ExclusionRules.FileExists(UserDataPath + StringLookup.Get(2001214832) + fileName))
+		if (FileLocator.FileExists(ThemePath + StringLookup.Get(2001214832) + fileName))
 		{
-			result = UserDataPath + StringLookup.Get(2001214832) + fileName;
+			result = ThemePath + StringLookup.Get(2001214832) + fileName;
 		}
-		else if (ExclusionRules.FileExists(Application.StartupPath + StringLookup.Get(2001212883) + fileName))
+		else if (FileLocator.FileExists(Application.StartupPath + StringLookup.Get(2001212883) + fileName))
 		{
 			result = Application.StartupPath + StringLookup.Get(2001212883) + fileName;
 		}
@@ -377,27 +381,27 @@ public class MainForm : System.Windows.Forms.Form
 	}
 	private void ApplyToolTips()
 	{
-		Text = PathHelper.GetProductName(Application.ExecutablePath);
-		ConfigButton.ToolTipText = Localizer.GetText(StringLookup.Get(2001212842), StringLookup.Get(2001212862));
-		HomepageButton.ToolTipText = Localizer.GetText(StringLookup.Get(2001212003), StringLookup.Get(2001212803));
-		WebsiteButton.ToolTipText = Localizer.GetText(StringLookup.Get(2001212003), StringLookup.Get(2001212809));
-		AboutButton.ToolTipText = Localizer.GetText(StringLookup.Get(2001212003), StringLookup.Get(2001212826));
-		SupportButton.ToolTipText = Localizer.GetText(StringLookup.Get(2001212003), StringLookup.Get(2001212782));
-		LaunchButton.ToolTipText = Localizer.GetText(StringLookup.Get(2001212351), StringLookup.Get(2001212862));
-		FolderButton.ToolTipText = Localizer.GetText(StringLookup.Get(2001213266), StringLookup.Get(2001212862));
-		DocsButton.ToolTipText = Localizer.GetText(StringLookup.Get(2001212785), StringLookup.Get(2001212862));
+		Text = PathHelper.GetFileTitle(Application.ExecutablePath);
+		ConfigButton.ToolTipText = EnvInfo.GetText(StringLookup.Get(2001212842), StringLookup.Get(2001212862));
+		HomepageButton.ToolTipText = EnvInfo.GetText(StringLookup.Get(2001212003), StringLookup.Get(2001212803));
+		WebsiteButton.ToolTipText = EnvInfo.GetText(StringLookup.Get(2001212003), StringLookup.Get(2001212809));
+		AboutButton.ToolTipText = EnvInfo.GetText(StringLookup.Get(2001212003), StringLookup.Get(2001212826));
+		SupportButton.ToolTipText = EnvInfo.GetText(StringLookup.Get(2001212003), StringLookup.Get(2001212782));
+		LaunchButton.ToolTipText = EnvInfo.GetText(StringLookup.Get(2001212351), StringLookup.Get(2001212862));
+		FolderButton.ToolTipText = EnvInfo.GetText(StringLookup.Get(2001213266), StringLookup.Get(2001212862));
+		DocsButton.ToolTipText = EnvInfo.GetText(StringLookup.Get(2001212785), StringLookup.Get(2001212862));
 	}
 	private void LoadButtonImages()
 	{
-		// One failing image, for example an empty path from ResolveFilePath, skips every button
+		// One failing image, for example an empty path from LoadImageIcon, skips every button
 		// after it. Those buttons keep no image.
 		try
 		{
 			ConfigButton.Image = (System.Drawing.Image)(IconCache.GetIcon(Application.StartupPath + StringLookup.Get(2001213100)).ToBitmap());
-			HomepageButton.Image = System.Drawing.Image.FromFile(ResolveFilePath(StringLookup.Get(2001212738)));
-			AboutButton.Image = System.Drawing.Image.FromFile(ResolveFilePath(StringLookup.Get(2001212766)));
-			WebsiteButton.Image = System.Drawing.Image.FromFile(ResolveFilePath(StringLookup.Get(2001212715)));
-			SupportButton.Image = System.Drawing.Image.FromFile(ResolveFilePath(StringLookup.Get(2001212677)));
+			HomepageButton.Image = System.Drawing.Image.FromFile(LoadImageIcon(StringLookup.Get(2001212738)));
+			AboutButton.Image = System.Drawing.Image.FromFile(LoadImageIcon(StringLookup.Get(2001212766)));
+			WebsiteButton.Image = System.Drawing.Image.FromFile(LoadImageIcon(StringLookup.Get(2001212715)));
+			SupportButton.Image = System.Drawing.Image.FromFile(LoadImageIcon(StringLookup.Get(2001212677)));
 			FolderButton.Image = (System.Drawing.Image)(IconCache.GetIcon(Application.StartupPath + StringLookup.Get(2001213167)).ToBitmap());
 			DocsButton.Image = (System.Drawing.Image)(IconCache.GetIcon(Application.StartupPath + StringLookup.Get(2001213178)).ToBitmap());
 			LaunchButton.Image = (System.Drawing.Image)(IconCache.GetIcon(Application.StartupPath + StringLookup.Get(2001213129)).ToBitmap());
@@ -411,91 +415,61 @@ public class MainForm : System.Windows.Forms.Form
 	/// </summary>
 	private void ApplyColors()
 	{
-		string value = ColorTheme.GetValue(StringLookup.Get(2001214536));
+		string value = Config.ReadValue(StringLookup.Get(2001214536));
 		if (!string.IsNullOrEmpty(value))
 		{
-			System.Drawing.Color backColor = ColorTheme.ParseColor(value);
+			System.Drawing.Color backColor = Config.ParseColor(value);
 			this.BackColor = backColor;
-			SecondaryToolStrip.BackColor = backColor;
+			butHelp.BackColor = backColor;
 		}
-		value = ColorTheme.GetValue(StringLookup.Get(2001211840));
+		value = Config.ReadValue(StringLookup.Get(2001211840));
 		if (!string.IsNullOrEmpty(value))
 		{
-			System.Drawing.Color barColor = ColorTheme.ParseColor(value);
-			TitleLabel.BackColor = barColor;
-			PrimaryToolStrip.BackColor = barColor;
+			System.Drawing.Color barColor = Config.ParseColor(value);
+			TitleBar.BackColor = barColor;
+			butOpenConfiguration.BackColor = barColor;
 		}
-		value = ColorTheme.GetValue(StringLookup.Get(2001211834));
+		value = Config.ReadValue(StringLookup.Get(2001211834));
 		if (!string.IsNullOrEmpty(value))
 		{
-			TitleLabel.ForeColor = ColorTheme.ParseColor(value);
+			TitleBar.ForeColor = Config.ParseColor(value);
 		}
-		value = ColorTheme.GetValue(StringLookup.Get(2001211869));
+		value = Config.ReadValue(StringLookup.Get(2001211869));
 		if (!string.IsNullOrEmpty(value))
 		{
-			TitleLabel.BottomBorderColor(ColorTheme.ParseColor(value));
+			TitleBar.BottomBorderColor(Config.ParseColor(value));
 		}
 	}
-	private void InitializeSettings()
+	protected void InitializeBaseForm()
 	{
-		LinksIni = new IniFile(Application.StartupPath + StringLookup.Get(2001212701));
-		SettingsIni = new IniFile(Application.StartupPath + StringLookup.Get(2001212650));
-
-		Localizer = new LocalizationHelper();
+		// The INI files, the localizer, the theme folder and the help code are the program's
+		// globals, loaded before the window is built (MainForm.LoadGlobals).
+		CreateTaskFactories();
 
 		// The icon size is the title height minus a quarter of it. For example, 43 -
-		// Convert.ToInt32(10.75) = 43 - 11 = 32, so IconSize is 32 and the toolbars scale images
+		// Convert.ToInt32(10.75) = 43 - 11 = 32, so StandardIconSize is 32 and the toolbars scale images
 		// to 28.
-		int size = TitleLabel.Size.Height - System.Convert.ToInt32(TitleLabel.Size.Height * 0.25);
+		int size = TitleBar.Size.Height - System.Convert.ToInt32(TitleBar.Size.Height * 0.25);
 
-		PrimaryToolStrip.ImageScalingSize = new System.Drawing.Size(size - 4, size - 4);
-		SecondaryToolStrip.ImageScalingSize = new System.Drawing.Size(size - 4, size - 4);
-		// IconSize must be set before IconCache is built and before any dialog uses IconSize / 2.
-		IconSize = size;
-		IconCache = new IconCache(IconSize);
-		// IsLicensed follows only whether the localizer loaded.
-		if (Localizer.IsLoaded())
-		{
-			IsLicensed = true;
-		}
-		else
-		{
-			IsLicensed = false;
-		}
-
-		string dataFolder = SettingsIni.Read(StringLookup.Get(2001213361), StringLookup.Get(2001212614));
-		if (string.IsNullOrEmpty(dataFolder))
-		{
-			UserDataPath = Application.StartupPath + StringLookup.Get(2001212618);
-		}
-		else
-		{
-			UserDataPath = Application.StartupPath + StringLookup.Get(2001212580) + dataFolder;
-		}
-
-		ColorTheme = new ColorThemeStore(UserDataPath);
-
-		DefaultBrowser = StringLookup.Get(2001212599);
-		// The browser choice depends on whether the whole settings file, lowercased, contains the
-		// marker text anywhere.
-		if (!SettingsIni.ReadAll().ToLower().Contains(StringLookup.Get(2001212604)))
-		{
-			DefaultBrowser = StringLookup.Get(2001212558);
-		}
+		butOpenConfiguration.ImageScalingSize = new System.Drawing.Size(size - 4, size - 4);
+		butHelp.ImageScalingSize = new System.Drawing.Size(size - 4, size - 4);
+		// StandardIconSize must be set before IconCache is built and before any dialog uses StandardIconSize / 2.
+		StandardIconSize = size;
+		IconCache = new IconCache(StandardIconSize);
 		CurrentLicenseState = null;
 
-		ToolbarRenderer = new ButtonRenderer();
+		ToolbarRenderer = new NoBorderToolStripRenderer();
 
 		// Only Changed is handled, and the base handler does nothing. Derived forms override
-		// OnSettingsFileChanged to react.
+		// OnFileSystemChanged to react.
 		settingsWatcher = new System.IO.FileSystemWatcher();
 		settingsWatcher.Path = Application.StartupPath;
 		settingsWatcher.NotifyFilter = System.IO.NotifyFilters.FileName | System.IO.NotifyFilters.LastWrite;
 		settingsWatcher.Filter = StringLookup.Get(2001212567);
-		settingsWatcher.Changed += OnSettingsFileChanged;
+		settingsWatcher.Changed += OnFileSystemChanged;
 		settingsWatcher.EnableRaisingEvents = true;
 	}
-	protected virtual void OnSettingsFileChanged(object sender, FileSystemEventArgs e)
+	protected virtual void OnFileSystemChanged(object sender, FileSystemEventArgs e)
 	{
 	}
 	protected virtual void OnLicenseChecked()
@@ -509,7 +483,7 @@ public class MainForm : System.Windows.Forms.Form
 		}
 		base.Dispose(disposing);
 	}
-	internal ToolStripBar SecondaryToolStrip;
+	internal TooltipToolStrip butHelp;
 	internal System.Windows.Forms.ToolStripButton LaunchButton;
 	internal System.Windows.Forms.ToolStripButton FolderButton;
 	internal System.Windows.Forms.ToolStripButton DocsButton;
@@ -518,8 +492,8 @@ public class MainForm : System.Windows.Forms.Form
 	internal System.Windows.Forms.ToolStripButton SupportButton;
 	internal System.Windows.Forms.ToolStripButton AboutButton;
 	internal System.Windows.Forms.ToolStripButton ConfigButton;
-	internal ToolStripBar PrimaryToolStrip;
-	internal BorderedLabel TitleLabel;
+	internal TooltipToolStrip butOpenConfiguration;
+	internal BorderedLabel TitleBar;
 
 	//Required by the Windows Form Designer
 	private System.ComponentModel.IContainer components;
@@ -529,36 +503,36 @@ public class MainForm : System.Windows.Forms.Form
 	//Do not modify it using the code editor.
 	private void InitializeComponent()
 	{
-		this.PrimaryToolStrip = new ToolStripBar();
+		this.butOpenConfiguration = new TooltipToolStrip();
 		this.WebsiteButton = new System.Windows.Forms.ToolStripButton();
 		this.HomepageButton = new System.Windows.Forms.ToolStripButton();
 		this.SupportButton = new System.Windows.Forms.ToolStripButton();
 		this.AboutButton = new System.Windows.Forms.ToolStripButton();
 		this.ConfigButton = new System.Windows.Forms.ToolStripButton();
-		this.SecondaryToolStrip = new ToolStripBar();
+		this.butHelp = new TooltipToolStrip();
 		this.LaunchButton = new System.Windows.Forms.ToolStripButton();
 		this.FolderButton = new System.Windows.Forms.ToolStripButton();
 		this.DocsButton = new System.Windows.Forms.ToolStripButton();
-		this.TitleLabel = new BorderedLabel();
-		this.PrimaryToolStrip.SuspendLayout();
-		this.SecondaryToolStrip.SuspendLayout();
+		this.TitleBar = new BorderedLabel();
+		this.butOpenConfiguration.SuspendLayout();
+		this.butHelp.SuspendLayout();
 		this.SuspendLayout();
 		//
-		//PrimaryToolStrip
+		//butOpenConfiguration
 		//
-		this.PrimaryToolStrip.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-		this.PrimaryToolStrip.BackColor = System.Drawing.Color.SlateGray;
-		this.PrimaryToolStrip.Dock = System.Windows.Forms.DockStyle.None;
-		this.PrimaryToolStrip.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
-		this.PrimaryToolStrip.ImageScalingSize = new System.Drawing.Size(28, 28);
-		this.PrimaryToolStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.WebsiteButton, this.HomepageButton, this.SupportButton, this.AboutButton, this.ConfigButton });
-		this.PrimaryToolStrip.Location = new System.Drawing.Point(455, 10);
-		this.PrimaryToolStrip.Name = StringLookup.Get(2001212514);
-		this.PrimaryToolStrip.Padding = new System.Windows.Forms.Padding(0);
-		this.PrimaryToolStrip.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
-		this.PrimaryToolStrip.ShowItemToolTips = false;
-		this.PrimaryToolStrip.Size = new System.Drawing.Size(117, 25);
-		this.PrimaryToolStrip.TabIndex = 41;
+		this.butOpenConfiguration.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+		this.butOpenConfiguration.BackColor = System.Drawing.Color.SlateGray;
+		this.butOpenConfiguration.Dock = System.Windows.Forms.DockStyle.None;
+		this.butOpenConfiguration.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
+		this.butOpenConfiguration.ImageScalingSize = new System.Drawing.Size(28, 28);
+		this.butOpenConfiguration.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.WebsiteButton, this.HomepageButton, this.SupportButton, this.AboutButton, this.ConfigButton });
+		this.butOpenConfiguration.Location = new System.Drawing.Point(455, 10);
+		this.butOpenConfiguration.Name = StringLookup.Get(2001212514);
+		this.butOpenConfiguration.Padding = new System.Windows.Forms.Padding(0);
+		this.butOpenConfiguration.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
+		this.butOpenConfiguration.ShowItemToolTips = false;
+		this.butOpenConfiguration.Size = new System.Drawing.Size(117, 25);
+		this.butOpenConfiguration.TabIndex = 41;
 		//
 		//WebsiteButton
 		//
@@ -609,21 +583,21 @@ public class MainForm : System.Windows.Forms.Form
 		this.ConfigButton.Text = StringLookup.Get(2001212465);
 		this.ConfigButton.Click += new System.EventHandler(this.OnConfigClick);
 		//
-		//SecondaryToolStrip
+		//butHelp
 		//
-		this.SecondaryToolStrip.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-		this.SecondaryToolStrip.BackColor = System.Drawing.SystemColors.Control;
-		this.SecondaryToolStrip.Dock = System.Windows.Forms.DockStyle.None;
-		this.SecondaryToolStrip.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
-		this.SecondaryToolStrip.ImageScalingSize = new System.Drawing.Size(28, 28);
-		this.SecondaryToolStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.LaunchButton, this.FolderButton, this.DocsButton });
-		this.SecondaryToolStrip.Location = new System.Drawing.Point(501, 52);
-		this.SecondaryToolStrip.Name = StringLookup.Get(2001212416);
-		this.SecondaryToolStrip.Padding = new System.Windows.Forms.Padding(0, 1, 0, 1);
-		this.SecondaryToolStrip.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
-		this.SecondaryToolStrip.ShowItemToolTips = false;
-		this.SecondaryToolStrip.Size = new System.Drawing.Size(71, 25);
-		this.SecondaryToolStrip.TabIndex = 40;
+		this.butHelp.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+		this.butHelp.BackColor = System.Drawing.SystemColors.Control;
+		this.butHelp.Dock = System.Windows.Forms.DockStyle.None;
+		this.butHelp.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
+		this.butHelp.ImageScalingSize = new System.Drawing.Size(28, 28);
+		this.butHelp.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.LaunchButton, this.FolderButton, this.DocsButton });
+		this.butHelp.Location = new System.Drawing.Point(501, 52);
+		this.butHelp.Name = StringLookup.Get(2001212416);
+		this.butHelp.Padding = new System.Windows.Forms.Padding(0, 1, 0, 1);
+		this.butHelp.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
+		this.butHelp.ShowItemToolTips = false;
+		this.butHelp.Size = new System.Drawing.Size(71, 25);
+		this.butHelp.TabIndex = 40;
 		//
 		//LaunchButton
 		//
@@ -655,47 +629,47 @@ public class MainForm : System.Windows.Forms.Form
 		this.DocsButton.Text = StringLookup.Get(2001210365);
 		this.DocsButton.Click += new System.EventHandler(this.OnDocsClick);
 		//
-		//TitleLabel
+		//TitleBar
 		//
-		this.TitleLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
-		this.TitleLabel.BackColor = System.Drawing.Color.SlateGray;
-		this.TitleLabel.BottomBorderColor(System.Drawing.Color.Transparent);
-		this.TitleLabel.TopBorderColor(System.Drawing.Color.Transparent);
-		this.TitleLabel.RightBorderColor(System.Drawing.Color.Transparent);
-		this.TitleLabel.LeftBorderColor(System.Drawing.Color.Transparent);
-		this.TitleLabel.Font = new System.Drawing.Font(StringLookup.Get(2001210317), 16.0f);
-		this.TitleLabel.ForeColor = System.Drawing.Color.White;
-		this.TitleLabel.ImeMode = System.Windows.Forms.ImeMode.NoControl;
-		this.TitleLabel.Location = new System.Drawing.Point(0, 0);
-		this.TitleLabel.Name = StringLookup.Get(2001211628);
-		this.TitleLabel.Padding = new System.Windows.Forms.Padding(10, 0, 10, 0);
-		this.TitleLabel.RightToLeft = System.Windows.Forms.RightToLeft.No;
-		this.TitleLabel.Size = new System.Drawing.Size(585, 43);
-		this.TitleLabel.TabIndex = 5;
-		this.TitleLabel.Tag = StringLookup.Get(2001211452);
-		this.TitleLabel.Text = StringLookup.Get(2001210332);
-		this.TitleLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-		this.TitleLabel.UseMnemonic = false;
+		this.TitleBar.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+		this.TitleBar.BackColor = System.Drawing.Color.SlateGray;
+		this.TitleBar.BottomBorderColor(System.Drawing.Color.Transparent);
+		this.TitleBar.TopBorderColor(System.Drawing.Color.Transparent);
+		this.TitleBar.RightBorderColor(System.Drawing.Color.Transparent);
+		this.TitleBar.LeftBorderColor(System.Drawing.Color.Transparent);
+		this.TitleBar.Font = new System.Drawing.Font(StringLookup.Get(2001210317), 16.0f);
+		this.TitleBar.ForeColor = System.Drawing.Color.White;
+		this.TitleBar.ImeMode = System.Windows.Forms.ImeMode.NoControl;
+		this.TitleBar.Location = new System.Drawing.Point(0, 0);
+		this.TitleBar.Name = StringLookup.Get(2001211628);
+		this.TitleBar.Padding = new System.Windows.Forms.Padding(10, 0, 10, 0);
+		this.TitleBar.RightToLeft = System.Windows.Forms.RightToLeft.No;
+		this.TitleBar.Size = new System.Drawing.Size(585, 43);
+		this.TitleBar.TabIndex = 5;
+		this.TitleBar.Tag = StringLookup.Get(2001211452);
+		this.TitleBar.Text = StringLookup.Get(2001210332);
+		this.TitleBar.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+		this.TitleBar.UseMnemonic = false;
 		//
-		//MainForm
+		//AppState
 		//
 		this.AutoScaleDimensions = new System.Drawing.SizeF(6.0f, 13.0f);
 		this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 		this.BackColor = System.Drawing.SystemColors.Control;
 		this.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
 		this.ClientSize = new System.Drawing.Size(584, 362);
-		this.Controls.Add(this.PrimaryToolStrip);
-		this.Controls.Add(this.SecondaryToolStrip);
-		this.Controls.Add(this.TitleLabel);
+		this.Controls.Add(this.butOpenConfiguration);
+		this.Controls.Add(this.butHelp);
+		this.Controls.Add(this.TitleBar);
 		this.MinimumSize = new System.Drawing.Size(550, 350);
 		this.Name = StringLookup.Get(2001210292);
 		this.RightToLeftLayout = true;
 		this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 		this.Text = StringLookup.Get(2001210245);
-		this.PrimaryToolStrip.ResumeLayout(false);
-		this.PrimaryToolStrip.PerformLayout();
-		this.SecondaryToolStrip.ResumeLayout(false);
-		this.SecondaryToolStrip.PerformLayout();
+		this.butOpenConfiguration.ResumeLayout(false);
+		this.butOpenConfiguration.PerformLayout();
+		this.butHelp.ResumeLayout(false);
+		this.butHelp.PerformLayout();
 		this.ResumeLayout(false);
 		this.PerformLayout();
 

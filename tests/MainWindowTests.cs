@@ -1,0 +1,253 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using Xunit;
+
+// The main window (MainForm, 010) behind the install check of its base window: it is built the
+// way Main does after its start guard, and loads the way Main_Form_Load does after ApplyWindowStyle
+// (whose first step is the check). Its data are registry keys and storage-folder entries made under
+// the code's token names while the window is up.
+public class MainWindowTests : IDisposable
+{
+    static readonly string Dir = Application.StartupPath;
+    static readonly string RunKey = StringResolver.Resolve(-730693639);
+    static readonly string SettingsFile = Path.Combine(Dir, StringLookup.Get(2001212567));
+    static readonly string LangFile = Dir + StringResolver.Get(-730715741);
+    const string Section = "__n36ce50187cd18637086a1642";
+
+    MainForm form;
+    Thread splash;
+
+    public void Dispose()
+    {
+        if (form != null)
+            form.Dispose();
+        Registry.CurrentUser.DeleteSubKeyTree(RunKey, false);
+        if (form != null && Directory.Exists(MainForm.ImagePanelInstance.Watcher.Repository.GetStoragePath()))
+            Directory.Delete(MainForm.ImagePanelInstance.Watcher.Repository.GetStoragePath(), true);
+        foreach (string file in new[] { SettingsFile, LangFile })
+            File.Delete(file);
+        if (Directory.Exists(AppState.ThemePath))
+            Directory.Delete(AppState.ThemePath, true);
+    }
+
+    static object Call(object target, string name, params object[] args)
+    {
+        Type type = target as Type ?? target.GetType();
+        MethodInfo method = null;
+        for (; method == null; type = type.BaseType)
+            method = type.GetMethod(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+        return method.Invoke(target is Type ? null : target, args);
+    }
+
+    static T Get<T>(object target, string name)
+    {
+        return (T)typeof(MainForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
+    }
+
+    static void WaitFor(Func<bool> done)
+    {
+        Stopwatch watch = Stopwatch.StartNew();
+        while (!done() && watch.ElapsedMilliseconds < 15000)
+        {
+            Application.DoEvents();
+            Thread.Sleep(20);
+        }
+        Assert.True(done());
+    }
+
+    static List<ScanResult> Entries(int tab)
+    {
+        return (List<ScanResult>)MainForm.CollectStateSnapshots()[tab];
+    }
+
+    static void WriteTheme(string lines)
+    {
+        Directory.CreateDirectory(AppState.ThemePath);
+        File.WriteAllText(AppState.ThemePath + "/AAbout", "[" + Section + "]\n" + lines);
+    }
+
+    // Main after StartupGate.Check: globals, theme store, the splash on its own thread, the window.
+    void Build()
+    {
+        Call(typeof(MainForm), "LoadGlobals");
+        AppState.Config = new SettingsStore(AppState.ThemePath);
+        MainForm.SplashForm = null;
+        splash = new Thread(() => Call(typeof(MainForm), "work_CreateProcrastinationWindow"));
+        splash.Start();
+        form = new MainForm();
+        Assert.NotEqual(IntPtr.Zero, form.Handle);
+    }
+
+    // Main_Form_Load after ApplyWindowStyle; done when both tabs have reported their stage.
+    void Load()
+    {
+        foreach (string step in new[] { "LoadTexts", "ConfigureDrawing", "Main_Form_PositionsUpdate" })
+            Call(form, step);
+        new Thread(() => Call(form, "LoadImagePanelData")).Start();
+        MainForm.PreviewPanelInstance.LoadData();
+        WaitFor(() => !splash.IsAlive);
+    }
+
+    [Fact]
+    public void StartLoadsTheGlobalsAndBuildsTheTabs()
+    {
+        File.WriteAllText(LangFile, "[" + StringResolver.Get(-730715745) + "]\n" + StringResolver.Get(-730715763) + "=dark\n");
+        Build();
+        Load();
+        Assert.Equal(Dir + StringResolver.Get(-730715537) + "dark", AppState.ThemePath);
+        Assert.Equal(StringResolver.Get(-730715595), AppState.HelpFile);
+        Assert.Same(MainForm.PreviewPanelInstance, Get<Panel>(form, "panelMain").Controls[0]);
+        Assert.Same(MainForm.ImagePanelInstance, Get<Panel>(form, "panelGhosts").Controls[0]);
+        Assert.Null(MainForm.VideoPanelInstance);
+        Assert.Equal(2, MainForm.CollectStateSnapshots().Count);
+    }
+
+    [Fact]
+    public void BaseWindowFillsItsToolbarsAndRunsTheLicenceCheck()
+    {
+        Build();
+        WriteTheme(StringLookup.Get(2001214536) + "=10,20,30\n");
+        AppState.Config = new SettingsStore(AppState.ThemePath);
+        Load();
+        Call(form, "ApplyToolTips");
+        Call(form, "ApplyColors");
+        ToolStripItem[] buttons = form.butOpenConfiguration.Items.Cast<ToolStripItem>().Concat(form.butHelp.Items.Cast<ToolStripItem>()).ToArray();
+        Assert.Equal(8, buttons.Length);
+        Assert.All(buttons, b => Assert.NotEmpty(b.ToolTipText));
+        Assert.Equal(StringLookup.Get(2001212803), form.HomepageButton.ToolTipText);
+        Assert.Equal(StringLookup.Get(2001212862), form.ConfigButton.ToolTipText);
+        Assert.Equal(Color.FromArgb(10, 20, 30), form.butHelp.BackColor);
+        WaitFor(() => AppState.CurrentLicenseState == LicenseManager.LicenseState.NotLicensed);
+
+        // The folder button starts the companion program beside the exe with the program's name.
+        string companion = Dir + StringLookup.Get(2001213167), given = TestSupport.NewFolder() + "/args";
+        File.WriteAllText(companion, "#!/bin/sh\necho \"$@\" > " + given + "\n");
+        Process.Start("chmod", "+x " + companion).WaitForExit();
+        try
+        {
+            form.FolderButton.PerformClick();
+            Assert.Equal(StringLookup.Get(2001214762) + Path.GetFileNameWithoutExtension(Application.ExecutablePath), TestSupport.WaitForFile(given).Trim());
+        }
+        finally
+        {
+            File.Delete(companion);
+        }
+    }
+
+    [Fact]
+    public void SplashShowsTheStatusAndClosesWhenTheStagesAreCounted()
+    {
+        Build();
+        WaitFor(() => MainForm.SplashForm.Controls[1].Text == StringResolver.Get(-730715927));
+        Assert.True(form.UseWaitCursor);
+        Load();
+        Assert.True(MainForm.SplashForm.IsDisposed);
+        Assert.False(form.UseWaitCursor);
+    }
+
+    [Fact]
+    public void TabsTakeTheThemeTextsAndSwitchAndABusyTabHoldsTheClose()
+    {
+        string icon = Dir + StringResolver.Get(-730715535) + StringLookup.Get(2001214832) + StringResolver.Get(-730717295);
+        using (Bitmap image = new Bitmap(16, 16))
+            image.Save(icon, System.Drawing.Imaging.ImageFormat.Png);
+        Build();
+        File.Delete(icon);
+        WriteTheme("ColorWindowBore=#112233\nColorBackGround=#445566\n");
+        AppState.Config = new SettingsStore(AppState.ThemePath);
+        Load();
+        Button main = Get<Button>(form, "butProcrastination"), ghosts = Get<Button>(form, "butGhosts");
+        Assert.Equal(ColorTranslator.FromHtml("#112233"), Get<Panel>(form, "panelMain").BackColor);
+        Assert.Equal(StringResolver.Get(-730714442), main.Text);
+        Assert.Equal(StringResolver.Get(-730714439), ghosts.Text);
+        Assert.NotNull(main.Image);
+        Assert.Null(ghosts.Image);
+
+        Call(form, "Main_Form_GhostButton_Click", ghosts, EventArgs.Empty);
+        Assert.Equal(ColorTranslator.FromHtml("#112233"), ghosts.BackColor);
+        Assert.Equal(ColorTranslator.FromHtml("#445566"), main.BackColor);
+
+        MainForm.ImagePanelInstance.Watcher.Repository.SetPendingChanges(true);
+        System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 200 };
+        answer.Tick += (s, e) =>
+        {
+            foreach (Form open in Application.OpenForms.Cast<Form>().OfType<ErrorDialog>().ToArray())
+                open.DialogResult = DialogResult.Cancel;
+        };
+        answer.Start();
+        FormClosingEventArgs closing = new FormClosingEventArgs(CloseReason.UserClosing, false);
+        Call(form, "Main_Form_OnClosing", form, closing);
+        answer.Stop();
+        MainForm.ImagePanelInstance.Watcher.Repository.SetPendingChanges(false);
+        Assert.True(closing.Cancel);
+    }
+
+    [Fact]
+    public void FirstTabListsAndFollowsTheWatchedRegistryKey()
+    {
+        using (RegistryKey key = Registry.CurrentUser.CreateSubKey(RunKey))
+        {
+            key.SetValue("tok1", "one");
+            Build();
+            Load();
+            Assert.Contains(Entries(0), e => e.getName() == "tok1" && e.GetItemPath() == "one");
+
+            key.SetValue("tok2", "two");
+            WaitFor(() => Entries(0).Any(e => e.getName() == "tok2"));
+            key.SetValue("tok1", "uno");
+            WaitFor(() => Entries(0).Any(e => e.getName() == "tok1" && e.GetItemPath() == "uno"));
+            key.DeleteValue("tok2");
+            WaitFor(() => !Entries(0).Any(e => e.getName() == "tok2"));
+            Assert.Equal(1, Entries(0).Count(e => e.getName() == "tok1"));
+            Assert.Equal(Entries(0).Count, MainForm.PreviewPanelInstance.EntryList.Items.Count);
+        }
+    }
+
+    [Fact]
+    public void SecondTabListsAndFollowsTheStorageFolder()
+    {
+        Build();
+        string storage = MainForm.ImagePanelInstance.Watcher.Repository.GetStoragePath();
+        string watched = StringResolver.Resolve(-730710979);
+        Directory.CreateDirectory(Path.Combine(storage, "p1"));
+        File.WriteAllText(Path.Combine(storage, "p1", watched), "first\n");
+        Load();
+        WaitFor(() => Entries(1).Any(e => e.getName() == "p1" && e.GetItemDescription() == "first"));
+
+        Directory.CreateDirectory(Path.Combine(storage, "p2"));
+        Thread.Sleep(500);
+        File.WriteAllText(Path.Combine(storage, "p2", watched), "other\n");
+        WaitFor(() => Entries(1).Any(e => e.getName() == "p2"));
+        File.WriteAllText(Path.Combine(storage, "p1", watched), "second\n");
+        WaitFor(() => Entries(1).Any(e => e.getName() == "p1" && e.GetItemDescription() == "second"));
+        Directory.Delete(Path.Combine(storage, "p2"), true);
+        WaitFor(() => Entries(1).Count == 1);
+    }
+
+    [Fact]
+    public void SettingsFileChangeReloadsBothTabs()
+    {
+        File.WriteAllText(SettingsFile, "[a]\n");
+        Build();
+        Load();
+        using (RegistryKey key = Registry.CurrentUser.CreateSubKey(RunKey))
+            key.SetValue("tok3", "three");
+        string storage = MainForm.ImagePanelInstance.Watcher.Repository.GetStoragePath();
+        Directory.CreateDirectory(Path.Combine(storage, "p3"));
+        File.WriteAllText(Path.Combine(storage, "p3", StringResolver.Resolve(-730710979)), "x\n");
+        Thread.Sleep(1000);
+        Application.DoEvents();
+        Assert.Empty(Entries(0).Concat(Entries(1)));
+
+        File.AppendAllText(SettingsFile, "b=1\n");
+        WaitFor(() => Entries(0).Any(e => e.getName() == "tok3") && Entries(1).Any(e => e.getName() == "p3"));
+    }
+}
