@@ -10,6 +10,7 @@ using System.Windows.Forms;
 public sealed class ImagePanel : ScanListPanel
 {
     public readonly ConfigFileWatcher Watcher;
+    private volatile bool removing;
 
     public ImagePanel(MainForm owner) : base(owner)
     {
@@ -19,7 +20,7 @@ public sealed class ImagePanel : ScanListPanel
 
     public override bool IsBusy
     {
-        get { return Watcher.HasChanges(); }
+        get { return removing || Watcher.HasChanges(); }
     }
 
     public override void LoadData()
@@ -55,10 +56,12 @@ public sealed class ImagePanel : ScanListPanel
         foreach (ListViewItem item in EntryList.SelectedItems)
             entries.Add(new ComponentEntry((ScanResult)item.Tag));
         string folder = Watcher.Repository.GetStoragePath();
+        removing = true;
         return AppState.TaskFactory.StartNew(() =>
         {
             ComponentRegistrar registrar = new ComponentRegistrar(entries, folder);
             bool failed = registrar.Execute();
+            removing = false;
             Watcher.Repository.Refresh();
             string title = AppState.Language.GetText(StringResolver.Resolve(-730713598), StringResolver.Resolve(-730714439));
             try

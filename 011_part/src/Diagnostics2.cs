@@ -7,11 +7,11 @@ using System.IO;
 /// The program's registration, memory clean-up and the processes that hold a file.
 /// </summary>
 public static class Diagnostics2 {
-    /// <summary>The name the running program registered under (its exe name).</summary>
-    public static string AppName;
-
+    /// <summary>
+    /// Registers the running program under its exe name.
+    /// </summary>
     public static void Initialize(string appName) {
-        AppName = appName;
+        WindowHandleHelper.RegisterInstance(appName);
     }
 
     /// <summary>
