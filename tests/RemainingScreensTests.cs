@@ -1,0 +1,96 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using Xunit;
+
+// The screens that no menu opens: the report export on a running main window (built behind its
+// install check the way MainWindowTests does), and the settings page on AppConfig's statics.
+public class RemainingScreensTests : IDisposable
+{
+    static readonly string RunKey = StringResolver.Resolve(-730693639);
+    MainForm form;
+    string storage;
+
+    public void Dispose()
+    {
+        if (form != null)
+            form.Dispose();
+        Registry.CurrentUser.DeleteSubKeyTree(RunKey, false);
+        if (storage != null && Directory.Exists(storage))
+            Directory.Delete(storage, true);
+        if (AppState.ThemePath != null && Directory.Exists(AppState.ThemePath))
+            Directory.Delete(AppState.ThemePath, true);
+    }
+
+    static void Call(object target, string name, params object[] args)
+    {
+        Type type = target as Type ?? target.GetType();
+        type.GetMethod(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic, null, args.Select(a => a.GetType()).ToArray(), null)
+            .Invoke(target is Type ? null : target, args);
+    }
+
+    static List<ScanResult> Entries(int tab)
+    {
+        return (List<ScanResult>)MainForm.CollectStateSnapshots()[tab];
+    }
+
+    [Fact]
+    public void ReportExportWritesTheListsOfTheRunningTabs()
+    {
+        // Main after its start guard, then Main_Form_Load's loading of the two tabs.
+        Call(typeof(MainForm), "LoadGlobals");
+        AppState.Config = new SettingsStore(AppState.ThemePath);
+        MainForm.SplashForm = null;
+        Thread splash = new Thread(() => Call(typeof(MainForm), "work_CreateProcrastinationWindow"));
+        splash.Start();
+        form = new MainForm();
+        storage = MainForm.ImagePanelInstance.Watcher.Repository.GetStoragePath();
+        string profile = Path.Combine(storage, "rp", StringResolver.Resolve(-730710979));
+        Directory.CreateDirectory(Path.GetDirectoryName(profile));
+        File.WriteAllText(profile, "desc\n");
+        using (RegistryKey key = Registry.CurrentUser.CreateSubKey(RunKey))
+            key.SetValue("rep", profile);
+        new Thread(() => Call(form, "LoadImagePanelData")).Start();
+        MainForm.PreviewPanelInstance.LoadData();
+        Stopwatch watch = Stopwatch.StartNew();
+        while ((splash.IsAlive || Entries(1).Count == 0) && watch.ElapsedMilliseconds < 15000)
+            Application.DoEvents();
+
+        // The Save button's step after the user picked the file.
+        string report = Path.Combine(TestSupport.NewFolder(), "report.txt");
+        using (ReportExportForm export = new ReportExportForm())
+            Call(export, "OnSave", report);
+        string text = File.ReadAllText(report);
+        Assert.Contains("@Title_Export_Script_Path: " + profile + "\r\n\t@Title_Export_Script_Hash: " + FileChecker.GetMD5Hash(profile), text);
+        Assert.Contains("@Title_Export_Desktop_Opt, 1 items found", text);
+        Assert.Contains("@Title_Export_Script_Registry: \r\n\t@Title_Export_Script_Description: desc", text);
+        Assert.DoesNotContain("@Title_Export_Script_Opt", text);
+    }
+
+    [Fact]
+    public void SettingsPageSavesAChangedOption()
+    {
+        // The settings file, texts and theme that AppConfig's InitializeSettings sets up.
+        string dir = TestSupport.NewFolder(), ini = Path.Combine(dir, "settings.ini");
+        AppConfig.SettingsFile = new IniFile(ini);
+        AppConfig.Localizer = new Localizer();
+        AppConfig.ThemeReader = new SettingsStore(dir);
+        string option = StringTable.Get(-365102900);
+        using (SettingsPanel panel = new SettingsPanel())
+        {
+            CheckBox first = (CheckBox)panel.Controls[option];
+            Assert.True(first.Checked);
+            first.Checked = false;
+            panel.SaveSettings();
+        }
+        Assert.Equal(StringTable.Get(-365112715), new IniFile(ini).ReadValue(StringTable.Get(-365103973), StringTable.Get(-365102951)));
+        using (SettingsPanel panel = new SettingsPanel())
+            Assert.False(((CheckBox)panel.Controls[option]).Checked);
+    }
+}
