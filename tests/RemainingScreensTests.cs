@@ -50,6 +50,7 @@ public class RemainingScreensTests : IDisposable
         Thread splash = new Thread(() => Call(typeof(MainForm), "work_CreateProcrastinationWindow"));
         splash.Start();
         form = new MainForm();
+        Assert.NotEqual(IntPtr.Zero, form.Handle);
         storage = MainForm.ImagePanelInstance.Watcher.Repository.GetStoragePath();
         string profile = Path.Combine(storage, "rp", StringResolver.Resolve(-730710979));
         Directory.CreateDirectory(Path.GetDirectoryName(profile));
@@ -60,7 +61,11 @@ public class RemainingScreensTests : IDisposable
         MainForm.PreviewPanelInstance.LoadData();
         Stopwatch watch = Stopwatch.StartNew();
         while ((splash.IsAlive || Entries(1).Count == 0) && watch.ElapsedMilliseconds < 15000)
+        {
             Application.DoEvents();
+            Thread.Sleep(20);
+        }
+        Assert.False(splash.IsAlive);
 
         // The Save button's step after the user picked the file.
         string report = Path.Combine(TestSupport.NewFolder(), "report.txt");

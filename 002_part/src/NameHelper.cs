@@ -28,17 +28,10 @@ public static class NameHelper
 	}
 
 	/// <summary>
-	/// The product name of the version resource, or an empty string when there is none.
+	/// The window title of a program: PathHelper.GetFileTitle.
 	/// </summary>
 	public static string GetAssemblyProduct(string _path)
 	{
-		try
-		{
-			return FileVersionInfo.GetVersionInfo(_path).ProductName ?? string.Empty;
-		}
-		catch
-		{
-			return string.Empty;
-		}
+		return PathHelper.GetFileTitle(_path);
 	}
 }
