@@ -3,8 +3,10 @@
 using System;
 using System.Text;
 
-internal static partial class NativeMethods
+internal partial class NativeMethods
 {
+    protected NativeMethods() { }
+
     public static int GetPrivateProfileString(string section, string key, string def, StringBuilder buffer, int size, string file)
     {
         return ProfileApi.Get(section, key, def, buffer, size, file);

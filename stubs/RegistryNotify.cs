@@ -10,7 +10,7 @@ using System.Threading;
 using Microsoft.Win32;
 using Microsoft.Win32.SafeHandles;
 
-internal static partial class NativeMethods
+internal partial class NativeMethods
 {
     [Flags]
     public enum RegNotifyFilter
