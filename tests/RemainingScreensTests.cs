@@ -13,14 +13,16 @@ using Xunit;
 // install check the way MainWindowTests does), and the settings page on AppConfig's statics.
 public class RemainingScreensTests : IDisposable
 {
-    static readonly string RunKey = StringResolver.Resolve(-730693639);
+    // The first tab's second watched key, which no other test uses.
+    static readonly string RunKey = StringResolver.Resolve(-730694658);
     MainForm form;
     string storage;
 
     public void Dispose()
     {
-        if (form != null)
-            form.Dispose();
+        if (form == null)
+            return;
+        form.Dispose();
         Registry.CurrentUser.DeleteSubKeyTree(RunKey, false);
         if (storage != null && Directory.Exists(storage))
             Directory.Delete(storage, true);
