@@ -121,7 +121,7 @@ public class AppConfigTests : IDisposable
     public void StartStopsAtTheExecutableCheck()
     {
         Assert.True(StartupGuard.CanStart());
-        Assert.NotEqual(TextLookup.Get(-1440964222), FileChecker.GetMD5Hash(TestSupport.ProgramExe("AppConfig")));
+        Assert.NotEqual(TextLookup.Get(-1440964222), FileInfoFormatter.Format(TestSupport.ProgramExe("AppConfig")));
     }
 
     [Fact]

@@ -283,7 +283,7 @@ public sealed class AppConfig : Form
 	/// </summary>
 	private void VerifyExecutable()
 	{
-		if (FileChecker.GetMD5Hash(Application.ExecutablePath) != TextLookup.Get(-1440964222))
+		if (FileInfoFormatter.Format(Application.ExecutablePath) != TextLookup.Get(-1440964222))
 		{
 			InputDialog dialog = new InputDialog(Localizer.GetText(TextLookup.Get(-1440961467), TextLookup.Get(-1440964201)), Localizer.GetText(TextLookup.Get(-1440961467), TextLookup.Get(-1440961449)), Localizer.GetText(TextLookup.Get(-1440961467), TextLookup.Get(-1440964125)), InputDialog.DialogIcon.Error, InputDialog.DialogButtons.OK, false, ImageHelper.Resize(SystemIcons.Error.ToBitmap(), iconSize / 2, iconSize / 2));
 			dialog.ShowDialog();

@@ -3,11 +3,19 @@ using System.IO;
 using System.Xml.Linq;
 
 /// <summary>
-/// Texts made from files: a group's display name and a readable size.
+/// Texts made from files: an executable's fingerprint, a group's display name and a readable size.
 /// </summary>
 public static class FileInfoFormatter
 {
     private static readonly string[] SizeSuffixes = { "bytes", "KB", "MB", "GB", "TB", "PB", "EB" };
+
+    /// <summary>
+    /// The fingerprint VerifyExecutable compares: the file's MD5 hash, as its sibling programs check it.
+    /// </summary>
+    public static string Format(string exePath)
+    {
+        return FileChecker.GetMD5Hash(exePath);
+    }
 
     /// <summary>
     /// The Name attribute of a group's group.xml (&lt;Group Name="..."/&gt;), else its folder's name.
