@@ -52,22 +52,6 @@ public class MainWindowTests : IDisposable
         return (T)typeof(MainForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
     }
 
-    static void WaitFor(Func<bool> done)
-    {
-        Stopwatch watch = Stopwatch.StartNew();
-        while (!done() && watch.ElapsedMilliseconds < 15000)
-        {
-            Application.DoEvents();
-            Thread.Sleep(20);
-        }
-        Assert.True(done());
-    }
-
-    static List<ScanResult> Entries(int tab)
-    {
-        return (List<ScanResult>)MainForm.CollectStateSnapshots()[tab];
-    }
-
     static void WriteTheme(string lines)
     {
         Directory.CreateDirectory(AppState.ThemePath);
@@ -93,7 +77,7 @@ public class MainWindowTests : IDisposable
             Call(form, step);
         new Thread(() => Call(form, "LoadImagePanelData")).Start();
         MainForm.PreviewPanelInstance.LoadData();
-        WaitFor(() => !splash.IsAlive);
+        TestSupport.WaitFor(() => !splash.IsAlive);
     }
 
     [Fact]
@@ -125,7 +109,7 @@ public class MainWindowTests : IDisposable
         Assert.Equal(StringLookup.Get(2001212803), form.HomepageButton.ToolTipText);
         Assert.Equal(StringLookup.Get(2001212862), form.ConfigButton.ToolTipText);
         Assert.Equal(Color.FromArgb(10, 20, 30), form.butHelp.BackColor);
-        WaitFor(() => AppState.CurrentLicenseState == LicenseManager.LicenseState.NotLicensed);
+        TestSupport.WaitFor(() => AppState.CurrentLicenseState == LicenseManager.LicenseState.NotLicensed);
 
         // The folder button starts the companion program beside the exe with the program's name.
         string companion = Dir + StringLookup.Get(2001213167), given = TestSupport.NewFolder() + "/args";
@@ -146,7 +130,7 @@ public class MainWindowTests : IDisposable
     public void SplashShowsTheStatusAndClosesWhenTheStagesAreCounted()
     {
         Build();
-        WaitFor(() => MainForm.SplashForm.Controls[1].Text == StringResolver.Get(-730715927));
+        TestSupport.WaitFor(() => MainForm.SplashForm.Controls[1].Text == StringResolver.Get(-730715927));
         Assert.True(form.UseWaitCursor);
         Load();
         Assert.True(MainForm.SplashForm.IsDisposed);
@@ -198,16 +182,16 @@ public class MainWindowTests : IDisposable
             key.SetValue("tok1", "one");
             Build();
             Load();
-            Assert.Contains(Entries(0), e => e.getName() == "tok1" && e.GetItemPath() == "one");
+            Assert.Contains(TestSupport.Entries(0), e => e.getName() == "tok1" && e.GetItemPath() == "one");
 
             key.SetValue("tok2", "two");
-            WaitFor(() => Entries(0).Any(e => e.getName() == "tok2"));
+            TestSupport.WaitFor(() => TestSupport.Entries(0).Any(e => e.getName() == "tok2"));
             key.SetValue("tok1", "uno");
-            WaitFor(() => Entries(0).Any(e => e.getName() == "tok1" && e.GetItemPath() == "uno"));
+            TestSupport.WaitFor(() => TestSupport.Entries(0).Any(e => e.getName() == "tok1" && e.GetItemPath() == "uno"));
             key.DeleteValue("tok2");
-            WaitFor(() => !Entries(0).Any(e => e.getName() == "tok2"));
-            Assert.Equal(1, Entries(0).Count(e => e.getName() == "tok1"));
-            Assert.Equal(Entries(0).Count, MainForm.PreviewPanelInstance.EntryList.Items.Count);
+            TestSupport.WaitFor(() => !TestSupport.Entries(0).Any(e => e.getName() == "tok2"));
+            Assert.Equal(1, TestSupport.Entries(0).Count(e => e.getName() == "tok1"));
+            Assert.Equal(TestSupport.Entries(0).Count, MainForm.PreviewPanelInstance.EntryList.Items.Count);
         }
     }
 
@@ -220,16 +204,16 @@ public class MainWindowTests : IDisposable
         Directory.CreateDirectory(Path.Combine(storage, "p1"));
         File.WriteAllText(Path.Combine(storage, "p1", watched), "first\n");
         Load();
-        WaitFor(() => Entries(1).Any(e => e.getName() == "p1" && e.GetItemDescription() == "first"));
+        TestSupport.WaitFor(() => TestSupport.Entries(1).Any(e => e.getName() == "p1" && e.GetItemDescription() == "first"));
 
         Directory.CreateDirectory(Path.Combine(storage, "p2"));
         Thread.Sleep(500);
         File.WriteAllText(Path.Combine(storage, "p2", watched), "other\n");
-        WaitFor(() => Entries(1).Any(e => e.getName() == "p2"));
+        TestSupport.WaitFor(() => TestSupport.Entries(1).Any(e => e.getName() == "p2"));
         File.WriteAllText(Path.Combine(storage, "p1", watched), "second\n");
-        WaitFor(() => Entries(1).Any(e => e.getName() == "p1" && e.GetItemDescription() == "second"));
+        TestSupport.WaitFor(() => TestSupport.Entries(1).Any(e => e.getName() == "p1" && e.GetItemDescription() == "second"));
         Directory.Delete(Path.Combine(storage, "p2"), true);
-        WaitFor(() => Entries(1).Count == 1);
+        TestSupport.WaitFor(() => TestSupport.Entries(1).Count == 1);
     }
 
     [Fact]
@@ -245,9 +229,9 @@ public class MainWindowTests : IDisposable
         File.WriteAllText(Path.Combine(storage, "p3", StringResolver.Resolve(-730710979)), "x\n");
         Thread.Sleep(1000);
         Application.DoEvents();
-        Assert.Empty(Entries(0).Concat(Entries(1)));
+        Assert.Empty(TestSupport.Entries(0).Concat(TestSupport.Entries(1)));
 
         File.AppendAllText(SettingsFile, "b=1\n");
-        WaitFor(() => Entries(0).Any(e => e.getName() == "tok3") && Entries(1).Any(e => e.getName() == "p3"));
+        TestSupport.WaitFor(() => TestSupport.Entries(0).Any(e => e.getName() == "tok3") && TestSupport.Entries(1).Any(e => e.getName() == "p3"));
     }
 }

@@ -37,11 +37,6 @@ public class RemainingScreensTests : IDisposable
             .Invoke(target is Type ? null : target, args);
     }
 
-    static List<ScanResult> Entries(int tab)
-    {
-        return (List<ScanResult>)MainForm.CollectStateSnapshots()[tab];
-    }
-
     [Fact]
     public void ReportExportWritesTheListsOfTheRunningTabs()
     {
@@ -61,13 +56,7 @@ public class RemainingScreensTests : IDisposable
             key.SetValue("rep", profile);
         new Thread(() => Call(form, "LoadImagePanelData")).Start();
         MainForm.PreviewPanelInstance.LoadData();
-        Stopwatch watch = Stopwatch.StartNew();
-        while ((splash.IsAlive || Entries(1).Count == 0) && watch.ElapsedMilliseconds < 15000)
-        {
-            Application.DoEvents();
-            Thread.Sleep(20);
-        }
-        Assert.False(splash.IsAlive);
+        TestSupport.WaitFor(() => !splash.IsAlive && TestSupport.Entries(1).Count > 0);
 
         // The Save button's step after the user picked the file.
         string report = Path.Combine(TestSupport.NewFolder(), "report.txt");

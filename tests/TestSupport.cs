@@ -54,4 +54,20 @@ internal static class TestSupport
         }
         throw new FileNotFoundException(path);
     }
+
+    // Pumps the window messages until done holds (15 s at most), then asserts it.
+    public static void WaitFor(Func<bool> done)
+    {
+        var sw = Stopwatch.StartNew();
+        while (!done() && sw.ElapsedMilliseconds < 15000)
+        {
+            System.Windows.Forms.Application.DoEvents();
+            System.Threading.Thread.Sleep(20);
+        }
+        Xunit.Assert.True(done());
+    }
+
+    // The entries the main window's tab lists (0 first, 1 second), as its report export reads them.
+    public static System.Collections.Generic.List<ScanResult> Entries(int tab) =>
+        (System.Collections.Generic.List<ScanResult>)MainForm.CollectStateSnapshots()[tab];
 }

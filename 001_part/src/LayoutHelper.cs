@@ -1,4 +1,3 @@
-using System;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -40,12 +39,6 @@ public static class LayoutHelper
             c.ForeColor = color;
             SetColor(c.Controls, color);
         }
-    }
-
-    public static void KillGarbage()
-    {
-        GC.Collect();
-        GC.WaitForPendingFinalizers();
     }
 }
 

@@ -34,7 +34,6 @@ public class Localizer
     public string toArabicMessageBox(string section, string key) { return GetText(section, key); }
     public string Read(string section, string key) { return GetText(section, key); }
     public string GetResValue(string section, string key) { return GetText(section, key); }
-    public string GetValue(string section, string key) { return GetText(section, key); }
 
     /// <summary>The loaded language is written right to left.</summary>
     public bool IsRightToLeft() { return rightToLeft; }
@@ -42,8 +41,6 @@ public class Localizer
     public bool IsLoaded() { return rightToLeft; }
     public bool HasLocalTexts() { return rightToLeft; }
 }
-
-public class LocalizationHelper : Localizer { }
 
 public class EnvironmentInfo : Localizer { }
 

@@ -541,7 +541,7 @@ public sealed class SavedItemsView : UserControl
                 if (File.Exists(Application.StartupPath + "\\Groups\\" + key + "\\group.xml"))
                 {
                     boxItemConfig = AppConfig.IconLoader.Load(Application.StartupPath + "\\Groups\\" + key + "\\group.xml");
-                    mainImageList.Images.Add(ImageHelper.Resize(boxItemConfig.SmallImage, AppConfig.ControlHeight / 2, AppConfig.ControlHeight / 2));
+                    mainImageList.Images.Add(ImageHelper.Resize(boxItemConfig.GetImage(), AppConfig.ControlHeight / 2, AppConfig.ControlHeight / 2));
                     this.MainListView.Groups.Add("Group::" + key, FileInfoFormatter.GetGroupName(Application.StartupPath + "\\Groups\\" + key + "\\group.xml").Replace(".xml", string.Empty));
                     // Index is incremented only after the image, the group and the key have all
                     // been added. If a step fails partway, the counter no longer matches the

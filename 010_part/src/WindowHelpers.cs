@@ -110,7 +110,7 @@ public static class PathHelper
 
     public static bool IsDirectory(string path)
     {
-        return Directory.Exists(path);
+        return PathChecks.IsDirectory(path);
     }
 }
 
