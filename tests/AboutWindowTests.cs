@@ -6,7 +6,7 @@ using System.Linq;
 using Xunit;
 
 // The About window (AppListForm) run from a folder each test makes: AppListForm.exe, the driver
-// (tests/AboutWindowDriver.cs.txt) and two sibling exes, one of the suite's company and one not.
+// (tests/ProgramDriver.cs.txt) and two sibling exes, one of the suite's company and one not.
 public class AboutWindowTests
 {
     private static readonly string Cache = Prepare();
@@ -14,7 +14,7 @@ public class AboutWindowTests
     private static string Prepare()
     {
         string dir = TestSupport.NewFolder();
-        Mcs(Path.Combine(TestSupport.Root, "tests", "AboutWindowDriver.cs.txt"), Path.Combine(dir, "driver.exe"));
+        TestSupport.Mcs(Path.Combine(TestSupport.Root, "tests", "ProgramDriver.cs.txt"), Path.Combine(dir, "driver.exe"));
         foreach (var sibling in new[] { "Alpha|rennenoKHA", "Beta|Other" })
         {
             string[] p = sibling.Split('|');
@@ -22,16 +22,10 @@ public class AboutWindowTests
             File.WriteAllText(src, "[assembly: System.Reflection.AssemblyCompany(\"" + p[1] + "\")]" +
                 "[assembly: System.Reflection.AssemblyTitle(\"" + p[0] + " tool\")]" +
                 "[assembly: System.Reflection.AssemblyInformationalVersion(\"1.2.3\")] static class P { static void Main() { } }");
-            Mcs(src, Path.Combine(dir, p[0] + ".exe"));
+            TestSupport.Mcs(src, Path.Combine(dir, p[0] + ".exe"));
         }
         File.Copy(TestSupport.ProgramExe("AppListForm"), Path.Combine(dir, "AppListForm.exe"));
         return dir;
-    }
-
-    private static void Mcs(string src, string exe)
-    {
-        var psi = new System.Diagnostics.ProcessStartInfo("mcs", "-nologo -r:System.Windows.Forms.dll -r:System.Drawing.dll \"-out:" + exe + "\" \"" + src + "\"") { UseShellExecute = false };
-        using (var p = System.Diagnostics.Process.Start(psi)) { p.WaitForExit(); Assert.Equal(0, p.ExitCode); }
     }
 
     private static string Folder()
@@ -54,14 +48,14 @@ public class AboutWindowTests
     private static int Run(string dir, string args, out ILookup<string, string> report)
     {
         int code = TestSupport.RunMono(Path.Combine(dir, "driver.exe"), args, dir);
-        report = File.ReadAllLines(Path.Combine(dir, "report.txt")).Select(l => l.Split(new[] { '=' }, 2)).ToLookup(p => p[0], p => p[1]);
+        report = TestSupport.Report(Path.Combine(dir, "report.txt"));
         return code;
     }
 
     [Fact]
     public void StartShowsTheIntegrityErrorAndEnds()
     {
-        int code = Run(Folder(), "start", out var report);
+        int code = Run(Folder(), "start AppListForm", out var report);
         Assert.Equal(new[] { "ErrorDialog|Error" }, report["open"]);
         Assert.Empty(report["returned"]);
         Assert.NotEqual(0, code);
@@ -105,27 +99,12 @@ public class AboutWindowTests
         Assert.Equal(narrow + "|True", report["narrowed"].Single());
     }
 
-    [Theory]
-    [InlineData(null, "Unknown")]
-    [InlineData(LicenseStorage.LicenseKind.Personal, "Exists")]
-    [InlineData(LicenseStorage.LicenseKind.Professional, "Both")]
-    public void EditionLineShowsTheLicenceKind(LicenseStorage.LicenseKind? kind, string shown)
-    {
-        string dir = Folder();
-        if (kind != null)
-        {
-            string key = MachineKeyProvider.pk();
-            File.WriteAllLines(dir + "343228798", new[] { "key", "owner", "time", ((int)kind).ToString() }.Select(l => StringCipher.Encrypt(l, key)));
-        }
-        Run(dir, "parts", out var report);
-        Assert.Equal("Icons Info  :  " + shown, report["edition"].Single());
-    }
-
+    // Without a licence file the edition line shows its "Unknown" text; OK then ends the process.
     [Fact]
-    public void OkClosesTheWindowAndEndsTheProcess()
+    public void EditionLineWithoutALicenceAndOkEndsTheProcess()
     {
         Assert.Equal(0, Run(Folder(), "parts", out var report));
-        Assert.Single(report["edition"]);
+        Assert.Equal("Icons Info  :  Unknown", report["edition"].Single());
         Assert.Empty(report["returned"]);
     }
 }

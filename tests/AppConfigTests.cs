@@ -117,11 +117,16 @@ public class AppConfigTests : IDisposable
     private static string[] Records() =>
         System.Xml.Linq.XDocument.Load(Index).Root.Elements().Select(r => (string)r.Attribute("Id")).ToArray();
 
+    // Started as its users start it: the executable check's dialog shows and the process ends after OK.
     [Fact]
-    public void StartStopsAtTheExecutableCheck()
+    public void StartShowsTheIntegrityErrorAndEndsAfterOk()
     {
-        Assert.True(StartupGuard.CanStart());
-        Assert.NotEqual(TextLookup.Get(-1440964222), FileInfoFormatter.Format(TestSupport.ProgramExe("AppConfig")));
+        string dir = TestSupport.DriverFolder("AppConfig");
+        int code = TestSupport.RunMono(Path.Combine(dir, "driver.exe"), "start AppConfig", dir);
+        ILookup<string, string> report = TestSupport.Report(Path.Combine(dir, "report.txt"));
+        Assert.Equal(new[] { "InputDialog|" + TextLookup.Get(-1440964201) }, report["open"]);
+        Assert.Empty(report["returned"]);
+        Assert.NotEqual(0, code);
     }
 
     [Fact]

@@ -80,6 +80,33 @@ public class MainWindowTests : IDisposable
         TestSupport.WaitFor(() => !splash.IsAlive);
     }
 
+    // Started as its users start it: the install check's dialog shows, a second copy started
+    // meanwhile ends at the start guard, and after OK the first ends.
+    [Fact]
+    public void StartShowsTheInstallCheckOnceAndEndsAfterOk()
+    {
+        string dir = TestSupport.DriverFolder("MainForm"), driver = Path.Combine(dir, "driver.exe"), report = Path.Combine(dir, "report.txt");
+        File.WriteAllText(Path.Combine(dir, "hold"), "");
+        using (Process first = TestSupport.StartMono(driver, "start MainForm", dir))
+        {
+            try
+            {
+                TestSupport.WaitFor(() => File.Exists(report) && TestSupport.Report(report)["open"].Any());
+                Assert.Equal(0, TestSupport.RunMono(driver, "start MainForm second.txt", dir));
+                Assert.Equal("returned=main", File.ReadAllText(Path.Combine(dir, "second.txt")).Trim());
+                File.Delete(Path.Combine(dir, "hold"));
+                Assert.True(first.WaitForExit(20000));
+                Assert.Equal(new[] { "MessageDialog|" + StringLookup.Get(2001212905) }, TestSupport.Report(report)["open"]);
+                Assert.Empty(TestSupport.Report(report)["returned"]);
+            }
+            finally
+            {
+                if (!first.HasExited)
+                    first.Kill();
+            }
+        }
+    }
+
     [Fact]
     public void StartLoadsTheGlobalsAndBuildsTheTabs()
     {

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 
 // The programs' forms share one WinForms driver under Mono: run the tests one at a time.
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -28,17 +29,46 @@ internal static class TestSupport
         return dir;
     }
 
-    // Runs an exe under Mono as its users start it; returns the exit code.
-    public static int RunMono(string exe, string args, string tmpDir, int timeoutMs = 60000)
+    // Starts an exe under Mono as its users start it.
+    public static Process StartMono(string exe, string args, string tmpDir)
     {
         var psi = new ProcessStartInfo("mono", "\"" + exe + "\" " + args) { UseShellExecute = false };
         psi.EnvironmentVariables["TMPDIR"] = tmpDir;
         psi.EnvironmentVariables["MONO_IOMAP"] = "all";
-        using (var p = Process.Start(psi))
+        return Process.Start(psi);
+    }
+
+    // Runs an exe under Mono as its users start it; returns the exit code.
+    public static int RunMono(string exe, string args, string tmpDir, int timeoutMs = 60000)
+    {
+        using (var p = StartMono(exe, args, tmpDir))
         {
             if (!p.WaitForExit(timeoutMs)) { p.Kill(); throw new TimeoutException(exe); }
             return p.ExitCode;
         }
+    }
+
+    public static void Mcs(string src, string exe)
+    {
+        var psi = new ProcessStartInfo("mcs", "-nologo -r:System.Windows.Forms.dll -r:System.Drawing.dll \"-out:" + exe + "\" \"" + src + "\"") { UseShellExecute = false };
+        using (var p = Process.Start(psi)) { p.WaitForExit(); Xunit.Assert.Equal(0, p.ExitCode); }
+    }
+
+    // A new folder with the program's build output and the driver (tests/ProgramDriver.cs.txt).
+    public static string DriverFolder(string program)
+    {
+        string dir = NewFolder();
+        Mcs(Path.Combine(Root, "tests", "ProgramDriver.cs.txt"), Path.Combine(dir, "driver.exe"));
+        foreach (string file in Directory.GetFiles(Path.GetDirectoryName(ProgramExe(program))))
+            File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
+        return dir;
+    }
+
+    // The driver's report lines as key=value pairs; it may still be writing them.
+    public static ILookup<string, string> Report(string file)
+    {
+        using (var reader = new StreamReader(new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+            return reader.ReadToEnd().Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries).Select(l => l.Split(new[] { '=' }, 2)).ToLookup(p => p[0], p => p[1]);
     }
 
     public static string WaitForFile(string path, int timeoutMs = 20000)

@@ -344,8 +344,8 @@ public class AppState : System.Windows.Forms.Form
 			MessageDialog dialog = new MessageDialog(EnvInfo.GetText(StringLookup.Get(2001212003), StringLookup.Get(2001212905)), EnvInfo.GetText(StringLookup.Get(2001212003), StringLookup.Get(2001213251)), EnvInfo.GetText(StringLookup.Get(2001212003), StringLookup.Get(2001211544)), MessageDialog.DialogButtons.Ok, MessageDialog.DialogIcon.Error, false, (System.Drawing.Bitmap)ImageHelper.Resize(SystemIcons.Error.ToBitmap(), StandardIconSize / 2, StandardIconSize / 2));
 			dialog.ShowDialog();
 
-			// Kill follows Exit so the process ends even if other threads would keep it alive.
-			Application.Exit();
+			// Kill follows Close so the process ends even if other threads would keep it alive.
+			Close();
 			Process.GetCurrentProcess().Kill();
 		}
 	}

@@ -2,21 +2,29 @@ using System;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
-using System.Threading;
 using System.Windows.Forms;
 
 /// <summary>
-/// The start guard of the main window: only one copy of the program runs at a time.
+/// The start guard of the main window: only one copy of the program runs at a time. The copy that
+/// starts first holds an OS lock on a file named after the program in the temp folder until it
+/// ends; a second copy cannot take it.
 /// </summary>
 public static class StartupGate
 {
-    private static Mutex instance;
+    private static FileStream instance;
 
     public static bool Check()
     {
-        bool createdNew;
-        instance = new Mutex(true, Path.GetFileNameWithoutExtension(Application.ExecutablePath), out createdNew);
-        return createdNew;
+        try
+        {
+            instance = new FileStream(Path.Combine(Path.GetTempPath(), Path.GetFileNameWithoutExtension(Application.ExecutablePath) + ".lock"), FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
+            instance.Lock(0, 1);
+            return true;
+        }
+        catch (IOException)
+        {
+            return false;
+        }
     }
 }
 
@@ -128,13 +136,17 @@ public static class ColorProvider
 }
 
 /// <summary>
-/// Start-up work of the base window: the theme folder it reads from exists.
+/// Start-up work of the base window: the theme folder it reads from exists. BaseWindowBuilt is set
+/// once the base window is built, so its thread has set up the fonts.
 /// </summary>
 public static class StartupHelper
 {
+    public static readonly System.Threading.ManualResetEvent BaseWindowBuilt = new System.Threading.ManualResetEvent(false);
+
     public static void Initialize()
     {
         if (!string.IsNullOrEmpty(AppState.ThemePath) && !Directory.Exists(AppState.ThemePath))
             Directory.CreateDirectory(AppState.ThemePath);
+        BaseWindowBuilt.Set();
     }
 }
