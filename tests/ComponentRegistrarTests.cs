@@ -7,9 +7,9 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 using Xunit;
 
-// The main window's second tab removes its selected entries through ComponentRegistrar, with and
-// without backups; AppConfig's readers (ItemRepository, ArchiveReader, ScratchFile) list the
-// backup and bring everything back, the way its saved-items tab restores.
+// The main window's tabs remove their selected entries on the Delete key through ComponentRegistrar,
+// with and without backups; AppConfig's readers (ItemRepository, ArchiveReader, ScratchFile) list
+// the backup and bring everything back, the way its saved-items tab restores.
 public class ComponentRegistrarTests
 {
     private static string R(int id) => StringResolver.Resolve(id);
@@ -55,7 +55,8 @@ public class ComponentRegistrarTests
             Select(panel, new ScanResult("RegistryValue", "n", "", "", hkcu + "\\v"));
             Select(panel, new ScanResult("ConfigSection", "Alpha", "", "Alpha", ""));
             Select(panel, new ScanResult("ConfigListEntry", "two", "", "", ""));
-            panel.RemoveSelected().Wait();
+            PressDelete(panel.EntryList);
+            TestSupport.WaitFor(() => !panel.IsBusy);
 
             Assert.False(File.Exists(Path.Combine(dir, "f.txt")));
             Assert.False(Directory.Exists(Path.Combine(dir, "d")));
@@ -103,10 +104,76 @@ public class ComponentRegistrarTests
         }
     }
 
-    // A registry value found in neither view is an error, also after one that was removed; a
-    // registry-only removal is listed as a registry package and restores from its file.
+    // The first tab of the main window, built and loaded as Main does behind the install check:
+    // Delete removes exactly the selected value and sub-key of a watched key, records a registry
+    // package, shows what it removed and rescans; the package's file brings both back.
     [Fact]
-    public void MissingRegistryValueIsAnErrorAndRegistryOnlyBackupRestores()
+    public void RegistryTabRemovesTheSelectedValueAndSubKey()
+    {
+        string runKey = R(-730693639);
+        ItemRepository history = new ItemRepository();
+        List<int> records = history.getRestorePath(null).Select(r => r.getID()).ToList();
+        using (RegistryKey key = Registry.CurrentUser.CreateSubKey(runKey))
+        {
+            key.SetValue("v1", "one");
+            key.SetValue("kept", "K");
+            using (RegistryKey sub = key.CreateSubKey("k1"))
+                sub.SetValue("s", "S");
+        }
+        using (MainWindowTests window = new MainWindowTests())
+        {
+            try
+            {
+                window.Build();
+                window.Load();
+                ListView list = MainForm.PreviewPanelInstance.EntryList;
+                TestSupport.WaitFor(() => list.Items.Count == 3);
+                Assert.NotEqual(IntPtr.Zero, list.Handle);
+                foreach (ListViewItem item in list.Items)
+                    item.Selected = item.Text != "kept";
+                string shown = null;
+                Timer answer = new Timer { Interval = 200 };
+                answer.Tick += (s, e) =>
+                {
+                    foreach (MessageDialog open in Application.OpenForms.OfType<MessageDialog>().ToArray())
+                    {
+                        shown = string.Join("|", open.Controls.OfType<Label>().Select(l => l.Text));
+                        open.Close();
+                    }
+                };
+                answer.Start();
+                PressDelete(list);
+                TestSupport.WaitFor(() => shown != null && list.Items.Count == 1);
+                answer.Stop();
+
+                Assert.Contains("k1", shown);
+                Assert.Contains("v1", shown);
+                using (RegistryKey key = Registry.CurrentUser.OpenSubKey(runKey))
+                {
+                    Assert.Equal(new[] { "kept" }, key.GetValueNames());
+                    Assert.Empty(key.GetSubKeyNames());
+                }
+                BackupEntry record = Assert.Single(history.getRestorePath(null), r => !records.Contains(r.getID()));
+                Assert.Equal(EntryKinds.EntryKind.type_Zip_Package, record.getDataType());
+                Assert.Equal("2", record.getOrder());
+                new ScratchFile(true, null).RestoreFrom(Application.StartupPath + R(-730716715) + record.getFileName());
+                using (RegistryKey key = Registry.CurrentUser.OpenSubKey(runKey))
+                {
+                    Assert.Equal("one", key.GetValue("v1"));
+                    using (RegistryKey sub = key.OpenSubKey("k1"))
+                        Assert.Equal("S", sub.GetValue("s"));
+                }
+            }
+            finally
+            {
+                DropNewRecords(history, records);
+            }
+        }
+    }
+
+    // A registry value found in neither view is an error, also after one that was removed.
+    [Fact]
+    public void MissingRegistryValueIsAnError()
     {
         string keyPath = "Software\\" + R(-730716704) + Guid.NewGuid().ToString("N");
         ItemRepository history = new ItemRepository();
@@ -122,18 +189,18 @@ public class ComponentRegistrarTests
                 new ComponentEntry(new ScanResult("RegistryValue", "b", "", "", "HKEY_CURRENT_USER\\" + keyPath)),
             };
             Assert.True(new ComponentRegistrar(entries, TestSupport.NewFolder()).Execute());
-
-            BackupEntry record = Assert.Single(history.getRestorePath(null), r => !records.Contains(r.getID()));
-            Assert.Equal(EntryKinds.EntryKind.type_Zip_Package, record.getDataType());
-            new ScratchFile(true, null).RestoreFrom(Application.StartupPath + R(-730716715) + record.getFileName());
-            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(keyPath))
-                Assert.Equal("A", key.GetValue("a"));
         }
         finally
         {
             DropNewRecords(history, records);
             Registry.CurrentUser.DeleteSubKeyTree(keyPath, false);
         }
+    }
+
+    // The Delete key as the tab's list receives it.
+    private static void PressDelete(ListView list)
+    {
+        typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(list, new object[] { new KeyEventArgs(Keys.Delete) });
     }
 
     // Drops the records a test added, with their backup folder or file.

@@ -59,7 +59,7 @@ public class MainWindowTests : IDisposable
     }
 
     // Main after StartupGate.Check: globals, theme store, the splash on its own thread, the window.
-    void Build()
+    internal void Build()
     {
         Call(typeof(MainForm), "LoadGlobals");
         AppState.Config = new SettingsStore(AppState.ThemePath);
@@ -71,7 +71,7 @@ public class MainWindowTests : IDisposable
     }
 
     // Main_Form_Load after ApplyWindowStyle; done when both tabs have reported their stage.
-    void Load()
+    internal void Load()
     {
         foreach (string step in new[] { "LoadTexts", "ConfigureDrawing", "Main_Form_PositionsUpdate" })
             Call(form, step);

@@ -1,5 +1,5 @@
 /// <summary>
-/// One removal request for ComponentRegistrar, built by the ImagePanel from a selected entry. The
+/// One removal request for ComponentRegistrar, built by a main-window tab from a selected entry. The
 /// category picks the phase (main entries, registry values, shared entries); the entry type picks
 /// how a main entry is removed. Path is the file or folder, name is the label used in the report
 /// and for matching a list item, text is the config section text, and the registry item names the

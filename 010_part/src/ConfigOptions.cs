@@ -17,7 +17,7 @@ public sealed class ConfigOptions : ScanListPanel
 
     public override bool IsBusy
     {
-        get { return watcher.HasPendingChanges(); }
+        get { return IsRemoving || watcher.HasPendingChanges(); }
     }
 
     public override void LoadData()
@@ -85,11 +85,11 @@ public sealed class RegistryContext : EntryScanner
                 if (key == null)
                     return;
                 foreach (string name in key.GetValueNames())
-                    found.Add(new RegistryEntry(key.Name, name, Convert.ToString(key.GetValue(name)), key.GetValueKind(name).ToString()));
+                    found.Add(new RegistryEntry(key.Name, name, Convert.ToString(key.GetValue(name)), ComponentEntry.Category.RegistryValue.ToString()));
                 foreach (string name in key.GetSubKeyNames())
                 {
                     using (RegistryKey sub = key.OpenSubKey(name))
-                        found.Add(new RegistryEntry(key.Name, name, sub == null ? null : Convert.ToString(sub.GetValue(string.Empty)), nameof(RegistryKey)));
+                        found.Add(new RegistryEntry(key.Name + "\\" + name, name, sub == null ? null : Convert.ToString(sub.GetValue(string.Empty)), nameof(RegistryKey)));
                 }
             }
         }
@@ -99,7 +99,11 @@ public sealed class RegistryContext : EntryScanner
     }
 }
 
-/// <summary>A value or sub-key found under a watched registry key.</summary>
+/// <summary>
+/// A value or sub-key found under a watched registry key, as ComponentEntry reads it: a value of
+/// the RegistryValue kind under the key that holds it, a sub-key of the RegistryKey kind under its
+/// own path.
+/// </summary>
 public sealed class RegistryEntry : ScanResult
 {
     public RegistryEntry(string keyName, string name, string data, string kind) : base(kind, name, data, string.Empty, keyName)

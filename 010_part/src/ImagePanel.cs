@@ -10,17 +10,20 @@ using System.Windows.Forms;
 public sealed class ImagePanel : ScanListPanel
 {
     public readonly ConfigFileWatcher Watcher;
-    private volatile bool removing;
 
     public ImagePanel(MainForm owner) : base(owner)
     {
         Watcher = new ConfigFileWatcher(this);
-        EntryList.KeyDown += OnEntryListKeyDown;
     }
 
     public override bool IsBusy
     {
-        get { return removing || Watcher.HasChanges(); }
+        get { return IsRemoving || Watcher.HasChanges(); }
+    }
+
+    protected override string ConfigFolder
+    {
+        get { return Watcher.Repository.GetStoragePath(); }
     }
 
     public override void LoadData()
@@ -38,41 +41,6 @@ public sealed class ImagePanel : ScanListPanel
     public override void ReloadData()
     {
         Watcher.Flush();
-    }
-
-    private void OnEntryListKeyDown(object sender, KeyEventArgs e)
-    {
-        if (e.KeyCode == Keys.Delete && EntryList.SelectedItems.Count > 0)
-            RemoveSelected();
-    }
-
-    /// <summary>
-    /// Removes the selected entries from the storage folder through ComponentRegistrar on the tab's
-    /// worker, shows what it removed (with the error icon when a step failed), and rescans.
-    /// </summary>
-    public System.Threading.Tasks.Task RemoveSelected()
-    {
-        List<ComponentEntry> entries = new List<ComponentEntry>();
-        foreach (ListViewItem item in EntryList.SelectedItems)
-            entries.Add(new ComponentEntry((ScanResult)item.Tag));
-        string folder = Watcher.Repository.GetStoragePath();
-        removing = true;
-        return AppState.TaskFactory.StartNew(() =>
-        {
-            ComponentRegistrar registrar = new ComponentRegistrar(entries, folder);
-            bool failed = registrar.Execute();
-            removing = false;
-            Watcher.Repository.Refresh();
-            string title = AppState.Language.GetText(StringResolver.Resolve(-730713598), StringResolver.Resolve(-730714439));
-            try
-            {
-                Host.BeginInvoke(new Action(() => new MessageDialog(title, title, registrar.GetReport(), MessageDialog.DialogButtons.OK,
-                    failed ? MessageDialog.DialogIcon.Error : MessageDialog.DialogIcon.Information, AppState.ReverseIcons, null).ShowDialog(Host)));
-            }
-            catch
-            {
-            }
-        });
     }
 
     protected override void Dispose(bool disposing)

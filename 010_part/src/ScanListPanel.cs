@@ -4,14 +4,16 @@ using System.Windows.Forms;
 
 /// <summary>
 /// What the main window's tabs share: a list of the entries their data source finds, kept up to
-/// date by the source's rescans, a copy of them for the export, and the one loading stage each tab
-/// reports to the window when its first load ends.
+/// date by the source's rescans, a copy of them for the export, the one loading stage each tab
+/// reports to the window when its first load ends, and the Delete key that removes the selected
+/// entries.
 /// </summary>
 public abstract class ScanListPanel : UserControl
 {
     protected readonly MainForm Host;
     public readonly ListView EntryList;
     private readonly List<ScanResult> entries = new List<ScanResult>();
+    private volatile bool removing;
 
     protected ScanListPanel(MainForm owner)
     {
@@ -27,6 +29,7 @@ public abstract class ScanListPanel : UserControl
         EntryList.Columns.Add(string.Empty, 300);
         EntryList.Columns.Add(string.Empty, 200);
         Controls.Add(EntryList);
+        EntryList.KeyDown += OnEntryListKeyDown;
     }
 
     /// <summary>Starts the data source and its watcher; reports one stage to the window.</summary>
@@ -36,6 +39,53 @@ public abstract class ScanListPanel : UserControl
     public abstract void ReloadData();
 
     public abstract bool IsBusy { get; }
+
+    /// <summary>True while the tab removes its selected entries.</summary>
+    protected bool IsRemoving
+    {
+        get { return removing; }
+    }
+
+    /// <summary>The folder whose config file ComponentRegistrar edits for the tab's config entries.</summary>
+    protected virtual string ConfigFolder
+    {
+        get { return string.Empty; }
+    }
+
+    private void OnEntryListKeyDown(object sender, KeyEventArgs e)
+    {
+        if (e.KeyCode == Keys.Delete && EntryList.SelectedItems.Count > 0)
+            RemoveSelected();
+    }
+
+    /// <summary>
+    /// Removes the selected entries through ComponentRegistrar on the tabs' worker, rescans, and
+    /// shows what it removed (with the error icon when a step failed).
+    /// </summary>
+    public System.Threading.Tasks.Task RemoveSelected()
+    {
+        List<ComponentEntry> removals = new List<ComponentEntry>();
+        foreach (ListViewItem item in EntryList.SelectedItems)
+            removals.Add(new ComponentEntry((ScanResult)item.Tag));
+        string folder = ConfigFolder;
+        removing = true;
+        return AppState.TaskFactory.StartNew(() =>
+        {
+            ComponentRegistrar registrar = new ComponentRegistrar(removals, folder);
+            bool failed = registrar.Execute();
+            removing = false;
+            ReloadData();
+            string title = AppState.Language.GetText(StringResolver.Resolve(-730713598), StringResolver.Resolve(-730714439));
+            try
+            {
+                Host.BeginInvoke(new Action(() => new MessageDialog(title, title, registrar.GetReport(), MessageDialog.DialogButtons.OK,
+                    failed ? MessageDialog.DialogIcon.Error : MessageDialog.DialogIcon.Information, AppState.ReverseIcons, null).ShowDialog(Host)));
+            }
+            catch
+            {
+            }
+        });
+    }
 
     /// <summary>A copy of the listed entries, a List&lt;ScanResult&gt;.</summary>
     public object GetSnapshot()
