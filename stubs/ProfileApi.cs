@@ -59,7 +59,7 @@ internal static class ProfileApi
 
     private static bool Same(string a, string b)
     {
-        return string.Equals(a, b, StringComparison.OrdinalIgnoreCase);
+        return string.Equals(a.Trim(), b.Trim(), StringComparison.OrdinalIgnoreCase);
     }
 
     /// <summary>The value of section/key, or the default; null section or key list names instead.</summary>

@@ -80,8 +80,9 @@ public class AboutWindowTests
     public void TextsComeFromTheLanguageFileElseTheirKey()
     {
         string dir = Folder();
-        Write(dir, "Languages/ar.ini", "[Label]\nProduct Info=AR title\nChecking=AR checking\n");
+        Write(dir, "Languages/ar.ini", "[Label]\nProduct Info=AR title\nChecking=AR checking\nAbout=AR about\n");
         Run(dir, "parts ar-SA", out var report);
+        Assert.Equal("AR about", report["form.Text"].Single());
         Assert.Equal("AR title", report["title"].Single());
         Assert.Equal("Icons Info  :  AR checking", report["l1"].Single());
         Assert.Equal("OK", report["buttonOK"].Single());

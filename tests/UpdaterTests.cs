@@ -47,6 +47,7 @@ public class UpdaterTests
 
     // Updates found: the list, the licence's program for the unregistered edition, no check time.
     // None: the dialog closes. Unreachable server: the error message, the check time, the program.
+    // Closing deletes the work folder, and the process ends.
     [Theory]
     [InlineData(TwoUpdates, "item: -2132072818|2.0.1\nitem: Caller|2.0.0\n", false, true)]
     [InlineData("", "", false, false)]
@@ -55,7 +56,10 @@ public class UpdaterTests
     {
         using (Site site = new Site(updates))
         {
+            Directory.CreateDirectory(site.App + "-2132071303");
+            File.WriteAllText(Path.Combine(site.App + "-2132071303", "old.part"), "x");
             Assert.Equal(0, site.Run("ok"));
+            Assert.False(Directory.Exists(site.App + "-2132071303"));
             Assert.Equal(output, site.Output);
             Assert.Equal(checkTimeWritten, File.Exists(site.App + "-2132072851") && File.ReadAllText(site.App + "-2132072851").Contains("-2132072786="));
             if (programStarted)
@@ -74,18 +78,6 @@ public class UpdaterTests
             Assert.EndsWith("dialog: -2132072637|-2132074008|-2132072882\n", site.Output);
             Assert.Contains("-2132072786=", File.ReadAllText(site.App + "-2132072851"));
             Assert.Equal("UpdateInstaller.exe", TestSupport.WaitForFile(Path.Combine(site.App, "installer.log")).Trim());
-        }
-    }
-
-    [Fact]
-    public void ClosingDeletesTheWorkFolderAndEnds()
-    {
-        using (Site site = new Site(TwoUpdates))
-        {
-            Directory.CreateDirectory(site.App + "-2132071303");
-            File.WriteAllText(Path.Combine(site.App + "-2132071303", "old.part"), "x");
-            Assert.Equal(0, site.Run("ok"));
-            Assert.False(Directory.Exists(site.App + "-2132071303"));
         }
     }
 

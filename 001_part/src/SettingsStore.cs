@@ -38,34 +38,34 @@ public sealed class SettingsStore : IDisposable
         catch {}
         return result;
 	}
-	// The names the other programs' theme readers use for ReadValue and for the colour parsers;
-	// a colour may be written "r,g,b" or "#rrggbb".
-	public string Read(string key) { return ReadValue(key); }
-	public string ReadColor(string key) { return ReadValue(key); }
-	public string GetValue(string key) { return ReadValue(key); }
-	public Color GetColor(string text) { return ConvertFromHTML(text); }
-	public Color FixColorFromString(string text) { return ConvertFromHTML(text); }
-	public Color getColorFromString(string text) { return ConvertFromHTML(text); }
-	public Color ToColor(string text) { return ConvertFromHTML(text); }
-	public string tn(string key) { return ReadValue(key); }
-	public Color aax(string text) { return ConvertFromHTML(text); }
-	public string GetSetting(string key) { return ReadValue(key); }
-	public string GetThemeValue(string key) { return ReadValue(key); }
-	public string GetCode(string key) { return ReadValue(key); }
-	public Color GetValidColorTheme(string text) { return ConvertFromHTML(text); }
-	public Color ConvertFromHTML(string text)
-	{
-		if (text == null || !text.Trim().StartsWith("#"))
-		{
-			return ParseColor(text);
-		}
-		try
-		{
-			return ColorTranslator.FromHtml(text.Trim());
-		}
-		catch { }
-		return new Color();
-	}
+    // The names the other programs' theme readers use for ReadValue and for the colour parsers;
+    // a colour may be written "r,g,b" or "#rrggbb".
+    public string Read(string key) { return ReadValue(key); }
+    public string ReadColor(string key) { return ReadValue(key); }
+    public string GetValue(string key) { return ReadValue(key); }
+    public Color GetColor(string text) { return ConvertFromHTML(text); }
+    public Color FixColorFromString(string text) { return ConvertFromHTML(text); }
+    public Color getColorFromString(string text) { return ConvertFromHTML(text); }
+    public Color ToColor(string text) { return ConvertFromHTML(text); }
+    public string tn(string key) { return ReadValue(key); }
+    public Color aax(string text) { return ConvertFromHTML(text); }
+    public string GetSetting(string key) { return ReadValue(key); }
+    public string GetThemeValue(string key) { return ReadValue(key); }
+    public string GetCode(string key) { return ReadValue(key); }
+    public Color GetValidColorTheme(string text) { return ConvertFromHTML(text); }
+    public Color ConvertFromHTML(string text)
+    {
+        if (text == null || !text.Trim().StartsWith("#"))
+        {
+            return ParseColor(text);
+        }
+        try
+        {
+            return ColorTranslator.FromHtml(text.Trim());
+        }
+        catch { }
+        return new Color();
+    }
 	public void Dispose()
 	{
 		this.Dispose(true);

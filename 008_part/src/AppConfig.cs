@@ -42,27 +42,60 @@ public sealed class AppConfig : Form
 	public static readonly int LargeSize = 48;
 
 	// The statics above under the names the views and the settings page read them by.
-	public static NoBorderToolStripRenderer ToolBarRenderer => MenuRenderer;
+	public static NoBorderToolStripRenderer ToolBarRenderer
+	{
+		get { return MenuRenderer; }
+	}
 
-	public static Localizer LocalizedStrings => Localizer;
+	public static Localizer LocalizedStrings
+	{
+		get { return Localizer; }
+	}
 
-	public static Localizer IniReader => Localizer;
+	public static Localizer IniReader
+	{
+		get { return Localizer; }
+	}
 
-	public static SettingsStore ThemeSettings => ThemeReader;
+	public static SettingsStore ThemeSettings
+	{
+		get { return ThemeReader; }
+	}
 
-	public static SettingsStore ColorCodes => ThemeReader;
+	public static SettingsStore ColorCodes
+	{
+		get { return ThemeReader; }
+	}
 
-	public static IniFile IniStore => SettingsFile;
+	public static IniFile IniStore
+	{
+		get { return SettingsFile; }
+	}
 
-	public static ImageLoader IconLoader => imageLoader;
+	public static ImageLoader IconLoader
+	{
+		get { return imageLoader; }
+	}
 
-	public static int ControlHeight => iconSize;
+	public static int ControlHeight
+	{
+		get { return iconSize; }
+	}
 
-	public static bool AnimationsEnabled => mirrorIcons;
+	public static bool AnimationsEnabled
+	{
+		get { return mirrorIcons; }
+	}
 
-	public static bool IsRightToLeft => mirrorIcons;
+	public static bool IsRightToLeft
+	{
+		get { return mirrorIcons; }
+	}
 
-	public static string GetImage(string fileName) => FindThemeFile(fileName);
+	public static string GetImage(string fileName)
+	{
+		return FindThemeFile(fileName);
+	}
 
 	private Color activeTabBackColor = default;
 

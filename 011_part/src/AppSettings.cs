@@ -64,14 +64,38 @@ public sealed class AppSettings : Form
 	/// The names under which LoadingOverlay and BannerHelper read the theme, the overlay's
 	/// vertical offset, the right-to-left flag and the theme file lookup.
 	/// </summary>
-	public static SettingsStore ColorSettings => ThemeSettings;
-	public static SettingsStore ColorConfig => ThemeSettings;
-	public static int ib => BatchSize;
-	public static int FormPositionVerticalSettings => BatchSize;
-	public static bool hs => HasExtraFeatures;
-	public static bool Local_RightToLeftIntegration => HasExtraFeatures;
-	public static string iv(string fileName) => FindFilePath(fileName);
-	public static string GetTempFilePath(string fileName) => FindFilePath(fileName);
+	public static SettingsStore ColorSettings
+	{
+		get { return ThemeSettings; }
+	}
+	public static SettingsStore ColorConfig
+	{
+		get { return ThemeSettings; }
+	}
+	public static int ib
+	{
+		get { return BatchSize; }
+	}
+	public static int FormPositionVerticalSettings
+	{
+		get { return BatchSize; }
+	}
+	public static bool hs
+	{
+		get { return HasExtraFeatures; }
+	}
+	public static bool Local_RightToLeftIntegration
+	{
+		get { return HasExtraFeatures; }
+	}
+	public static string iv(string fileName)
+	{
+		return FindFilePath(fileName);
+	}
+	public static string GetTempFilePath(string fileName)
+	{
+		return FindFilePath(fileName);
+	}
 
 	#endregion
 
@@ -113,7 +137,7 @@ public sealed class AppSettings : Form
 	[STAThread]
 	private static void Main()
 	{
-		// When CanRun returns false, the process exits without creating the form.
+		// When StartupGuard.CanStart returns false, the process exits without creating the form.
 		if (!StartupGuard.CanStart())
 			return;
 		Application.EnableVisualStyles();
