@@ -20,19 +20,27 @@ public class MainWindowTests : IDisposable
     static readonly string RunKey = StringResolver.Resolve(-730693639);
     static readonly string SettingsFile = Path.Combine(Dir, StringLookup.Get(2001212567));
     static readonly string LangFile = Dir + StringResolver.Get(-730715741);
+    static readonly string LinksFile = Dir + StringResolver.Get(-730715726);
+    static readonly string InstallKey = StringLookup.Get(2001213045);
+    static readonly string SearchPath = Environment.GetEnvironmentVariable("PATH");
     const string Section = "__n36ce50187cd18637086a1642";
 
     MainForm form;
     Thread splash;
+    System.Windows.Forms.Timer answer;
 
     public void Dispose()
     {
+        if (answer != null)
+            answer.Dispose();
         if (form != null)
             form.Dispose();
         Registry.CurrentUser.DeleteSubKeyTree(RunKey, false);
+        Registry.CurrentUser.DeleteSubKeyTree(InstallKey, false);
+        Environment.SetEnvironmentVariable("PATH", SearchPath);
         if (form != null && Directory.Exists(MainForm.ImagePanelInstance.Watcher.Repository.GetStoragePath()))
             Directory.Delete(MainForm.ImagePanelInstance.Watcher.Repository.GetStoragePath(), true);
-        foreach (string file in new[] { SettingsFile, LangFile })
+        foreach (string file in new[] { SettingsFile, LangFile, LinksFile })
             File.Delete(file);
         if (Directory.Exists(AppState.ThemePath))
             Directory.Delete(AppState.ThemePath, true);
@@ -56,6 +64,37 @@ public class MainWindowTests : IDisposable
     {
         Directory.CreateDirectory(AppState.ThemePath);
         File.WriteAllText(AppState.ThemePath + "/AAbout", "[" + Section + "]\n" + lines);
+    }
+
+    // Programs on PATH under these names that record their name and arguments, a line each run.
+    static string Recorder(params string[] names)
+    {
+        string dir = TestSupport.NewFolder(), record = Path.Combine(dir, "record");
+        foreach (string name in names)
+        {
+            File.WriteAllText(Path.Combine(dir, name), "#!/bin/sh\necho \"$(basename \"$0\") $@\" >> " + record + "\n");
+            Process.Start("chmod", "+x " + Path.Combine(dir, name)).WaitForExit();
+        }
+        Environment.SetEnvironmentVariable("PATH", dir + ":" + Environment.GetEnvironmentVariable("PATH"));
+        return record;
+    }
+
+    // Clicks OK in each message dialog that opens, until the test ends, and keeps its texts.
+    List<string> AnswerDialogs()
+    {
+        List<string> shown = new List<string>();
+        answer = new System.Windows.Forms.Timer { Interval = 100 };
+        answer.Tick += (s, e) =>
+        {
+            foreach (MessageDialog open in Application.OpenForms.OfType<MessageDialog>().Where(d => d.DialogResult == DialogResult.None).ToArray())
+            {
+                lock (shown)
+                    shown.Add(string.Join("|", open.Controls.OfType<Label>().Select(l => l.Text)));
+                open.DialogResult = DialogResult.OK;
+            }
+        };
+        answer.Start();
+        return shown;
     }
 
     // Main after StartupGate.Check: globals, theme store, the splash on its own thread, the window.
@@ -124,6 +163,7 @@ public class MainWindowTests : IDisposable
     [Fact]
     public void BaseWindowFillsItsToolbarsAndRunsTheLicenceCheck()
     {
+        File.WriteAllText(LangFile, "[" + StringLookup.Get(2001213361) + "]\n" + StringLookup.Get(2001213238) + "=" + DateTime.Now.AddHours(-1) + "\n");
         Build();
         WriteTheme(StringLookup.Get(2001214536) + "=10,20,30\n");
         AppState.Config = new SettingsStore(AppState.ThemePath);
@@ -151,6 +191,48 @@ public class MainWindowTests : IDisposable
         {
             File.Delete(companion);
         }
+
+        // Website, Homepage and Support start their link from the links INI, here through the
+        // fallback program since Mono starts no link; About starts the update page when the
+        // install value is in the registry, else shows its message.
+        File.WriteAllText(LinksFile, "[" + StringLookup.Get(2001213196) + "]\n" + StringLookup.Get(2001213056) + "=http://w\n"
+            + StringLookup.Get(2001213114) + "=http://h\n" + StringLookup.Get(2001213075) + "=http://s\n" + StringLookup.Get(2001212968) + "=page\n");
+        string page = StringLookup.Get(2001212966) + "page" + StringLookup.Get(2001212988) + Application.ProductVersion + (Environment.Is64BitOperatingSystem ? StringLookup.Get(2001213001) : "");
+        string record = Recorder(StringLookup.Get(2001214488), page);
+        List<string> shown = AnswerDialogs();
+        form.WebsiteButton.PerformClick();
+        form.HomepageButton.PerformClick();
+        form.SupportButton.PerformClick();
+        form.AboutButton.PerformClick();
+        Assert.Contains(StringLookup.Get(2001213026), Assert.Single(shown));
+        using (RegistryKey key = Registry.CurrentUser.CreateSubKey(InstallKey))
+            key.SetValue(string.Empty, "installed");
+        form.AboutButton.PerformClick();
+        TestSupport.WaitFor(() => File.Exists(record) && File.ReadAllLines(record).Length == 4);
+        string fallback = StringLookup.Get(2001214488) + " ";
+        Assert.Equal(new[] { page, fallback + "http://h", fallback + "http://s", fallback + "http://w" }, File.ReadAllLines(record).Select(l => l.Trim()).OrderBy(l => l));
+        Assert.Single(shown);
+    }
+
+    // After loading: the warning under the marker settings, then the weekly link started (here
+    // through the fallback program) and its date written; the same day it is not started again.
+    [Fact]
+    public void PostLoadWarnsAndStartsTheWeeklyLinkOnceADay()
+    {
+        string marker = StringLookup.Get(2001213284);
+        File.WriteAllText(LangFile, "[" + StringLookup.Get(2001213361) + "]\n" + StringLookup.Get(2001213315) + "=" + marker + "\n" + StringLookup.Get(2001213290) + "=" + marker + "\n");
+        File.WriteAllText(LinksFile, "[" + StringLookup.Get(2001213196) + "]\n" + StringLookup.Get(2001213201) + "=http://weekly/{0}\n");
+        string record = Recorder(StringLookup.Get(2001214488));
+        List<string> shown = AnswerDialogs();
+        Build();
+        Load();
+        TestSupport.WaitFor(() => File.Exists(record) && !string.IsNullOrEmpty(AppState.LangFile.Read(StringLookup.Get(2001213361), StringLookup.Get(2001213238))));
+        Assert.Equal(StringLookup.Get(2001214488) + " http://weekly/" + AppState.HelpFile, File.ReadAllText(record).Trim());
+
+        Call(form, "PostLoadWork");
+        Thread.Sleep(1000);
+        Assert.Single(File.ReadAllLines(record));
+        Assert.Equal(2, shown.Count(t => t.Contains(StringLookup.Get(2001213223))));
     }
 
     [Fact]
