@@ -8,9 +8,9 @@ using System.Windows.Forms;
 /// </summary>
 public sealed class SplashForm : Form
 {
-    // libgdiplus sets up its fonts on first use and may crash when two threads do that at once; the
-    // window base measures text before this constructor runs, so the splash waits here (before the
-    // base) until the main window's thread has built its base window.
+    // libgdiplus sets up its fonts on first use and may crash when two threads do that at once.
+    // Form's own constructor already measures text, so the splash waits in this initializer, which
+    // runs before it, until the main window's thread has built its base window.
     private readonly bool baseWindowBuilt = StartupHelper.BaseWindowBuilt.WaitOne();
     private readonly Label status;
 
