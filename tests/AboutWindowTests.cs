@@ -13,8 +13,7 @@ public class AboutWindowTests
 
     private static string Prepare()
     {
-        string dir = TestSupport.NewFolder();
-        TestSupport.Mcs(Path.Combine(TestSupport.Root, "tests", "ProgramDriver.cs.txt"), Path.Combine(dir, "driver.exe"));
+        string dir = TestSupport.DriverFolder("AppListForm");
         foreach (var sibling in new[] { "Alpha|rennenoKHA", "Beta|Other" })
         {
             string[] p = sibling.Split('|');
@@ -24,7 +23,6 @@ public class AboutWindowTests
                 "[assembly: System.Reflection.AssemblyInformationalVersion(\"1.2.3\")] static class P { static void Main() { } }");
             TestSupport.Mcs(src, Path.Combine(dir, p[0] + ".exe"));
         }
-        File.Copy(TestSupport.ProgramExe("AppListForm"), Path.Combine(dir, "AppListForm.exe"));
         return dir;
     }
 

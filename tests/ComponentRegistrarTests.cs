@@ -131,23 +131,12 @@ public class ComponentRegistrarTests
                 Assert.NotEqual(IntPtr.Zero, list.Handle);
                 foreach (ListViewItem item in list.Items)
                     item.Selected = item.Text != "kept";
-                string shown = null;
-                Timer answer = new Timer { Interval = 200 };
-                answer.Tick += (s, e) =>
-                {
-                    foreach (MessageDialog open in Application.OpenForms.OfType<MessageDialog>().ToArray())
-                    {
-                        shown = string.Join("|", open.Controls.OfType<Label>().Select(l => l.Text));
-                        open.Close();
-                    }
-                };
-                answer.Start();
+                List<string> shown = window.AnswerDialogs();
                 PressDelete(list);
-                TestSupport.WaitFor(() => shown != null && list.Items.Count == 1);
-                answer.Stop();
+                TestSupport.WaitFor(() => shown.Count == 1 && list.Items.Count == 1);
 
-                Assert.Contains("k1", shown);
-                Assert.Contains("v1", shown);
+                Assert.Contains("k1", shown[0]);
+                Assert.Contains("v1", shown[0]);
                 using (RegistryKey key = Registry.CurrentUser.OpenSubKey(runKey))
                 {
                     Assert.Equal(new[] { "kept" }, key.GetValueNames());

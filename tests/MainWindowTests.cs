@@ -80,7 +80,7 @@ public class MainWindowTests : IDisposable
     }
 
     // Clicks OK in each message dialog that opens, until the test ends, and keeps its texts.
-    List<string> AnswerDialogs()
+    internal List<string> AnswerDialogs()
     {
         List<string> shown = new List<string>();
         answer = new System.Windows.Forms.Timer { Interval = 100 };
