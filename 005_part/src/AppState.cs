@@ -481,6 +481,10 @@ public class AppState : System.Windows.Forms.Form
 		{
 			components.Dispose();
 		}
+		if (disposing && settingsWatcher != null)
+		{
+			settingsWatcher.Dispose();
+		}
 		base.Dispose(disposing);
 	}
 	internal TooltipToolStrip butHelp;

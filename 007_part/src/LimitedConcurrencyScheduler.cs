@@ -25,7 +25,7 @@ public sealed class LimitedConcurrencyScheduler : TaskScheduler
 
     public LimitedConcurrencyScheduler(int maxDegreeOfParallelism)
     {
-        if (maxDegreeOfParallelism < 1) { return; }
+        if (maxDegreeOfParallelism < 1) { throw new ArgumentOutOfRangeException("maxDegreeOfParallelism"); }
         this.maxDegreeOfParallelism = maxDegreeOfParallelism;
     }
 

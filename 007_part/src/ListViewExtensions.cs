@@ -193,13 +193,13 @@ public static class ListViewExtensions
 			remaining = null;
 			writer.CommitPending();
 		}
-		catch
+		finally
 		{
+			writer.Dispose();
+			GC.SuppressFinalize(writer);
+			GC.Collect();
+			GC.WaitForPendingFinalizers();
+			list.EndUpdate();
 		}
-		writer.Dispose();
-		GC.SuppressFinalize(writer);
-		GC.Collect();
-		GC.WaitForPendingFinalizers();
-		list.EndUpdate();
 	}
 }
