@@ -90,7 +90,7 @@ public class AppConfigTests : IDisposable
         owner.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, Type.EmptyTypes, null).Invoke(owner, null);
 
     // Runs the step, answering each dialog it opens with its first button.
-    private void Confirmed(object owner, string method)
+    private void Confirmed(object owner, string method, params object[] args)
     {
         using (Timer timer = new Timer { Interval = 100 })
         {
@@ -103,7 +103,7 @@ public class AppConfigTests : IDisposable
                 }
             };
             timer.Start();
-            Call(owner, method);
+            owner.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, args.Select(a => a.GetType()).ToArray(), null).Invoke(owner, args);
         }
     }
 
@@ -178,6 +178,20 @@ public class AppConfigTests : IDisposable
         Assert.Equal(0, Get<ListView>(view, "MainListView").Items.Count);
     }
 
+    // A file that cannot be copied back keeps the backup and its record.
+    [Fact]
+    public void SavedItemsRestoreKeepsABackupNotAllCopied()
+    {
+        SavedItemsView view = Get<SavedItemsView>(Open(), "savedItemsView");
+        Directory.CreateDirectory(origin + "/sub");
+        File.WriteAllText(origin + "/sub/a.txt", "newer text");
+        Select(view, "MainListView", "Item1");
+        Call(view, "RestoreSelectedItem");
+        Assert.Equal("newer text", File.ReadAllText(origin + "/sub/a.txt"));
+        Assert.True(File.Exists(Path.Combine(Boxes, "G1", "20261201 101010", "1.dat")));
+        Assert.Equal(new[] { "1", "2" }, Records());
+    }
+
     [Fact]
     public void SavedItemsInfoThenDeleteAfterConfirmation()
     {
@@ -208,6 +222,25 @@ public class AppConfigTests : IDisposable
         Assert.Equal(kept, File.ReadAllText(Index));
         list.Items[1].Selected = true;
         Confirmed(view, "tsmiDelete_Click");
+        Assert.Single(list.Items);
+    }
+
+    // Enter restores the selected checkpoint, the Delete key deletes it.
+    [Fact]
+    public void CheckpointKeysRestoreAndDelete()
+    {
+        CheckpointBrowserControl view = Get<CheckpointBrowserControl>(Open(), "checkpointBrowser");
+        Get<Button>(form, "checkpointsButton").PerformClick();
+        ListView list = Get<ListView>(view, "lv");
+        string kept = File.ReadAllText(Index);
+        Call(view, "tsbAdd_Click");
+        File.WriteAllText(Index, "<History/>");
+        list.Items[1].Selected = true;
+        Confirmed(list, "OnKeyPress", new KeyPressEventArgs('\r'));
+        Assert.Equal(kept, File.ReadAllText(Index));
+        Assert.Equal(2, list.Items.Count);
+        list.Items[1].Selected = true;
+        Confirmed(list, "OnKeyDown", new KeyEventArgs(Keys.Delete));
         Assert.Single(list.Items);
     }
 }

@@ -305,8 +305,10 @@ public sealed class AppConfig : Form
 			// fixed argument prefix.
 			Process.Start(Application.StartupPath + TextLookup.Get(-1440964163), TextLookup.Get(-1440961182) + Path.GetFileNameWithoutExtension(Application.ExecutablePath));
 		}
-		catch
+		catch (Exception ex)
 		{
+			// A missing or failing companion program is reported; the dialog shows the error icon.
+			new InputDialog(Text, launchButton.Text, ex.Message, InputDialog.DialogIcon.Error, InputDialog.DialogButtons.OK, false, null).ShowDialog();
 		}
 	}
 

@@ -115,17 +115,18 @@ public sealed partial class CheckpointBrowserControl : UserControl
 
     private void lv_KeyPress(object sender, KeyPressEventArgs e)
     {
-        if (e.KeyChar == '\r')
+        // Restore, like its button, is not offered for the first (optimized) row.
+        if (e.KeyChar == '\r' && lv.SelectedIndices.Count == 1 && lv.SelectedIndices[0] != 0)
         {
-            tsmiDelete_Click();
+            tsmiRestore_Click();
         }
     }
 
     private void lv_KeyDown(object sender, KeyEventArgs e)
     {
-        if (e.KeyCode == Keys.Delete && lv.SelectedIndices.Count == 1 && lv.SelectedIndices[0] != 0)
+        if (e.KeyCode == Keys.Delete)
         {
-            tsmiRestore_Click();
+            tsmiDelete_Click();
         }
     }
 

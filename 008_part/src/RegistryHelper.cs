@@ -165,7 +165,7 @@ public sealed partial class RegistryAccessor
 			RegistryKey lRegKeyLocalMachine = RegistryKey.OpenBaseKey((Microsoft.Win32.RegistryHive)iHKeyBase, (RegistryView)iRegistryView);
 
 			// CreateSubKey opens an existing key instead of failing, so this call can be repeated.
-			lRegKeyLocalMachine.CreateSubKey(iSubKey);
+			lRegKeyLocalMachine.CreateSubKey(iSubKey).Close();
 
 			lRegKeyLocalMachine.Close();
 		}
@@ -182,7 +182,7 @@ public sealed partial class RegistryAccessor
 
 			// The path is created first so a write to a new key succeeds. Failures are swallowed
 			// silently.
-			lRegKeyLocalMachine.CreateSubKey(iSubKey);
+			lRegKeyLocalMachine.CreateSubKey(iSubKey).Close();
 
 			RegistryKey lRegKey = lRegKeyLocalMachine.OpenSubKey(iSubKey, true);
 
@@ -253,11 +253,13 @@ public sealed partial class RegistryAccessor
 	/// </summary>
 	public RegistryValueKind GetValueKind(RegistryHive iHKeyBase, string iSubKey, string iValueName, RegistryViewMode iRegistryView)
 	{
+		RegistryKey lRegKey = null;
+
 		try
 		{
 			RegistryKey lRegKeyLocalMachine = RegistryKey.OpenBaseKey((Microsoft.Win32.RegistryHive)iHKeyBase, (RegistryView)iRegistryView);
 
-			RegistryKey lRegKey = lRegKeyLocalMachine.OpenSubKey(iSubKey, false);
+			lRegKey = lRegKeyLocalMachine.OpenSubKey(iSubKey, false);
 
 			RegistryValueKind lRegValueKind;
 
@@ -278,6 +280,12 @@ public sealed partial class RegistryAccessor
 		}
 		catch
 		{
+			// A missing value throws in GetValueKind; the opened key is closed here.
+			if (lRegKey != null)
+			{
+				lRegKey.Close();
+			}
+
 			return RegistryValueKind.Unknown;
 		}
 	}

@@ -178,7 +178,8 @@ public sealed class SavedItemsView : UserControl
     /// <summary>
     /// Restores the first selected backup and then removes both its stored copy and its repository
     /// record. Any exception is swallowed and the list item is kept, so a failed restore leaves the
-    /// entry visible. Cursors are reset in every case.
+    /// entry visible; so does a folder backup with a file that was not copied back. Cursors are
+    /// reset in every case.
     /// </summary>
     private void RestoreSelectedItem()
     {
@@ -197,9 +198,9 @@ public sealed class SavedItemsView : UserControl
                 {
                     string directoryPath = Application.StartupPath + "\\Boxes\\" + data.getLocation() + "\\" + data.getFileName();
                     scratchFile.RestoreFrom(directoryPath);
-                    // Collecting after the restore frees file handles still held by the scratch
-                    // file, so SecureDelete can remove the package.
-                    GC.SuppressFinalize(scratchFile);
+                    // Disposing and collecting after the restore frees file handles still held by
+                    // the scratch file, so SecureDelete can remove the package.
+                    scratchFile.Dispose();
                     GC.Collect();
                     FileDeleter.Delete(directoryPath, false, false, false, null);
                     groupBoxManage.deleteBoxItem(data.getID());
@@ -221,11 +222,12 @@ public sealed class SavedItemsView : UserControl
                         GC.Collect();
                         GC.WaitForPendingFinalizers();
                         // Move files and Folders to their original places ...
+                        bool allCopied = true;
                         foreach (ArchiveEntry dataItem in directoryContent)
                         {
                             // Directory entries are created in the order the archive lists them. A
                             // file whose parent comes later in the listing fails to copy, and that
-                            // failure is swallowed.
+                            // failure keeps the backup.
                             if (dataItem.GetEntryType() == EntryKinds.EntryKind.type_Directory)
                             {
                                     Directory.CreateDirectory(dataItem.getRelativePath());
@@ -236,12 +238,12 @@ public sealed class SavedItemsView : UserControl
                                 {
                                     // Two-argument File.Copy does not overwrite, so a file that
                                     // already exists at its original path is left as it is. That
-                                    // error is swallowed per file and the restore continues.
+                                    // error is noted per file and the restore continues.
                                     File.Copy(directoryPath + "\\" + dataItem.getName(), dataItem.getRelativePath());
                                 }
                                 catch
                                 {
-
+                                    allCopied = false;
                                 }
                             }
                         }
@@ -255,14 +257,17 @@ public sealed class SavedItemsView : UserControl
                         GC.Collect();
                         GC.WaitForPendingFinalizers();
 
-                        // Index file is deleted first, then the folder. The record and list item
-                        // are removed only when no exception was thrown by then.
-                        FileDeleter.Delete(directoryPath + ("\\Backup.BAA"), false, false, false, null);
+                        // Index file is deleted first, then the folder. The backup, its record and
+                        // list item stay when a file was not copied back or an exception was thrown.
+                        if (allCopied)
+                        {
+                            FileDeleter.Delete(directoryPath + ("\\Backup.BAA"), false, false, false, null);
 
-                        // after that, the folder itself is removed
-                        FileDeleter.Delete(directoryPath, false);
-                        groupBoxManage.deleteBoxItem(data.getID());
-                        item.Remove();
+                            // after that, the folder itself is removed
+                            FileDeleter.Delete(directoryPath, false);
+                            groupBoxManage.deleteBoxItem(data.getID());
+                            item.Remove();
+                        }
                     }
                 }
             }

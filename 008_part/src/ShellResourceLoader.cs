@@ -26,7 +26,7 @@ public static class ShellResourceLoader
             catch
             {
             }
-            if (handleText.Length > 0)
+            if (handleText.Length > 0 && module != IntPtr.Zero)
             {
                 return ReadResourceString(module, resourceId);
             }
