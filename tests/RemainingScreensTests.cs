@@ -61,12 +61,31 @@ public class RemainingScreensTests : IDisposable
         // The Save button's step after the user picked the file.
         string report = Path.Combine(TestSupport.NewFolder(), "report.txt");
         using (ReportExportForm export = new ReportExportForm())
+        {
+            // A save into a missing folder fails; the user's second try writes the report once.
+            Assert.ThrowsAny<Exception>(() => Call(export, "OnSave", Path.Combine(report, "none.txt")));
             Call(export, "OnSave", report);
+        }
         string text = File.ReadAllText(report);
+        Assert.Equal(text.IndexOf("@Title_Export_Info_Date_Time"), text.LastIndexOf("@Title_Export_Info_Date_Time"));
         Assert.Contains("@Title_Export_Script_Path: " + profile + "\r\n\t@Title_Export_Script_Hash: " + FileChecker.GetMD5Hash(profile), text);
         Assert.Contains("@Title_Export_Desktop_Opt, 1 items found", text);
         Assert.Contains("@Title_Export_Script_Registry: \r\n\t@Title_Export_Script_Description: desc", text);
         Assert.DoesNotContain("@Title_Export_Script_Opt", text);
+    }
+
+    [Fact]
+    public void BaseWindowSettingsTellWhichKeysExist()
+    {
+        // AppBase's settings file; asking for a key or section leaves the file as it was.
+        string ini = Path.Combine(TestSupport.NewFolder(), "AAinit.ini");
+        File.WriteAllText(ini, "[Source]\r\nBrowser=iexplore.exe\r\n");
+        FileStore settings = new FileStore(ini);
+        Assert.True(settings.SectionExists("Source"));
+        Assert.True(settings.KeyExists("Source", "Browser"));
+        Assert.False(settings.KeyExists("Source", "WorkingDirectory"));
+        Assert.False(settings.SectionExists("Links"));
+        Assert.Equal("iexplore.exe", settings.ReadValue("Source", "Browser"));
     }
 
     [Fact]

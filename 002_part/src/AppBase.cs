@@ -590,6 +590,10 @@ System.Threading.Tasks.TaskContinuationOptions.LongRunning, SecondaryScheduler);
 		{
 			this.components.Dispose();
 		}
+		if (disposing && ConfigWatcher != null)
+		{
+			ConfigWatcher.Dispose();
+		}
 		base.Dispose(disposing);
 	}
 	

@@ -98,7 +98,7 @@ public sealed class FileStore : IDisposable
 		{
 			try
 			{
-				return (NativeMethods.WritePrivateProfileString(Section, Key, 0, m_iniPath) != 0);
+				return Array.Exists(GetKeyNames(Section), _name => string.Equals(_name, Key.Trim(), StringComparison.OrdinalIgnoreCase));
 			}
 			catch
 			{
@@ -110,7 +110,7 @@ public sealed class FileStore : IDisposable
 		{
 			try
 			{
-				return (NativeMethods.WritePrivateProfileString(Section, 0, string.Empty, m_iniPath) != 0);
+				return Array.Exists(GetSectionNames(), _name => string.Equals(_name, Section.Trim(), StringComparison.OrdinalIgnoreCase));
 			}
 			catch
 			{

@@ -132,6 +132,8 @@ public sealed partial class FolderWatcher : IDisposable
             {
                 // ignored
             }
+
+            SetActive(false);
         }
     }
 

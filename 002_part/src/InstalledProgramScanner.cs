@@ -73,9 +73,7 @@ public sealed partial class InstalledProgramScanner
         ScanStarted = new GalleryPanel.ScanStartedHandler(panel.OnScanStarted);
         AddItem = new GalleryPanel.AddItemHandler(panel.OnAddItem);
         UpdateItem = new GalleryPanel.UpdateItemHandler(panel.OnUpdateItem);
-        // RemoveItem is bound to panel.OnUpdateItem, so removals reach the same panel handler as
-        // updates.
-        RemoveItem = new GalleryPanel.RemoveItemHandler(panel.OnUpdateItem);
+        RemoveItem = new GalleryPanel.RemoveItemHandler(panel.OnRemoveItem);
         ScanEnded = new GalleryPanel.ScanEndedHandler(panel.OnScanEnded);
 
         Scanning = false;
@@ -242,6 +240,8 @@ public sealed partial class InstalledProgramScanner
             // mode to Disabled is not checked.
             RestoreSucces = TrySetEnabled(EntryHandle, false);
             TryApplyMode(EntryHandle, ScanMode.Disabled);
+            CloseServiceHandle(EntryHandle);
+            CloseServiceHandle(ManagerHandle);
 
             if (RestoreSucces)
             {
@@ -278,6 +278,8 @@ public sealed partial class InstalledProgramScanner
                 IntPtr EntryHandle = OpenKey(ItemName, ManagerHandle);
                 RestoreSucces = TryApplyMode(EntryHandle, ScanMode.Automatic);
                 TrySetEnabled(EntryHandle, true);
+                CloseServiceHandle(EntryHandle);
+                CloseServiceHandle(ManagerHandle);
             }
             else
             {
@@ -287,6 +289,8 @@ public sealed partial class InstalledProgramScanner
                 // mode result is ignored.
                 RestoreSucces = TrySetEnabled(EntryHandle, false);
                 TryApplyMode(EntryHandle, mode);
+                CloseServiceHandle(EntryHandle);
+                CloseServiceHandle(ManagerHandle);
             }
 
             if (RestoreSucces)
@@ -767,6 +771,12 @@ public sealed partial class InstalledProgramScanner
 
         return false;
     }
+
+    /// <summary>
+    /// Closes a handle opened by OpenSnapshotHandle or OpenKey; a zero handle only fails
+    /// </summary>
+    [DllImport("advapi32.dll", SetLastError = true)]
+    private static extern bool CloseServiceHandle(IntPtr handle);
 
     /// <summary>
     /// Releases the lists of entries

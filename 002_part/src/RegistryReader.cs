@@ -16,14 +16,16 @@ public sealed class RegistryReader : RegistryHelper2
 		public static string ReadRegistryValueAsString(RegistryHelper2.RegistryHive _regRoot, string _keyName, string _valueName, RegistryHelper2.RegistryViewKind _regEntryBitness)
 		{
 			string _sResult = string.Empty;
+			RegistryKey _baseKey = null;
+			RegistryKey _sk1 = null;
 			try
 			{
 				// The hive and view are cast directly, so their numeric values must match the
 				// Microsoft.Win32 enums.
-				RegistryKey _baseKey = RegistryKey.OpenBaseKey((Microsoft.Win32.RegistryHive)_regRoot, (Microsoft.Win32.RegistryView)_regEntryBitness);
+				_baseKey = RegistryKey.OpenBaseKey((Microsoft.Win32.RegistryHive)_regRoot, (Microsoft.Win32.RegistryView)_regEntryBitness);
 
-				// Opened with write access, so a key the process may only read ends in null.
-				RegistryKey _sk1 = _baseKey.OpenSubKey(_keyName, true);
+				// Opened for reading only, so a key the process may read but not write is read too.
+				_sk1 = _baseKey.OpenSubKey(_keyName, false);
 				if (_sk1 != null)
 				{
 					int i;
@@ -34,13 +36,25 @@ public sealed class RegistryReader : RegistryHelper2
 						_sResult = _sResult + _hexString[i].ToString("X2") + " ";
 					}
 				}
-
-				_sk1.Close();
-				_baseKey.Close();
+				else
+				{
+					_sResult = null;
+				}
 			}
 			catch
 			{
 				_sResult = null;
+			}
+			finally
+			{
+				if (_sk1 != null)
+				{
+					_sk1.Close();
+				}
+				if (_baseKey != null)
+				{
+					_baseKey.Close();
+				}
 			}
 
 			return _sResult;

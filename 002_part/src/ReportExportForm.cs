@@ -91,8 +91,10 @@ public sealed class ReportExportForm : Form
 			// the default form icon stays.
 			if (_iconPath != string.Empty)
 			{
-				Bitmap image = (Bitmap)Image.FromFile(_iconPath);
-				this.Icon = System.Drawing.Icon.FromHandle(image.GetHicon());
+				using (Bitmap image = (Bitmap)Image.FromFile(_iconPath))
+				{
+					this.Icon = System.Drawing.Icon.FromHandle(image.GetHicon());
+				}
 			}
 		}
 
@@ -181,6 +183,7 @@ public sealed class ReportExportForm : Form
 		/// </summary>
 		private void OnSave(string _sPath)
 		{
+			m_Text = string.Empty;
 			AddInfo();
 
 			List<ScanResult> _asResult;
@@ -361,7 +364,7 @@ public sealed class ReportExportForm : Form
 					m_Text += "=";
 				}
 
-				m_Text += "\t" + _sTitle + ", " + _iItemsCount + " items found\r\n";
+				m_Text += "\r\n\t" + _sTitle + ", " + _iItemsCount + " items found\r\n";
 
 				for (int _i = 0; _i < m_NumTabs; _i++)
 				{
@@ -391,9 +394,20 @@ public sealed class ReportExportForm : Form
 			if (_saveFileDialog1.ShowDialog(this.Parent) == DialogResult.OK)
 			{
 				StringHelper.CenterScreen(this, false);
-				OnSave(_saveFileDialog1.FileName);
+				try
+				{
+					OnSave(_saveFileDialog1.FileName);
 
-				this.Close();
+					this.Close();
+				}
+				catch (Exception _ex)
+				{
+					// The dialog stays open, so the user can save to another place.
+					using (MessageDialog _frm = new MessageDialog(Text, Text, _ex.Message, MessageDialog.ButtonSet.Close, MessageDialog.IconKind.Error, false, null))
+					{
+						_frm.ShowDialog(this);
+					}
+				}
 			}
 		}
 

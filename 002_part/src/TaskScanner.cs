@@ -1961,7 +1961,8 @@ public sealed class TaskScanner
     }
     /// <summary>
     /// Ensures the folder exists, then walks all matching subfolders in parallel through
-    /// refreshTemporaryFilesSubMethod, each of which recurses back into this method.
+    /// refreshTemporaryFilesSubMethod, each of which recurses back into this method. A folder
+    /// that cannot be read is skipped, and the walk goes on with the others.
     /// </summary>
     private void threadWindowsrefresh(string path)
     {
@@ -1970,7 +1971,13 @@ public sealed class TaskScanner
             DirectoryHelper.CreateDirectory(path);
         }
 
-        System.Threading.Tasks.Parallel.ForEach<string>(Directory.GetDirectories(path, ResourceStrings.GetString(-795839148), SearchOption.TopDirectoryOnly), refreshTemporaryFilesSubMethod);
+        try
+        {
+            System.Threading.Tasks.Parallel.ForEach<string>(Directory.GetDirectories(path, ResourceStrings.GetString(-795839148), SearchOption.TopDirectoryOnly), refreshTemporaryFilesSubMethod);
+        }
+        catch
+        {
+        }
     }
 
     /// <summary>
