@@ -240,8 +240,6 @@ public sealed partial class InstalledProgramScanner
             // mode to Disabled is not checked.
             RestoreSucces = TrySetEnabled(EntryHandle, false);
             TryApplyMode(EntryHandle, ScanMode.Disabled);
-            CloseServiceHandle(EntryHandle);
-            CloseServiceHandle(ManagerHandle);
 
             if (RestoreSucces)
             {
@@ -278,8 +276,6 @@ public sealed partial class InstalledProgramScanner
                 IntPtr EntryHandle = OpenKey(ItemName, ManagerHandle);
                 RestoreSucces = TryApplyMode(EntryHandle, ScanMode.Automatic);
                 TrySetEnabled(EntryHandle, true);
-                CloseServiceHandle(EntryHandle);
-                CloseServiceHandle(ManagerHandle);
             }
             else
             {
@@ -289,8 +285,6 @@ public sealed partial class InstalledProgramScanner
                 // mode result is ignored.
                 RestoreSucces = TrySetEnabled(EntryHandle, false);
                 TryApplyMode(EntryHandle, mode);
-                CloseServiceHandle(EntryHandle);
-                CloseServiceHandle(ManagerHandle);
             }
 
             if (RestoreSucces)
@@ -771,12 +765,6 @@ public sealed partial class InstalledProgramScanner
 
         return false;
     }
-
-    /// <summary>
-    /// Closes a handle opened by OpenSnapshotHandle or OpenKey; a zero handle only fails
-    /// </summary>
-    [DllImport("advapi32.dll", SetLastError = true)]
-    private static extern bool CloseServiceHandle(IntPtr handle);
 
     /// <summary>
     /// Releases the lists of entries
