@@ -165,7 +165,10 @@ public static class BannerHelper
             RPictureImage.SizeMode = PictureBoxSizeMode.StretchImage;
             RPictureImage.Image = Image;
             RPictureImage.Tag = _UniqueIdentifyTag;
-            _Control.Controls.Add(RPictureImage);
+            _Control.Invoke(new MethodInvoker(delegate ()
+            {
+                _Control.Controls.Add(RPictureImage);
+            }));
             #endregion
             #region RCaption
             RCaption = new Label();
@@ -187,14 +190,17 @@ public static class BannerHelper
             #endregion
 
             // Layout must run after all four parts exist, because it reads the sizes of every one
-            // of them.
-            LayoutBanner(_Control);
-            // Each BringToFront call puts that control on top, so the call order sets the
-            // stacking. The frame ends at the bottom and the caption on top.
-            RTooltip.BringToFront();
-            RPictureUpperLine.BringToFront();
-            RPictureImage.BringToFront();
-            RCaption.BringToFront();
+            // of them. It and the stacking change the attached parts, so they run on the UI thread.
+            _Control.Invoke(new MethodInvoker(delegate ()
+            {
+                LayoutBanner(_Control);
+                // Each BringToFront call puts that control on top, so the call order sets the
+                // stacking. The frame ends at the bottom and the caption on top.
+                RTooltip.BringToFront();
+                RPictureUpperLine.BringToFront();
+                RPictureImage.BringToFront();
+                RCaption.BringToFront();
+            }));
         }
         catch (Exception Ex)
         {
@@ -473,11 +479,14 @@ public static class BannerHelper
             }));
             #endregion
 
-            LayoutBanner(__Control);
-            RTooltip.BringToFront();
-            RPictureUpperLine.BringToFront();
-            RPictureImage.BringToFront();
-            RCaption.BringToFront();
+            __Control.Invoke(new MethodInvoker(delegate ()
+            {
+                LayoutBanner(__Control);
+                RTooltip.BringToFront();
+                RPictureUpperLine.BringToFront();
+                RPictureImage.BringToFront();
+                RCaption.BringToFront();
+            }));
         }
         catch (Exception Ex)
         {

@@ -59,9 +59,8 @@ public sealed class XmlSettingsFile : IDisposable
         XmlNode _Node = _Document.SelectSingleNode(ParentPath + "/" + Name);
         if (_Node != null)
         {
-            // InnerXml parses Value as markup. Text containing "<" or "&" must already be
-            // well-formed XML or this throws.
-            _Node.InnerXml = Value;
+            // InnerText stores Value as text, so "<" and "&" are escaped in the file.
+            _Node.InnerText = Value;
             _Result = true;
         }
         // The file is written even when no node matched and nothing changed.
@@ -81,7 +80,7 @@ public sealed class XmlSettingsFile : IDisposable
             XmlNode _Node = _Document.SelectSingleNode(ParentPath + "/" + Name);
             if (_Node != null)
             {
-                _Value = _Node.InnerXml;
+                _Value = _Node.InnerText;
             }
         }
         catch (Exception _exc)
@@ -161,7 +160,7 @@ public sealed class XmlSettingsFile : IDisposable
             {
                 _Writer.WriteStartElement(_Element);
             }
-            // WriteString escapes the value, unlike the InnerXml used by SetNodeValue.
+            // WriteString escapes the value, as the InnerText used by SetNodeValue does.
             _Writer.WriteString(Value);
             // This closes only the innermost element. WriteEndDocument closes the remaining open
             // ones.
@@ -178,7 +177,7 @@ public sealed class XmlSettingsFile : IDisposable
     }
     private string BuildFragment(string ParentPath, string Name, string Value)
     {
-        string _Xml = "<" + Name + ">" + Value + "</" + Name + ">";
+        string _Xml = "<" + Name + ">" + System.Security.SecurityElement.Escape(Value) + "</" + Name + ">";
         string _Trimmed = ParentPath.Trim(new char[] { '/' });
         int _Index = _Trimmed.IndexOf("/");
         // The first segment is treated as the existing root and dropped, because the fragment is
@@ -199,7 +198,7 @@ public sealed class XmlSettingsFile : IDisposable
                 string _Last = _Current.Remove(0, _Index + 1);
                 string _Tail = _Current.Remove(0, _Index);
                 _Xml = "<" + _Last + ">" + _Xml + "</" + _Last + ">";
-                _Current = _Current.Replace(_Tail, string.Empty);
+                _Current = _Current.Remove(_Current.Length - _Tail.Length);
             }
         }
         return _Xml;
