@@ -25,14 +25,18 @@ public static class ImageHelper
 														Color.Transparent, color2, LinearGradientMode.Vertical);
 			bitmap.SetResolution(primaryImage.HorizontalResolution, primaryImage.VerticalResolution);
 
+			using (brushNormal)
 			using (var graphic = Graphics.FromImage(bitmap))
 			{
 				// combine images
 				var image1 = (Bitmap)primaryImage;
 				graphic.DrawImage(image1, 0, 0, primaryImage.Width, primaryImage.Height);
-				var image2 = (Bitmap)primaryImage;
-				image2.RotateFlip(RotateFlipType.Rotate180FlipX);
-				graphic.DrawImage(image2, 0, primaryImage.Height);
+				// The copy is flipped, so the caller's image stays upright.
+				using (var image2 = (Bitmap)primaryImage.Clone())
+				{
+					image2.RotateFlip(RotateFlipType.Rotate180FlipX);
+					graphic.DrawImage(image2, 0, primaryImage.Height);
+				}
 
 				graphic.FillRectangle(brushNormal, new Rectangle(0, primaryImage.Height, primaryImage.Width, 100));
 			}
@@ -59,7 +63,7 @@ public static class ImageHelper
 
 				gfx.DrawImage(im, new Rectangle(primaryImage.Width / 2, primaryImage.Height / 2, im.Width, im.Height));
 				gfx.Save();
-				GC.SuppressFinalize(im);
+				im.Dispose();
 			}
 		}
 		catch
@@ -80,6 +84,11 @@ public static class ImageHelper
 			using (Bitmap bmpSrc = (Bitmap)Image.FromFile(path))
 			{
 				Bitmap bmpClone = new Bitmap(bmpSrc.Width, bmpSrc.Height, bmpSrc.PixelFormat);
+				// Copied indices need the source's colours; only indexed formats take a palette.
+				if ((bmpSrc.PixelFormat & PixelFormat.Indexed) != 0)
+				{
+					bmpClone.Palette = bmpSrc.Palette;
+				}
 
 				BitmapData BmpData = bmpSrc.LockBits(new Rectangle(0, 0, bmpSrc.Width, bmpSrc.Height), ImageLockMode.ReadOnly, bmpSrc.PixelFormat);
 				BitmapData ClonedBmpData = bmpClone.LockBits(new Rectangle(0, 0, bmpSrc.Width, bmpSrc.Height), ImageLockMode.WriteOnly, bmpClone.PixelFormat);
