@@ -43,7 +43,8 @@ public static class CursorExtensions
                         blankRows = CountBlankRows(data.Scan0, cursor.Size.Height, data.Stride, cursor.Size.Height, true, true);
                     }
                 }
-                return cursor.Size.Height - blankRows;
+                // When every row was blank (-1), no row is taken off and the full height stays.
+                return cursor.Size.Height - Math.Max(blankRows, 0);
             }
             finally
             {
@@ -59,10 +60,11 @@ public static class CursorExtensions
     }
     static int CountBlankRows(IntPtr scan, int startRow, int stride, int rows, bool xorMask, bool bottomUp)
     {
-        int address;
+        long address;
         try
         {
-            address = (int)(scan + (startRow * stride));
+            // long keeps a 64-bit address whole.
+            address = scan.ToInt64() + (long)startRow * stride;
             int count = 0;
             if (bottomUp)
             {
@@ -73,7 +75,7 @@ public static class CursorExtensions
             }
             while (rows > 0)
             {
-                int position = address;
+                long position = address;
                 for (int remaining = (stride < 0) ? -stride : stride; remaining > 0; remaining--)
                 {
                     byte value = Marshal.ReadByte((IntPtr)(position++));
@@ -90,8 +92,8 @@ public static class CursorExtensions
                 rows--;
                 address += stride;
             }
-            // Reaching this point means every row was blank. That reports -1, the same value a
-            // read failure gives.
+            // Reaching this point means every row was blank. That reports -1; a read failure
+            // counts no row (0), so the caller keeps the full height.
             if (rows == 0)
             {
                 return -1;
@@ -100,7 +102,7 @@ public static class CursorExtensions
         }
         catch
         {
-            return -1;
+            return 0;
         }
     }
 }

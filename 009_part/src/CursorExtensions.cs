@@ -48,8 +48,9 @@ public static class CursorExtensions
 				{
 					yTransparent = FindFirstVisibleRow(bmpData.Scan0, cursor.Size.Height, bmpData.Stride, cursor.Size.Height, true, true);
 				}
-				// Example: height 32 with 12 rows counted from the bottom gives 20.
-				return cursor.Size.Height - yTransparent;
+				// Example: height 32 with 12 rows counted from the bottom gives 20. When every row
+				// matched (-1), no row is taken off and the full height stays.
+				return cursor.Size.Height - Math.Max(yTransparent, 0);
 			}
 			finally
 			{
@@ -109,7 +110,8 @@ public static class CursorExtensions
 		}
 		catch
 		{
-			return -1;
+			// A failed read counts no row, so the caller keeps the full height.
+			return 0;
 		}
 	}
 }

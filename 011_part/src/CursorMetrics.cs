@@ -65,7 +65,8 @@ public static class CursorMetrics
                     }
 
                     // Example: Size.Height 32 with 10 matching bottom rows gives a height of 22.
-                    return cursor.Size.Height - offsetLeft;
+                    // When every row matched (-1), no row is taken off and the nominal height stays.
+                    return cursor.Size.Height - Math.Max(offsetLeft, 0);
                 }
                 finally
                 {
@@ -94,14 +95,14 @@ public static class CursorMetrics
     private static int FindCropOffset(IntPtr pPixel, int startY, int stride, int size, bool cropEmpty, bool reverse)
     {
         // Counts whole scan lines from startY (from its last line when reverse) whose bytes all
-        // equal 0xFF, or 0x00 when cropEmpty. Returns the count at the first differing byte, or -1
-        // when all size lines match or a read throws.
+        // equal 0xFF, or 0x00 when cropEmpty. Returns the count at the first differing byte, -1
+        // when all size lines match, or 0 when a read throws.
         int offsetLeft = 0;
 
         try
         {
-            // Move pointer to the starting scan line.
-            int pCurrPixel = (int)pPixel + startY * stride;
+            // Move pointer to the starting scan line; long keeps a 64-bit address whole.
+            long pCurrPixel = pPixel.ToInt64() + (long)startY * stride;
 
             offsetLeft = 0;
             // A row is read as its full absolute stride, so a negative stride still covers the
@@ -119,7 +120,7 @@ public static class CursorMetrics
             // check size pixels in each line
             while (size > 0)
             {
-                int pSizePixel = pCurrPixel;
+                long pSizePixel = pCurrPixel;
                 for (int sizePixel = pixelSize; sizePixel > 0; sizePixel--)
                 {
                     // Read a byte.
@@ -162,7 +163,8 @@ public static class CursorMetrics
         {
         } // End try - catch
 
-        // Reached only when reading memory threw.
-        return -1;
+        // Reached only when reading memory threw: no row is counted, so the caller keeps the
+        // nominal height, as when the icon info cannot be read.
+        return 0;
     }
 }
