@@ -487,7 +487,8 @@ public sealed class AppSettings : Form
 	}
 
 	/// <summary>
-	/// Exceptions from showing the overlay or starting the download are swallowed.
+	/// An exception from showing the overlay or starting the download is answered as a failed
+	/// download: the error message, the check time and the close.
 	/// </summary>
 	private void StartUpdate()
 	{
@@ -501,6 +502,8 @@ public sealed class AppSettings : Form
 		}
 		catch
 		{
+			// A new answer reads as an error.
+			OnDialogResponse(this, new UpdateResponseArgs());
 		}
 	}
 

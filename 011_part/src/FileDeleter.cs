@@ -142,7 +142,11 @@ public static class FileDeleter {
             operation.ya = string.Empty;
             operation.xy = 0;
             operation.xz = System.IntPtr.Zero;
-            if (NativeInterop.vf(ref operation) == 0 && operation.xy == 0) {
+            int result = NativeInterop.vf(ref operation);
+            // The two lists were copied to native memory above; free them once the call is done.
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(operation.xv);
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(operation.xw);
+            if (result == 0 && operation.xy == 0) {
                 return true;
             }
         } catch {

@@ -55,6 +55,13 @@ public static partial class LoadingOverlay
                 host.Invoke((MethodInvoker)delegate
                 {
                     host.Controls.Remove(control3);
+                    // The pieces, their pictures (the banner's file and the icon) and the message
+                    // font were made for this overlay alone, so they are freed with it.
+                    Image picture = control3 is PictureBox ? ((PictureBox)control3).Image : null;
+                    Font font = control3 == messageLabel ? messageLabel.Font : null;
+                    control3.Dispose();
+                    if (picture != null) picture.Dispose();
+                    if (font != null) font.Dispose();
                 });
             }
         }
@@ -134,6 +141,11 @@ public static partial class LoadingOverlay
                 host.Invoke((MethodInvoker)delegate
                 {
                     host.Controls.Remove(control3);
+                    Image picture = control3 is PictureBox ? ((PictureBox)control3).Image : null;
+                    Font font = control3 == messageLabel ? messageLabel.Font : null;
+                    control3.Dispose();
+                    if (picture != null) picture.Dispose();
+                    if (font != null) font.Dispose();
                 });
             }
         }
@@ -268,7 +280,10 @@ public static partial class LoadingOverlay
             imageBox.SizeMode = PictureBoxSizeMode.StretchImage;
             imageBox.Image = image;
             imageBox.Tag = tag;
-            host.Controls.Add(imageBox);
+            host.Invoke((MethodInvoker)delegate
+            {
+                host.Controls.Add(imageBox);
+            });
             messageLabel = new Label();
             messageLabel.Name = ResourceStrings.yv(-2132068918);
             messageLabel.BackColor = color;
