@@ -82,6 +82,11 @@ public class RemainingScreensTests : IDisposable
         {
             CheckBox first = (CheckBox)panel.Controls[option];
             Assert.True(first.Checked);
+            // A lone minus sign typed into the limit box counts as no entry.
+            NumericUpDown limit = (NumericUpDown)panel.Controls[StringTable.Get(-365102707)];
+            limit.Controls.OfType<TextBox>().First().Text = "-";
+            Call(limit, "OnKeyUp", new KeyEventArgs(Keys.OemMinus));
+            Assert.Equal(1, limit.Value);
             first.Checked = false;
             panel.SaveSettings();
         }

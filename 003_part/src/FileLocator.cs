@@ -18,6 +18,10 @@ public static class FileLocator {
 				uint clusterSize = sectorsPerCluster * bytesPerSector;
 				uint highSize;
 				uint lowSize = NativeMethods.GetCompressedFileSize(path, out highSize);
+				// 0xFFFFFFFF with no high part is the failure value of a missing or unreadable file.
+				if (lowSize == uint.MaxValue && highSize == 0) {
+					return 0;
+				}
 				return (long)(((ulong)highSize << 32 | lowSize) + clusterSize - 1) / clusterSize * clusterSize;
 			}
 		}
@@ -79,7 +83,8 @@ public static class FileLocator {
 					ResolvePart(ref path, ref paths, ref expectedCount, false);
 				}
 				// Without a drive, a plain name is looked up in a folder derived from the System
-				// folder. With acceptUnresolved the path is kept as given.
+				// folder. With acceptUnresolved a path that the retries did not find either is kept
+				// as given.
 				if (!ContainsDrive(path) && !acceptUnresolved) {
 					string found = string.Empty;
 					if (TrySearchPath(path, MachineKeyProvider.ReplaceText(Environment.GetFolderPath(Environment.SpecialFolder.System),
@@ -87,7 +92,7 @@ public static class FileLocator {
 						paths.Add(found);
 					}
 				}
-				else if (acceptUnresolved) {
+				else if (acceptUnresolved && paths.Count == 0) {
 					paths.Add(path);
 				}
 			}
@@ -118,7 +123,7 @@ public static class FileLocator {
 		if (string.IsNullOrEmpty(path)) {
 			return;
 		}
-		if (ContainsDrive(path.Substring(0, 3))) {
+		if (ContainsDrive(path.Substring(0, Math.Min(3, path.Length)))) {
 			if (!StartsWithReadyDrive(path)) {
 				return;
 			}
@@ -320,7 +325,7 @@ public static class FileLocator {
 					}
 					previous = slash;
 					do {
-						previous = path.LastIndexOf(StringTable.Get(-365112176), previous - 1);
+						previous = previous > 0 ? path.LastIndexOf(StringTable.Get(-365112176), previous - 1) : -1;
 						if (previous > -1) {
 							part = path.Substring(previous + 1);
 							if (TrySearchPath(part, null, out found)) {
@@ -391,8 +396,8 @@ public static class FileLocator {
 	}
 
 	/// <summary>
-	/// May append an extension to path. A hit found only on the search path returns true but leaves
-	/// path unchanged.
+	/// May append an extension to path. A hit found only on the search path sets path to the file
+	/// found there.
 	/// </summary>
 	private static bool TryResolveFile(ref string path) {
 		try {
@@ -418,6 +423,7 @@ public static class FileLocator {
 		try {
 			string found = string.Empty;
 			if (TrySearchPath(path, null, out found)) {
+				path = found;
 				return true;
 			}
 		}
@@ -452,7 +458,7 @@ public static class FileLocator {
 			for (int i = 0; i < drives.Length; i++) {
 				DriveInfo drive = drives[i];
 				if (path.ToLower().Contains(drive.Name.ToLower())) {
-					index = path.IndexOf(drive.Name);
+					index = path.IndexOf(drive.Name, StringComparison.OrdinalIgnoreCase);
 					break;
 				}
 			}

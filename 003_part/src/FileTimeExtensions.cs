@@ -8,7 +8,7 @@ public static class FileTimeExtensions
     /// </summary>
     public static DateTime ToDateTime(this FILETIME fileTime) {
         long high = fileTime.dwHighDateTime;
-        ulong low = (ulong)fileTime.dwLowDateTime;
+        ulong low = (uint)fileTime.dwLowDateTime;
         return DateTime.FromFileTimeUtc((high << 32) + (long)low);
     }
 }

@@ -39,8 +39,9 @@ public sealed class SettingsPanel : UserControl {
 	}
 
 	private void LimitUpDown_KeyDown(object sender, KeyEventArgs e) {
-		// An empty or zero entry is reset to 1, the control's Minimum.
-		if (string.IsNullOrEmpty(limitUpDown.Text) || Convert.ToInt32(limitUpDown.Text) == 0) {
+		// An empty, zero or non-numeric entry (a lone sign or separator) is reset to 1, the control's
+		// Minimum.
+		if (!int.TryParse(limitUpDown.Text, out int typed) || typed == 0) {
 			limitUpDown.Value = 1;
 			limitUpDown.Text = StringTable.Get(-365111318);
 		}
@@ -56,7 +57,7 @@ public sealed class SettingsPanel : UserControl {
 	}
 			
 	private void LimitUpDown_KeyUp(object sender, KeyEventArgs e) {
-		if (string.IsNullOrEmpty(limitUpDown.Text) || Convert.ToInt32(limitUpDown.Text) == 0) {
+		if (!int.TryParse(limitUpDown.Text, out int typed) || typed == 0) {
 			limitUpDown.Value = 1;
 			limitUpDown.Text = StringTable.Get(-365111318);
 		}

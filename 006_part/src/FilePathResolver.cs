@@ -38,6 +38,11 @@ public static class FilePathResolver
                 // The compressed size is used, so a compressed or sparse file is measured by what
                 // it actually occupies rather than by its logical length.
                 UInt32 lowSize = IniApi.GetCompressedFileSize(path, out UInt32 highSize);
+                // 0xFFFFFFFF with no high part is the failure value of a missing or unreadable file.
+                if (lowSize == UInt32.MaxValue && highSize == 0)
+                {
+                    return 0;
+                }
                 Int64 fileSize;
                 // Adding clusterSize - 1 before the integer division rounds up, so any partial
                 // cluster counts as a whole one: with 4096-byte clusters, a 5000-byte file gives
@@ -135,8 +140,8 @@ public static class FilePathResolver
                     FindRealFileName(ref path, ref files, ref layer, false);
                 }
                 // A bare name with no drive is looked up in a folder built under the System
-                // directory, unless isWinDir is set, in which case the path is kept exactly as
-                // given.
+                // directory, unless isWinDir is set, in which case a path that the retries did not
+                // find either is kept exactly as given.
                 if (!ContainsAnyDrive(path) && !isWinDir)
                 {
                     string fileView = string.Empty;
@@ -145,7 +150,7 @@ public static class FilePathResolver
                         files.Add(fileView);
                     }
                 }
-                else if (isWinDir)
+                else if (isWinDir && files.Count == 0)
                 {
                     files.Add(path);
                 }
@@ -196,9 +201,7 @@ public static class FilePathResolver
         {
             return;
         }
-        // A path shorter than three characters throws here. FindPaths catches that exception and
-        // returns an empty list.
-        if (ContainsAnyDrive(path.Substring(0, 3)))
+        if (ContainsAnyDrive(path.Substring(0, Math.Min(3, path.Length))))
         {
             // A drive-like text that does not start the path, or that names a drive which is not
             // ready, stops the search with no result.
@@ -476,7 +479,7 @@ public static class FilePathResolver
                     int previousSlash = lastSlash;
                     do
                     {
-                        previousSlash = path.LastIndexOf(StringTable.Get(343233268), previousSlash - 1);
+                        previousSlash = previousSlash > 0 ? path.LastIndexOf(StringTable.Get(343233268), previousSlash - 1) : -1;
                         if (previousSlash > -1)
                         {
                             shortenPath = path.Substring(previousSlash + 1);
@@ -620,6 +623,7 @@ public static class FilePathResolver
             string longFile = string.Empty;
             if (DoesFileExist(path, null, out longFile))
             {
+                path = longFile;
                 return true;
             }
         }

@@ -1,0 +1,27 @@
+using System;
+using System.IO;
+using System.Runtime.InteropServices.ComTypes;
+using Xunit;
+
+// The file checks of 003 FileLocator and its twin 006 FilePathResolver, and 003's file-time
+// join: no screen calls these yet.
+public class FileLocatorTests
+{
+    [Fact]
+    public void ClusterSizeIsWholeClustersAndZeroForAMissingFile()
+    {
+        string dir = TestSupport.NewFolder(), file = Path.Combine(dir, "5000.bin");
+        File.WriteAllBytes(file, new byte[5000]);
+        Assert.Equal(8192, FileLocator.GetClusterSize(file));
+        Assert.Equal(0, FileLocator.GetClusterSize(Path.Combine(dir, "missing.bin")));
+        Assert.Equal(0, FilePathResolver.GetClusterSize(Path.Combine(dir, "missing.bin")));
+    }
+
+    [Fact]
+    public void FileTimeWithTheLowHalfTopBitSetGivesItsDate()
+    {
+        long ticks = 0x01D5000080000000;
+        FILETIME time = new FILETIME { dwHighDateTime = (int)(ticks >> 32), dwLowDateTime = unchecked((int)ticks) };
+        Assert.Equal(DateTime.FromFileTimeUtc(ticks), time.ToDateTime());
+    }
+}
