@@ -60,7 +60,7 @@ public static class GzipFileArchive
         try
         {
             // Open file
-            GZipStream streamFileSource = new GZipStream(new FileStream(sourceFile, FileMode.Open, FileAccess.Read, FileShare.None), CompressionMode.Decompress, true);
+            GZipStream streamFileSource = new GZipStream(new FileStream(sourceFile, FileMode.Open, FileAccess.Read, FileShare.None), CompressionMode.Decompress);
 
             // Save all files
             ReadEntry(targetDirectory, streamFileSource);
@@ -127,10 +127,12 @@ public static class GzipFileArchive
         try
         {
             // Open file
-            GZipStream streamFileSource = new GZipStream(new FileStream(sourceFile, FileMode.Open, FileAccess.Read, FileShare.None), CompressionMode.Decompress, true);
+            GZipStream streamFileSource = new GZipStream(new FileStream(sourceFile, FileMode.Open, FileAccess.Read, FileShare.None), CompressionMode.Decompress);
 
             // Save all files
             while (ReadEntry(targetDirectory, streamFileSource)) { }
+
+            streamFileSource.Close();
         }
         catch { }
 
@@ -149,6 +151,10 @@ public static class GzipFileArchive
         // in machine byte order.
         try
         {
+            // Read file; one that cannot be read throws before any of its entry is written, so the
+            // archive stays aligned and the entry is left out.
+            byte[] file = File.ReadAllBytes(Path.Combine(directory, subPath));
+
             // Write length of directory name
             char[] directoryNameChars = subPath.ToCharArray();
             // The count is in chars, not bytes; ReadEntry reads 2 bytes for each.
@@ -159,9 +165,6 @@ public static class GzipFileArchive
             {
                 stream.Write(BitConverter.GetBytes(dirChar), 0, 2);
             }
-
-            // Read file
-            byte[] file = File.ReadAllBytes(Path.Combine(directory, subPath));
 
             // Write file length
             stream.Write(BitConverter.GetBytes(file.Length), 0, 4);
@@ -185,7 +188,7 @@ public static class GzipFileArchive
             // Read length of directory name
             byte[] buffer = new byte[4];
             // A header shorter than 4 bytes is taken as the end of the archive.
-            if (stream.Read(buffer, 0, 4) < 4) { return false; }
+            if (ReadFully(stream, buffer) < 4) { return false; }
             int directoryNameLength = BitConverter.ToInt32(buffer, 0);
 
             // Read directory name
@@ -195,7 +198,7 @@ public static class GzipFileArchive
             for (int index = 0; index < directoryNameLength; index++)
             {
                 // Read char
-                stream.Read(buffer, 0, 2);
+                ReadFully(stream, buffer);
                 char dirChar = BitConverter.ToChar(buffer, 0);
 
                 // Append char to the string
@@ -207,7 +210,7 @@ public static class GzipFileArchive
 
             // Read file length
             buffer = new byte[4];
-            stream.Read(buffer, 0, 4);
+            ReadFully(stream, buffer);
             int fileLength = BitConverter.ToInt32(buffer, 0);
 
             // Read file content
@@ -241,6 +244,18 @@ public static class GzipFileArchive
 
         // There isn't new directory/file in the source GZipStream or there was an error (that leads propably to end of the GZipStream).
         return false;
+    }
+
+    /// <summary>
+    /// Reads from a specified GZipStream until the buffer is full or the stream ends; a single Read
+    /// may return fewer bytes than asked.
+    /// </summary>
+    /// <returns>The number of bytes read.</returns>
+    private static int ReadFully(GZipStream stream, byte[] buffer)
+    {
+        int totalRead = 0, read;
+        while (totalRead < buffer.Length && (read = stream.Read(buffer, totalRead, buffer.Length - totalRead)) > 0) { totalRead += read; }
+        return totalRead;
     }
 
     /// <summary>

@@ -35,7 +35,7 @@ public sealed partial class SqliteDatabase : IDisposable
     {
         System.Data.SQLite.SQLiteConnectionStringBuilder stringBuilder = new System.Data.SQLite.SQLiteConnectionStringBuilder();
 
-        // Errors are swallowed, so callers cannot tell whether the connection opened.
+        // Errors reach the caller, so a connection that did not open is not taken for one.
         try
         {
             stringBuilder.DataSource = databasePath;
@@ -61,6 +61,7 @@ public sealed partial class SqliteDatabase : IDisposable
         }
         catch
         {
+            throw;
         }
         finally
         {
@@ -90,7 +91,7 @@ public sealed partial class SqliteDatabase : IDisposable
     /// <param name="commandString">The command to execute.</param>
     public void Execute(string commandString)
     {
-        // Command errors are swallowed; the command is always disposed.
+        // Command errors reach the caller; the command is always disposed.
         System.Data.SQLite.SQLiteCommand newCommand = new System.Data.SQLite.SQLiteCommand(commandString, connection);
         try
         {
@@ -98,6 +99,7 @@ public sealed partial class SqliteDatabase : IDisposable
         }
         catch
         {
+            throw;
         }
         finally
         {
@@ -121,11 +123,12 @@ public sealed partial class SqliteDatabase : IDisposable
         {
             newCommand.ExecuteNonQuery();
             // Without Commit, disposing the transaction rolls it back, so a failed command leaves
-            // no change.
+            // no change, and its error reaches the caller.
             trasaction.Commit();
         }
         catch
         {
+            throw;
         }
         finally
         {
@@ -149,13 +152,14 @@ public sealed partial class SqliteDatabase : IDisposable
         try
         {
             // Parallel.ForEach returns only after every command ran and gives no order, so
-            // commands must not depend on one another. Any failure skips Commit, and Dispose then
-            // rolls back.
+            // commands must not depend on one another. Any failure skips Commit, Dispose then
+            // rolls back, and the failure reaches the caller.
             System.Threading.Tasks.Parallel.ForEach(commands, h.rg);
             trasaction.Commit();
         }
         catch
         {
+            throw;
         }
         finally
         {
@@ -178,8 +182,7 @@ public sealed partial class SqliteDatabase : IDisposable
         List<Object> dataset = new List<Object>();
 
         System.Data.SQLite.SQLiteCommand command = new System.Data.SQLite.SQLiteCommand(query, connection);
-        // ExecuteReader is outside the try, so query errors reach the caller. Errors while reading
-        // rows are swallowed, and the rows gathered so far are returned.
+        // Query errors and errors while reading rows reach the caller; no partial list is returned.
         System.Data.SQLite.SQLiteDataReader reader = command.ExecuteReader();
 
         try
@@ -187,7 +190,7 @@ public sealed partial class SqliteDatabase : IDisposable
             while (reader.Read())
             {
                 // Each row becomes a string array of numColumns. Asking for more columns than the
-                // query returns throws, which ends the loop with the earlier rows kept.
+                // query returns throws to the caller.
                 String[] data = new String[numColumns];
 
                 for (i = 0; i < numColumns; i++)
@@ -200,6 +203,7 @@ public sealed partial class SqliteDatabase : IDisposable
         }
         catch
         {
+            throw;
         }
         finally
         {
@@ -225,12 +229,13 @@ public sealed partial class SqliteDatabase : IDisposable
 
         try
         {
-            // No row gives 0 from Convert.ToInt32(null). A NULL value or any error is swallowed
-            // and also leaves 0, so 0 is ambiguous.
+            // No row gives 0 from Convert.ToInt32(null); a NULL value throws. Errors reach the
+            // caller, so 0 is a real result.
             count = Convert.ToInt32(command.ExecuteScalar());
         }
         catch
         {
+            throw;
         }
         finally
         {
