@@ -292,6 +292,10 @@ public class MainWindowTests : IDisposable
             Build();
             Load();
             Assert.Contains(TestSupport.Entries(0), e => e.getName() == "tok1" && e.GetItemPath() == "one");
+            // The registry keys open through the notification stand-in (Windows' registry handles).
+            Func<int> openKeys = () => ((System.Collections.ICollection)typeof(NativeMethods).GetField("openKeys", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Count;
+            Thread.Sleep(500);
+            int open = openKeys();
 
             key.SetValue("tok2", "two");
             TestSupport.WaitFor(() => TestSupport.Entries(0).Any(e => e.getName() == "tok2"));
@@ -301,6 +305,8 @@ public class MainWindowTests : IDisposable
             TestSupport.WaitFor(() => !TestSupport.Entries(0).Any(e => e.getName() == "tok2"));
             Assert.Equal(1, TestSupport.Entries(0).Count(e => e.getName() == "tok1"));
             Assert.Equal(TestSupport.Entries(0).Count, MainForm.PreviewPanelInstance.EntryList.Items.Count);
+            // Each pass reopens the watched keys and closes those of the pass before.
+            TestSupport.WaitFor(() => openKeys() <= open);
         }
     }
 

@@ -107,6 +107,7 @@ public sealed partial class RegistryWatcher:  IDisposable {
         // ************************************************************
         // Preliminaries
         // ************************************************************
+        changedEvent = null;
         opened64 = new bool[10];
         opened86 = new bool[10];
         classesRoot64 = IntPtr.Zero;
@@ -138,6 +139,9 @@ public sealed partial class RegistryWatcher:  IDisposable {
                     try {
                         if (this.registry.KeyExists(RegistryAccessor.RegistryHive.HKEY_CLASSES_ROOT, StringResolver.Resolve(-730700635), RegistryAccessor.RegistryViewMode.x64)) {
                             opened64[0] = true;
+                            if (!classesRoot64.Equals(IntPtr.Zero)) {
+                                NativeMethods.RegCloseKey(classesRoot64);
+                            }
                             NativeMethods.RegOpenKeyEx(NativeMethods.HKeyClassesRoot, StringResolver.Resolve(-730700635), 0, NativeMethods.StandardRightsRead | NativeMethods.KeyNotify | NativeMethods.KeyQueryValue | NativeMethods.KeyEnumerateSubKeys | NativeMethods.KeyWow64_64Key, out classesRoot64);
                         }
                     } catch {
@@ -147,6 +151,9 @@ public sealed partial class RegistryWatcher:  IDisposable {
                     try {
                         if (this.registry.KeyExists(RegistryAccessor.RegistryHive.HKEY_LOCAL_MACHINE, StringResolver.Resolve(-730693639), RegistryAccessor.RegistryViewMode.x64)) {
                             opened64[1] = true;
+                            if (!machine64.Equals(IntPtr.Zero)) {
+                                NativeMethods.RegCloseKey(machine64);
+                            }
                             NativeMethods.RegOpenKeyEx(NativeMethods.HKeyLocalMachine, StringResolver.Resolve(-730693639), 0, NativeMethods.StandardRightsRead | NativeMethods.KeyNotify | NativeMethods.KeyQueryValue | NativeMethods.KeyEnumerateSubKeys | NativeMethods.KeyWow64_64Key, out machine64);
                         }
                     } catch {
@@ -156,6 +163,9 @@ public sealed partial class RegistryWatcher:  IDisposable {
                     try {
                         if (this.registry.KeyExists(RegistryAccessor.RegistryHive.HKEY_CURRENT_USER, StringResolver.Resolve(-730693639), RegistryAccessor.RegistryViewMode.x64)) {
                             opened64[2] = true;
+                            if (!user64.Equals(IntPtr.Zero)) {
+                                NativeMethods.RegCloseKey(user64);
+                            }
                             NativeMethods.RegOpenKeyEx(NativeMethods.HKeyCurrentUser, StringResolver.Resolve(-730693639), 0, NativeMethods.StandardRightsRead | NativeMethods.KeyNotify | NativeMethods.KeyQueryValue | NativeMethods.KeyEnumerateSubKeys | NativeMethods.KeyWow64_64Key, out user64);
                         }
                     } catch {
@@ -165,6 +175,9 @@ public sealed partial class RegistryWatcher:  IDisposable {
                     try {
                         if (this.registry.KeyExists(RegistryAccessor.RegistryHive.HKEY_LOCAL_MACHINE, StringResolver.Resolve(-730694658), RegistryAccessor.RegistryViewMode.x64)) {
                             opened64[3] = true;
+                            if (!machineSecond64.Equals(IntPtr.Zero)) {
+                                NativeMethods.RegCloseKey(machineSecond64);
+                            }
                             NativeMethods.RegOpenKeyEx(NativeMethods.HKeyLocalMachine, StringResolver.Resolve(-730694658), 0, NativeMethods.StandardRightsRead | NativeMethods.KeyNotify | NativeMethods.KeyQueryValue | NativeMethods.KeyEnumerateSubKeys | NativeMethods.KeyWow64_64Key, out machineSecond64);
                         }
                     } catch {
@@ -174,6 +187,9 @@ public sealed partial class RegistryWatcher:  IDisposable {
                     try {
                         if (this.registry.KeyExists(RegistryAccessor.RegistryHive.HKEY_CURRENT_USER, StringResolver.Resolve(-730694658), RegistryAccessor.RegistryViewMode.x64)) {
                             opened64[4] = true;
+                            if (!userSecond64.Equals(IntPtr.Zero)) {
+                                NativeMethods.RegCloseKey(userSecond64);
+                            }
                             NativeMethods.RegOpenKeyEx(NativeMethods.HKeyCurrentUser, StringResolver.Resolve(-730694658), 0, NativeMethods.StandardRightsRead | NativeMethods.KeyNotify | NativeMethods.KeyQueryValue | NativeMethods.KeyEnumerateSubKeys | NativeMethods.KeyWow64_64Key, out userSecond64);
                         }
                     } catch {
@@ -184,7 +200,10 @@ public sealed partial class RegistryWatcher:  IDisposable {
                 try {
                     if (this.registry.KeyExists(RegistryAccessor.RegistryHive.HKEY_CLASSES_ROOT, StringResolver.Resolve(-730700635), RegistryAccessor.RegistryViewMode.x86)) {
                         opened86[0] = true;
-                        NativeMethods.RegOpenKeyEx(NativeMethods.HKeyClassesRoot, StringResolver.Resolve(-730700635), 0, NativeMethods.StandardRightsRead | NativeMethods.KeyNotify | NativeMethods.KeyQueryValue | NativeMethods.KeyEnumerateSubKeys | NativeMethods.KeyWow64_64Key, out classesRoot86);
+                        if (!classesRoot86.Equals(IntPtr.Zero)) {
+                            NativeMethods.RegCloseKey(classesRoot86);
+                        }
+                        NativeMethods.RegOpenKeyEx(NativeMethods.HKeyClassesRoot, StringResolver.Resolve(-730700635), 0, NativeMethods.StandardRightsRead | NativeMethods.KeyNotify | NativeMethods.KeyQueryValue | NativeMethods.KeyEnumerateSubKeys | NativeMethods.KeyWow64_32Key, out classesRoot86);
                     }
                 } catch {
                 }
@@ -193,6 +212,9 @@ public sealed partial class RegistryWatcher:  IDisposable {
                 try {
                     if (this.registry.KeyExists(RegistryAccessor.RegistryHive.HKEY_LOCAL_MACHINE, StringResolver.Resolve(-730693639), RegistryAccessor.RegistryViewMode.x86)) {
                         opened86[1] = true;
+                        if (!machine86.Equals(IntPtr.Zero)) {
+                            NativeMethods.RegCloseKey(machine86);
+                        }
                         NativeMethods.RegOpenKeyEx(NativeMethods.HKeyLocalMachine, StringResolver.Resolve(-730693639), 0, NativeMethods.StandardRightsRead | NativeMethods.KeyNotify | NativeMethods.KeyQueryValue | NativeMethods.KeyEnumerateSubKeys | NativeMethods.KeyWow64_32Key, out machine86);
                     }
                 } catch {
@@ -202,6 +224,9 @@ public sealed partial class RegistryWatcher:  IDisposable {
                 try {
                     if (this.registry.KeyExists(RegistryAccessor.RegistryHive.HKEY_CURRENT_USER, StringResolver.Resolve(-730693639), RegistryAccessor.RegistryViewMode.x86)) {
                         opened86[2] = true;
+                        if (!user86.Equals(IntPtr.Zero)) {
+                            NativeMethods.RegCloseKey(user86);
+                        }
                         NativeMethods.RegOpenKeyEx(NativeMethods.HKeyCurrentUser, StringResolver.Resolve(-730693639), 0, NativeMethods.StandardRightsRead | NativeMethods.KeyNotify | NativeMethods.KeyQueryValue | NativeMethods.KeyEnumerateSubKeys | NativeMethods.KeyWow64_32Key, out user86);
                     }
                 } catch {
@@ -211,6 +236,9 @@ public sealed partial class RegistryWatcher:  IDisposable {
                 try {
                     if (this.registry.KeyExists(RegistryAccessor.RegistryHive.HKEY_LOCAL_MACHINE, StringResolver.Resolve(-730694658), RegistryAccessor.RegistryViewMode.x86)) {
                         opened86[3] = true;
+                        if (!machineSecond86.Equals(IntPtr.Zero)) {
+                            NativeMethods.RegCloseKey(machineSecond86);
+                        }
                         NativeMethods.RegOpenKeyEx(NativeMethods.HKeyLocalMachine, StringResolver.Resolve(-730694658), 0, NativeMethods.StandardRightsRead | NativeMethods.KeyNotify | NativeMethods.KeyQueryValue | NativeMethods.KeyEnumerateSubKeys | NativeMethods.KeyWow64_32Key, out machineSecond86);
                     }
                 } catch {
@@ -220,6 +248,9 @@ public sealed partial class RegistryWatcher:  IDisposable {
                 try {
                     if (this.registry.KeyExists(RegistryAccessor.RegistryHive.HKEY_CURRENT_USER, StringResolver.Resolve(-730694658), RegistryAccessor.RegistryViewMode.x86)) {
                         opened86[4] = true;
+                        if (!userSecond86.Equals(IntPtr.Zero)) {
+                            NativeMethods.RegCloseKey(userSecond86);
+                        }
                         NativeMethods.RegOpenKeyEx(NativeMethods.HKeyCurrentUser, StringResolver.Resolve(-730694658), 0, NativeMethods.StandardRightsRead | NativeMethods.KeyNotify | NativeMethods.KeyQueryValue | NativeMethods.KeyEnumerateSubKeys | NativeMethods.KeyWow64_32Key, out userSecond86);
                     }
                 } catch {
@@ -228,6 +259,9 @@ public sealed partial class RegistryWatcher:  IDisposable {
                 // ************************************************************
                 // Wait all monitors to report changes
                 // ************************************************************
+                if (changedEvent != null) {
+                    changedEvent.Dispose();
+                }
                 changedEvent = new AutoResetEvent(false);
                 WaitHandle[] waitHandles = new WaitHandle[]{
                 changedEvent,
@@ -377,6 +411,9 @@ public sealed partial class RegistryWatcher:  IDisposable {
             }
             if (!userSecond86.Equals(IntPtr.Zero)) {
                 NativeMethods.RegCloseKey(userSecond86);
+            }
+            if (changedEvent != null) {
+                changedEvent.Dispose();
             }
         }
     }
