@@ -317,17 +317,17 @@ public sealed partial class ComponentRegistrar
 	/// Removes main entries one by one and appends a localized line to report for each success.
 	/// When backups are on, files, folders and shared libraries are not deleted here. They are
 	/// counted as removed, relying on the earlier backup, which moves them into the backup folder.
-	/// An exception stops the loop silently, but the phase still completes.
+	/// An entry whose removal throws counts as an error, and the loop goes on with the next.
 	/// </summary>
 	private void RemoveMainEntries(bool previousErrors)
 
 	{
 
-		try
+		foreach (ComponentEntry entry in mainEntries)
 
 		{
 
-			foreach (ComponentEntry entry in mainEntries)
+			try
 
 			{
 
@@ -445,11 +445,13 @@ public sealed partial class ComponentRegistrar
 
 			}
 
-		}
+			catch
 
-		catch
+			{
 
-		{
+				hasErrors = true;
+
+			}
 
 		}
 
@@ -1083,11 +1085,11 @@ public sealed partial class ComponentRegistrar
 
 	{
 
-		try
+		foreach (ComponentEntry entry in sharedEntries)
 
 		{
 
-			foreach (ComponentEntry entry in sharedEntries)
+			try
 
 			{
 
@@ -1127,11 +1129,13 @@ public sealed partial class ComponentRegistrar
 
 			}
 
-		}
+			catch
 
-		catch
+			{
 
-		{
+				hasErrors = true;
+
+			}
 
 		}
 
@@ -1181,9 +1185,9 @@ public sealed partial class ComponentRegistrar
 	/// <summary>
 	/// The index file sits one folder above the deleted file's folder. The method finds a line
 	/// keyed by the file name and cuts from there to the line end after the following key marker,
-	/// including a following separator character when one exists. The `start - 4` offset throws
-	/// when the match lies within the first four characters. The file is rewritten only if text was
-	/// cut. A missing index file throws to the caller.
+	/// including a following separator character when one exists. A match within the first four
+	/// characters has no separator before it. The file is rewritten only if text was cut. A missing
+	/// index file throws to the caller.
 	/// </summary>
 	private void RemoveFromIndexFile(string path)
 
@@ -1223,7 +1227,7 @@ public sealed partial class ComponentRegistrar
 
 				end = 0;
 
-				separatorIndex = content.LastIndexOf(StringResolver.Resolve(-730711684), start - 4);
+				separatorIndex = start < 4 ? -1 : content.LastIndexOf(StringResolver.Resolve(-730711684), start - 4);
 
 				if (separatorIndex > -1)
 
@@ -1241,7 +1245,7 @@ public sealed partial class ComponentRegistrar
 
 						{
 
-							if (content.Substring(lineEnd + 1, 1) == StringResolver.Resolve(-730713434))
+							if (lineEnd + 1 < content.Length && content.Substring(lineEnd + 1, 1) == StringResolver.Resolve(-730713434))
 
 							{
 
@@ -1294,7 +1298,7 @@ public sealed partial class ComponentRegistrar
 
 						{
 
-							if (content.Substring(lineEndAlt + 1, 1) == StringResolver.Resolve(-730713434))
+							if (lineEndAlt + 1 < content.Length && content.Substring(lineEndAlt + 1, 1) == StringResolver.Resolve(-730713434))
 
 							{
 
