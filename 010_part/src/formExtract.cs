@@ -21,7 +21,7 @@ public class formExtract : System.Windows.Forms.Form
                 System.IO.Directory.CreateDirectory(System.IO.Path.GetTempPath() + "\\Mibetix_Setup");
 
             }           
-            Extract(System.IO.Path.GetTempPath() + "\\Mibetix_Setup");
+            bool extracted = Extract(System.IO.Path.GetTempPath() + "\\Mibetix_Setup");
             string[] Arg;
             try
             {
@@ -40,13 +40,16 @@ public class formExtract : System.Windows.Forms.Form
             Process _EXTRAERCAB = new Process();
             _EXTRAERCAB.StartInfo.FileName = System.IO.Path.GetTempPath() + "\\Mibetix_Setup\\ASetup.exe";
             _EXTRAERCAB.StartInfo.Arguments = " /Install /AUninstall" + _Auto;
-            // Start does not wait, so this helper exits while ASetup.exe keeps running.
-            _EXTRAERCAB.Start();
+            // Start does not wait, so this helper exits while ASetup.exe keeps running. When a file
+            // could not be written, the setup is not started on missing or stale files.
+            if (extracted)
+                _EXTRAERCAB.Start();
             this.Close();
             System.Windows.Forms.Application.Exit();
         }
-    private void Extract(string _RutaCarpeta)
+    private bool Extract(string _RutaCarpeta)
     {
+        bool extracted = true;
         try
         {
             string[] names = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceNames();
@@ -54,9 +57,11 @@ public class formExtract : System.Windows.Forms.Form
             {
                 // A failure on one resource skips only that file; extraction carries on with the
                 // rest.
+                System.IO.Stream fs = null;
+                System.IO.FileStream fsCrear = null;
                 try
                 {
-                    System.IO.Stream fs = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(name);
+                    fs = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(name);
                     System.IO.BinaryReader br = new System.IO.BinaryReader(fs);
                     string ruta = name;
 
@@ -77,7 +82,7 @@ public class formExtract : System.Windows.Forms.Form
                     {
                         System.IO.File.Delete(_RutaCarpeta + "\\" + ruta);
                     }
-                    System.IO.FileStream fsCrear = new System.IO.FileStream(_RutaCarpeta + "\\" + ruta, System.IO.FileMode.Create);
+                    fsCrear = new System.IO.FileStream(_RutaCarpeta + "\\" + ruta, System.IO.FileMode.Create);
                     System.IO.BinaryWriter bw = new System.IO.BinaryWriter(fsCrear);
                     // The whole resource is copied through one buffer the size of the stream.
                     byte[] ar = new byte[fs.Length];
@@ -89,12 +94,19 @@ public class formExtract : System.Windows.Forms.Form
                 }
                 catch
                 {
+                    extracted = false;
+                    if (fs != null)
+                        fs.Close();
+                    if (fsCrear != null)
+                        fsCrear.Close();
                 }
             }
         }
         catch
         {
+            extracted = false;
         }
+        return extracted;
     }
     protected override void Dispose(bool disposing)
     {
