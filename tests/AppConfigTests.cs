@@ -141,7 +141,7 @@ public class AppConfigTests : IDisposable
         Assert.True(checkpoints.Visible && !saved.Visible);
         Get<Button>(form, "savedItemsButton").PerformClick();
         Assert.True(saved.Visible && !checkpoints.Visible);
-        File.WriteAllText(Launcher, "#!/bin/sh\necho \"$@\" > \"$0.args\"\n");
+        File.WriteAllText(Launcher, "#!/bin/sh\necho \"$@\" > \"$0.tmp\" && mv \"$0.tmp\" \"$0.args\"\n");
         System.Diagnostics.Process.Start("chmod", "+x \"" + Launcher + "\"").WaitForExit();
         Get<ToolStrip>(form, "toolStrip").Items[0].PerformClick();
         Assert.Equal(TextLookup.Get(-1440961182) + Path.GetFileNameWithoutExtension(Application.ExecutablePath), TestSupport.WaitForFile(Launcher + ".args").Trim());

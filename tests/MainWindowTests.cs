@@ -180,7 +180,7 @@ public class MainWindowTests : IDisposable
 
         // The folder button starts the companion program beside the exe with the program's name.
         string companion = Dir + StringLookup.Get(2001213167), given = TestSupport.NewFolder() + "/args";
-        File.WriteAllText(companion, "#!/bin/sh\necho \"$@\" > " + given + "\n");
+        File.WriteAllText(companion, "#!/bin/sh\necho \"$@\" > " + given + ".tmp && mv " + given + ".tmp " + given + "\n");
         Process.Start("chmod", "+x " + companion).WaitForExit();
         try
         {

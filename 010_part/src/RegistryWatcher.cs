@@ -102,6 +102,7 @@ public sealed partial class RegistryWatcher:  IDisposable {
         AutoResetEvent changedEvent;
         WatchNotification notification;
         bool[] opened64, opened86;
+        bool changed = false;
         IntPtr classesRoot64, machine64, user64, machineSecond64, userSecond64, classesRoot86, machine86, user86, machineSecond86, userSecond86;
 
         // ************************************************************
@@ -359,18 +360,25 @@ public sealed partial class RegistryWatcher:  IDisposable {
                 } catch {
                 }
 
+                // **********************************************************
+                // HERE WE FIRE THE *CHANGED* EVENT
+                // **********************************************************
+                // Only now that the monitors are registered again, so a change made while the
+                // tab rescans is reported too.
+                if (changed) {
+                    changed = false;
+                    AppState.TaskFactory.StartNew(notification.callback ?? (notification.callback = new Action(notification.Notify)));
+                }
+
                 // ************************************************************
                 // Wait for any key to be changed, or this thread to be stopped
                 // ************************************************************
                 try {
                     if (WaitHandle.WaitAny(waitHandles) == 0) {
-                        // **********************************************************
-                        // HERE WE FIRE THE *CHANGED* EVENT
-                        // **********************************************************
                         // Delay reporting the event by around 100 milliseconds 
                         // 
                         Thread.Sleep(100);
-                        AppState.TaskFactory.StartNew(notification.callback ?? (notification.callback = new Action(notification.Notify)));
+                        changed = true;
                     }
                 } catch {
                 }
