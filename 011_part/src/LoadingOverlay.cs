@@ -55,13 +55,7 @@ public static partial class LoadingOverlay
                 host.Invoke((MethodInvoker)delegate
                 {
                     host.Controls.Remove(control3);
-                    // The pieces, their pictures (the banner's file and the icon) and the message
-                    // font were made for this overlay alone, so they are freed with it.
-                    Image picture = control3 is PictureBox ? ((PictureBox)control3).Image : null;
-                    Font font = control3 == messageLabel ? messageLabel.Font : null;
-                    control3.Dispose();
-                    if (picture != null) picture.Dispose();
-                    if (font != null) font.Dispose();
+                    ReleasePiece(control3);
                 });
             }
         }
@@ -71,6 +65,19 @@ public static partial class LoadingOverlay
         // This is outside the try, so it runs even when removal throws partway through.
         Diagnostics2.zl();
     }
+    /// <summary>
+    /// The pieces, their pictures (the banner's file and the icon) and the message font were made
+    /// for the overlay alone, so they are freed with it.
+    /// </summary>
+    private static void ReleasePiece(Control piece)
+    {
+        Image picture = piece is PictureBox ? ((PictureBox)piece).Image : null;
+        Font font = piece == messageLabel ? messageLabel.Font : null;
+        piece.Dispose();
+        if (picture != null) picture.Dispose();
+        if (font != null) font.Dispose();
+    }
+
     public static void LayoutOverlay(UserControl host) // sizes the box to its text and centres it
     {
         try
@@ -141,11 +148,7 @@ public static partial class LoadingOverlay
                 host.Invoke((MethodInvoker)delegate
                 {
                     host.Controls.Remove(control3);
-                    Image picture = control3 is PictureBox ? ((PictureBox)control3).Image : null;
-                    Font font = control3 == messageLabel ? messageLabel.Font : null;
-                    control3.Dispose();
-                    if (picture != null) picture.Dispose();
-                    if (font != null) font.Dispose();
+                    ReleasePiece(control3);
                 });
             }
         }

@@ -59,10 +59,6 @@ public sealed partial class SqliteDatabase : IDisposable
 
             connection.Open();
         }
-        catch
-        {
-            throw;
-        }
         finally
         {
             stringBuilder = null;
@@ -97,10 +93,6 @@ public sealed partial class SqliteDatabase : IDisposable
         {
             newCommand.ExecuteNonQuery();
         }
-        catch
-        {
-            throw;
-        }
         finally
         {
             newCommand.Dispose();
@@ -125,10 +117,6 @@ public sealed partial class SqliteDatabase : IDisposable
             // Without Commit, disposing the transaction rolls it back, so a failed command leaves
             // no change, and its error reaches the caller.
             trasaction.Commit();
-        }
-        catch
-        {
-            throw;
         }
         finally
         {
@@ -156,10 +144,6 @@ public sealed partial class SqliteDatabase : IDisposable
             // rolls back, and the failure reaches the caller.
             System.Threading.Tasks.Parallel.ForEach(commands, h.rg);
             trasaction.Commit();
-        }
-        catch
-        {
-            throw;
         }
         finally
         {
@@ -201,10 +185,6 @@ public sealed partial class SqliteDatabase : IDisposable
                 dataset.Add(data);
             }
         }
-        catch
-        {
-            throw;
-        }
         finally
         {
             reader.Close();
@@ -232,10 +212,6 @@ public sealed partial class SqliteDatabase : IDisposable
             // No row gives 0 from Convert.ToInt32(null); a NULL value throws. Errors reach the
             // caller, so 0 is a real result.
             count = Convert.ToInt32(command.ExecuteScalar());
-        }
-        catch
-        {
-            throw;
         }
         finally
         {
