@@ -1,5 +1,4 @@
 using System.Drawing;
-using System.Windows.Forms;
 
 public sealed class BitmapPair
 {
@@ -29,44 +28,5 @@ public sealed class BitmapPair
     public void SetSecondBitmap(Bitmap value)
     {
         secondBitmap = value;
-    }
-}
-
-public sealed class CheckableListItem : ListViewItem
-{
-    private CheckableListItem source;
-
-    /// <summary>
-    /// Kept apart from ListViewItem.Checked, so setting it never changes the displayed checkbox.
-    /// </summary>
-    private bool isChecked;
-
-    public CheckableListItem()
-    {
-    }
-
-    public CheckableListItem(CheckableListItem value) : base()
-    {
-        // Keeps a clone rather than the passed item, so later edits to value don't reach it. A
-        // null value throws here, and this item's own text stays empty.
-        source = (CheckableListItem) value.Clone();
-    }
-
-    public CheckableListItem(string value) : base(value)
-    {
-    }
-
-    public CheckableListItem(string value, int value2) : base(value, value2)
-    {
-    }
-
-    public bool GetIsChecked()
-    {
-        return isChecked;
-    }
-
-    public void SetIsChecked(bool value)
-    {
-        isChecked = value;
     }
 }
