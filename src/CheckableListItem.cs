@@ -13,18 +13,18 @@ public sealed class CheckableListItem : ListViewItem
     {
     }
 
-    public CheckableListItem(CheckableListItem value) : base()
+    public CheckableListItem(CheckableListItem item) : base()
     {
-        // Keeps a clone rather than the passed item, so later edits to value don't reach it. A
-        // null value throws here, and this item's own text stays empty.
-        source = (CheckableListItem) value.Clone();
+        // Keeps a clone rather than the passed item, so later edits to item don't reach it. A
+        // null item throws here, and this item's own text stays empty.
+        source = (CheckableListItem) item.Clone();
     }
 
-    public CheckableListItem(string value) : base(value)
+    public CheckableListItem(string text) : base(text)
     {
     }
 
-    public CheckableListItem(string value, int value2) : base(value, value2)
+    public CheckableListItem(string text, int imageIndex) : base(text, imageIndex)
     {
     }
 
