@@ -25,12 +25,12 @@ public static class CursorExtensions
 	/// <param name="cursor">The cursor.</param>
 	public static int GetCursorHeight(this Cursor cursor)
 	{
-		NativeMethods.IconInfo ni = default(NativeMethods.IconInfo);
-		if (!NativeMethods.gh(cursor.Handle, ref ni))
+		NativeMethods.IconInfo iconInfo = default(NativeMethods.IconInfo);
+		if (!NativeMethods.GetIconInfo(cursor.Handle, ref iconInfo))
 		{
 			return cursor.Size.Height;
 		}
-		Bitmap bitmap = Image.FromHbitmap(ni.hj);
+		Bitmap bitmap = Image.FromHbitmap(iconInfo.hbmMask);
 		try
 		{
 			System.Drawing.Imaging.BitmapData bmpData = bitmap.LockBits(new Rectangle(0, 0, bitmap.Width, bitmap.Height), System.Drawing.Imaging.ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format1bppIndexed);
@@ -60,8 +60,8 @@ public static class CursorExtensions
 		finally
 		{
 			// Both handles from the icon info are released even if locking or scanning throws.
-			NativeMethods.gi(ni.hj);
-			NativeMethods.gi(ni.hk);
+			NativeMethods.DeleteObject(iconInfo.hbmMask);
+			NativeMethods.DeleteObject(iconInfo.hbmColor);
 			bitmap.Dispose();
 		}
 	}

@@ -32,7 +32,7 @@ public sealed class DoubleBufferedTreeView : TreeView
 	protected override void OnHandleCreated(EventArgs e)
 	{
 		// Sent before base.OnHandleCreated, so HandleCreated handlers already see the style.
-		NativeMethods.gh(Handle, setExtendedStyleMessage, (IntPtr)doubleBufferStyle, (IntPtr)doubleBufferStyle);
+		NativeMethods.SendMessage(Handle, setExtendedStyleMessage, (IntPtr)doubleBufferStyle, (IntPtr)doubleBufferStyle);
 		base.OnHandleCreated(e);
 
 		// Major version 6 is Windows Vista.
@@ -40,7 +40,7 @@ public sealed class DoubleBufferedTreeView : TreeView
 			&& Environment.OSVersion.Platform == PlatformID.Win32NT
 			&& Environment.OSVersion.Version.Major >= 6)
 		{
-			NativeMethods.gh(Handle, ResourceStrings.lr(-1211030434), null);
+			NativeMethods.SetWindowTheme(Handle, ResourceStrings.lr(-1211030434), null);
 		}
 	}
 }

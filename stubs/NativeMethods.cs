@@ -66,25 +66,25 @@ internal partial class NativeMethods
 
     public static bool Wow64RevertWow64FsRedirection(IntPtr oldValue) { return true; }
 
-    /// <summary>ICONINFO (GetIconInfo): hj is the mask bitmap, hk the colour bitmap.</summary>
+    /// <summary>ICONINFO (GetIconInfo): hbmMask is the mask bitmap, hbmColor the colour bitmap.</summary>
     public struct IconInfo
     {
         public bool fIcon;
         public int xHotspot;
         public int yHotspot;
-        public IntPtr hj;
-        public IntPtr hk;
+        public IntPtr hbmMask;
+        public IntPtr hbmColor;
     }
 
     /// <summary>GetIconInfo: no icon handles here, so it fails and the caller uses Cursor.Size.</summary>
-    public static bool gh(IntPtr icon, ref IconInfo info) { return false; }
+    public static bool GetIconInfo(IntPtr icon, ref IconInfo info) { return false; }
 
     /// <summary>SendMessage: no window messages here.</summary>
-    public static IntPtr gh(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam) { return IntPtr.Zero; }
+    public static IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam) { return IntPtr.Zero; }
 
     /// <summary>SetWindowTheme: no themes here; reports success (S_OK).</summary>
-    public static int gh(IntPtr hWnd, string subAppName, string subIdList) { return 0; }
+    public static int SetWindowTheme(IntPtr hWnd, string subAppName, string subIdList) { return 0; }
 
     /// <summary>DeleteObject.</summary>
-    public static bool gi(IntPtr handle) { return handle != IntPtr.Zero; }
+    public static bool DeleteObject(IntPtr handle) { return handle != IntPtr.Zero; }
 }
