@@ -14,8 +14,7 @@ public static class CursorExtensions
 	public static int GetCursorVerticalOffset(this Cursor cursor)
 	{
 		// Example: visible height 20 and HotSpot.Y 5 give 15 pixels below the click point.
-		int offset = GetCursorHeight(cursor) - cursor.HotSpot.Y;
-		return offset;
+		return GetCursorHeight(cursor) - cursor.HotSpot.Y;
 	}
 
 	/// <summary>
@@ -37,11 +36,11 @@ public static class CursorExtensions
 			try
 			{
 				IntPtr scan0 = bmpData.Scan0;
-				int num = 0;
+				int startRow = 0;
 				int stride = bmpData.Stride;
 				// Counts rows whose bytes are all 255, starting from the bottom of the first
 				// Height rows.
-				int yTransparent = FindFirstVisibleRow(scan0, num, stride, cursor.Size.Height, false, true);
+				int yTransparent = FindFirstVisibleRow(scan0, startRow, stride, cursor.Size.Height, false, true);
 				// A bitmap twice the cursor height has two stacked halves, so the lower half is
 				// scanned for non-zero bytes instead.
 				if (yTransparent == -1 && bmpData.Height == cursor.Size.Height * 2)
