@@ -3,9 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 
-public sealed class RegistryCleaner2
+public sealed class RegistryEntryChecker
 {
-	public RegistryCleaner2()
+	public RegistryEntryChecker()
 	{
 	}
 
