@@ -53,20 +53,20 @@ public sealed class InstalledProgramFinder
 	public List<RegistryKey> FindPrograms(RegistryHives.RegistryHive hive, string subKeyPath, bool recursive)
 	{
 		List<RegistryKey> result = new List<RegistryKey>();
-		string[] array = registry.zm(hive, subKeyPath, RegistryHives.RegistryArch.x86, recursive);
+		string[] x86Keys = registry.zm(hive, subKeyPath, RegistryHives.RegistryArch.x86, recursive);
 		if (Environment.Is64BitOperatingSystem)
 		{
-			string[] array2 = registry.zm(hive, subKeyPath, RegistryHives.RegistryArch.x64, recursive);
-			IEnumerable<string> enumerable = IntersectKeys(array, array2);
-			List<RegistryKey> list = BuildProgramsFromKeys(hive, subKeyPath, RegistryHives.RegistryArch.All, enumerable);
-			List<RegistryKey> list2 = BuildPrograms(hive, subKeyPath, RegistryHives.RegistryArch.x86, array.Except(enumerable).ToArray());
-			List<RegistryKey> range = BuildPrograms(hive, subKeyPath, RegistryHives.RegistryArch.x64, array2.Except(enumerable).ToArray());
-			result = UnionPrograms(list, list2);
-			result = UnionPrograms(result, range);
+			string[] x64Keys = registry.zm(hive, subKeyPath, RegistryHives.RegistryArch.x64, recursive);
+			IEnumerable<string> sharedKeys = IntersectKeys(x86Keys, x64Keys);
+			List<RegistryKey> sharedPrograms = BuildProgramsFromKeys(hive, subKeyPath, RegistryHives.RegistryArch.All, sharedKeys);
+			List<RegistryKey> x86Programs = BuildPrograms(hive, subKeyPath, RegistryHives.RegistryArch.x86, x86Keys.Except(sharedKeys).ToArray());
+			List<RegistryKey> x64Programs = BuildPrograms(hive, subKeyPath, RegistryHives.RegistryArch.x64, x64Keys.Except(sharedKeys).ToArray());
+			result = UnionPrograms(sharedPrograms, x86Programs);
+			result = UnionPrograms(result, x64Programs);
 		}
 		else
 		{
-			result = BuildPrograms(hive, subKeyPath, RegistryHives.RegistryArch.x86, array);
+			result = BuildPrograms(hive, subKeyPath, RegistryHives.RegistryArch.x86, x86Keys);
 		}
 		return result;
 	}
@@ -92,20 +92,20 @@ public sealed class InstalledProgramFinder
 	public List<RegistryKey> FindProgramsUncached(RegistryHives.RegistryHive hive, string subKeyPath, bool recursive)
 	{
 		List<RegistryKey> result = new List<RegistryKey>();
-		string[] array = registry.zn(hive, subKeyPath, RegistryHives.RegistryArch.x86, recursive);
+		string[] x86Keys = registry.zn(hive, subKeyPath, RegistryHives.RegistryArch.x86, recursive);
 		if (Environment.Is64BitOperatingSystem)
 		{
-			string[] array2 = registry.zn(hive, subKeyPath, RegistryHives.RegistryArch.x64, recursive);
-			IEnumerable<string> enumerable = IntersectKeys(array, array2);
-			List<RegistryKey> list = BuildProgramsUncachedFromKeys(hive, subKeyPath, RegistryHives.RegistryArch.All, enumerable);
-			List<RegistryKey> list2 = BuildProgramsUncached(hive, subKeyPath, RegistryHives.RegistryArch.x86, array.Except(enumerable).ToArray());
-			List<RegistryKey> range = BuildProgramsUncached(hive, subKeyPath, RegistryHives.RegistryArch.x64, array2.Except(enumerable).ToArray());
-			result = UnionPrograms(list, list2);
-			result = UnionPrograms(result, range);
+			string[] x64Keys = registry.zn(hive, subKeyPath, RegistryHives.RegistryArch.x64, recursive);
+			IEnumerable<string> sharedKeys = IntersectKeys(x86Keys, x64Keys);
+			List<RegistryKey> sharedPrograms = BuildProgramsUncachedFromKeys(hive, subKeyPath, RegistryHives.RegistryArch.All, sharedKeys);
+			List<RegistryKey> x86Programs = BuildProgramsUncached(hive, subKeyPath, RegistryHives.RegistryArch.x86, x86Keys.Except(sharedKeys).ToArray());
+			List<RegistryKey> x64Programs = BuildProgramsUncached(hive, subKeyPath, RegistryHives.RegistryArch.x64, x64Keys.Except(sharedKeys).ToArray());
+			result = UnionPrograms(sharedPrograms, x86Programs);
+			result = UnionPrograms(result, x64Programs);
 		}
 		else
 		{
-			result = BuildProgramsUncached(hive, subKeyPath, RegistryHives.RegistryArch.x86, array);
+			result = BuildProgramsUncached(hive, subKeyPath, RegistryHives.RegistryArch.x86, x86Keys);
 		}
 		return result;
 	}
@@ -148,18 +148,18 @@ public sealed class InstalledProgramFinder
 		{
 			if (program.aqt() == RegistryHives.RegistryArch.All)
 			{
-				string text = ReadRegistryValue(program, valueName, RegistryHives.RegistryArch.x86, normalize);
-				string text2 = ReadRegistryValue(program, valueName, RegistryHives.RegistryArch.x64, normalize);
-				bool flag = text == text2;
-				if (!flag)
+				string x86Value = ReadRegistryValue(program, valueName, RegistryHives.RegistryArch.x86, normalize);
+				string x64Value = ReadRegistryValue(program, valueName, RegistryHives.RegistryArch.x64, normalize);
+				bool sameInBothViews = x86Value == x64Value;
+				if (!sameInBothViews)
 				{
 					program.xm(RegistryHives.RegistryArch.x86);
 				}
-				ValidateReference(program, hive, basePath, valueName, text);
-				if (!flag)
+				ValidateReference(program, hive, basePath, valueName, x86Value);
+				if (!sameInBothViews)
 				{
 					program.xm(RegistryHives.RegistryArch.x64);
-					ValidateReference(program, hive, basePath, valueName, text2);
+					ValidateReference(program, hive, basePath, valueName, x64Value);
 				}
 			}
 			else
@@ -199,16 +199,16 @@ public sealed class InstalledProgramFinder
 		{
 			if (program.aqt() == RegistryHives.RegistryArch.All)
 			{
-				string text = ReadRegistryValue(program, null, RegistryHives.RegistryArch.x86, false);
-				string text2 = ReadRegistryValue(program, null, RegistryHives.RegistryArch.x64, false);
-				bool flag = text == text2;
-				if (!IsProgramValid(program, (!useStoredValue || string.IsNullOrEmpty(program.xn())) ? text : program.xn(), checkSubKeys))
+				string x86Value = ReadRegistryValue(program, null, RegistryHives.RegistryArch.x86, false);
+				string x64Value = ReadRegistryValue(program, null, RegistryHives.RegistryArch.x64, false);
+				bool sameInBothViews = x86Value == x64Value;
+				if (!IsProgramValid(program, (!useStoredValue || string.IsNullOrEmpty(program.xn())) ? x86Value : program.xn(), checkSubKeys))
 				{
 					if (report)
 					{
-						program.xm(text);
-						program.ahy(string.IsNullOrEmpty((!useStoredValue || string.IsNullOrEmpty(program.xn())) ? text : program.xn()) ? RegistryKey.ProgramStatus.VALUE_NOT_FOUND : RegistryKey.ProgramStatus.VALUE_MISMATCH);
-						if (!flag)
+						program.xm(x86Value);
+						program.ahy(string.IsNullOrEmpty((!useStoredValue || string.IsNullOrEmpty(program.xn())) ? x86Value : program.xn()) ? RegistryKey.ProgramStatus.VALUE_NOT_FOUND : RegistryKey.ProgramStatus.VALUE_MISMATCH);
+						if (!sameInBothViews)
 						{
 							program.xm(RegistryHives.RegistryArch.x86);
 						}
@@ -216,13 +216,13 @@ public sealed class InstalledProgramFinder
 					}
 					result = false;
 				}
-				if (!useStoredValue && !flag && !IsProgramValid(program, text2, checkSubKeys))
+				if (!useStoredValue && !sameInBothViews && !IsProgramValid(program, x64Value, checkSubKeys))
 				{
 					if (report)
 					{
-						program.xm(text2);
-						program.ahy(string.IsNullOrEmpty((!useStoredValue || string.IsNullOrEmpty(program.xn())) ? text2 : program.xn()) ? RegistryKey.ProgramStatus.VALUE_NOT_FOUND : RegistryKey.ProgramStatus.VALUE_MISMATCH);
-						if (!flag)
+						program.xm(x64Value);
+						program.ahy(string.IsNullOrEmpty((!useStoredValue || string.IsNullOrEmpty(program.xn())) ? x64Value : program.xn()) ? RegistryKey.ProgramStatus.VALUE_NOT_FOUND : RegistryKey.ProgramStatus.VALUE_MISMATCH);
+						if (!sameInBothViews)
 						{
 							program.xm(RegistryHives.RegistryArch.x64);
 						}
@@ -261,16 +261,16 @@ public sealed class InstalledProgramFinder
 	{
 		try
 		{
-			object obj = registry.arl(program.xm(), program.aqr() + (string.IsNullOrEmpty(program.ahy()) ? string.Empty : (StringLookup.ut(415187734) + program.ahy())), string.IsNullOrEmpty(valueName) ? program.xn() : valueName, view);
-			if (obj is byte[])
+			object value = registry.arl(program.xm(), program.aqr() + (string.IsNullOrEmpty(program.ahy()) ? string.Empty : (StringLookup.ut(415187734) + program.ahy())), string.IsNullOrEmpty(valueName) ? program.xn() : valueName, view);
+			if (value is byte[])
 			{
-				obj = Encoding.UTF8.GetString((byte[])obj);
+				value = Encoding.UTF8.GetString((byte[])value);
 			}
 			if (normalize)
 			{
-				obj = NormalizeRegistryPath((string)obj);
+				value = NormalizeRegistryPath((string)value);
 			}
-			return (string)obj;
+			return (string)value;
 		}
 		catch
 		{
