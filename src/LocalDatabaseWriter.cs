@@ -15,13 +15,13 @@ public sealed class LocalDatabaseWriter : IDisposable
 	{
 		tableName = StringLookup.ut(415195749);
 		pendingStatements = new List<string>();
-		string path = Application.StartupPath + StringLookup.ut(415198614);
-		string path2 = path + StringLookup.ut(415187734) + tableName;
-		if (!FileHelper.yj(path))
+		string folder = Application.StartupPath + StringLookup.ut(415198614);
+		string databasePath = folder + StringLookup.ut(415187734) + tableName;
+		if (!FileHelper.yj(folder))
 		{
-			Directory.CreateDirectory(path);
+			Directory.CreateDirectory(folder);
 		}
-		database = new DataStore(path2, StringLookup.ut(415198598));
+		database = new DataStore(databasePath, StringLookup.ut(415198598));
 		database.aee();
 		database.aee(tableName, StringLookup.ut(415198625), false);
 	}
@@ -33,19 +33,19 @@ public sealed class LocalDatabaseWriter : IDisposable
 
 	public void QueueInsertRecord(DataStore.StatementKind kind, string name, RegistryHives.RegistryHive hive, string keyPath, string subKey, string value, RegistryHives.RegistryArch view)
 	{
-		string item = StringLookup.ut(415198544) + tableName + StringLookup.ut(415198579) + (int)kind + StringLookup.ut(415198350) + name + StringLookup.ut(415198388) + (int)hive + StringLookup.ut(415198350) + keyPath + StringLookup.ut(415198370) + subKey + StringLookup.ut(415198370) + value + StringLookup.ut(415198388) + (int)view + StringLookup.ut(415198383);
+		string statement = StringLookup.ut(415198544) + tableName + StringLookup.ut(415198579) + (int)kind + StringLookup.ut(415198350) + name + StringLookup.ut(415198388) + (int)hive + StringLookup.ut(415198350) + keyPath + StringLookup.ut(415198370) + subKey + StringLookup.ut(415198370) + value + StringLookup.ut(415198388) + (int)view + StringLookup.ut(415198383);
 		lock (pendingStatements)
 		{
-			pendingStatements.Add(item);
+			pendingStatements.Add(statement);
 		}
 	}
 
 	public void QueueDeleteRecord(int id)
 	{
-		string item = StringLookup.ut(415198422) + tableName + StringLookup.ut(415198411) + id + StringLookup.ut(415198461);
+		string statement = StringLookup.ut(415198422) + tableName + StringLookup.ut(415198411) + id + StringLookup.ut(415198461);
 		lock (pendingStatements)
 		{
-			pendingStatements.Add(item);
+			pendingStatements.Add(statement);
 		}
 	}
 
@@ -59,15 +59,15 @@ public sealed class LocalDatabaseWriter : IDisposable
 
 	public void ReplaceRecord(DataStore.StatementKind kind, string name, RegistryHives.RegistryHive hive, string keyPath, string subKey, string value, RegistryHives.RegistryArch view)
 	{
-		string item = StringLookup.ut(415198437) + (int)kind + StringLookup.ut(415198350) + name + StringLookup.ut(415198388) + (int)hive + StringLookup.ut(415198350) + keyPath + StringLookup.ut(415198370) + subKey + StringLookup.ut(415198370) + value + StringLookup.ut(415198388) + (int)view + StringLookup.ut(415198241);
-		database.aee(tableName, item, null);
+		string values = StringLookup.ut(415198437) + (int)kind + StringLookup.ut(415198350) + name + StringLookup.ut(415198388) + (int)hive + StringLookup.ut(415198350) + keyPath + StringLookup.ut(415198370) + subKey + StringLookup.ut(415198370) + value + StringLookup.ut(415198388) + (int)view + StringLookup.ut(415198241);
+		database.aee(tableName, values, null);
 	}
 
 	public void UpdateRecord(DataStore.StatementKind kind, string name, RegistryHives.RegistryHive hive, string keyPath, string subKey, string value, RegistryHives.RegistryArch view, int id)
 	{
-		string value1 = StringLookup.ut(415198249) + (int)kind + StringLookup.ut(415198299) + name + StringLookup.ut(415198282) + (int)hive + StringLookup.ut(415198329) + keyPath + StringLookup.ut(415198319) + subKey + StringLookup.ut(415199132) + value + StringLookup.ut(415199154) + (int)view;
-		string value2 = StringLookup.ut(415199137) + id;
-		database.aef(tableName, value1, value2);
+		string assignments = StringLookup.ut(415198249) + (int)kind + StringLookup.ut(415198299) + name + StringLookup.ut(415198282) + (int)hive + StringLookup.ut(415198329) + keyPath + StringLookup.ut(415198319) + subKey + StringLookup.ut(415199132) + value + StringLookup.ut(415199154) + (int)view;
+		string condition = StringLookup.ut(415199137) + id;
+		database.aef(tableName, assignments, condition);
 	}
 
 	public void DeleteRecord(int id)
@@ -77,21 +77,21 @@ public sealed class LocalDatabaseWriter : IDisposable
 
 	public List<SearchIndexEntry> LoadRecords(string filter)
 	{
-		List<SearchIndexEntry> list = new List<SearchIndexEntry>();
-		foreach (string[] item in database.aee(StringLookup.ut(415199186) + tableName, filter, 8))
+		List<SearchIndexEntry> records = new List<SearchIndexEntry>();
+		foreach (string[] row in database.aee(StringLookup.ut(415199186) + tableName, filter, 8))
 		{
 			SearchIndexEntry entry = new SearchIndexEntry();
-			entry.lz(Convert.ToInt32(item[0]));
-			entry.lz((DataStore.StatementKind)Convert.ToInt32(item[1]));
-			entry.lz(item[2].ToString());
-			entry.lz((RegistryHives.RegistryHive)Convert.ToInt32(item[3]));
-			entry.ma(item[4].ToString());
-			entry.mb(item[5].ToString());
-			entry.mc(item[6].ToString());
-			entry.lz((RegistryHives.RegistryArch)Convert.ToInt32(item[7]));
-			list.Add(entry);
+			entry.lz(Convert.ToInt32(row[0]));
+			entry.lz((DataStore.StatementKind)Convert.ToInt32(row[1]));
+			entry.lz(row[2].ToString());
+			entry.lz((RegistryHives.RegistryHive)Convert.ToInt32(row[3]));
+			entry.ma(row[4].ToString());
+			entry.mb(row[5].ToString());
+			entry.mc(row[6].ToString());
+			entry.lz((RegistryHives.RegistryArch)Convert.ToInt32(row[7]));
+			records.Add(entry);
 		}
-		return list;
+		return records;
 	}
 
 	public void Dispose()
