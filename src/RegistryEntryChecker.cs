@@ -31,13 +31,13 @@ public sealed class RegistryEntryChecker
 	private void ScanLocalMachine()
 	{
 		RegistryStatus.CurrentKeyPath = RegistryHives.RegistryHive.HKEY_LOCAL_MACHINE.ToString() + StringLookup.ut(415197970);
-		List<RegistryKey> list = RegistryScanner.scanState.FindPrograms(RegistryHives.RegistryHive.HKEY_LOCAL_MACHINE, StringLookup.ut(415198009), false);
-		CheckEntries(list);
-		list = null;
+		List<RegistryKey> firstEntries = RegistryScanner.scanState.FindPrograms(RegistryHives.RegistryHive.HKEY_LOCAL_MACHINE, StringLookup.ut(415198009), false);
+		CheckEntries(firstEntries);
+		firstEntries = null;
 		RegistryStatus.CurrentKeyPath = RegistryHives.RegistryHive.HKEY_LOCAL_MACHINE.ToString() + StringLookup.ut(415198017);
-		List<RegistryKey> list2 = RegistryScanner.scanState.FindPrograms(RegistryHives.RegistryHive.HKEY_LOCAL_MACHINE, StringLookup.ut(415197847), false);
-		CheckEntriesWithArguments(list2);
-		list2 = null;
+		List<RegistryKey> secondEntries = RegistryScanner.scanState.FindPrograms(RegistryHives.RegistryHive.HKEY_LOCAL_MACHINE, StringLookup.ut(415197847), false);
+		CheckEntriesWithArguments(secondEntries);
+		secondEntries = null;
 	}
 
 	private void CheckEntries(List<RegistryKey> entries)
