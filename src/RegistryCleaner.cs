@@ -129,16 +129,16 @@ public sealed partial class RegistryCleaner
 
 
 
-    private void ScanKeys(List<RegistryKey> ccKeys, string skip, bool retainUsed)
+    private void ScanKeys(List<RegistryKey> keys, string skip, bool retainUsed)
     {
         // One CleanKey call runs per key in parallel. The call blocks until every key has been
         // handled.
-        System.Threading.Tasks.Parallel.ForEach<RegistryKey>(ccKeys, ccKey =>
+        System.Threading.Tasks.Parallel.ForEach<RegistryKey>(keys, key =>
         {
             // Returning only ends this key's body. Parallel.ForEach still hands out the remaining
             // keys, and each of them returns at once without doing any work.
             if (RunState.Cancellation.IsCancellationRequested) { return; }
-            CleanKey(skip, ccKey, retainUsed);
+            CleanKey(skip, key, retainUsed);
             if (RunState.Cancellation.IsCancellationRequested) { return; }
         }
            );
@@ -147,28 +147,28 @@ public sealed partial class RegistryCleaner
 
 
 
-    private void DeleteValues(List<RegistryKey> ccKeys, string skip, bool retainUsed)
+    private void DeleteValues(List<RegistryKey> keys, string skip, bool retainUsed)
     {
-        System.Threading.Tasks.Parallel.ForEach(ccKeys, ccKey =>
+        System.Threading.Tasks.Parallel.ForEach(keys, key =>
         {
             if (RunState.Cancellation.IsCancellationRequested) { return; }
             // With false as the second argument, a key that lacks the value is left alone and no
             // exception is thrown.
-            ccKey.NativeKey.DeleteValue(RunState.GetValueName(), false);
+            key.NativeKey.DeleteValue(RunState.GetValueName(), false);
             if (RunState.Cancellation.IsCancellationRequested) { return; }
         });
     }
 
 
 
-    private void ScanKeys(List<RegistryKey> ccKeys, bool reverse, bool isSharedDLLs)
+    private void ScanKeys(List<RegistryKey> keys, bool reverse, bool isSharedDLLs)
     {
         // Same pattern as the skip overload, but a bool reverse flag is passed through to
         // CleanKey.
-        System.Threading.Tasks.Parallel.ForEach<RegistryKey>(ccKeys, ccKey =>
+        System.Threading.Tasks.Parallel.ForEach<RegistryKey>(keys, key =>
         {
             if (RunState.Cancellation.IsCancellationRequested) { return; }
-            CleanKey(reverse, ccKey, isSharedDLLs);
+            CleanKey(reverse, key, isSharedDLLs);
             if (RunState.Cancellation.IsCancellationRequested) { return; }
         }
            );

@@ -48,11 +48,11 @@ public sealed class RegistryPurger
 
 
 
-    private void DisposeKeys(List<RegistryKey> ccKeys)
+    private void DisposeKeys(List<RegistryKey> keys)
     {
         // The dispose calls run independently, and any exceptions they throw surface together as
         // an AggregateException when ForEach returns.
-        System.Threading.Tasks.Parallel.ForEach<RegistryKey>(ccKeys, ccKey => ccKey.Dispose());
+        System.Threading.Tasks.Parallel.ForEach<RegistryKey>(keys, key => key.Dispose());
     }
 
 
