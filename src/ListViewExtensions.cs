@@ -29,12 +29,12 @@ public static class ListViewExtensions
 			return;
 		}
 		list.agp(e.StartIndex);
-		int num = list.agp().Count();
-		int num2 = 0;
-		for (int i = 0; i < num; i++)
+		int count = list.agp().Count();
+		int square = 0;
+		for (int i = 0; i < count; i++)
 		{
-			num2 = (i + list.arx()) * (i + list.arx());
-			list.agp()[i] = new CheckListViewItem(num2.ToString());
+			square = (i + list.arx()) * (i + list.arx());
+			list.agp()[i] = new CheckListViewItem(square.ToString());
 		}
 	}
 
@@ -45,8 +45,8 @@ public static class ListViewExtensions
 			e.Item = list.agp()[e.ItemIndex - list.arx()];
 			return;
 		}
-		int num = e.ItemIndex * e.ItemIndex;
-		e.Item = new CheckListViewItem(num.ToString());
+		int square = e.ItemIndex * e.ItemIndex;
+		e.Item = new CheckListViewItem(square.ToString());
 	}
 
 	public static void FindVirtualItemIndex(this CheckListView list, SearchForVirtualItemEventArgs e)
@@ -104,8 +104,8 @@ public static class ListViewExtensions
 	public static void SetAllChecked(this CheckListView list, bool isChecked)
 	{
 		list.BeginUpdate();
-		int num = list.agp().Count;
-		for (int i = 0; i < num; i++)
+		int count = list.agp().Count;
+		for (int i = 0; i < count; i++)
 		{
 			try
 			{
@@ -122,16 +122,16 @@ public static class ListViewExtensions
 
 	public static int CountChecked(this CheckListView list)
 	{
-		int num = 0;
-		int num2 = list.agp().Count;
-		for (int i = 0; i < num2; i++)
+		int checkedCount = 0;
+		int count = list.agp().Count;
+		for (int i = 0; i < count; i++)
 		{
 			if (list.agp()[i].ko())
 			{
-				num++;
+				checkedCount++;
 			}
 		}
-		return num;
+		return checkedCount;
 	}
 
 	public static void SelectItemByText(this CheckListView list, string searchText)
@@ -140,13 +140,13 @@ public static class ListViewExtensions
 		list.SelectedIndices.Clear();
 		if (listViewItem != null)
 		{
-			int num = listViewItem.Index;
-			if (num == -1)
+			int index = listViewItem.Index;
+			if (index == -1)
 			{
-				num = list.Items.IndexOf(listViewItem);
+				index = list.Items.IndexOf(listViewItem);
 			}
-			list.SelectedIndices.Add(num);
-			list.EnsureVisible(num);
+			list.SelectedIndices.Add(index);
+			list.EnsureVisible(index);
 		}
 	}
 
@@ -158,35 +158,35 @@ public static class ListViewExtensions
 		try
 		{
 			List<CheckListViewItem> remaining = new List<CheckListViewItem>();
-			Parallel.ForEach(list.agp(), delegate(CheckListViewItem ListViewItem)
+			Parallel.ForEach(list.agp(), delegate(CheckListViewItem item)
 			{
 				string text = string.Empty;
 				string value = string.Empty;
-				if (RegistryScanner.aao(ListViewItem, out text, out value))
+				if (RegistryScanner.aao(item, out text, out value))
 				{
 					if (deleteEntries)
 					{
-						if (RegistryScanner.aae(ListViewItem, text, value))
+						if (RegistryScanner.aae(item, text, value))
 						{
-							writer.QueueInsertRecord(DataStore.StatementKind.Delete, ListViewItem.hx(), ListViewItem.xm(), ListViewItem.aqr(), ListViewItem.ahy(), ListViewItem.xn(), ListViewItem.aqt());
+							writer.QueueInsertRecord(DataStore.StatementKind.Delete, item.hx(), item.xm(), item.aqr(), item.ahy(), item.xn(), item.aqt());
 						}
 						else
 						{
-							lock (remaining) remaining.Add(ListViewItem);
+							lock (remaining) remaining.Add(item);
 						}
 					}
-					else if (RegistryScanner.aaf(ListViewItem, text, value))
+					else if (RegistryScanner.aaf(item, text, value))
 					{
-						writer.QueueInsertRecord(DataStore.StatementKind.Fix, ListViewItem.hx(), ListViewItem.xm(), ListViewItem.aqr(), ListViewItem.ahy(), ListViewItem.xn(), ListViewItem.aqt());
+						writer.QueueInsertRecord(DataStore.StatementKind.Fix, item.hx(), item.xm(), item.aqr(), item.ahy(), item.xn(), item.aqt());
 					}
 					else
 					{
-						lock (remaining) remaining.Add(ListViewItem);
+						lock (remaining) remaining.Add(item);
 					}
 				}
 				else
 				{
-					lock (remaining) remaining.Add(ListViewItem);
+					lock (remaining) remaining.Add(item);
 				}
 			});
 			list.agp(new List<CheckListViewItem>(remaining));
