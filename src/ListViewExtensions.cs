@@ -14,10 +14,10 @@ public static class ListViewExtensions
 
 	public static void EnforceMinimumColumnWidth(this CheckListView list, ColumnWidthChangingEventArgs e)
 	{
-		if (list.ary().ContainsKey(e.ColumnIndex) && e.NewWidth < list.ary()[e.ColumnIndex])
+		if (list.GetMinimumColumnWidths().ContainsKey(e.ColumnIndex) && e.NewWidth < list.GetMinimumColumnWidths()[e.ColumnIndex])
 		{
-			e.NewWidth = list.ary()[e.ColumnIndex];
-			list.Columns[e.ColumnIndex].Width = list.ary()[e.ColumnIndex];
+			e.NewWidth = list.GetMinimumColumnWidths()[e.ColumnIndex];
+			list.Columns[e.ColumnIndex].Width = list.GetMinimumColumnWidths()[e.ColumnIndex];
 			e.Cancel = true;
 		}
 	}
@@ -81,8 +81,8 @@ public static class ListViewExtensions
 		ListViewHitTestLocations location = listViewHitTestInfo.Location;
 		if (location == ListViewHitTestLocations.StateImage)
 		{
-			((CheckListViewItem)listViewHitTestInfo.Item).ko(!((CheckListViewItem)listViewHitTestInfo.Item).ko());
-			listViewHitTestInfo.Item.Checked = ((CheckListViewItem)listViewHitTestInfo.Item).ko();
+			((CheckListViewItem)listViewHitTestInfo.Item).SetIsChecked(!((CheckListViewItem)listViewHitTestInfo.Item).GetIsChecked());
+			listViewHitTestInfo.Item.Checked = ((CheckListViewItem)listViewHitTestInfo.Item).GetIsChecked();
 			list.Invalidate(listViewHitTestInfo.Item.Bounds);
 			return true;
 		}
@@ -94,9 +94,9 @@ public static class ListViewExtensions
 		CheckListViewItem item = (CheckListViewItem)list.GetItemAt(e.X, e.Y);
 		if (item != null)
 		{
-			item.ko(!item.ko());
-			item.Checked = item.ko();
-			list.Items[item.Index].Checked = item.ko();
+			item.SetIsChecked(!item.GetIsChecked());
+			item.Checked = item.GetIsChecked();
+			list.Items[item.Index].Checked = item.GetIsChecked();
 			list.Invalidate(item.Bounds);
 		}
 	}
@@ -109,7 +109,7 @@ public static class ListViewExtensions
 		{
 			try
 			{
-				list.agp()[i].ko(isChecked);
+				list.agp()[i].SetIsChecked(isChecked);
 				list.agp()[i].Checked = isChecked;
 				list.Items[i].Checked = isChecked;
 			}
@@ -126,7 +126,7 @@ public static class ListViewExtensions
 		int count = list.agp().Count;
 		for (int i = 0; i < count; i++)
 		{
-			if (list.agp()[i].ko())
+			if (list.agp()[i].GetIsChecked())
 			{
 				checkedCount++;
 			}
@@ -166,7 +166,7 @@ public static class ListViewExtensions
 				{
 					if (deleteEntries)
 					{
-						if (RegistryScanner.aae(item, text, value))
+						if (RegistryScanner.DeleteEntry(item, text, value))
 						{
 							writer.QueueInsertRecord(DataStore.StatementKind.Delete, item.hx(), item.xm(), item.aqr(), item.ahy(), item.xn(), item.aqt());
 						}
@@ -175,7 +175,7 @@ public static class ListViewExtensions
 							lock (remaining) remaining.Add(item);
 						}
 					}
-					else if (RegistryScanner.aaf(item, text, value))
+					else if (RegistryScanner.FixEntry(item, text, value))
 					{
 						writer.QueueInsertRecord(DataStore.StatementKind.Fix, item.hx(), item.xm(), item.aqr(), item.ahy(), item.xn(), item.aqt());
 					}
