@@ -150,7 +150,7 @@ public static class ListViewExtensions
 		}
 	}
 
-	public static void SetAllCheckedParallel(this CheckListView list, bool deleteEntries)
+	public static void DeleteOrFixEntries(this CheckListView list, bool deleteEntries)
 	{
 		list.BeginUpdate();
 		list.SelectedIndices.Clear();
