@@ -14,7 +14,7 @@ public class AppBase : Form
 {
 	public static int IconSize = 32;
 	public static int MaxConcurrency = 10;
-	public static string DefaultTitle = "highestAvailable";
+	public static string ExecutionLevel = "highestAvailable";
 	public static readonly int LargeIconSize = 48;
 
 	#region Fields
@@ -269,7 +269,7 @@ System.Threading.Tasks.TaskContinuationOptions.LongRunning, SecondaryScheduler);
 
 	}
 
-	private void ButtonMinimize_Click(object sender, EventArgs e)
+	private void AAnew_Click(object sender, EventArgs e)
 	{
 		try
 		{
@@ -300,7 +300,7 @@ System.Threading.Tasks.TaskContinuationOptions.LongRunning, SecondaryScheduler);
 
 	}
 
-	private void OpenSaveAsSupport(object sender, EventArgs e)
+	private void OpenSupportPage(object sender, EventArgs e)
 	{
         try
 		{
@@ -342,7 +342,7 @@ System.Threading.Tasks.TaskContinuationOptions.LongRunning, SecondaryScheduler);
 
 	private void About_Click(object sender, EventArgs e)
 	{
-        MessageDialog frm = new MessageDialog(Texts.Read("AAutorunAppName", "Header"), Texts.Read("AAutorunAppName", "Description"), Texts.Read("AAutorunAppName", "CloseButton"), MessageDialog.ButtonSet.Close, MessageDialog.IconKind.None, false, (Bitmap)ImageHelper.Resize(SystemIcons.Exclamation.ToBitmap(),
+        MessageDialog dialog = new MessageDialog(Texts.Read("AAutorunAppName", "Header"), Texts.Read("AAutorunAppName", "Description"), Texts.Read("AAutorunAppName", "CloseButton"), MessageDialog.ButtonSet.Close, MessageDialog.IconKind.None, false, ImageHelper.Resize(SystemIcons.Exclamation.ToBitmap(),
                                                                                                                                                         IconSize / 2,
                                                                                                                                                         IconSize / 2));
         RegistryHelper2 registry = new RegistryHelper2();
@@ -375,20 +375,20 @@ System.Threading.Tasks.TaskContinuationOptions.LongRunning, SecondaryScheduler);
             }
             else
             {
-                frm.ShowDialog();
+                dialog.ShowDialog();
             }
         }
         catch
         {
-            frm.ShowDialog();
+            dialog.ShowDialog();
         }
         
         
         // Disposes the dialog whether or not it was shown.
         try
         {
-            frm.Dispose();
-            frm = null;
+            dialog.Dispose();
+            dialog = null;
             registry = null;
 
             GC.WaitForPendingFinalizers();
@@ -486,28 +486,28 @@ System.Threading.Tasks.TaskContinuationOptions.LongRunning, SecondaryScheduler);
 	}
 	
 	private void InitiateColors() {
-		string activeTitleColor = Theme.Read("ThemeCaptionColor");
-		if (!string.IsNullOrEmpty(activeTitleColor)) {
-			Color color = Theme.FixColorFromString(activeTitleColor);
+		string themeColor = Theme.Read("ThemeCaptionColor");
+		if (!string.IsNullOrEmpty(themeColor)) {
+			Color color = Theme.FixColorFromString(themeColor);
 			this.BackColor = color;
 			WindowToolStrip.BackColor = color;
 		}
 		
-		activeTitleColor = Theme.Read("TopForeColor");
-		if (!string.IsNullOrEmpty(activeTitleColor)) {
-			Color color2 = Theme.FixColorFromString(activeTitleColor);
+		themeColor = Theme.Read("TopForeColor");
+		if (!string.IsNullOrEmpty(themeColor)) {
+			Color color2 = Theme.FixColorFromString(themeColor);
 			TitleLabel.BackColor = color2;
 			ActionToolStrip.BackColor = color2;
 		}
 		
-		activeTitleColor = Theme.Read("TopForeGroundColor");
-		if (!string.IsNullOrEmpty(activeTitleColor)) {
-			TitleLabel.ForeColor = Theme.FixColorFromString(activeTitleColor);
+		themeColor = Theme.Read("TopForeGroundColor");
+		if (!string.IsNullOrEmpty(themeColor)) {
+			TitleLabel.ForeColor = Theme.FixColorFromString(themeColor);
 		}
 	
-		activeTitleColor = Theme.Read("TopFontBackgroundColor");
-		if (!string.IsNullOrEmpty(activeTitleColor)) {
-			TitleLabel.setBackgroundColorFont(Theme.FixColorFromString(activeTitleColor));
+		themeColor = Theme.Read("TopFontBackgroundColor");
+		if (!string.IsNullOrEmpty(themeColor)) {
+			TitleLabel.setBackgroundColorFont(Theme.FixColorFromString(themeColor));
 		}
 	}
 
@@ -642,7 +642,7 @@ System.Threading.Tasks.TaskContinuationOptions.LongRunning, SecondaryScheduler);
         this.WebsiteButton.Name = "OpenExplorer";
         this.WebsiteButton.RightToLeftAutoMirrorImage = true;
         this.WebsiteButton.Size = new System.Drawing.Size(23, 22);
-        this.WebsiteButton.Click += new System.EventHandler(this.OpenSaveAsSupport);
+        this.WebsiteButton.Click += new System.EventHandler(this.OpenSupportPage);
         // 
         // ForumButton
         // 
@@ -682,7 +682,7 @@ System.Threading.Tasks.TaskContinuationOptions.LongRunning, SecondaryScheduler);
         this.ManualButton.RightToLeftAutoMirrorImage = true;
         this.ManualButton.Size = new System.Drawing.Size(23, 22);
         this.ManualButton.Text = "ButtonClose";
-        this.ManualButton.Click += new System.EventHandler(this.ButtonMinimize_Click);
+        this.ManualButton.Click += new System.EventHandler(this.AAnew_Click);
         // 
         // WindowToolStrip
         // 
