@@ -553,7 +553,7 @@ System.Threading.Tasks.TaskContinuationOptions.LongRunning, SecondaryScheduler);
 		Edition = "he";
 		// Any language code containing "he", ignoring case, keeps the "he" edition. All others use
 		// "en".
-		if (!UserConfig.GetLanguageCode().ToLower().Contains("he"))
+		if (!UserConfig.GetLanguageFile().ToLower().Contains("he"))
 		{
 			Edition = "en";
 		}

@@ -14,26 +14,26 @@ public sealed class FileStore : IDisposable
 			m_iniPath = _iniPath;
 		}
 
-		public string GetLanguageCode()
+		public string GetLanguageFile()
 		{
 			string _Path = null;
-			string _rValue = null;
+			string _startupLocation = null;
 
 			try
 			{
-				_rValue = ReadValue("Language", "@StartupLocation");
+				_startupLocation = ReadValue("Language", "@StartupLocation");
 			}
 			catch
 			{
 			}
 
-			if (string.IsNullOrEmpty(_rValue))
+			if (string.IsNullOrEmpty(_startupLocation))
 			{
-				_Path = GetLanguageIni();
+				_Path = GetDefaultLanguageFile();
 			}
 			else
 			{
-				_Path = _rValue + "Language.ini";
+				_Path = _startupLocation + "Language.ini";
 			}
 
 			return _Path;
@@ -56,42 +56,42 @@ public sealed class FileStore : IDisposable
 		/// </summary>
 		public string ReadValue(string Section, string Key)
 		{
-			int _i = 0;
-			int _MAX_INIVALUE_SIZE = 250;
-			StringBuilder _temp = new StringBuilder(_MAX_INIVALUE_SIZE);
+			int _length = 0;
+			int _bufferSize = 250;
+			StringBuilder _buffer = new StringBuilder(_bufferSize);
 			try
 			{
 				do
 				{
-					_i = NativeMethods.GetPrivateProfileString(Section, Key, string.Empty, _temp, _MAX_INIVALUE_SIZE, m_iniPath);
+					_length = NativeMethods.GetPrivateProfileString(Section, Key, string.Empty, _buffer, _bufferSize, m_iniPath);
 
 					// The returned count excludes the terminating null, so size minus 1 means the
 					// value was cut off. For example, 249 from a 250 buffer means retry with 500.
-					if ((_i > 0) && (_i == _MAX_INIVALUE_SIZE - 1))
+					if ((_length > 0) && (_length == _bufferSize - 1))
 					{
-						_MAX_INIVALUE_SIZE *= 2;
-						_temp = new StringBuilder(_MAX_INIVALUE_SIZE);
+						_bufferSize *= 2;
+						_buffer = new StringBuilder(_bufferSize);
 					}
-					else if ((_i > 0) && (_i <= _MAX_INIVALUE_SIZE))
+					else if ((_length > 0) && (_length <= _bufferSize))
 					{
-						_temp.Length = _i;
+						_buffer.Length = _length;
 						// Setting the size to the returned length makes the loop condition false.
-						_MAX_INIVALUE_SIZE = _i;
+						_bufferSize = _length;
 					}
 					else
 					{
 						//error or empty value
-						_temp = new StringBuilder(0);
-						_MAX_INIVALUE_SIZE = _i;
+						_buffer = new StringBuilder(0);
+						_bufferSize = _length;
 					}
-				} while (_i != _MAX_INIVALUE_SIZE);
+				} while (_length != _bufferSize);
 			}
 			catch
 			{
-				_temp = new StringBuilder(0);
+				_buffer = new StringBuilder(0);
 			}
 
-			return _temp.ToString();
+			return _buffer.ToString();
 		}
 
 		public bool KeyExists(string Section, string Key)
@@ -124,42 +124,42 @@ public sealed class FileStore : IDisposable
 		/// </summary>
 		public string[] GetSectionNames()
 		{
-			int _MAX_BUFFER_SIZE;
-			int _i;
+			int _bufferSize;
+			int _length;
 
 			string[] _rValue;
 			try
 			{
 				//sections_buffer_size
-				_MAX_BUFFER_SIZE = 500;
+				_bufferSize = 500;
 
 				do
 				{
 					//sections_buffer
-					byte[] _tbytes = new byte[_MAX_BUFFER_SIZE];
+					byte[] _buffer = new byte[_bufferSize];
 
-					_i = NativeMethods.GetPrivateProfileString(0, string.Empty, string.Empty, _tbytes, _MAX_BUFFER_SIZE, m_iniPath);
+					_length = NativeMethods.GetPrivateProfileString(0, string.Empty, string.Empty, _buffer, _bufferSize, m_iniPath);
 
 					// For name lists the API signals truncation by returning size minus 2. For
 					// example, 498 from a 500-byte buffer means retry with 1000.
-					if (_i < _MAX_BUFFER_SIZE - 2)
+					if (_length < _bufferSize - 2)
 					{
 						//sectionsStr
-						string _sString = System.Text.Encoding.ASCII.GetString(_tbytes, 0, _i - (_i > 0 ? 1 : 0));
+						string _nameList = System.Text.Encoding.ASCII.GetString(_buffer, 0, _length - (_length > 0 ? 1 : 0));
 
-						if (string.IsNullOrEmpty(_sString))
+						if (string.IsNullOrEmpty(_nameList))
 						{
 							_rValue = new string[0];
 						}
 						else
 						{
-							_rValue = _sString.Split('\0');
+							_rValue = _nameList.Split('\0');
 						}
 
 						break;
 					}
 
-					_MAX_BUFFER_SIZE *= 2;
+					_bufferSize *= 2;
 				} while (true);
 
 			}
@@ -176,41 +176,41 @@ public sealed class FileStore : IDisposable
 		/// </summary>
 		public string[] GetKeyNames(String Section)
 		{
-			int _MAX_BUFFER_SIZE;
-			int _i;
+			int _bufferSize;
+			int _length;
 
 			string[] _rValue;
 
 			try
 			{
 				//keys_buffer_size
-				_MAX_BUFFER_SIZE = 500;
+				_bufferSize = 500;
 
 				do
 				{
 					//keys_buffer
-					byte[] _tbytes = new byte[_MAX_BUFFER_SIZE];
+					byte[] _buffer = new byte[_bufferSize];
 
-					_i = NativeMethods.GetPrivateProfileString(Section, 0, string.Empty, _tbytes, _MAX_BUFFER_SIZE, m_iniPath);
+					_length = NativeMethods.GetPrivateProfileString(Section, 0, string.Empty, _buffer, _bufferSize, m_iniPath);
 
-					if (_i < _MAX_BUFFER_SIZE - 2)
+					if (_length < _bufferSize - 2)
 					{
 						//keysStr
-						string _sString = System.Text.Encoding.ASCII.GetString(_tbytes, 0, _i - (_i > 0 ? 1 : 0));
+						string _nameList = System.Text.Encoding.ASCII.GetString(_buffer, 0, _length - (_length > 0 ? 1 : 0));
 
-						if (string.IsNullOrEmpty(_sString))
+						if (string.IsNullOrEmpty(_nameList))
 						{
 							_rValue = new string[0];
 						}
 						else
 						{
-							_rValue = _sString.Split('\0');
+							_rValue = _nameList.Split('\0');
 						}
 
 						break;
 					}
 
-					_MAX_BUFFER_SIZE *= 2;
+					_bufferSize *= 2;
 				} while (true);
 
 			}
@@ -226,7 +226,7 @@ public sealed class FileStore : IDisposable
 		//			Language
 		// ***************************************************
 
-		private string GetLanguageIni()
+		private string GetDefaultLanguageFile()
 		{
 			string _DefaultLang = string.Empty;
 
