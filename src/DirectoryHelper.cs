@@ -10,7 +10,7 @@ public static class DirectoryHelper
 	/// </summary>
 	public static void EnsureDirectories()
 	{
-		if (!string.IsNullOrEmpty(AppBase.DataFolder) && !nc(AppBase.DataFolder))
+		if (!string.IsNullOrEmpty(AppBase.DataFolder) && !DirectoryExists(AppBase.DataFolder))
 		{
 			Directory.CreateDirectory(AppBase.DataFolder);
 		}
@@ -19,7 +19,7 @@ public static class DirectoryHelper
 	/// <summary>
 	/// True when the folder exists.
 	/// </summary>
-	public static bool nc(string _path)
+	public static bool DirectoryExists(string _path)
 	{
 		return Directory.Exists(_path);
 	}

@@ -232,7 +232,7 @@ public static class GzipFileArchive
             if (!IsInsideDirectory(path, file)) { return true; }
             string fileDirectory = Path.GetDirectoryName(file);
             // Directory.CreateDirectory runs only when nc returns false for the parent folder.
-            if (!DirectoryHelper.nc(fileDirectory)) { Directory.CreateDirectory(fileDirectory); }
+            if (!DirectoryHelper.DirectoryExists(fileDirectory)) { Directory.CreateDirectory(fileDirectory); }
             FileStream fileStream = new FileStream(file, FileMode.Create, FileAccess.Write, FileShare.None);
             // If the stream ended early, the unread tail of the buffer is written as zero bytes.
             fileStream.Write(buffer, 0, fileLength);
