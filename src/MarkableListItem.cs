@@ -13,9 +13,9 @@ public sealed class MarkableListItem : ListViewItem
 		{
 		}
 
-		public MarkableListItem(MarkableListItem _SLItem)
+		public MarkableListItem(MarkableListItem _source)
 		{
-			m_ItemClone = (MarkableListItem)_SLItem.Clone();
+			m_ItemClone = (MarkableListItem)_source.Clone();
 		}
 
 		public MarkableListItem(string _text)

@@ -17,7 +17,7 @@ public sealed class RegistryReader : RegistryHelper2
 		{
 			string _sResult = string.Empty;
 			RegistryKey _baseKey = null;
-			RegistryKey _sk1 = null;
+			RegistryKey _subKey = null;
 			try
 			{
 				// The hive and view are cast directly, so their numeric values must match the
@@ -25,15 +25,15 @@ public sealed class RegistryReader : RegistryHelper2
 				_baseKey = RegistryKey.OpenBaseKey((Microsoft.Win32.RegistryHive)_regRoot, (Microsoft.Win32.RegistryView)_regEntryBitness);
 
 				// Opened for reading only, so a key the process may read but not write is read too.
-				_sk1 = _baseKey.OpenSubKey(_keyName, false);
-				if (_sk1 != null)
+				_subKey = _baseKey.OpenSubKey(_keyName, false);
+				if (_subKey != null)
 				{
 					int i;
-					byte[] _hexString = (byte[])_sk1.GetValue(_valueName);
+					byte[] _bytes = (byte[])_subKey.GetValue(_valueName);
 
-					for (i = 0; i <= _hexString.Length - 1; i++)
+					for (i = 0; i <= _bytes.Length - 1; i++)
 					{
-						_sResult = _sResult + _hexString[i].ToString("X2") + " ";
+						_sResult = _sResult + _bytes[i].ToString("X2") + " ";
 					}
 				}
 				else
@@ -47,9 +47,9 @@ public sealed class RegistryReader : RegistryHelper2
 			}
 			finally
 			{
-				if (_sk1 != null)
+				if (_subKey != null)
 				{
-					_sk1.Close();
+					_subKey.Close();
 				}
 				if (_baseKey != null)
 				{
