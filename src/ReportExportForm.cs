@@ -14,7 +14,7 @@ public sealed class ReportExportForm : Form
 {
 		private List<Bitmap> m_Icons;
 		private IconLoader m_IconLoader;
-		private int m_NumTabs;
+		private int m_RuleWidth;
 		private string m_Text;
 		private IContainer components;
 		private ImageList m_ImageList;
@@ -38,9 +38,9 @@ public sealed class ReportExportForm : Form
 			m_IconLoader = new IconLoader(AppBase.IconSize / 2);
 			// Width in characters of the "=" and "-" rules drawn in the report; every banner and
 			// entry separator uses it.
-			m_NumTabs = 80;
+			m_RuleWidth = 80;
 
-			// The whole report is built up in m_Text by AddInfo, Output and OnSave and written to
+			// The whole report is built up in m_Text by AddHeader, AddCategoryBanner and SaveReport and written to
 			// disk in a single call at the end.
 			m_Text = string.Empty;
 
@@ -102,48 +102,48 @@ public sealed class ReportExportForm : Form
 		{
 			// Every theme colour is applied only when its key reads back non-empty, so a missing
 			// key leaves the designer colour in place.
-			Color _bkColor = Color.Transparent;
+			Color _color = Color.Transparent;
 			string _sColor = AppBase.Theme.ReadColor("@BackColor_Window");
 			if (!string.IsNullOrEmpty(_sColor))
 			{
-				_bkColor = AppBase.Theme.GetColor(_sColor);
-				this.BackColor = _bkColor;
+				_color = AppBase.Theme.GetColor(_sColor);
+				this.BackColor = _color;
 			}
 
 			_sColor = AppBase.Theme.ReadColor("@Color_Separator");
 			if (!string.IsNullOrEmpty(_sColor))
 			{
-				_bkColor = AppBase.Theme.GetColor(_sColor);
-				m_BtnSave.ForeColor = _bkColor;
-				m_BtnCancel.ForeColor = _bkColor;
+				_color = AppBase.Theme.GetColor(_sColor);
+				m_BtnSave.ForeColor = _color;
+				m_BtnCancel.ForeColor = _color;
 			}
 
 			_sColor = AppBase.Theme.ReadColor("@BackColor_Normal");
 			if (!string.IsNullOrEmpty(_sColor))
 			{
-				_bkColor = AppBase.Theme.GetColor(_sColor);
-				m_LblTask.BackColor = _bkColor;
-				m_LblOption.BackColor = _bkColor;
-				m_ChkDesktopOpt.BackColor =_bkColor;
-				m_ChkFileOpt.BackColor =_bkColor;
-				m_ChkScriptOpt.BackColor =_bkColor;
+				_color = AppBase.Theme.GetColor(_sColor);
+				m_LblTask.BackColor = _color;
+				m_LblOption.BackColor = _color;
+				m_ChkDesktopOpt.BackColor =_color;
+				m_ChkFileOpt.BackColor =_color;
+				m_ChkScriptOpt.BackColor =_color;
 			}
 
 			_sColor = AppBase.Theme.ReadColor("@Color_Dialogtext_Normal");
 			if (!string.IsNullOrEmpty(_sColor))
 			{
-				_bkColor = AppBase.Theme.GetColor(_sColor);
-				m_ChkDesktopOpt.ForeColor =_bkColor;
-				m_ChkFileOpt.ForeColor =_bkColor;
-				m_ChkScriptOpt.ForeColor =_bkColor;
-				m_LblOption.ForeColor = _bkColor;
+				_color = AppBase.Theme.GetColor(_sColor);
+				m_ChkDesktopOpt.ForeColor =_color;
+				m_ChkFileOpt.ForeColor =_color;
+				m_ChkScriptOpt.ForeColor =_color;
+				m_LblOption.ForeColor = _color;
 			}
 
 			_sColor = AppBase.Theme.ReadColor("@LinearGradientColor_Dark");
 			if (!string.IsNullOrEmpty(_sColor))
 			{
-				_bkColor = AppBase.Theme.GetColor(_sColor);
-				m_LblTask.SetLinearGradientColor1(_bkColor);
+				_color = AppBase.Theme.GetColor(_sColor);
+				m_LblTask.SetLinearGradientColor1(_color);
 			}
 
 			// The same key is read a second time so the option frame gets the same gradient start
@@ -151,29 +151,29 @@ public sealed class ReportExportForm : Form
 			_sColor = AppBase.Theme.ReadColor("@LinearGradientColor_Dark");
 			if (!string.IsNullOrEmpty(_sColor))
 			{
-				_bkColor = AppBase.Theme.GetColor(_sColor);
-				m_LblOption.SetLinearGradientColor1(_bkColor);
+				_color = AppBase.Theme.GetColor(_sColor);
+				m_LblOption.SetLinearGradientColor1(_color);
 			}
 
 			_sColor = AppBase.Theme.ReadColor("@Color_ButtonText_Selected");
 			if (!string.IsNullOrEmpty(_sColor))
 			{
-				_bkColor = AppBase.Theme.GetColor(_sColor);
-				m_LblBlock.BackColor = _bkColor;
+				_color = AppBase.Theme.GetColor(_sColor);
+				m_LblBlock.BackColor = _color;
 			}
 
 			_sColor = AppBase.Theme.ReadColor("@LinearGradientColor_Title");
 			if (!string.IsNullOrEmpty(_sColor))
 			{
-				_bkColor = AppBase.Theme.GetColor(_sColor);
-				m_LblBlock.SetLinearGradientColor1(_bkColor);
+				_color = AppBase.Theme.GetColor(_sColor);
+				m_LblBlock.SetLinearGradientColor1(_color);
 			}
 
 			_sColor = AppBase.Theme.ReadColor("@Color_ButtonText_Normal");
 			if (!string.IsNullOrEmpty(_sColor))
 			{
-				_bkColor = AppBase.Theme.GetColor(_sColor);
-				m_LblBlock.ForeColor = _bkColor;
+				_color = AppBase.Theme.GetColor(_sColor);
+				m_LblBlock.ForeColor = _color;
 			}
 		}
 
@@ -181,31 +181,31 @@ public sealed class ReportExportForm : Form
 		/// Writes the header, then one section per checked category in the order files, desktop,
 		/// scripts, and saves the file.
 		/// </summary>
-		private void OnSave(string _sPath)
+		private void SaveReport(string _sPath)
 		{
 			m_Text = string.Empty;
-			AddInfo();
+			AddHeader();
 
-			List<ScanResult> _asResult;
+			List<ScanResult> _fileResults;
 			int _i;
 			ScanResult _item;
 
 			// The list is cast by position: index 0 files, 1 desktop, 2 scripts, each a
 			// List<ScanResult>. The third is there only with the video panel.
-			List<object> _tResult = MainForm.CollectStateSnapshots();
+			List<object> _snapshots = MainForm.CollectStateSnapshots();
 
 			if (m_ChkFileOpt.Checked)
 			{
-				_asResult = (List<ScanResult>)_tResult[0];
-				Output(AppBase.Texts.GetResValue("String2449", "@Title_Export_File_Opt"), _asResult.Count);
+				_fileResults = (List<ScanResult>)_snapshots[0];
+				AddCategoryBanner(AppBase.Texts.GetResValue("String2449", "@Title_Export_File_Opt"), _fileResults.Count);
 
-				if (_asResult.Count > 0)
+				if (_fileResults.Count > 0)
 				{
 					m_Text += "\r\n";
 
-					for (_i = 0; _i < _asResult.Count; _i++)
+					for (_i = 0; _i < _fileResults.Count; _i++)
 					{
-						_item = _asResult[_i];
+						_item = _fileResults[_i];
 
 						m_Text += "\t" + AppBase.Texts.GetResValue("String2448", "@Title_Export_Script_Type") + ": " + _item.GetItemType() + "\r\n\t" +
 							AppBase.Texts.GetResValue("String2448", "@Title_Export_Script_Path") + ": " + _item.GetItemPath() + "\r\n\t" +
@@ -226,9 +226,9 @@ public sealed class ReportExportForm : Form
 
 						// An 80-dash rule goes between entries but not after the last one, so a
 						// category with 3 items gets 2 rules.
-						if (_i + 1 != _asResult.Count)
+						if (_i + 1 != _fileResults.Count)
 						{
-							for (int _j = 0; _j < m_NumTabs; _j++)
+							for (int _j = 0; _j < m_RuleWidth; _j++)
 							{
 								m_Text += "-";
 							}
@@ -240,16 +240,16 @@ public sealed class ReportExportForm : Form
 
 			if (m_ChkDesktopOpt.Checked)
 			{
-				List<ScanResult> _ditResult = (List<ScanResult>)_tResult[1];
-				Output(AppBase.Texts.GetResValue("String2449", "@Title_Export_Desktop_Opt"), _ditResult.Count);
+				List<ScanResult> _desktopResults = (List<ScanResult>)_snapshots[1];
+				AddCategoryBanner(AppBase.Texts.GetResValue("String2449", "@Title_Export_Desktop_Opt"), _desktopResults.Count);
 
-				if (_ditResult.Count > 0)
+				if (_desktopResults.Count > 0)
 				{
 					m_Text += "\r\n";
 
-					for (int _j = 0; _j < _ditResult.Count; _j++)
+					for (int _j = 0; _j < _desktopResults.Count; _j++)
 					{
-						_item = _ditResult[_j];
+						_item = _desktopResults[_j];
 
 						m_Text += "\t" + AppBase.Texts.GetResValue("String2448", "@Title_Export_Script_Type") + ": " + _item.GetItemType() + "\r\n\t" +
 							AppBase.Texts.GetResValue("String2448", "@Title_Export_Script_Path") + ": " + _item.GetItemPath() + "\r\n\t" +
@@ -266,9 +266,9 @@ public sealed class ReportExportForm : Form
 							m_Text += "\t" + AppBase.Texts.GetResValue("String2448", "@Title_Export_Script_Description") + ": " + _sDesc + "\r\n";
 						}
 
-						if (_j + 1 != _ditResult.Count)
+						if (_j + 1 != _desktopResults.Count)
 						{
-							for (int _k = 0; _k < m_NumTabs; _k++)
+							for (int _k = 0; _k < m_RuleWidth; _k++)
 							{
 								m_Text += "-";
 							}
@@ -280,16 +280,16 @@ public sealed class ReportExportForm : Form
 
 			if (m_ChkScriptOpt.Checked && MainForm.HasVideoPanel)
 			{
-				List<ScanResult> _gsltResult = (List<ScanResult>)_tResult[2];
-				Output(AppBase.Texts.GetResValue("String2449", "@Title_Export_Script_Opt"), _gsltResult.Count);
+				List<ScanResult> _scriptResults = (List<ScanResult>)_snapshots[2];
+				AddCategoryBanner(AppBase.Texts.GetResValue("String2449", "@Title_Export_Script_Opt"), _scriptResults.Count);
 
-				if (_gsltResult.Count > 0)
+				if (_scriptResults.Count > 0)
 				{
 					m_Text += "\r\n";
 
-					for (int _j = 0; _j < _gsltResult.Count; _j++)
+					for (int _j = 0; _j < _scriptResults.Count; _j++)
 					{
-						_item = _gsltResult[_j];
+						_item = _scriptResults[_j];
 
 						// Script entries print GetItemRegistry under the arguments label, where
 						// desktop entries print it as the registry field.
@@ -308,9 +308,9 @@ public sealed class ReportExportForm : Form
 							m_Text += "\t" + AppBase.Texts.GetResValue("String2448", "@Title_Export_Script_Description") + ": " + _sDesc + "\r\n";
 						}
 
-						if (_j + 1 != _gsltResult.Count)
+						if (_j + 1 != _scriptResults.Count)
 						{
-							for (int _k = 0; _k < m_NumTabs; _k++)
+							for (int _k = 0; _k < m_RuleWidth; _k++)
 							{
 								m_Text += "-";
 							}
@@ -329,9 +329,9 @@ public sealed class ReportExportForm : Form
 		/// Header: an 80-character "=" rule, then one tab-separated line with the executable name,
 		/// its version, the current local time and the Windows version.
 		/// </summary>
-		private void AddInfo()
+		private void AddHeader()
 		{
-			for (int _i = 0; _i < m_NumTabs; _i++)
+			for (int _i = 0; _i < m_RuleWidth; _i++)
 			{
 				m_Text += "=";
 			}
@@ -355,18 +355,18 @@ public sealed class ReportExportForm : Form
 		/// Writes a category banner only when there are items: "\t&lt;title&gt;, 3 items found"
 		/// between two 80-character "=" rules. An empty category adds nothing at all.
 		/// </summary>
-		private void Output(string _sTitle, int _iItemsCount)
+		private void AddCategoryBanner(string _sTitle, int _iItemsCount)
 		{
 			if (_iItemsCount > 0)
 			{
-				for (int _i = 0; _i < m_NumTabs; _i++)
+				for (int _i = 0; _i < m_RuleWidth; _i++)
 				{
 					m_Text += "=";
 				}
 
 				m_Text += "\r\n\t" + _sTitle + ", " + _iItemsCount + " items found\r\n";
 
-				for (int _i = 0; _i < m_NumTabs; _i++)
+				for (int _i = 0; _i < m_RuleWidth; _i++)
 				{
 					m_Text += "=";
 				}
@@ -385,18 +385,18 @@ public sealed class ReportExportForm : Form
 		/// </summary>
 		private void OnSave(Object sender, EventArgs e)
 		{
-			SaveFileDialog _saveFileDialog1 = new SaveFileDialog();
-			_saveFileDialog1.FileName = "Export_" + NameHelper.GetFileName(Application.ExecutablePath);
-			_saveFileDialog1.Filter = AppBase.Texts.GetResValue("String2448", "@Title_Export_SaveFileDialog_Description_Filter") + "|*.txt";
-			_saveFileDialog1.FilterIndex = 1;
-			_saveFileDialog1.RestoreDirectory = true;
+			SaveFileDialog _saveFileDialog = new SaveFileDialog();
+			_saveFileDialog.FileName = "Export_" + NameHelper.GetFileName(Application.ExecutablePath);
+			_saveFileDialog.Filter = AppBase.Texts.GetResValue("String2448", "@Title_Export_SaveFileDialog_Description_Filter") + "|*.txt";
+			_saveFileDialog.FilterIndex = 1;
+			_saveFileDialog.RestoreDirectory = true;
 
-			if (_saveFileDialog1.ShowDialog(this.Parent) == DialogResult.OK)
+			if (_saveFileDialog.ShowDialog(this.Parent) == DialogResult.OK)
 			{
 				StringHelper.CenterScreen(this, false);
 				try
 				{
-					OnSave(_saveFileDialog1.FileName);
+					SaveReport(_saveFileDialog.FileName);
 
 					this.Close();
 				}

@@ -63,8 +63,8 @@ public class RemainingScreensTests : IDisposable
         using (ReportExportForm export = new ReportExportForm())
         {
             // A save into a missing folder fails; the user's second try writes the report once.
-            Assert.ThrowsAny<Exception>(() => Call(export, "OnSave", Path.Combine(report, "none.txt")));
-            Call(export, "OnSave", report);
+            Assert.ThrowsAny<Exception>(() => Call(export, "SaveReport", Path.Combine(report, "none.txt")));
+            Call(export, "SaveReport", report);
         }
         string text = File.ReadAllText(report);
         Assert.Equal(text.IndexOf("@Title_Export_Info_Date_Time"), text.LastIndexOf("@Title_Export_Info_Date_Time"));
