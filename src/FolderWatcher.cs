@@ -17,31 +17,31 @@ public sealed partial class FolderWatcher : IDisposable
     /// <summary>
     /// An object to lock starting and stopping the watcher between threads
     /// </summary>
-    private readonly object OperationLockObject1;
+    private readonly object StartStopLock;
 
     /// <summary>
     /// An object to lock the scans started by file changes between threads
     /// </summary>
-    private readonly object OperationLockObject2;
+    private readonly object ScanLock;
 
     /// <summary>
     /// Indicates whether the watcher is active
     /// </summary>
-    private bool TempWatchingLocked;
+    private bool Watching;
 
     /// <summary>
     /// Constructor
     /// </summary>
-    /// <param name="temp0">the panel that shows the entries</param>
-    public FolderWatcher(BrowserPanel temp0)
+    /// <param name="panel">the panel that shows the entries</param>
+    public FolderWatcher(BrowserPanel panel)
     {
         // The panel is passed by ref only to match the TaskScanner constructor.
-        Scanner = new TaskScanner(ref temp0);
+        Scanner = new TaskScanner(ref panel);
 
-        OperationLockObject1 = new object();
-        OperationLockObject2 = new object();
+        StartStopLock = new object();
+        ScanLock = new object();
 
-        TempWatchingLocked = false;
+        Watching = false;
 
         FileSystemWatcher = new FileSystemWatcher();
 
@@ -81,7 +81,7 @@ public sealed partial class FolderWatcher : IDisposable
     /// <returns>true if active</returns>
     public bool IsActive()
     {
-        return TempWatchingLocked;
+        return Watching;
     }
 
     /// <summary>
@@ -90,7 +90,7 @@ public sealed partial class FolderWatcher : IDisposable
     /// <param name="state">active state</param>
     public void SetActive(bool state)
     {
-        TempWatchingLocked = state;
+        Watching = state;
     }
 
     /// <summary>
@@ -98,7 +98,7 @@ public sealed partial class FolderWatcher : IDisposable
     /// </summary>
     public void Start()
     {
-        lock (OperationLockObject1)
+        lock (StartStopLock)
         {
             SetActive(true);
 
@@ -111,7 +111,7 @@ public sealed partial class FolderWatcher : IDisposable
                 // ignored
             }
 
-            // The first scan runs while still holding OperationLockObject1, so Stop waits until it
+            // The first scan runs while still holding StartStopLock, so Stop waits until it
             // has finished.
             Scanner.RunScan();
         }
@@ -122,7 +122,7 @@ public sealed partial class FolderWatcher : IDisposable
     /// </summary>
     public void Stop()
     {
-        lock (OperationLockObject1)
+        lock (StartStopLock)
         {
             try
             {
@@ -142,17 +142,17 @@ public sealed partial class FolderWatcher : IDisposable
     /// </summary>
     public void WaitAndRefresh()
     {
-        RefreshState ob = new RefreshState();
-        ob.owner = this;
+        RefreshState state = new RefreshState();
+        state.owner = this;
         // Busy-waits on the scanning flag, using a full CPU core until the scan ends.
         do
         {
         } while (Scanner.IsScanning());
 
-        ob.gate = new object();
-        lock (ob.gate)
+        state.gate = new object();
+        lock (state.gate)
         {
-            AppBase.RefreshTasks.StartNew(new Action(ob.Run));
+            AppBase.RefreshTasks.StartNew(new Action(state.Run));
         }
     }
 
@@ -166,7 +166,7 @@ public sealed partial class FolderWatcher : IDisposable
         // The short pause lets a burst of writes settle before a scan is queued; each event still
         // queues its own scan.
         Thread.Sleep(100);
-        AppBase.ChangeTasks.StartNew(new Action(LockActionRestore));
+        AppBase.ChangeTasks.StartNew(new Action(ScanOnChange));
     }
 
     /// <summary>
@@ -180,10 +180,10 @@ public sealed partial class FolderWatcher : IDisposable
     /// <summary>
     /// Scan on file changes
     /// </summary>
-    private void LockActionRestore()
+    private void ScanOnChange()
     {
         // Scans started by changes run one after another; RunScan also takes its own lock.
-        lock (OperationLockObject2)
+        lock (ScanLock)
         {
             Scanner.RunScan();
         }
