@@ -88,7 +88,7 @@ public sealed partial class InstalledProgramScanner
         OperationLockObjectOthers = new object();
         LockReadingProgress = new object();
 
-        // The four locations are read once here; AddWindowsShell compares RelativePath against
+        // The four locations are read once here; AddEntry compares RelativePath against
         // these exact strings, so a later change in the shell registry is only seen by a new
         // instance.
         startupLocation = AppBase.ShellRegistry.GetValue(ResourceStrings.Get(-795839140), ResourceStrings.Get(-795845894));
@@ -152,10 +152,10 @@ public sealed partial class InstalledProgramScanner
                     SearchAutorunEntry = true;
                 }
 
-                WindowsShell();
+                QueryEntries();
 
                 // On the first scan EntriesOld is empty, so items were already sent to the panel
-                // one by one in AddWindowsShell and no comparison is made.
+                // one by one in AddEntry and no comparison is made.
                 if (EntriesOld.Count > 0)
                 {
                     // Compare all entries from the previous scan against all entries from this scan, pass results to the GUI
@@ -193,7 +193,7 @@ public sealed partial class InstalledProgramScanner
     /// <returns>true on succes</returns>
     public bool TryInvokeOnPath(string oSelected)
     {
-        bool RestoreSucces = false;
+        bool Succeeded = false;
 
         try
         {
@@ -205,7 +205,7 @@ public sealed partial class InstalledProgramScanner
                 // other code or an exception gives false.
                 if (Convert.ToInt32(SelectedObject.InvokeMethod(ResourceStrings.Get(-795847346), null, null)[ResourceStrings.Get(-795845318)]) == 0)
                 {
-                    RestoreSucces = true;
+                    Succeeded = true;
                 }
             }
         }
@@ -214,7 +214,7 @@ public sealed partial class InstalledProgramScanner
             // ignored
         }
 
-        return RestoreSucces;
+        return Succeeded;
     }
 
     /// <summary>
@@ -224,7 +224,7 @@ public sealed partial class InstalledProgramScanner
     /// <returns>true on succes</returns>
     public bool TryRemoveEntry(ScanResult oSelected)
     {
-        bool RestoreSucces = false;
+        bool Succeeded = false;
 
         try
         {
@@ -233,15 +233,15 @@ public sealed partial class InstalledProgramScanner
             string ItemName = oSelected.GetAutorunEntryDetectionMethods()[0].GetDetectionString().Substring(oSelected.GetAutorunEntryDetectionMethods()[0].GetDetectionString().LastIndexOf(ResourceStrings.Get(-795837533)) + 1);
             // If opening fails the handles are zero; the native calls then fail and the result
             // stays false.
-            IntPtr ManagerHandle = OpenSnapshotHandle();
-            IntPtr EntryHandle = OpenKey(ItemName, ManagerHandle);
+            IntPtr ManagerHandle = OpenManagerHandle();
+            IntPtr EntryHandle = OpenEntry(ItemName, ManagerHandle);
 
             // Only the result of clearing the flag decides success; the outcome of setting the
             // mode to Disabled is not checked.
-            RestoreSucces = TrySetEnabled(EntryHandle, false);
+            Succeeded = TrySetEnabled(EntryHandle, false);
             TryApplyMode(EntryHandle, ScanMode.Disabled);
 
-            if (RestoreSucces)
+            if (Succeeded)
             {
                 InvokeAfterRemove(ItemName);
             }
@@ -251,7 +251,7 @@ public sealed partial class InstalledProgramScanner
             // ignored
         }
 
-        return RestoreSucces;
+        return Succeeded;
     }
 
     /// <summary>
@@ -262,7 +262,7 @@ public sealed partial class InstalledProgramScanner
     /// <returns>true on succes</returns>
     public bool TryRemoveEntryWithMode(ScanResult oSelected, ScanMode mode)
     {
-        bool RestoreSucces = false;
+        bool Succeeded = false;
 
         try
         {
@@ -272,22 +272,22 @@ public sealed partial class InstalledProgramScanner
             // mode result decides success here, unlike the other branch.
             if (mode == ScanMode.AutomaticDelayed)
             {
-                IntPtr ManagerHandle = OpenSnapshotHandle();
-                IntPtr EntryHandle = OpenKey(ItemName, ManagerHandle);
-                RestoreSucces = TryApplyMode(EntryHandle, ScanMode.Automatic);
+                IntPtr ManagerHandle = OpenManagerHandle();
+                IntPtr EntryHandle = OpenEntry(ItemName, ManagerHandle);
+                Succeeded = TryApplyMode(EntryHandle, ScanMode.Automatic);
                 TrySetEnabled(EntryHandle, true);
             }
             else
             {
-                IntPtr ManagerHandle = OpenSnapshotHandle();
-                IntPtr EntryHandle = OpenKey(ItemName, ManagerHandle);
+                IntPtr ManagerHandle = OpenManagerHandle();
+                IntPtr EntryHandle = OpenEntry(ItemName, ManagerHandle);
                 // In this branch the flag is cleared first and its result decides success; the
                 // mode result is ignored.
-                RestoreSucces = TrySetEnabled(EntryHandle, false);
+                Succeeded = TrySetEnabled(EntryHandle, false);
                 TryApplyMode(EntryHandle, mode);
             }
 
-            if (RestoreSucces)
+            if (Succeeded)
             {
                 InvokeAfterModeChange(ItemName);
             }
@@ -297,20 +297,20 @@ public sealed partial class InstalledProgramScanner
             // ignored
         }
 
-        return RestoreSucces;
+        return Succeeded;
     }
 
     /// <summary>
     /// Queries all entries through WMI
     /// </summary>
-    private void WindowsShell()
+    private void QueryEntries()
     {
         // The searcher is only disposed when enumeration finishes without throwing.
         ManagementObjectSearcher ManagementSearcher = new ManagementObjectSearcher(new SelectQuery(ResourceStrings.Get(-795847311)));
 
         foreach (ManagementObject ManagementSearcherObject in ManagementSearcher.Get())
         {
-            AddWindowsShell(ManagementSearcherObject);
+            AddEntry(ManagementSearcherObject);
         }
 
         ManagementSearcher.Dispose();
@@ -319,8 +319,8 @@ public sealed partial class InstalledProgramScanner
     /// <summary>
     /// Adds an item to the entries list
     /// </summary>
-    /// <param name="object0">the ManagementObject object to get data from</param>
-    private void AddWindowsShell(ManagementObject object0)
+    /// <param name="wmiObject">the ManagementObject object to get data from</param>
+    private void AddEntry(ManagementObject wmiObject)
     {
         try
         {
@@ -328,11 +328,11 @@ public sealed partial class InstalledProgramScanner
             RegistryValue registryValue;
             string StartProduct;
             string ItemValue = string.Empty;
-            string RelativeProperty, x64Val, X64BitStartLocation;
+            string StartMode, registryPath, extraStartValue;
             string ItemFilePath = string.Empty;
             ItemFile = string.Empty;
             bool IsRemovable;
-            List<string> DigitParts;
+            List<string> PathParts;
             ScanResult item;
             List<RegistryValue> RegistryValues;
             string ItemExtension;
@@ -346,26 +346,26 @@ public sealed partial class InstalledProgramScanner
 
             // The name value is read outside the inner try blocks, so a missing property ends this
             // entry through the outer catch.
-            ItemValue = object0.GetPropertyValue(ResourceStrings.Get(-795847393)).ToString();
+            ItemValue = wmiObject.GetPropertyValue(ResourceStrings.Get(-795847393)).ToString();
 
             // Parse the start mode
             try
             {
-                RelativeProperty = object0.GetPropertyValue(ResourceStrings.Get(-795847423)).ToString();
-                if (!string.IsNullOrEmpty(RelativeProperty))
+                StartMode = wmiObject.GetPropertyValue(ResourceStrings.Get(-795847423)).ToString();
+                if (!string.IsNullOrEmpty(StartMode))
                 {
                     // The checks are not exclusive; when none match, RelativePath stays empty and
                     // the entry stays removable.
-                    if (RelativeProperty.ToLower() == ResourceStrings.Get(-795840939))
+                    if (StartMode.ToLower() == ResourceStrings.Get(-795840939))
                     {
                         RelativePath = applicationLocation;
                         IsRemovable = false;
                     }
-                    if (RelativeProperty.ToLower() == ResourceStrings.Get(-795847375))
+                    if (StartMode.ToLower() == ResourceStrings.Get(-795847375))
                     {
                         RelativePath = startupLocation;
                     }
-                    if (RelativeProperty.ToLower() == ResourceStrings.Get(-795847386))
+                    if (StartMode.ToLower() == ResourceStrings.Get(-795847386))
                     {
                         RelativePath = startupLocationUsers;
                     }
@@ -386,7 +386,7 @@ public sealed partial class InstalledProgramScanner
             // Parse Description
             try
             {
-                ItemDescription = object0.GetPropertyValue(ResourceStrings.Get(-795845140)).ToString();
+                ItemDescription = wmiObject.GetPropertyValue(ResourceStrings.Get(-795845140)).ToString();
             }
             catch
             {
@@ -396,10 +396,10 @@ public sealed partial class InstalledProgramScanner
             // Get Registry data
             try
             {
-                StartProduct = object0.GetPropertyValue(ResourceStrings.Get(-795844327)).ToString();
+                StartProduct = wmiObject.GetPropertyValue(ResourceStrings.Get(-795844327)).ToString();
 
-                x64Val = string.Empty;
-                X64BitStartLocation = string.Empty;
+                registryPath = string.Empty;
+                extraStartValue = string.Empty;
 
                 registryValue = new RegistryValue();
                 registryValue.AddProperty(RegistryValue.ValueKind.Key);
@@ -410,7 +410,7 @@ public sealed partial class InstalledProgramScanner
                 // the view is also recorded in registryValue.
                 if (Environment.Is64BitOperatingSystem)
                 {
-                    x64Val = (string)OwnRegistryFunctions.GetRegistryValue(RegistryAccess.RegistryHive.HKEY_LOCAL_MACHINE, ResourceStrings.Get(-795847383) + StartProduct + ResourceStrings.Get(-795847184), ResourceStrings.Get(-795847186), RegistryAccess.RegistryView.Registry64);
+                    registryPath = (string)OwnRegistryFunctions.GetRegistryValue(RegistryAccess.RegistryHive.HKEY_LOCAL_MACHINE, ResourceStrings.Get(-795847383) + StartProduct + ResourceStrings.Get(-795847184), ResourceStrings.Get(-795847186), RegistryAccess.RegistryView.Registry64);
 
                     registryValue.AddProperty(RegistryAccess.RegistryView.Registry64);
 
@@ -418,16 +418,16 @@ public sealed partial class InstalledProgramScanner
                     // those can be moved to startupLocationComplete below.
                     if (RelativePath == startupLocation)
                     {
-                        X64BitStartLocation = Convert.ToString(OwnRegistryFunctions.GetRegistryValue(RegistryAccess.RegistryHive.HKEY_LOCAL_MACHINE, ResourceStrings.Get(-795847383) + StartProduct, ResourceStrings.Get(-795847267), RegistryAccess.RegistryView.Registry64));
+                        extraStartValue = Convert.ToString(OwnRegistryFunctions.GetRegistryValue(RegistryAccess.RegistryHive.HKEY_LOCAL_MACHINE, ResourceStrings.Get(-795847383) + StartProduct, ResourceStrings.Get(-795847267), RegistryAccess.RegistryView.Registry64));
                     }
                 }
                 else
                 {
-                    x64Val = (string)OwnRegistryFunctions.GetRegistryValue(RegistryAccess.RegistryHive.HKEY_LOCAL_MACHINE, ResourceStrings.Get(-795847383) + StartProduct + ResourceStrings.Get(-795847184), ResourceStrings.Get(-795847186), RegistryAccess.RegistryView.Registry32);
+                    registryPath = (string)OwnRegistryFunctions.GetRegistryValue(RegistryAccess.RegistryHive.HKEY_LOCAL_MACHINE, ResourceStrings.Get(-795847383) + StartProduct + ResourceStrings.Get(-795847184), ResourceStrings.Get(-795847186), RegistryAccess.RegistryView.Registry32);
 
                     if (RelativePath == startupLocation)
                     {
-                        X64BitStartLocation = Convert.ToString(OwnRegistryFunctions.GetRegistryValue(RegistryAccess.RegistryHive.HKEY_LOCAL_MACHINE, ResourceStrings.Get(-795847383) + StartProduct, ResourceStrings.Get(-795847267), RegistryAccess.RegistryView.Registry32));
+                        extraStartValue = Convert.ToString(OwnRegistryFunctions.GetRegistryValue(RegistryAccess.RegistryHive.HKEY_LOCAL_MACHINE, ResourceStrings.Get(-795847383) + StartProduct, ResourceStrings.Get(-795847267), RegistryAccess.RegistryView.Registry32));
                     }
 
                     registryValue.AddProperty(RegistryAccess.RegistryView.Registry32);
@@ -435,16 +435,16 @@ public sealed partial class InstalledProgramScanner
 
                 // A path from the registry takes priority; only when it is empty is the WMI
                 // property used.
-                if (!string.IsNullOrEmpty(x64Val))
+                if (!string.IsNullOrEmpty(registryPath))
                 {
-                    ItemPath = x64Val;
+                    ItemPath = registryPath;
                 }
                 else
                 {
-                    ItemPath = object0.GetPropertyValue(ResourceStrings.Get(-795847242)).ToString();
+                    ItemPath = wmiObject.GetPropertyValue(ResourceStrings.Get(-795847242)).ToString();
                 }
 
-                if (!string.IsNullOrEmpty(X64BitStartLocation) && X64BitStartLocation == ResourceStrings.Get(-795838274))
+                if (!string.IsNullOrEmpty(extraStartValue) && extraStartValue == ResourceStrings.Get(-795838274))
                 {
                     RelativePath = startupLocationComplete;
                 }
@@ -461,10 +461,10 @@ public sealed partial class InstalledProgramScanner
             ItemFile = ItemPath;
             // When the path splits into parts, the last part is used as the file; otherwise the
             // whole path is kept.
-            DigitParts = FileHelper.GetFileInformationFromString(ItemPath, false);
-            if (DigitParts.Count > 0)
+            PathParts = FileHelper.GetFileInformationFromString(ItemPath, false);
+            if (PathParts.Count > 0)
             {
-                ItemFile = DigitParts[DigitParts.Count - 1];
+                ItemFile = PathParts[PathParts.Count - 1];
             }
 
             ItemExtension = NameHelper.GetFileExtensionString(ItemFile);
@@ -537,16 +537,16 @@ public sealed partial class InstalledProgramScanner
 
         if (EntriesOld.Count > 0)
         {
-            List<ScanResult> OldReported = new List<ScanResult>();
-            List<ScanResult> NewReported = new List<ScanResult>();
+            List<ScanResult> AppearedEntries = new List<ScanResult>();
+            List<ScanResult> GoneEntries = new List<ScanResult>();
 
-            // OldReported holds entries new in this scan and NewReported those gone since the last
-            // one; the names are the other way round from their contents.
+            // AppearedEntries holds entries new in this scan and GoneEntries those gone since the last
+            // one.
             foreach (ScanResult NewEntry in Entries)
             {
                 if (!EntriesOld.Contains(NewEntry))
                 {
-                    OldReported.Add(NewEntry);
+                    AppearedEntries.Add(NewEntry);
                 }
             }
 
@@ -554,63 +554,63 @@ public sealed partial class InstalledProgramScanner
             {
                 if (!Entries.Contains(OldEntry))
                 {
-                    NewReported.Add(OldEntry);
+                    GoneEntries.Add(OldEntry);
                 }
             }
 
-            List<ScanResult> ExistActive = new List<ScanResult>();
-            List<ScanResult> UniqueOld = new List<ScanResult>();
-            List<ScanResult> RemovedTimeLine = new List<ScanResult>();
+            List<ScanResult> ChangedEntries = new List<ScanResult>();
+            List<ScanResult> AddedEntries = new List<ScanResult>();
+            List<ScanResult> RemovedEntries = new List<ScanResult>();
 
             List<string> FullPaths = new List<string>();
 
             // An entry that is new by equality but has the same first detection string as a gone
             // entry counts as changed; its previous full path is kept in FullPaths at the same
-            // index as in ExistActive.
-            foreach (ScanResult entryOld in OldReported)
+            // index as in ChangedEntries.
+            foreach (ScanResult appeared in AppearedEntries)
             {
-                bool ExistsActive = false;
-                foreach (ScanResult entryNew in NewReported)
+                bool HasMatch = false;
+                foreach (ScanResult gone in GoneEntries)
                 {
-                    if (entryOld.GetAutorunEntryDetectionMethods()[0].GetDetectionString() == entryNew.GetAutorunEntryDetectionMethods()[0].GetDetectionString())
+                    if (appeared.GetAutorunEntryDetectionMethods()[0].GetDetectionString() == gone.GetAutorunEntryDetectionMethods()[0].GetDetectionString())
                     {
-                        FullPaths.Add(entryNew.GetPropertyItemFullPath());
-                        ExistsActive = true;
+                        FullPaths.Add(gone.GetPropertyItemFullPath());
+                        HasMatch = true;
                         break;
                     }
                 }
-                if (ExistsActive)
+                if (HasMatch)
                 {
-                    ExistActive.Add(entryOld);
+                    ChangedEntries.Add(appeared);
                 }
                 else
                 {
-                    UniqueOld.Add(entryOld);
+                    AddedEntries.Add(appeared);
                 }
             }
 
             // A gone entry without a new entry of the same detection string is reported as
             // removed.
-            foreach (ScanResult entryNew in NewReported)
+            foreach (ScanResult gone in GoneEntries)
             {
-                bool RemovedAtTimeLine = false;
-                foreach (ScanResult entryOld in OldReported)
+                bool HasMatch = false;
+                foreach (ScanResult appeared in AppearedEntries)
                 {
-                    if (entryOld.GetAutorunEntryDetectionMethods()[0].GetDetectionString() == entryNew.GetAutorunEntryDetectionMethods()[0].GetDetectionString())
+                    if (appeared.GetAutorunEntryDetectionMethods()[0].GetDetectionString() == gone.GetAutorunEntryDetectionMethods()[0].GetDetectionString())
                     {
-                        RemovedAtTimeLine = true;
+                        HasMatch = true;
                         break;
                     }
                 }
-                if (!RemovedAtTimeLine)
+                if (!HasMatch)
                 {
-                    RemovedTimeLine.Add(entryNew);
+                    RemovedEntries.Add(gone);
                 }
             }
 
-            for (I = 0; I < ExistActive.Count; I++)
+            for (I = 0; I < ChangedEntries.Count; I++)
             {
-                ScanResult tempItem = ExistActive[I];
+                ScanResult tempItem = ChangedEntries[I];
 
                 TaskMessage message = new TaskMessage();
                 message.StoreHashData(tempItem);
@@ -620,7 +620,7 @@ public sealed partial class InstalledProgramScanner
                 EntriesChanged = true;
             }
 
-            foreach (ScanResult oReported in UniqueOld)//notify new ones
+            foreach (ScanResult oReported in AddedEntries)//notify new ones
             {
                 TaskMessage message = new TaskMessage();
                 message.StoreHashData(oReported);
@@ -629,7 +629,7 @@ public sealed partial class InstalledProgramScanner
                 EntriesChanged = true;
             }
 
-            foreach (ScanResult oReported in RemovedTimeLine)//notify ghost ones
+            foreach (ScanResult oReported in RemovedEntries)//notify ghost ones
             {
                 // The removed entry is passed alone, not with sender and message as in the other
                 // calls.
@@ -682,9 +682,9 @@ public sealed partial class InstalledProgramScanner
     /// Opens the entry with the given name
     /// </summary>
     /// <param name="fileName">the name of the entry</param>
-    /// <param name="managerHandle">the handle returned by OpenSnapshotHandle</param>
+    /// <param name="managerHandle">the handle returned by OpenManagerHandle</param>
     /// <returns>the handle of the entry, or zero on failure</returns>
-    public static IntPtr OpenKey(string fileName, IntPtr managerHandle)
+    public static IntPtr OpenEntry(string fileName, IntPtr managerHandle)
     {
         try
         {
@@ -704,7 +704,7 @@ public sealed partial class InstalledProgramScanner
     /// Opens the manager handle
     /// </summary>
     /// <returns>the handle, or zero on failure</returns>
-    public static IntPtr OpenSnapshotHandle()
+    public static IntPtr OpenManagerHandle()
     {
         try
         {
@@ -728,7 +728,7 @@ public sealed partial class InstalledProgramScanner
     {
         try
         {
-            return NativeMethods.Call(handle, NativeMethods.NoChange, (uint)(int)mode, NativeMethods.NoChange, (string)null, (string)null, IntPtr.Zero, (char[])null, (string)null, (string)null, (string)null);
+            return NativeMethods.Call(handle, NativeMethods.NoChange, (uint)mode, NativeMethods.NoChange, (string)null, (string)null, IntPtr.Zero, (char[])null, (string)null, (string)null, (string)null);
         }
         catch
         {
