@@ -13,13 +13,13 @@ using Microsoft.Win32.TaskScheduler;
 public sealed class TaskScanner
 {
 
-    private BrowserPanel ac_main_form;
+    private BrowserPanel browserPanel;
 
-    private BrowserPanel.AddItemHandler aih_task_detailed;
+    private BrowserPanel.AddItemHandler scan_started;
 
     private BrowserPanel.UpdateItemHandler taskAddTaskToList;
 
-    private BrowserPanel.RemoveItemHandler aia_task_replaced;
+    private BrowserPanel.RemoveItemHandler task_replaced;
 
     private BrowserPanel.DeleteItemHandler task_deleted;
 
@@ -39,7 +39,7 @@ public sealed class TaskScanner
 
     private bool is_scanning;
 
-    private RegistryAccess platform;
+    private RegistryAccess registry;
 
     /// <summary>
     /// Serializes whole RunScan calls, so two scans never interleave their changes to the two
@@ -146,22 +146,22 @@ public sealed class TaskScanner
     /// The BrowserPanel must already have its window handle. RunScan marshals every UI update onto
     /// it through Invoke or BeginInvoke, and both need a handle.
     /// </summary>
-    public TaskScanner(ref BrowserPanel main_form)
+    public TaskScanner(ref BrowserPanel panel)
 
     {
-        ac_main_form = main_form;
-        aih_task_detailed = new BrowserPanel.AddItemHandler(main_form.AddItem);
-        taskAddTaskToList = new BrowserPanel.UpdateItemHandler(main_form.UpdateItem);
-        aia_task_replaced = new BrowserPanel.RemoveItemHandler(main_form.RemoveItem);
-        // Shares the RemoveItem method with aia_task_replaced but through a different delegate
+        browserPanel = panel;
+        scan_started = new BrowserPanel.AddItemHandler(panel.AddItem);
+        taskAddTaskToList = new BrowserPanel.UpdateItemHandler(panel.UpdateItem);
+        task_replaced = new BrowserPanel.RemoveItemHandler(panel.RemoveItem);
+        // Shares the RemoveItem method with task_replaced but through a different delegate
         // type. The removal path passes one argument, while the replacement path passes the sender
         // and a message.
-        task_deleted = new BrowserPanel.DeleteItemHandler(main_form.RemoveItem);
-        scan_completed = new BrowserPanel.ScanCompletedHandler(main_form.CompleteScan);
+        task_deleted = new BrowserPanel.DeleteItemHandler(panel.RemoveItem);
+        scan_completed = new BrowserPanel.ScanCompletedHandler(panel.CompleteScan);
         is_scanning = false;
         lstCommonStartupPrograms = new List<ScanResult>();
         lstStartupProgramsTemp = new List<ScanResult>();
-        platform = new RegistryAccess();
+        registry = new RegistryAccess();
         lock_search_executiontasks = new object();
         lock_processinvoker_executiontasks = new object();
         // The OS check decides two things: the base folder prepended to task paths, and whether
@@ -260,12 +260,12 @@ public sealed class TaskScanner
 
         {
 
-            bool bfoundsomemalware = false;
+            bool bchanged = false;
 
-            TaskMessage windowsoperationhelper = new TaskMessage();
+            TaskMessage message = new TaskMessage();
             // Synchronous Invoke, so the panel's AddItem finishes before any task is reported. The
             // same TaskMessage is handed back to CompleteScan at the end.
-            ac_main_form.Invoke(aih_task_detailed, this, windowsoperationhelper);
+            browserPanel.Invoke(scan_started, this, message);
 
             is_scanning = true;
             // This runs outside the try block. After Reset has set the lists to null, this line
@@ -276,10 +276,10 @@ public sealed class TaskScanner
             {
                 // These two settings are re-read on every scan, so a changed setting takes effect
                 // on the next scan without rebuilding the scanner.
-                string stringBCorp = AppBase.ShellText.GetValue(ResourceStrings.GetString(-795837663), ResourceStrings.GetString(-795850340));
+                string externalPathSetting = AppBase.ShellText.GetValue(ResourceStrings.GetString(-795837663), ResourceStrings.GetString(-795850340));
                 // An empty value counts the same as the configured "off" text. Any other value
                 // turns the option on.
-                if (string.IsNullOrEmpty(stringBCorp) || stringBCorp.ToLower() == ResourceStrings.GetString(-795840580))
+                if (string.IsNullOrEmpty(externalPathSetting) || externalPathSetting.ToLower() == ResourceStrings.GetString(-795840580))
                 {
                     bisValidatableExternalPath = false;
                 }
@@ -288,8 +288,8 @@ public sealed class TaskScanner
                     bisValidatableExternalPath = true;
                 }
 
-                string stringBCorp1 = AppBase.ShellText.GetValue(ResourceStrings.GetString(-795837663), ResourceStrings.GetString(-795850315));
-                if (string.IsNullOrEmpty(stringBCorp1) || stringBCorp1.ToLower() == ResourceStrings.GetString(-795840580))
+                string lostProgramsSetting = AppBase.ShellText.GetValue(ResourceStrings.GetString(-795837663), ResourceStrings.GetString(-795850315));
+                if (string.IsNullOrEmpty(lostProgramsSetting) || lostProgramsSetting.ToLower() == ResourceStrings.GetString(-795840580))
                 {
                     bisPossibleSearchInLostPrograms = false;
                 }
@@ -312,7 +312,7 @@ public sealed class TaskScanner
                 // has already pushed each task to the panel directly.
                 if (lstStartupProgramsTemp.Count > 0)
                 {
-                    bfoundsomemalware = searchDeletedScheduledTasks();
+                    bchanged = searchDeletedScheduledTasks();
                 }
 
                 // The snapshot is rebuilt as a copy of this scan's results. Later changes to
@@ -320,9 +320,9 @@ public sealed class TaskScanner
                 // the previous snapshot intact.
                 lstStartupProgramsTemp.Clear();
 
-                foreach (ScanResult add in lstCommonStartupPrograms)
+                foreach (ScanResult startupProgram in lstCommonStartupPrograms)
                 {
-                    lstStartupProgramsTemp.Add(add);
+                    lstStartupProgramsTemp.Add(startupProgram);
                 }
             }
             catch
@@ -332,9 +332,9 @@ public sealed class TaskScanner
             // Always reached, even when the scan threw, because the catch above swallows every
             // exception. The panel is therefore always told the scan completed.
             is_scanning = false;
-            ac_main_form.Invoke(scan_completed, this, windowsoperationhelper);
+            browserPanel.Invoke(scan_completed, this, message);
 
-            return bfoundsomemalware;
+            return bchanged;
         }
     }
 
@@ -345,13 +345,13 @@ public sealed class TaskScanner
     public bool RemoveTask(string startuppath)
 
     {
-        string activesolutionsvalidnumber = startuppath.Replace(systempath + ResourceStrings.GetString(-795837533), string.Empty);
+        string taskPath = startuppath.Replace(systempath + ResourceStrings.GetString(-795837533), string.Empty);
 
         using (TaskService ts = new TaskService())
         {
             // The task is deleted first. If DeleteTask throws, the exception leaves the method and
             // the file on disk is not touched.
-            ts.RootFolder.DeleteTask(activesolutionsvalidnumber, true);
+            ts.RootFolder.DeleteTask(taskPath, true);
 
         }
 
@@ -374,7 +374,7 @@ public sealed class TaskScanner
 
     {
 
-        bool bfoundsomemalware = false;
+        bool bchanged = false;
         try
         {
 
@@ -383,12 +383,12 @@ public sealed class TaskScanner
 
                 // Removes systempath from the displayed path to get the name the scheduler
                 // expects. The lookup goes through the TaskService, not a single folder.
-                Task getTask = ts.GetTask(StringHelper.ReplaceToken(taskname, systempath, string.Empty));
-                if (getTask != null && getTask.Enabled)
+                Task task = ts.GetTask(StringHelper.ReplaceToken(taskname, systempath, string.Empty));
+                if (task != null && task.Enabled)
                 {
 
-                    getTask.Enabled = false;
-                    bfoundsomemalware = true;
+                    task.Enabled = false;
+                    bchanged = true;
                 }
             }
 
@@ -397,7 +397,7 @@ public sealed class TaskScanner
         {
         }
 
-        return bfoundsomemalware;
+        return bchanged;
     }
 
     /// <summary>
@@ -407,19 +407,19 @@ public sealed class TaskScanner
 
     {
 
-        bool bfoundsomemalware = false;
+        bool bchanged = false;
         try
         {
 
             using (TaskService ts = new TaskService())
             {
 
-                Task getTask = ts.GetTask(StringHelper.ReplaceToken(taskname, systempath, string.Empty));
-                if (getTask != null && !getTask.Enabled)
+                Task task = ts.GetTask(StringHelper.ReplaceToken(taskname, systempath, string.Empty));
+                if (task != null && !task.Enabled)
                 {
 
-                    getTask.Enabled = true;
-                    bfoundsomemalware = true;
+                    task.Enabled = true;
+                    bchanged = true;
                 }
             }
 
@@ -428,7 +428,7 @@ public sealed class TaskScanner
         {
         }
 
-        return bfoundsomemalware;
+        return bchanged;
     }
     /// <summary>
     /// Depth-first walk: the tasks of a folder are collected before those of its subfolders.
@@ -502,7 +502,7 @@ public sealed class TaskScanner
 
     {
 
-        string test_path = string.Empty;
+        string target_path = string.Empty;
 
         try
         {
@@ -531,66 +531,66 @@ public sealed class TaskScanner
 
                         {
 
-                            test_path = (string)platform.GetValue(RegistryAccess.RegistryHive.HKEY_CLASSES_ROOT, ResourceStrings.GetString(-795850635) + taskactioncomhandler + ResourceStrings.GetString(-795850632), string.Empty, RegistryAccess.RegistryView.REGSAM_WOW6432KEY64);
+                            target_path = (string)registry.GetValue(RegistryAccess.RegistryHive.HKEY_CLASSES_ROOT, ResourceStrings.GetString(-795850635) + taskactioncomhandler + ResourceStrings.GetString(-795850632), string.Empty, RegistryAccess.RegistryView.REGSAM_WOW6432KEY64);
 
                         }
 
-                        if (string.IsNullOrEmpty(test_path))
+                        if (string.IsNullOrEmpty(target_path))
 
                         {
 
-                            test_path = (string)platform.GetValue(RegistryAccess.RegistryHive.HKEY_CLASSES_ROOT, ResourceStrings.GetString(-795850635) + taskactioncomhandler + ResourceStrings.GetString(-795850632), string.Empty, RegistryAccess.RegistryView.REGSAM_WOW6432KEY32);
+                            target_path = (string)registry.GetValue(RegistryAccess.RegistryHive.HKEY_CLASSES_ROOT, ResourceStrings.GetString(-795850635) + taskactioncomhandler + ResourceStrings.GetString(-795850632), string.Empty, RegistryAccess.RegistryView.REGSAM_WOW6432KEY32);
 
                         }
 
                         // Fallback chain: class key, then a value naming a second key, then a
                         // machine-wide key built from that value. Each step runs only if the
                         // previous one produced a non-empty string.
-                        if (string.IsNullOrEmpty(test_path))
+                        if (string.IsNullOrEmpty(target_path))
 
                         {
 
-                            string steamCMDOutput = string.Empty;
+                            string secondKeyName = string.Empty;
 
                             if (Environment.Is64BitOperatingSystem)
 
                             {
 
-                                steamCMDOutput = (string)platform.GetValue(RegistryAccess.RegistryHive.HKEY_CLASSES_ROOT, ResourceStrings.GetString(-795850635) + taskactioncomhandler, ResourceStrings.GetString(-795850734), RegistryAccess.RegistryView.REGSAM_WOW6432KEY64);
+                                secondKeyName = (string)registry.GetValue(RegistryAccess.RegistryHive.HKEY_CLASSES_ROOT, ResourceStrings.GetString(-795850635) + taskactioncomhandler, ResourceStrings.GetString(-795850734), RegistryAccess.RegistryView.REGSAM_WOW6432KEY64);
 
                             }
 
-                            if (string.IsNullOrEmpty(steamCMDOutput))
+                            if (string.IsNullOrEmpty(secondKeyName))
 
                             {
 
-                                steamCMDOutput = (string)platform.GetValue(RegistryAccess.RegistryHive.HKEY_CLASSES_ROOT, ResourceStrings.GetString(-795850635) + taskactioncomhandler, ResourceStrings.GetString(-795850734), RegistryAccess.RegistryView.REGSAM_WOW6432KEY32);
+                                secondKeyName = (string)registry.GetValue(RegistryAccess.RegistryHive.HKEY_CLASSES_ROOT, ResourceStrings.GetString(-795850635) + taskactioncomhandler, ResourceStrings.GetString(-795850734), RegistryAccess.RegistryView.REGSAM_WOW6432KEY32);
 
                             }
 
-                            if (!string.IsNullOrEmpty(steamCMDOutput))
+                            if (!string.IsNullOrEmpty(secondKeyName))
 
                             {
 
-                                string bsucess = string.Empty;
+                                string machineKeyName = string.Empty;
 
                                 if (Environment.Is64BitOperatingSystem)
 
                                 {
 
-                                    bsucess = (string)platform.GetValue(RegistryAccess.RegistryHive.HKEY_CLASSES_ROOT, ResourceStrings.GetString(-795850746) + steamCMDOutput, ResourceStrings.GetString(-795850743), RegistryAccess.RegistryView.REGSAM_WOW6432KEY64);
+                                    machineKeyName = (string)registry.GetValue(RegistryAccess.RegistryHive.HKEY_CLASSES_ROOT, ResourceStrings.GetString(-795850746) + secondKeyName, ResourceStrings.GetString(-795850743), RegistryAccess.RegistryView.REGSAM_WOW6432KEY64);
 
                                 }
 
-                                if (string.IsNullOrEmpty(bsucess))
+                                if (string.IsNullOrEmpty(machineKeyName))
 
                                 {
 
-                                    bsucess = (string)platform.GetValue(RegistryAccess.RegistryHive.HKEY_CLASSES_ROOT, ResourceStrings.GetString(-795850746) + steamCMDOutput, ResourceStrings.GetString(-795850743), RegistryAccess.RegistryView.REGSAM_WOW6432KEY32);
+                                    machineKeyName = (string)registry.GetValue(RegistryAccess.RegistryHive.HKEY_CLASSES_ROOT, ResourceStrings.GetString(-795850746) + secondKeyName, ResourceStrings.GetString(-795850743), RegistryAccess.RegistryView.REGSAM_WOW6432KEY32);
 
                                 }
 
-                                if (!string.IsNullOrEmpty(bsucess))
+                                if (!string.IsNullOrEmpty(machineKeyName))
 
                                 {
 
@@ -598,15 +598,15 @@ public sealed class TaskScanner
 
                                     {
 
-                                        test_path = (string)platform.GetValue(RegistryAccess.RegistryHive.HKEY_LOCAL_MACHINE, ResourceStrings.GetString(-795847383) + bsucess, ResourceStrings.GetString(-795850714), RegistryAccess.RegistryView.REGSAM_WOW6432KEY64);
+                                        target_path = (string)registry.GetValue(RegistryAccess.RegistryHive.HKEY_LOCAL_MACHINE, ResourceStrings.GetString(-795847383) + machineKeyName, ResourceStrings.GetString(-795850714), RegistryAccess.RegistryView.REGSAM_WOW6432KEY64);
 
                                     }
 
-                                    if (string.IsNullOrEmpty(test_path))
+                                    if (string.IsNullOrEmpty(target_path))
 
                                     {
 
-                                        test_path = (string)platform.GetValue(RegistryAccess.RegistryHive.HKEY_LOCAL_MACHINE, ResourceStrings.GetString(-795847383) + bsucess, ResourceStrings.GetString(-795850714), RegistryAccess.RegistryView.REGSAM_WOW6432KEY32);
+                                        target_path = (string)registry.GetValue(RegistryAccess.RegistryHive.HKEY_LOCAL_MACHINE, ResourceStrings.GetString(-795847383) + machineKeyName, ResourceStrings.GetString(-795850714), RegistryAccess.RegistryView.REGSAM_WOW6432KEY32);
 
                                     }
 
@@ -627,7 +627,7 @@ public sealed class TaskScanner
                     // For an Execute action the action's string form is used as the path, and it
                     // may include arguments. FileHelper.GetPossiblePaths later splits candidates
                     // out of it.
-                    test_path = taskaction.ToString();
+                    target_path = taskaction.ToString();
 
                 }
 
@@ -638,7 +638,7 @@ public sealed class TaskScanner
         {
         }
 
-        return test_path;
+        return target_path;
     }
     /// <summary>
     /// Builds readable schedule text. Several triggers give one fixed label, no triggers give an
@@ -648,9 +648,9 @@ public sealed class TaskScanner
 
     {
 
-        string interationsCount, weeksWithValue, lstMonthsOfYear, datesOfMonth;
+        string dayLabels, dowDayLabels, lstMonthsOfYear, datesOfMonth;
 
-        string formatActiveLocation = string.Empty;
+        string scheduleText = string.Empty;
 
         try
         {
@@ -665,25 +665,25 @@ public sealed class TaskScanner
             if (task.Definition.Triggers.Count == 1)
             {
 
-                Trigger triggers = task.Definition.Triggers[0];
-                switch (triggers.TriggerType)
+                Trigger trigger = task.Definition.Triggers[0];
+                switch (trigger.TriggerType)
                 {
 
                     case TaskTriggerType.Boot:
                         {
-                            formatActiveLocation = aa_taskregisteronstartupsystem;
+                            scheduleText = aa_taskregisteronstartupsystem;
                             break;
                         }
 
                     case TaskTriggerType.Logon:
                         {
-                            formatActiveLocation = aa_taskregisteronuserlogon;
+                            scheduleText = aa_taskregisteronuserlogon;
                             break;
                         }
 
                     case TaskTriggerType.Idle:
                         {
-                            formatActiveLocation = aa_taskregisteronsystemidle;
+                            scheduleText = aa_taskregisteronsystemidle;
                             break;
                         }
 
@@ -691,19 +691,19 @@ public sealed class TaskScanner
                     // Custom triggers are shown with the same label as event triggers.
                     case TaskTriggerType.Custom:
                         {
-                            formatActiveLocation = aa_taskregisteronevent;
+                            scheduleText = aa_taskregisteronevent;
                             break;
                         }
 
                     case TaskTriggerType.Registration:
                         {
-                            formatActiveLocation = aa_taskregisteronstartupwindows;
+                            scheduleText = aa_taskregisteronstartupwindows;
                             break;
                         }
 
                     case TaskTriggerType.SessionStateChange:
                         {
-                            formatActiveLocation = aa_taskregisteronsessionchange;
+                            scheduleText = aa_taskregisteronsessionchange;
                             break;
                         }
 
@@ -711,14 +711,14 @@ public sealed class TaskScanner
                         {
                             // The placeholder order differs from the other templates: here {0} is
                             // the time and {1} the date of the single run.
-                            formatActiveLocation = string.Format(aa_taskregisteronspecifyonedatetime, triggers.StartBoundary.ToShortTimeString(), triggers.StartBoundary.ToShortDateString());
+                            scheduleText = string.Format(aa_taskregisteronspecifyonedatetime, trigger.StartBoundary.ToShortTimeString(), trigger.StartBoundary.ToShortDateString());
                             break;
                         }
 
                     case TaskTriggerType.Daily:
                         {
 
-                            DailyTrigger specializeTrigger = (DailyTrigger)triggers;
+                            DailyTrigger specializeTrigger = (DailyTrigger)trigger;
 
                             // The interval is compared as text against the resource value that
                             // marks the plain "every day" form. Any other interval uses the "every
@@ -726,14 +726,14 @@ public sealed class TaskScanner
                             if (specializeTrigger.DaysInterval.ToString() == ResourceStrings.GetString(-795838274))
                             {
 
-                                formatActiveLocation = string.Format(aa_taskregistereveryday, specializeTrigger.StartBoundary.ToShortTimeString());
+                                scheduleText = string.Format(aa_taskregistereveryday, specializeTrigger.StartBoundary.ToShortTimeString());
                             }
 
                             else
 
                             {
 
-                                formatActiveLocation = string.Format(aa_taskregistereveryxday, specializeTrigger.StartBoundary.ToShortTimeString(), specializeTrigger.DaysInterval.ToString());
+                                scheduleText = string.Format(aa_taskregistereveryxday, specializeTrigger.StartBoundary.ToShortTimeString(), specializeTrigger.DaysInterval.ToString());
                             }
 
                             break;
@@ -742,8 +742,8 @@ public sealed class TaskScanner
                     case TaskTriggerType.Weekly:
                         {
 
-                            WeeklyTrigger specializeTrigger = (WeeklyTrigger)triggers;
-                            interationsCount = string.Empty;
+                            WeeklyTrigger specializeTrigger = (WeeklyTrigger)trigger;
+                            dayLabels = string.Empty;
 
                             // DaysOfWeek is a flags enum, so its string lists every set day. Each
                             // day is matched by substring, and the labels are always joined in
@@ -752,14 +752,14 @@ public sealed class TaskScanner
 
                             {
 
-                                if (string.IsNullOrEmpty(interationsCount))
+                                if (string.IsNullOrEmpty(dayLabels))
                                 {
-                                    interationsCount = aa_monday;
+                                    dayLabels = aa_monday;
 
                                 }
                                 else
                                 {
-                                    interationsCount = interationsCount + ResourceStrings.GetString(-795837525) + aa_monday;
+                                    dayLabels = dayLabels + ResourceStrings.GetString(-795837525) + aa_monday;
                                 }
 
                             }
@@ -768,14 +768,14 @@ public sealed class TaskScanner
 
                             {
 
-                                if (string.IsNullOrEmpty(interationsCount))
+                                if (string.IsNullOrEmpty(dayLabels))
                                 {
-                                    interationsCount = aa_tuesday;
+                                    dayLabels = aa_tuesday;
 
                                 }
                                 else
                                 {
-                                    interationsCount = interationsCount + ResourceStrings.GetString(-795837525) + aa_tuesday;
+                                    dayLabels = dayLabels + ResourceStrings.GetString(-795837525) + aa_tuesday;
                                 }
 
                             }
@@ -784,14 +784,14 @@ public sealed class TaskScanner
 
                             {
 
-                                if (string.IsNullOrEmpty(interationsCount))
+                                if (string.IsNullOrEmpty(dayLabels))
                                 {
-                                    interationsCount = aa_wednesday;
+                                    dayLabels = aa_wednesday;
 
                                 }
                                 else
                                 {
-                                    interationsCount = interationsCount + ResourceStrings.GetString(-795837525) + aa_wednesday;
+                                    dayLabels = dayLabels + ResourceStrings.GetString(-795837525) + aa_wednesday;
                                 }
 
                             }
@@ -800,14 +800,14 @@ public sealed class TaskScanner
 
                             {
 
-                                if (string.IsNullOrEmpty(interationsCount))
+                                if (string.IsNullOrEmpty(dayLabels))
                                 {
-                                    interationsCount = aa_thursday;
+                                    dayLabels = aa_thursday;
 
                                 }
                                 else
                                 {
-                                    interationsCount = interationsCount + ResourceStrings.GetString(-795837525) + aa_thursday;
+                                    dayLabels = dayLabels + ResourceStrings.GetString(-795837525) + aa_thursday;
                                 }
 
                             }
@@ -815,14 +815,14 @@ public sealed class TaskScanner
                             if (specializeTrigger.DaysOfWeek.ToString().ToLower().Contains(ResourceStrings.GetString(-795850516)))
                             {
 
-                                if (string.IsNullOrEmpty(interationsCount))
+                                if (string.IsNullOrEmpty(dayLabels))
                                 {
-                                    interationsCount = aa_friday;
+                                    dayLabels = aa_friday;
 
                                 }
                                 else
                                 {
-                                    interationsCount = interationsCount + ResourceStrings.GetString(-795837525) + aa_friday;
+                                    dayLabels = dayLabels + ResourceStrings.GetString(-795837525) + aa_friday;
                                 }
 
                             }
@@ -831,14 +831,14 @@ public sealed class TaskScanner
 
                             {
 
-                                if (string.IsNullOrEmpty(interationsCount))
+                                if (string.IsNullOrEmpty(dayLabels))
                                 {
-                                    interationsCount = aa_saturday;
+                                    dayLabels = aa_saturday;
 
                                 }
                                 else
                                 {
-                                    interationsCount = interationsCount + ResourceStrings.GetString(-795837525) + aa_saturday;
+                                    dayLabels = dayLabels + ResourceStrings.GetString(-795837525) + aa_saturday;
                                 }
 
                             }
@@ -847,14 +847,14 @@ public sealed class TaskScanner
 
                             {
 
-                                if (string.IsNullOrEmpty(interationsCount))
+                                if (string.IsNullOrEmpty(dayLabels))
                                 {
-                                    interationsCount = aa_sunday;
+                                    dayLabels = aa_sunday;
 
                                 }
                                 else
                                 {
-                                    interationsCount = interationsCount + ResourceStrings.GetString(-795837525) + aa_sunday;
+                                    dayLabels = dayLabels + ResourceStrings.GetString(-795837525) + aa_sunday;
                                 }
 
                             }
@@ -863,7 +863,7 @@ public sealed class TaskScanner
 
                             {
 
-                                formatActiveLocation = string.Format(aa_taskregistereveryweek, specializeTrigger.StartBoundary.ToShortTimeString(), interationsCount);
+                                scheduleText = string.Format(aa_taskregistereveryweek, specializeTrigger.StartBoundary.ToShortTimeString(), dayLabels);
 
                             }
 
@@ -872,7 +872,7 @@ public sealed class TaskScanner
                             {
 
                               // Arguments: {0} time, {1} joined day labels, {2} week interval.
-                              formatActiveLocation = string.Format(aa_taskregistereveryxweek, specializeTrigger.StartBoundary.ToShortTimeString(), interationsCount, specializeTrigger.WeeksInterval.ToString());
+                              scheduleText = string.Format(aa_taskregistereveryxweek, specializeTrigger.StartBoundary.ToShortTimeString(), dayLabels, specializeTrigger.WeeksInterval.ToString());
                             }
 
                             break;
@@ -881,7 +881,7 @@ public sealed class TaskScanner
                     case TaskTriggerType.Monthly:
                         {
 
-                            MonthlyTrigger specializeTrigger = (MonthlyTrigger)triggers;
+                            MonthlyTrigger specializeTrigger = (MonthlyTrigger)trigger;
                             string monthsOfYear = specializeTrigger.MonthsOfYear.ToString();
                             lstMonthsOfYear = string.Empty;
                             datesOfMonth = string.Empty;
@@ -1111,19 +1111,19 @@ public sealed class TaskScanner
                             }
                             // Days are joined in the order the trigger returns them. With days 1
                             // and 15, for example, the list reads "1" + separator + "15".
-                            foreach (int getDaysOfMonth in specializeTrigger.DaysOfMonth)
+                            foreach (int dayOfMonth in specializeTrigger.DaysOfMonth)
 
                             {
 
                                 if (string.IsNullOrEmpty(datesOfMonth))
                                 {
-                                    datesOfMonth = getDaysOfMonth.ToString();
+                                    datesOfMonth = dayOfMonth.ToString();
 
                                 }
 
                                 else
                                 {
-                                    datesOfMonth = datesOfMonth + ResourceStrings.GetString(-795837525) + getDaysOfMonth.ToString();
+                                    datesOfMonth = datesOfMonth + ResourceStrings.GetString(-795837525) + dayOfMonth.ToString();
                                 }
 
                             }
@@ -1132,14 +1132,14 @@ public sealed class TaskScanner
 
                             {
 
-                                formatActiveLocation = string.Format(aa_taskregistereverymonthindays, specializeTrigger.StartBoundary.ToShortTimeString(), datesOfMonth);
+                                scheduleText = string.Format(aa_taskregistereverymonthindays, specializeTrigger.StartBoundary.ToShortTimeString(), datesOfMonth);
                             }
 
                             else
 
                             {
 
-                                formatActiveLocation = string.Format(aa_taskregistereverymonthindaysandmonths, specializeTrigger.StartBoundary.ToShortTimeString(), datesOfMonth, lstMonthsOfYear);
+                                scheduleText = string.Format(aa_taskregistereverymonthindaysandmonths, specializeTrigger.StartBoundary.ToShortTimeString(), datesOfMonth, lstMonthsOfYear);
                             }
 
                             break;
@@ -1148,17 +1148,17 @@ public sealed class TaskScanner
                     case TaskTriggerType.MonthlyDOW:
                         {
 
-                            MonthlyDOWTrigger specializeTrigger = (MonthlyDOWTrigger)triggers;
+                            MonthlyDOWTrigger specializeTrigger = (MonthlyDOWTrigger)trigger;
 
                             // WeeksOfMonth is a flags value as well. The second test in each
                             // condition matches the value that means every week, so that value
                             // switches on all five week labels.
-                            string initializeSomeTimes = specializeTrigger.WeeksOfMonth.ToString();
+                            string weeksOfMonth = specializeTrigger.WeeksOfMonth.ToString();
                             datesOfMonth = string.Empty;
 
-                            if (initializeSomeTimes.ToLower().Contains(ResourceStrings.GetString(-795849787)) ||
+                            if (weeksOfMonth.ToLower().Contains(ResourceStrings.GetString(-795849787)) ||
 
-                            initializeSomeTimes.ToLower().Contains(ResourceStrings.GetString(-795849739)))
+                            weeksOfMonth.ToLower().Contains(ResourceStrings.GetString(-795849739)))
 
                             {
 
@@ -1173,9 +1173,9 @@ public sealed class TaskScanner
 
                             }
 
-                            if (initializeSomeTimes.ToLower().Contains(ResourceStrings.GetString(-795849754)) ||
+                            if (weeksOfMonth.ToLower().Contains(ResourceStrings.GetString(-795849754)) ||
 
-                            initializeSomeTimes.ToLower().Contains(ResourceStrings.GetString(-795849739)))
+                            weeksOfMonth.ToLower().Contains(ResourceStrings.GetString(-795849739)))
 
                             {
 
@@ -1192,9 +1192,9 @@ public sealed class TaskScanner
 
                             }
 
-                            if (initializeSomeTimes.ToLower().Contains(ResourceStrings.GetString(-795849835)) ||
+                            if (weeksOfMonth.ToLower().Contains(ResourceStrings.GetString(-795849835)) ||
 
-                            initializeSomeTimes.ToLower().Contains(ResourceStrings.GetString(-795849739)))
+                            weeksOfMonth.ToLower().Contains(ResourceStrings.GetString(-795849739)))
 
                             {
 
@@ -1211,9 +1211,9 @@ public sealed class TaskScanner
 
                             }
 
-                            if (initializeSomeTimes.ToLower().Contains(ResourceStrings.GetString(-795849851)) ||
+                            if (weeksOfMonth.ToLower().Contains(ResourceStrings.GetString(-795849851)) ||
 
-                            initializeSomeTimes.ToLower().Contains(ResourceStrings.GetString(-795849739)))
+                            weeksOfMonth.ToLower().Contains(ResourceStrings.GetString(-795849739)))
 
                             {
 
@@ -1229,9 +1229,9 @@ public sealed class TaskScanner
 
                             }
 
-                            if (initializeSomeTimes.ToLower().Contains(ResourceStrings.GetString(-795849802)) ||
+                            if (weeksOfMonth.ToLower().Contains(ResourceStrings.GetString(-795849802)) ||
 
-                            initializeSomeTimes.ToLower().Contains(ResourceStrings.GetString(-795849739)))
+                            weeksOfMonth.ToLower().Contains(ResourceStrings.GetString(-795849739)))
 
                             {
 
@@ -1252,20 +1252,20 @@ public sealed class TaskScanner
                             // because the week labels already live in datesOfMonth.
                             DaysOfTheWeek daysOfWeek = specializeTrigger.DaysOfWeek;
                             string lstDaysofweek = daysOfWeek.ToString();
-                            weeksWithValue = string.Empty;
+                            dowDayLabels = string.Empty;
 
                             if (lstDaysofweek.ToLower().Contains(ResourceStrings.GetString(-795850538)))
 
                             {
 
-                                if (string.IsNullOrEmpty(weeksWithValue))
+                                if (string.IsNullOrEmpty(dowDayLabels))
                                 {
-                                    weeksWithValue = aa_monday;
+                                    dowDayLabels = aa_monday;
 
                                 }
                                 else
                                 {
-                                    weeksWithValue = weeksWithValue + ResourceStrings.GetString(-795837525) + aa_monday;
+                                    dowDayLabels = dowDayLabels + ResourceStrings.GetString(-795837525) + aa_monday;
                                 }
 
                             }
@@ -1274,14 +1274,14 @@ public sealed class TaskScanner
 
                             {
 
-                                if (string.IsNullOrEmpty(weeksWithValue))
+                                if (string.IsNullOrEmpty(dowDayLabels))
                                 {
-                                    weeksWithValue = aa_tuesday;
+                                    dowDayLabels = aa_tuesday;
 
                                 }
                                 else
                                 {
-                                    weeksWithValue = weeksWithValue + ResourceStrings.GetString(-795837525) + aa_tuesday;
+                                    dowDayLabels = dowDayLabels + ResourceStrings.GetString(-795837525) + aa_tuesday;
                                 }
 
                             }
@@ -1290,15 +1290,15 @@ public sealed class TaskScanner
 
                             {
 
-                                if (string.IsNullOrEmpty(weeksWithValue))
+                                if (string.IsNullOrEmpty(dowDayLabels))
                                 {
-                                    weeksWithValue = aa_wednesday;
+                                    dowDayLabels = aa_wednesday;
 
                                 }
 
                                 else
                                 {
-                                    weeksWithValue = weeksWithValue + ResourceStrings.GetString(-795837525) + aa_wednesday;
+                                    dowDayLabels = dowDayLabels + ResourceStrings.GetString(-795837525) + aa_wednesday;
                                 }
 
                             }
@@ -1307,15 +1307,15 @@ public sealed class TaskScanner
 
                             {
 
-                                if (string.IsNullOrEmpty(weeksWithValue))
+                                if (string.IsNullOrEmpty(dowDayLabels))
                                 {
-                                    weeksWithValue = aa_thursday;
+                                    dowDayLabels = aa_thursday;
 
                                 }
 
                                 else
                                 {
-                                    weeksWithValue = weeksWithValue + ResourceStrings.GetString(-795837525) + aa_thursday;
+                                    dowDayLabels = dowDayLabels + ResourceStrings.GetString(-795837525) + aa_thursday;
                                 }
 
                             }
@@ -1324,15 +1324,15 @@ public sealed class TaskScanner
 
                             {
 
-                                if (string.IsNullOrEmpty(weeksWithValue))
+                                if (string.IsNullOrEmpty(dowDayLabels))
                                 {
-                                    weeksWithValue = aa_friday;
+                                    dowDayLabels = aa_friday;
 
                                 }
 
                                 else
                                 {
-                                    weeksWithValue = weeksWithValue + ResourceStrings.GetString(-795837525) + aa_friday;
+                                    dowDayLabels = dowDayLabels + ResourceStrings.GetString(-795837525) + aa_friday;
                                 }
 
                             }
@@ -1341,13 +1341,13 @@ public sealed class TaskScanner
 
                             {
 
-                                if (string.IsNullOrEmpty(weeksWithValue))
+                                if (string.IsNullOrEmpty(dowDayLabels))
                                 {
-                                    weeksWithValue = aa_saturday;
+                                    dowDayLabels = aa_saturday;
                                 }
                                 else
                                 {
-                                    weeksWithValue = weeksWithValue + ResourceStrings.GetString(-795837525) + aa_saturday;
+                                    dowDayLabels = dowDayLabels + ResourceStrings.GetString(-795837525) + aa_saturday;
                                 }
 
                             }
@@ -1356,15 +1356,15 @@ public sealed class TaskScanner
 
                             {
 
-                                if (string.IsNullOrEmpty(weeksWithValue))
+                                if (string.IsNullOrEmpty(dowDayLabels))
                                 {
-                                    weeksWithValue = aa_sunday;
+                                    dowDayLabels = aa_sunday;
 
                                 }
 
                                 else
                                 {
-                                    weeksWithValue = weeksWithValue + ResourceStrings.GetString(-795837525) + aa_sunday;
+                                    dowDayLabels = dowDayLabels + ResourceStrings.GetString(-795837525) + aa_sunday;
                                 }
 
                             }
@@ -1580,15 +1580,15 @@ public sealed class TaskScanner
 
                                 // Arguments: {0} week labels, {1} day labels. This template has no
                                 // start time.
-                                formatActiveLocation = string.Format(aa_taskregistereveryxweekdayinmonth, datesOfMonth,
-                                    weeksWithValue);
+                                scheduleText = string.Format(aa_taskregistereveryxweekdayinmonth, datesOfMonth,
+                                    dowDayLabels);
                             }
 
                             else
 
                             {
 
-                                formatActiveLocation = string.Format(aa_taskregistereveryxweekdayinmonthwithmonths, datesOfMonth, weeksWithValue, lstMonthsOfYear);
+                                scheduleText = string.Format(aa_taskregistereveryxweekdayinmonthwithmonths, datesOfMonth, dowDayLabels, lstMonthsOfYear);
                             }
 
                             break;
@@ -1601,10 +1601,10 @@ public sealed class TaskScanner
 
                 }
 
-                return formatActiveLocation;
+                return scheduleText;
             }
 
-            return formatActiveLocation;
+            return scheduleText;
 
         }
 
@@ -1612,7 +1612,7 @@ public sealed class TaskScanner
         {
         }
 
-        return formatActiveLocation;
+        return scheduleText;
 
     }
     /// <summary>
@@ -1629,7 +1629,7 @@ public sealed class TaskScanner
 
             string task_description, possible_path = string.Empty;
 
-            string stringAsic = string.Empty;
+            string task_name = string.Empty;
 
             string path = string.Empty;
 
@@ -1637,11 +1637,11 @@ public sealed class TaskScanner
 
             string description = string.Empty;
 
-            string pathValid = string.Empty;
+            string target_path = string.Empty;
 
             string execution_time = string.Empty;
 
-            bool tsBcc = true;
+            bool enabled = true;
 
             // The option chooses what identifies a task: its bare name, or its full path in the
             // scheduler tree. That choice decides both the diff key and what is shown.
@@ -1649,14 +1649,14 @@ public sealed class TaskScanner
 
             {
 
-                stringAsic = task.Name;
+                task_name = task.Name;
             }
 
             else
 
             {
 
-                stringAsic = task.Path;
+                task_name = task.Path;
             }
 
             // The author is only a fallback. It is replaced by the file description when the
@@ -1667,11 +1667,11 @@ public sealed class TaskScanner
             // EnableTask strip systempath again to get back to the task.
             path = systempath + task.Path;
 
-            pathValid = retrieveReferenceScheduledTask(ref task);
+            target_path = retrieveReferenceScheduledTask(ref task);
 
             execution_time = retrieveExecutionTimeScheduledTask(ref task);
 
-            tsBcc = task.Enabled;
+            enabled = task.Enabled;
             task_description = task.Definition.RegistrationInfo.Description;
 
             // Descriptions that start with the marker text are treated as an embedded command. The
@@ -1698,18 +1698,18 @@ public sealed class TaskScanner
                     task_description = task_description.Substring(0, task_description.Length - 1);
                 }
 
-                if (string.IsNullOrEmpty(pathValid))
+                if (string.IsNullOrEmpty(target_path))
 
                 {
 
-                    pathValid = task_description;
+                    target_path = task_description;
                 }
 
                 task_description = TaskText.RemoveQuotes(task_description);
 
             }
 
-            List<string> lstPossiblePaths = FileHelper.GetPossiblePaths(pathValid, false);
+            List<string> lstPossiblePaths = FileHelper.GetPossiblePaths(target_path, false);
 
             if (lstPossiblePaths.Count > 0)
 
@@ -1721,13 +1721,13 @@ public sealed class TaskScanner
 
             }
 
-            string getFileDescription = NameHelper.GetFileDescription(possible_path);
+            string file_description = NameHelper.GetFileDescription(possible_path);
 
-            if (!string.IsNullOrEmpty(getFileDescription))
+            if (!string.IsNullOrEmpty(file_description))
 
             {
 
-                description = getFileDescription;
+                description = file_description;
 
             }
 
@@ -1735,7 +1735,7 @@ public sealed class TaskScanner
             // is empty, or when the name contains it and a file path exists.
             if (string.IsNullOrEmpty(task_description) || !string.IsNullOrEmpty(task_description) &&
 
-            stringAsic.ToLower().Contains(task_description.ToLower()) &&
+            task_name.ToLower().Contains(task_description.ToLower()) &&
 
             !string.IsNullOrEmpty(possible_path))
 
@@ -1744,12 +1744,12 @@ public sealed class TaskScanner
                 task_description = NameHelper.GetSigningStatus(possible_path);
             }
 
-            ScanResult startupProgram = new ScanResult(stringAsic, description, possible_path, path,
-                task_description, pathValid, execution_time, tsBcc);
+            ScanResult startupProgram = new ScanResult(task_name, description, possible_path, path,
+                task_description, target_path, execution_time, enabled);
 
             // Tasks with an empty identifier are never recorded. Duplicates are judged by
             // ScanResult equality through List.Contains.
-            if (!existsInCache(startupProgram) && !string.IsNullOrEmpty(stringAsic))
+            if (!existsInCache(startupProgram) && !string.IsNullOrEmpty(task_name))
 
             {
 
@@ -1768,12 +1768,12 @@ public sealed class TaskScanner
 
                 {
 
-                    TaskMessage param = new TaskMessage();
+                    TaskMessage message = new TaskMessage();
 
-                    param.addObject(startupProgram);
+                    message.addObject(startupProgram);
                     // BeginInvoke does not wait, so the panel may handle items after the scan loop
                     // has moved on. Each item gets its own TaskMessage.
-                    ac_main_form.BeginInvoke(taskAddTaskToList, this, param);
+                    browserPanel.BeginInvoke(taskAddTaskToList, this, message);
                 }
 
             }
@@ -1800,14 +1800,14 @@ public sealed class TaskScanner
 
     {
 
-        bool bfound = false;
+        bool bchanged = false;
 
         if (lstStartupProgramsTemp.Count > 0)
 
         {
 
-            List<ScanResult> lstNewToAutosearch = new List<ScanResult>();
-            List<ScanResult> lstReamainingNotFoundLastTime = new List<ScanResult>();
+            List<ScanResult> lstAppeared = new List<ScanResult>();
+            List<ScanResult> lstVanished = new List<ScanResult>();
 
             // These membership tests use ScanResult equality, so any field that equality depends
             // on can make a task look new.
@@ -1817,7 +1817,7 @@ public sealed class TaskScanner
                 if (!lstStartupProgramsTemp.Contains(startupProgram))
 
                 {
-                    lstNewToAutosearch.Add(startupProgram);
+                    lstAppeared.Add(startupProgram);
                 }
 
             }
@@ -1829,7 +1829,7 @@ public sealed class TaskScanner
 
                 {
 
-                    lstReamainingNotFoundLastTime.Add(startupProgram);
+                    lstVanished.Add(startupProgram);
                 }
 
             }
@@ -1839,13 +1839,13 @@ public sealed class TaskScanner
             List<ScanResult> lstRemoved = new List<ScanResult>();
             List<string> lstRemovedTasksNames = new List<string>();
 
-            foreach (ScanResult startupProgram in lstNewToAutosearch)
+            foreach (ScanResult startupProgram in lstAppeared)
 
             {
 
-                bool bfound_ = false;
+                bool bpaired = false;
 
-                foreach (ScanResult startupProgram_ in lstReamainingNotFoundLastTime)
+                foreach (ScanResult startupProgram_ in lstVanished)
 
                 {
 
@@ -1858,13 +1858,13 @@ public sealed class TaskScanner
                         // lstRemovedTasksNames belongs to lstReplaced[i]. Keep the two Adds
                         // together to preserve this.
                         lstRemovedTasksNames.Add(startupProgram_.getName());
-                        bfound_ = true;
+                        bpaired = true;
                         break;
                     }
 
                 }
 
-                if (bfound_)
+                if (bpaired)
 
                 {
 
@@ -1880,13 +1880,13 @@ public sealed class TaskScanner
 
             }
 
-            foreach (ScanResult startupProgram in lstReamainingNotFoundLastTime)
+            foreach (ScanResult startupProgram in lstVanished)
 
             {
 
-                bool bfound_ = false;
+                bool bpaired = false;
 
-                foreach (ScanResult startupProgram_ in lstNewToAutosearch)
+                foreach (ScanResult startupProgram_ in lstAppeared)
 
                 {
 
@@ -1895,13 +1895,13 @@ public sealed class TaskScanner
                     if (startupProgram_.getPossiblePath() == startupProgram.getPossiblePath())
 
                     {
-                        bfound_ = true;
+                        bpaired = true;
                         break;
                     }
 
                 }
 
-                if (!bfound_)
+                if (!bpaired)
 
                 {
 
@@ -1916,15 +1916,15 @@ public sealed class TaskScanner
 
                 ScanResult startupProgram = lstReplaced[count];
 
-                TaskMessage paramsubMethod = new TaskMessage();
+                TaskMessage message = new TaskMessage();
 
-                paramsubMethod.addObject(startupProgram);
+                message.addObject(startupProgram);
 
-                paramsubMethod.addObject(lstRemovedTasksNames[count]);
+                message.addObject(lstRemovedTasksNames[count]);
 
-                ac_main_form.BeginInvoke(aia_task_replaced, this, paramsubMethod);
+                browserPanel.BeginInvoke(task_replaced, this, message);
 
-                bfound = true;
+                bchanged = true;
 
             }
 
@@ -1932,13 +1932,13 @@ public sealed class TaskScanner
 
             {
 
-                TaskMessage param = new TaskMessage();
+                TaskMessage message = new TaskMessage();
 
-                param.addObject(startupProgram);
+                message.addObject(startupProgram);
 
-                ac_main_form.BeginInvoke(taskAddTaskToList, this, param);
+                browserPanel.BeginInvoke(taskAddTaskToList, this, message);
 
-                bfound = true;
+                bchanged = true;
 
             }
 
@@ -1948,23 +1948,23 @@ public sealed class TaskScanner
 
                 // Removed entries go through the one-argument delegate with only the ScanResult,
                 // not the (sender, message) pair used above.
-                ac_main_form.BeginInvoke(task_deleted, startupProgram);
+                browserPanel.BeginInvoke(task_deleted, startupProgram);
 
-                bfound = true;
+                bchanged = true;
 
             }
 
         }
 
-        return bfound;
+        return bchanged;
 
     }
     /// <summary>
     /// Ensures the folder exists, then walks all matching subfolders in parallel through
-    /// refreshTemporaryFilesSubMethod, each of which recurses back into this method. A folder
+    /// walkSubfolder, each of which recurses back into this method. A folder
     /// that cannot be read is skipped, and the walk goes on with the others.
     /// </summary>
-    private void threadWindowsrefresh(string path)
+    private void walkFolder(string path)
     {
         if (!DirectoryHelper.DirectoryExists(path))
         {
@@ -1973,7 +1973,7 @@ public sealed class TaskScanner
 
         try
         {
-            System.Threading.Tasks.Parallel.ForEach<string>(Directory.GetDirectories(path, ResourceStrings.GetString(-795839148), SearchOption.TopDirectoryOnly), refreshTemporaryFilesSubMethod);
+            System.Threading.Tasks.Parallel.ForEach<string>(Directory.GetDirectories(path, ResourceStrings.GetString(-795839148), SearchOption.TopDirectoryOnly), walkSubfolder);
         }
         catch
         {
@@ -1996,13 +1996,13 @@ public sealed class TaskScanner
 
     {
 
-        threadWindowsrefresh(systempath);
+        walkFolder(systempath);
     }
-    private void refreshTemporaryFilesSubMethod(string locPath)
+    private void walkSubfolder(string locPath)
 
     {
 
-        threadWindowsrefresh(locPath);
+        walkFolder(locPath);
     }
 
 }
