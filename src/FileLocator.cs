@@ -10,7 +10,7 @@ public static class FileLocator {
 	/// 4096-byte clusters, 5000 bytes gives (5000 + 4095) / 4096 * 4096 = 8192. Returns 0 on any
 	/// failure.
 	/// </summary>
-	public static long GetClusterSize(string path) {
+	public static long GetSizeOnDisk(string path) {
 		try {
 			FileInfo info = new FileInfo(path);
 			uint sectorsPerCluster, bytesPerSector, freeClusters, totalClusters;

@@ -12,8 +12,8 @@ public class FileLocatorTests
     {
         string dir = TestSupport.NewFolder(), file = Path.Combine(dir, "5000.bin");
         File.WriteAllBytes(file, new byte[5000]);
-        Assert.Equal(8192, FileLocator.GetClusterSize(file));
-        Assert.Equal(0, FileLocator.GetClusterSize(Path.Combine(dir, "missing.bin")));
+        Assert.Equal(8192, FileLocator.GetSizeOnDisk(file));
+        Assert.Equal(0, FileLocator.GetSizeOnDisk(Path.Combine(dir, "missing.bin")));
         Assert.Equal(0, FilePathResolver.GetClusterSize(Path.Combine(dir, "missing.bin")));
     }
 
