@@ -47,9 +47,9 @@ public sealed class SettingsPanel : UserControl {
 		}
 		// Backspace and Delete always pass, so a full four-digit entry can still be edited.
 		if (e.KeyData != Keys.Back && e.KeyData != Keys.Delete) {
-			// Four digits matches Maximum = 9999. Key value 109 is Keys.Subtract, blocked so no
+			// Four digits matches Maximum = 9999. Keys.Subtract is blocked so no
 			// minus sign can be typed.
-			if (limitUpDown.Text.Length >= 4 || e.KeyValue == 109) {
+			if (limitUpDown.Text.Length >= 4 || e.KeyCode == Keys.Subtract) {
 				e.SuppressKeyPress = true;
 				e.Handled = true;
 			}
@@ -62,7 +62,7 @@ public sealed class SettingsPanel : UserControl {
 			limitUpDown.Text = StringTable.Get(-365111318);
 		}
 		if (e.KeyData != Keys.Back && e.KeyData != Keys.Delete) {
-			if (limitUpDown.Text.Length >= 4 || e.KeyValue == 109) {
+			if (limitUpDown.Text.Length >= 4 || e.KeyCode == Keys.Subtract) {
 				e.SuppressKeyPress = true;
 				e.Handled = true;
 			}
@@ -76,15 +76,15 @@ public sealed class SettingsPanel : UserControl {
 		if (!string.IsNullOrEmpty(code)) {
 			Color backColor = AppConfig.ColorCodes.ToColor(code);
 			BackColor = backColor;
-			foreach (object control in Controls) {
-				((Control)control).BackColor = backColor;
+			foreach (Control control in Controls) {
+				control.BackColor = backColor;
 			}
 		}
 		code = AppConfig.ColorCodes.GetCode(StringTable.Get(-365110715));
 		if (!string.IsNullOrEmpty(code)) {
 			Color foreColor = AppConfig.ColorCodes.ToColor(code);
-			foreach (object control in Controls) {
-				((Control)control).ForeColor = foreColor;
+			foreach (Control control in Controls) {
+				control.ForeColor = foreColor;
 			}
 		}
 		code = AppConfig.ColorCodes.GetCode(StringTable.Get(-365111900));
