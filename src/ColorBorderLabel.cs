@@ -62,8 +62,8 @@ public sealed class ColorBorderLabel : Label
         this.Invalidate();
     }
 
-    // The names the other programs use for the setters (010 BorderedPanel, 002 ColorFrame), in
-    // their designer order bottom, top, right, left.
+    // The names the other programs use for the setters (MainForm's BorderedPanel, AppBase's
+    // ColorFrame), in their designer order bottom, top, right, left.
     public void SetHeadLightColor(Color value) { SetBottomBorderColor(value); }
     public void SetBoreColor(Color value) { SetTopBorderColor(value); }
     public void SetTailLightColor(Color value) { SetRightBorderColor(value); }
