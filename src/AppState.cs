@@ -79,8 +79,8 @@ public class AppState : System.Windows.Forms.Form
 		VerifyInstallation();
 		WindowHelper.ApplyTheme(this, false);
 
-		butHelp.Renderer = ToolbarRenderer;
-		butOpenConfiguration.Renderer = ToolbarRenderer;
+		CompanionToolStrip.Renderer = ToolbarRenderer;
+		TitleBarToolStrip.Renderer = ToolbarRenderer;
 		ApplyToolTips();
 		ApplyColors();
 		LoadButtonImages();
@@ -420,14 +420,14 @@ public class AppState : System.Windows.Forms.Form
 		{
 			System.Drawing.Color backColor = Config.ParseColor(value);
 			this.BackColor = backColor;
-			butHelp.BackColor = backColor;
+			CompanionToolStrip.BackColor = backColor;
 		}
 		value = Config.ReadValue(StringLookup.Get(2001211840));
 		if (!string.IsNullOrEmpty(value))
 		{
 			System.Drawing.Color barColor = Config.ParseColor(value);
 			TitleBar.BackColor = barColor;
-			butOpenConfiguration.BackColor = barColor;
+			TitleBarToolStrip.BackColor = barColor;
 		}
 		value = Config.ReadValue(StringLookup.Get(2001211834));
 		if (!string.IsNullOrEmpty(value))
@@ -451,8 +451,8 @@ public class AppState : System.Windows.Forms.Form
 		// to 28.
 		int size = TitleBar.Size.Height - System.Convert.ToInt32(TitleBar.Size.Height * 0.25);
 
-		butOpenConfiguration.ImageScalingSize = new System.Drawing.Size(size - 4, size - 4);
-		butHelp.ImageScalingSize = new System.Drawing.Size(size - 4, size - 4);
+		TitleBarToolStrip.ImageScalingSize = new System.Drawing.Size(size - 4, size - 4);
+		CompanionToolStrip.ImageScalingSize = new System.Drawing.Size(size - 4, size - 4);
 		// StandardIconSize must be set before IconCache is built and before any dialog uses StandardIconSize / 2.
 		StandardIconSize = size;
 		IconCache = new IconCache(StandardIconSize);
@@ -487,7 +487,7 @@ public class AppState : System.Windows.Forms.Form
 		}
 		base.Dispose(disposing);
 	}
-	internal TooltipToolStrip butHelp;
+	internal TooltipToolStrip CompanionToolStrip;
 	internal System.Windows.Forms.ToolStripButton LaunchButton;
 	internal System.Windows.Forms.ToolStripButton FolderButton;
 	internal System.Windows.Forms.ToolStripButton DocsButton;
@@ -496,7 +496,7 @@ public class AppState : System.Windows.Forms.Form
 	internal System.Windows.Forms.ToolStripButton SupportButton;
 	internal System.Windows.Forms.ToolStripButton AboutButton;
 	internal System.Windows.Forms.ToolStripButton ConfigButton;
-	internal TooltipToolStrip butOpenConfiguration;
+	internal TooltipToolStrip TitleBarToolStrip;
 	internal BorderedLabel TitleBar;
 
 	//Required by the Windows Form Designer
@@ -507,36 +507,36 @@ public class AppState : System.Windows.Forms.Form
 	//Do not modify it using the code editor.
 	private void InitializeComponent()
 	{
-		this.butOpenConfiguration = new TooltipToolStrip();
+		this.TitleBarToolStrip = new TooltipToolStrip();
 		this.WebsiteButton = new System.Windows.Forms.ToolStripButton();
 		this.HomepageButton = new System.Windows.Forms.ToolStripButton();
 		this.SupportButton = new System.Windows.Forms.ToolStripButton();
 		this.AboutButton = new System.Windows.Forms.ToolStripButton();
 		this.ConfigButton = new System.Windows.Forms.ToolStripButton();
-		this.butHelp = new TooltipToolStrip();
+		this.CompanionToolStrip = new TooltipToolStrip();
 		this.LaunchButton = new System.Windows.Forms.ToolStripButton();
 		this.FolderButton = new System.Windows.Forms.ToolStripButton();
 		this.DocsButton = new System.Windows.Forms.ToolStripButton();
 		this.TitleBar = new BorderedLabel();
-		this.butOpenConfiguration.SuspendLayout();
-		this.butHelp.SuspendLayout();
+		this.TitleBarToolStrip.SuspendLayout();
+		this.CompanionToolStrip.SuspendLayout();
 		this.SuspendLayout();
 		//
-		//butOpenConfiguration
+		//TitleBarToolStrip
 		//
-		this.butOpenConfiguration.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-		this.butOpenConfiguration.BackColor = System.Drawing.Color.SlateGray;
-		this.butOpenConfiguration.Dock = System.Windows.Forms.DockStyle.None;
-		this.butOpenConfiguration.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
-		this.butOpenConfiguration.ImageScalingSize = new System.Drawing.Size(28, 28);
-		this.butOpenConfiguration.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.WebsiteButton, this.HomepageButton, this.SupportButton, this.AboutButton, this.ConfigButton });
-		this.butOpenConfiguration.Location = new System.Drawing.Point(455, 10);
-		this.butOpenConfiguration.Name = StringLookup.Get(2001212514);
-		this.butOpenConfiguration.Padding = new System.Windows.Forms.Padding(0);
-		this.butOpenConfiguration.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
-		this.butOpenConfiguration.ShowItemToolTips = false;
-		this.butOpenConfiguration.Size = new System.Drawing.Size(117, 25);
-		this.butOpenConfiguration.TabIndex = 41;
+		this.TitleBarToolStrip.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+		this.TitleBarToolStrip.BackColor = System.Drawing.Color.SlateGray;
+		this.TitleBarToolStrip.Dock = System.Windows.Forms.DockStyle.None;
+		this.TitleBarToolStrip.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
+		this.TitleBarToolStrip.ImageScalingSize = new System.Drawing.Size(28, 28);
+		this.TitleBarToolStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.WebsiteButton, this.HomepageButton, this.SupportButton, this.AboutButton, this.ConfigButton });
+		this.TitleBarToolStrip.Location = new System.Drawing.Point(455, 10);
+		this.TitleBarToolStrip.Name = StringLookup.Get(2001212514);
+		this.TitleBarToolStrip.Padding = new System.Windows.Forms.Padding(0);
+		this.TitleBarToolStrip.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
+		this.TitleBarToolStrip.ShowItemToolTips = false;
+		this.TitleBarToolStrip.Size = new System.Drawing.Size(117, 25);
+		this.TitleBarToolStrip.TabIndex = 41;
 		//
 		//WebsiteButton
 		//
@@ -587,21 +587,21 @@ public class AppState : System.Windows.Forms.Form
 		this.ConfigButton.Text = StringLookup.Get(2001212465);
 		this.ConfigButton.Click += new System.EventHandler(this.OnConfigClick);
 		//
-		//butHelp
+		//CompanionToolStrip
 		//
-		this.butHelp.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-		this.butHelp.BackColor = System.Drawing.SystemColors.Control;
-		this.butHelp.Dock = System.Windows.Forms.DockStyle.None;
-		this.butHelp.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
-		this.butHelp.ImageScalingSize = new System.Drawing.Size(28, 28);
-		this.butHelp.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.LaunchButton, this.FolderButton, this.DocsButton });
-		this.butHelp.Location = new System.Drawing.Point(501, 52);
-		this.butHelp.Name = StringLookup.Get(2001212416);
-		this.butHelp.Padding = new System.Windows.Forms.Padding(0, 1, 0, 1);
-		this.butHelp.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
-		this.butHelp.ShowItemToolTips = false;
-		this.butHelp.Size = new System.Drawing.Size(71, 25);
-		this.butHelp.TabIndex = 40;
+		this.CompanionToolStrip.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+		this.CompanionToolStrip.BackColor = System.Drawing.SystemColors.Control;
+		this.CompanionToolStrip.Dock = System.Windows.Forms.DockStyle.None;
+		this.CompanionToolStrip.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
+		this.CompanionToolStrip.ImageScalingSize = new System.Drawing.Size(28, 28);
+		this.CompanionToolStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.LaunchButton, this.FolderButton, this.DocsButton });
+		this.CompanionToolStrip.Location = new System.Drawing.Point(501, 52);
+		this.CompanionToolStrip.Name = StringLookup.Get(2001212416);
+		this.CompanionToolStrip.Padding = new System.Windows.Forms.Padding(0, 1, 0, 1);
+		this.CompanionToolStrip.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
+		this.CompanionToolStrip.ShowItemToolTips = false;
+		this.CompanionToolStrip.Size = new System.Drawing.Size(71, 25);
+		this.CompanionToolStrip.TabIndex = 40;
 		//
 		//LaunchButton
 		//
@@ -662,18 +662,18 @@ public class AppState : System.Windows.Forms.Form
 		this.BackColor = System.Drawing.SystemColors.Control;
 		this.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
 		this.ClientSize = new System.Drawing.Size(584, 362);
-		this.Controls.Add(this.butOpenConfiguration);
-		this.Controls.Add(this.butHelp);
+		this.Controls.Add(this.TitleBarToolStrip);
+		this.Controls.Add(this.CompanionToolStrip);
 		this.Controls.Add(this.TitleBar);
 		this.MinimumSize = new System.Drawing.Size(550, 350);
 		this.Name = StringLookup.Get(2001210292);
 		this.RightToLeftLayout = true;
 		this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 		this.Text = StringLookup.Get(2001210245);
-		this.butOpenConfiguration.ResumeLayout(false);
-		this.butOpenConfiguration.PerformLayout();
-		this.butHelp.ResumeLayout(false);
-		this.butHelp.PerformLayout();
+		this.TitleBarToolStrip.ResumeLayout(false);
+		this.TitleBarToolStrip.PerformLayout();
+		this.CompanionToolStrip.ResumeLayout(false);
+		this.CompanionToolStrip.PerformLayout();
 		this.ResumeLayout(false);
 		this.PerformLayout();
 

@@ -488,8 +488,8 @@ public sealed partial class MainForm : AppState
 
       //Calculate image size
       int miniPanelSize = TitleBar.Size.Height - Convert.ToInt32(TitleBar.Size.Height * 0.25); //Convert 25% of the image in all borders
-      butOpenConfiguration.ImageScalingSize = new Size(miniPanelSize - 4, miniPanelSize - 4);  // -4 to add some extra space
-      butHelp.ImageScalingSize = new Size(miniPanelSize - 4, miniPanelSize - 4);// -4 to add some extra space
+      TitleBarToolStrip.ImageScalingSize = new Size(miniPanelSize - 4, miniPanelSize - 4);  // -4 to add some extra space
+      CompanionToolStrip.ImageScalingSize = new Size(miniPanelSize - 4, miniPanelSize - 4);// -4 to add some extra space
 
       // StandardIconSize is set here, after the icons it sizes are scaled. InitializeIcons runs
       // after this method, so it reads the updated value.
@@ -529,9 +529,9 @@ public sealed partial class MainForm : AppState
     panelSnapshots.Size = new Size(windowPanel.Size.Width - 8, windowPanel.Size.Height - 8);
 
     //Right dock button
-    butHelp.Location = new Point(windowPanel.Location.X + windowPanel.Size.Width - butHelp.Size.Width + 2, TitleBar.Size.Height + 3);
+    CompanionToolStrip.Location = new Point(windowPanel.Location.X + windowPanel.Size.Width - CompanionToolStrip.Size.Width + 2, TitleBar.Size.Height + 3);
 
-    butOpenConfiguration.Location = new Point(TitleBar.Size.Width - 10 - butOpenConfiguration.Size.Width + 2, TitleBar.Size.Height / 2 - butOpenConfiguration.Size.Height / 2);
+    TitleBarToolStrip.Location = new Point(TitleBar.Size.Width - 10 - TitleBarToolStrip.Size.Width + 2, TitleBar.Size.Height / 2 - TitleBarToolStrip.Size.Height / 2);
 
     // The tabs are laid out left to right, each 5 pixels after the previous frame. The ghost frame
     // is placed from the main frame's current size, which tracks its button's AutoSize.

@@ -170,12 +170,12 @@ public class MainWindowTests : IDisposable
         Load();
         Call(form, "ApplyToolTips");
         Call(form, "ApplyColors");
-        ToolStripItem[] buttons = form.butOpenConfiguration.Items.Cast<ToolStripItem>().Concat(form.butHelp.Items.Cast<ToolStripItem>()).ToArray();
+        ToolStripItem[] buttons = form.TitleBarToolStrip.Items.Cast<ToolStripItem>().Concat(form.CompanionToolStrip.Items.Cast<ToolStripItem>()).ToArray();
         Assert.Equal(8, buttons.Length);
         Assert.All(buttons, b => Assert.NotEmpty(b.ToolTipText));
         Assert.Equal(StringLookup.Get(2001212803), form.HomepageButton.ToolTipText);
         Assert.Equal(StringLookup.Get(2001212862), form.ConfigButton.ToolTipText);
-        Assert.Equal(Color.FromArgb(10, 20, 30), form.butHelp.BackColor);
+        Assert.Equal(Color.FromArgb(10, 20, 30), form.CompanionToolStrip.BackColor);
         TestSupport.WaitFor(() => AppState.CurrentLicenseState == LicenseManager.LicenseState.NotLicensed);
 
         // The folder button starts the companion program beside the exe with the program's name.
