@@ -366,7 +366,7 @@ public class AppState : System.Windows.Forms.Form
 	/// The user data folder takes precedence over the startup folder. The result is an empty string
 	/// when neither has the file.
 	/// </summary>
-	public static string LoadImageIcon(string fileName)
+	public static string FindImagePath(string fileName)
 	{
 		string result = string.Empty;
 		if (FileLocator.FileExists(ThemePath + StringLookup.Get(2001214832) + fileName))
@@ -393,15 +393,15 @@ public class AppState : System.Windows.Forms.Form
 	}
 	private void LoadButtonImages()
 	{
-		// One failing image, for example an empty path from LoadImageIcon, skips every button
+		// One failing image, for example an empty path from FindImagePath, skips every button
 		// after it. Those buttons keep no image.
 		try
 		{
 			ConfigButton.Image = (System.Drawing.Image)(IconCache.GetIcon(Application.StartupPath + StringLookup.Get(2001213100)).ToBitmap());
-			HomepageButton.Image = System.Drawing.Image.FromFile(LoadImageIcon(StringLookup.Get(2001212738)));
-			AboutButton.Image = System.Drawing.Image.FromFile(LoadImageIcon(StringLookup.Get(2001212766)));
-			WebsiteButton.Image = System.Drawing.Image.FromFile(LoadImageIcon(StringLookup.Get(2001212715)));
-			SupportButton.Image = System.Drawing.Image.FromFile(LoadImageIcon(StringLookup.Get(2001212677)));
+			HomepageButton.Image = System.Drawing.Image.FromFile(FindImagePath(StringLookup.Get(2001212738)));
+			AboutButton.Image = System.Drawing.Image.FromFile(FindImagePath(StringLookup.Get(2001212766)));
+			WebsiteButton.Image = System.Drawing.Image.FromFile(FindImagePath(StringLookup.Get(2001212715)));
+			SupportButton.Image = System.Drawing.Image.FromFile(FindImagePath(StringLookup.Get(2001212677)));
 			FolderButton.Image = (System.Drawing.Image)(IconCache.GetIcon(Application.StartupPath + StringLookup.Get(2001213167)).ToBitmap());
 			DocsButton.Image = (System.Drawing.Image)(IconCache.GetIcon(Application.StartupPath + StringLookup.Get(2001213178)).ToBitmap());
 			LaunchButton.Image = (System.Drawing.Image)(IconCache.GetIcon(Application.StartupPath + StringLookup.Get(2001213129)).ToBitmap());

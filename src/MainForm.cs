@@ -596,7 +596,7 @@ public sealed partial class MainForm : AppState
     string loadImageFile = string.Empty;
     try
     {
-      loadImageFile = LoadImageIcon(StringResolver.Get(-730717295));
+      loadImageFile = FindImagePath(StringResolver.Get(-730717295));
       if (loadImageFile != string.Empty)
       {
         // Button icons are half of StandardIconSize and are mirrored when the layout is
@@ -607,7 +607,7 @@ public sealed partial class MainForm : AppState
         butProcrastination.Image = (Image)img.Clone();
         img.Dispose();
       }
-      loadImageFile = LoadImageIcon(StringResolver.Get(-730715832));
+      loadImageFile = FindImagePath(StringResolver.Get(-730715832));
       if (loadImageFile != string.Empty)
       {
         Image img = ImageHelper.Resize(Image.FromFile(loadImageFile), StandardIconSize / 2, StandardIconSize / 2);
@@ -616,7 +616,7 @@ public sealed partial class MainForm : AppState
         butGhosts.Image = (Image)img.Clone();
         img.Dispose();
       }
-      loadImageFile = LoadImageIcon(StringResolver.Get(-730715860));
+      loadImageFile = FindImagePath(StringResolver.Get(-730715860));
       if (loadImageFile != string.Empty)
       {
         // Draw the background on top on the .png
