@@ -273,7 +273,7 @@ public class AppState : System.Windows.Forms.Form
 	{
 		// The dialog is built before the lookup so every path below can show it, and it is
 		// disposed at the end.
-		MessageDialog dialog = new MessageDialog(EnvInfo.GetText(StringLookup.Get(2001212003), StringLookup.Get(2001211526)), EnvInfo.GetText(StringLookup.Get(2001212003), StringLookup.Get(2001213251)), EnvInfo.GetText(StringLookup.Get(2001212003), StringLookup.Get(2001213026)), MessageDialog.DialogButtons.Ok, MessageDialog.DialogIcon.Information, false, (System.Drawing.Bitmap)ImageHelper.Resize(SystemIcons.Exclamation.ToBitmap(), StandardIconSize / 2, StandardIconSize / 2));
+		MessageDialog dialog = new MessageDialog(EnvInfo.GetText(StringLookup.Get(2001212003), StringLookup.Get(2001211526)), EnvInfo.GetText(StringLookup.Get(2001212003), StringLookup.Get(2001213251)), EnvInfo.GetText(StringLookup.Get(2001212003), StringLookup.Get(2001213026)), MessageDialog.DialogButtons.Ok, MessageDialog.DialogIcon.Information, false, ImageHelper.Resize(SystemIcons.Exclamation.ToBitmap(), StandardIconSize / 2, StandardIconSize / 2));
 		RegistryReader registry = new RegistryReader();
 		try
 		{
@@ -397,14 +397,14 @@ public class AppState : System.Windows.Forms.Form
 		// after it. Those buttons keep no image.
 		try
 		{
-			ConfigButton.Image = (System.Drawing.Image)(IconCache.GetIcon(Application.StartupPath + StringLookup.Get(2001213100)).ToBitmap());
+			ConfigButton.Image = IconCache.GetIcon(Application.StartupPath + StringLookup.Get(2001213100)).ToBitmap();
 			HomepageButton.Image = System.Drawing.Image.FromFile(FindImagePath(StringLookup.Get(2001212738)));
 			AboutButton.Image = System.Drawing.Image.FromFile(FindImagePath(StringLookup.Get(2001212766)));
 			WebsiteButton.Image = System.Drawing.Image.FromFile(FindImagePath(StringLookup.Get(2001212715)));
 			SupportButton.Image = System.Drawing.Image.FromFile(FindImagePath(StringLookup.Get(2001212677)));
-			FolderButton.Image = (System.Drawing.Image)(IconCache.GetIcon(Application.StartupPath + StringLookup.Get(2001213167)).ToBitmap());
-			DocsButton.Image = (System.Drawing.Image)(IconCache.GetIcon(Application.StartupPath + StringLookup.Get(2001213178)).ToBitmap());
-			LaunchButton.Image = (System.Drawing.Image)(IconCache.GetIcon(Application.StartupPath + StringLookup.Get(2001213129)).ToBitmap());
+			FolderButton.Image = IconCache.GetIcon(Application.StartupPath + StringLookup.Get(2001213167)).ToBitmap();
+			DocsButton.Image = IconCache.GetIcon(Application.StartupPath + StringLookup.Get(2001213178)).ToBitmap();
+			LaunchButton.Image = IconCache.GetIcon(Application.StartupPath + StringLookup.Get(2001213129)).ToBitmap();
 		}
 		catch
 		{
