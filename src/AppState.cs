@@ -79,8 +79,8 @@ public class AppState : System.Windows.Forms.Form
 		VerifyInstallation();
 		WindowHelper.ApplyTheme(this, false);
 
-		butHelp.Renderer = ToolbarRenderer;
-		butOpenConfiguration.Renderer = ToolbarRenderer;
+		CompanionToolStrip.Renderer = ToolbarRenderer;
+		TitleBarToolStrip.Renderer = ToolbarRenderer;
 		ApplyToolTips();
 		ApplyColors();
 		LoadButtonImages();
@@ -273,7 +273,7 @@ public class AppState : System.Windows.Forms.Form
 	{
 		// The dialog is built before the lookup so every path below can show it, and it is
 		// disposed at the end.
-		MessageDialog dialog = new MessageDialog(EnvInfo.GetText(StringLookup.Get(2001212003), StringLookup.Get(2001211526)), EnvInfo.GetText(StringLookup.Get(2001212003), StringLookup.Get(2001213251)), EnvInfo.GetText(StringLookup.Get(2001212003), StringLookup.Get(2001213026)), MessageDialog.DialogButtons.Ok, MessageDialog.DialogIcon.Information, false, (System.Drawing.Bitmap)ImageHelper.Resize(SystemIcons.Exclamation.ToBitmap(), StandardIconSize / 2, StandardIconSize / 2));
+		MessageDialog dialog = new MessageDialog(EnvInfo.GetText(StringLookup.Get(2001212003), StringLookup.Get(2001211526)), EnvInfo.GetText(StringLookup.Get(2001212003), StringLookup.Get(2001213251)), EnvInfo.GetText(StringLookup.Get(2001212003), StringLookup.Get(2001213026)), MessageDialog.DialogButtons.Ok, MessageDialog.DialogIcon.Information, false, ImageHelper.Resize(SystemIcons.Exclamation.ToBitmap(), StandardIconSize / 2, StandardIconSize / 2));
 		RegistryReader registry = new RegistryReader();
 		try
 		{
@@ -366,7 +366,7 @@ public class AppState : System.Windows.Forms.Form
 	/// The user data folder takes precedence over the startup folder. The result is an empty string
 	/// when neither has the file.
 	/// </summary>
-	public static string LoadImageIcon(string fileName)
+	public static string FindImagePath(string fileName)
 	{
 		string result = string.Empty;
 		if (FileLocator.FileExists(ThemePath + StringLookup.Get(2001214832) + fileName))
@@ -393,18 +393,18 @@ public class AppState : System.Windows.Forms.Form
 	}
 	private void LoadButtonImages()
 	{
-		// One failing image, for example an empty path from LoadImageIcon, skips every button
+		// One failing image, for example an empty path from FindImagePath, skips every button
 		// after it. Those buttons keep no image.
 		try
 		{
-			ConfigButton.Image = (System.Drawing.Image)(IconCache.GetIcon(Application.StartupPath + StringLookup.Get(2001213100)).ToBitmap());
-			HomepageButton.Image = System.Drawing.Image.FromFile(LoadImageIcon(StringLookup.Get(2001212738)));
-			AboutButton.Image = System.Drawing.Image.FromFile(LoadImageIcon(StringLookup.Get(2001212766)));
-			WebsiteButton.Image = System.Drawing.Image.FromFile(LoadImageIcon(StringLookup.Get(2001212715)));
-			SupportButton.Image = System.Drawing.Image.FromFile(LoadImageIcon(StringLookup.Get(2001212677)));
-			FolderButton.Image = (System.Drawing.Image)(IconCache.GetIcon(Application.StartupPath + StringLookup.Get(2001213167)).ToBitmap());
-			DocsButton.Image = (System.Drawing.Image)(IconCache.GetIcon(Application.StartupPath + StringLookup.Get(2001213178)).ToBitmap());
-			LaunchButton.Image = (System.Drawing.Image)(IconCache.GetIcon(Application.StartupPath + StringLookup.Get(2001213129)).ToBitmap());
+			ConfigButton.Image = IconCache.GetIcon(Application.StartupPath + StringLookup.Get(2001213100)).ToBitmap();
+			HomepageButton.Image = System.Drawing.Image.FromFile(FindImagePath(StringLookup.Get(2001212738)));
+			AboutButton.Image = System.Drawing.Image.FromFile(FindImagePath(StringLookup.Get(2001212766)));
+			WebsiteButton.Image = System.Drawing.Image.FromFile(FindImagePath(StringLookup.Get(2001212715)));
+			SupportButton.Image = System.Drawing.Image.FromFile(FindImagePath(StringLookup.Get(2001212677)));
+			FolderButton.Image = IconCache.GetIcon(Application.StartupPath + StringLookup.Get(2001213167)).ToBitmap();
+			DocsButton.Image = IconCache.GetIcon(Application.StartupPath + StringLookup.Get(2001213178)).ToBitmap();
+			LaunchButton.Image = IconCache.GetIcon(Application.StartupPath + StringLookup.Get(2001213129)).ToBitmap();
 		}
 		catch
 		{
@@ -420,14 +420,14 @@ public class AppState : System.Windows.Forms.Form
 		{
 			System.Drawing.Color backColor = Config.ParseColor(value);
 			this.BackColor = backColor;
-			butHelp.BackColor = backColor;
+			CompanionToolStrip.BackColor = backColor;
 		}
 		value = Config.ReadValue(StringLookup.Get(2001211840));
 		if (!string.IsNullOrEmpty(value))
 		{
 			System.Drawing.Color barColor = Config.ParseColor(value);
 			TitleBar.BackColor = barColor;
-			butOpenConfiguration.BackColor = barColor;
+			TitleBarToolStrip.BackColor = barColor;
 		}
 		value = Config.ReadValue(StringLookup.Get(2001211834));
 		if (!string.IsNullOrEmpty(value))
@@ -451,8 +451,8 @@ public class AppState : System.Windows.Forms.Form
 		// to 28.
 		int size = TitleBar.Size.Height - System.Convert.ToInt32(TitleBar.Size.Height * 0.25);
 
-		butOpenConfiguration.ImageScalingSize = new System.Drawing.Size(size - 4, size - 4);
-		butHelp.ImageScalingSize = new System.Drawing.Size(size - 4, size - 4);
+		TitleBarToolStrip.ImageScalingSize = new System.Drawing.Size(size - 4, size - 4);
+		CompanionToolStrip.ImageScalingSize = new System.Drawing.Size(size - 4, size - 4);
 		// StandardIconSize must be set before IconCache is built and before any dialog uses StandardIconSize / 2.
 		StandardIconSize = size;
 		IconCache = new IconCache(StandardIconSize);
@@ -487,7 +487,7 @@ public class AppState : System.Windows.Forms.Form
 		}
 		base.Dispose(disposing);
 	}
-	internal TooltipToolStrip butHelp;
+	internal TooltipToolStrip CompanionToolStrip;
 	internal System.Windows.Forms.ToolStripButton LaunchButton;
 	internal System.Windows.Forms.ToolStripButton FolderButton;
 	internal System.Windows.Forms.ToolStripButton DocsButton;
@@ -496,7 +496,7 @@ public class AppState : System.Windows.Forms.Form
 	internal System.Windows.Forms.ToolStripButton SupportButton;
 	internal System.Windows.Forms.ToolStripButton AboutButton;
 	internal System.Windows.Forms.ToolStripButton ConfigButton;
-	internal TooltipToolStrip butOpenConfiguration;
+	internal TooltipToolStrip TitleBarToolStrip;
 	internal BorderedLabel TitleBar;
 
 	//Required by the Windows Form Designer
@@ -507,36 +507,36 @@ public class AppState : System.Windows.Forms.Form
 	//Do not modify it using the code editor.
 	private void InitializeComponent()
 	{
-		this.butOpenConfiguration = new TooltipToolStrip();
+		this.TitleBarToolStrip = new TooltipToolStrip();
 		this.WebsiteButton = new System.Windows.Forms.ToolStripButton();
 		this.HomepageButton = new System.Windows.Forms.ToolStripButton();
 		this.SupportButton = new System.Windows.Forms.ToolStripButton();
 		this.AboutButton = new System.Windows.Forms.ToolStripButton();
 		this.ConfigButton = new System.Windows.Forms.ToolStripButton();
-		this.butHelp = new TooltipToolStrip();
+		this.CompanionToolStrip = new TooltipToolStrip();
 		this.LaunchButton = new System.Windows.Forms.ToolStripButton();
 		this.FolderButton = new System.Windows.Forms.ToolStripButton();
 		this.DocsButton = new System.Windows.Forms.ToolStripButton();
 		this.TitleBar = new BorderedLabel();
-		this.butOpenConfiguration.SuspendLayout();
-		this.butHelp.SuspendLayout();
+		this.TitleBarToolStrip.SuspendLayout();
+		this.CompanionToolStrip.SuspendLayout();
 		this.SuspendLayout();
 		//
-		//butOpenConfiguration
+		//TitleBarToolStrip
 		//
-		this.butOpenConfiguration.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-		this.butOpenConfiguration.BackColor = System.Drawing.Color.SlateGray;
-		this.butOpenConfiguration.Dock = System.Windows.Forms.DockStyle.None;
-		this.butOpenConfiguration.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
-		this.butOpenConfiguration.ImageScalingSize = new System.Drawing.Size(28, 28);
-		this.butOpenConfiguration.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.WebsiteButton, this.HomepageButton, this.SupportButton, this.AboutButton, this.ConfigButton });
-		this.butOpenConfiguration.Location = new System.Drawing.Point(455, 10);
-		this.butOpenConfiguration.Name = StringLookup.Get(2001212514);
-		this.butOpenConfiguration.Padding = new System.Windows.Forms.Padding(0);
-		this.butOpenConfiguration.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
-		this.butOpenConfiguration.ShowItemToolTips = false;
-		this.butOpenConfiguration.Size = new System.Drawing.Size(117, 25);
-		this.butOpenConfiguration.TabIndex = 41;
+		this.TitleBarToolStrip.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+		this.TitleBarToolStrip.BackColor = System.Drawing.Color.SlateGray;
+		this.TitleBarToolStrip.Dock = System.Windows.Forms.DockStyle.None;
+		this.TitleBarToolStrip.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
+		this.TitleBarToolStrip.ImageScalingSize = new System.Drawing.Size(28, 28);
+		this.TitleBarToolStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.WebsiteButton, this.HomepageButton, this.SupportButton, this.AboutButton, this.ConfigButton });
+		this.TitleBarToolStrip.Location = new System.Drawing.Point(455, 10);
+		this.TitleBarToolStrip.Name = StringLookup.Get(2001212514);
+		this.TitleBarToolStrip.Padding = new System.Windows.Forms.Padding(0);
+		this.TitleBarToolStrip.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
+		this.TitleBarToolStrip.ShowItemToolTips = false;
+		this.TitleBarToolStrip.Size = new System.Drawing.Size(117, 25);
+		this.TitleBarToolStrip.TabIndex = 41;
 		//
 		//WebsiteButton
 		//
@@ -587,21 +587,21 @@ public class AppState : System.Windows.Forms.Form
 		this.ConfigButton.Text = StringLookup.Get(2001212465);
 		this.ConfigButton.Click += new System.EventHandler(this.OnConfigClick);
 		//
-		//butHelp
+		//CompanionToolStrip
 		//
-		this.butHelp.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-		this.butHelp.BackColor = System.Drawing.SystemColors.Control;
-		this.butHelp.Dock = System.Windows.Forms.DockStyle.None;
-		this.butHelp.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
-		this.butHelp.ImageScalingSize = new System.Drawing.Size(28, 28);
-		this.butHelp.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.LaunchButton, this.FolderButton, this.DocsButton });
-		this.butHelp.Location = new System.Drawing.Point(501, 52);
-		this.butHelp.Name = StringLookup.Get(2001212416);
-		this.butHelp.Padding = new System.Windows.Forms.Padding(0, 1, 0, 1);
-		this.butHelp.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
-		this.butHelp.ShowItemToolTips = false;
-		this.butHelp.Size = new System.Drawing.Size(71, 25);
-		this.butHelp.TabIndex = 40;
+		this.CompanionToolStrip.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+		this.CompanionToolStrip.BackColor = System.Drawing.SystemColors.Control;
+		this.CompanionToolStrip.Dock = System.Windows.Forms.DockStyle.None;
+		this.CompanionToolStrip.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
+		this.CompanionToolStrip.ImageScalingSize = new System.Drawing.Size(28, 28);
+		this.CompanionToolStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.LaunchButton, this.FolderButton, this.DocsButton });
+		this.CompanionToolStrip.Location = new System.Drawing.Point(501, 52);
+		this.CompanionToolStrip.Name = StringLookup.Get(2001212416);
+		this.CompanionToolStrip.Padding = new System.Windows.Forms.Padding(0, 1, 0, 1);
+		this.CompanionToolStrip.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
+		this.CompanionToolStrip.ShowItemToolTips = false;
+		this.CompanionToolStrip.Size = new System.Drawing.Size(71, 25);
+		this.CompanionToolStrip.TabIndex = 40;
 		//
 		//LaunchButton
 		//
@@ -662,97 +662,20 @@ public class AppState : System.Windows.Forms.Form
 		this.BackColor = System.Drawing.SystemColors.Control;
 		this.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
 		this.ClientSize = new System.Drawing.Size(584, 362);
-		this.Controls.Add(this.butOpenConfiguration);
-		this.Controls.Add(this.butHelp);
+		this.Controls.Add(this.TitleBarToolStrip);
+		this.Controls.Add(this.CompanionToolStrip);
 		this.Controls.Add(this.TitleBar);
 		this.MinimumSize = new System.Drawing.Size(550, 350);
 		this.Name = StringLookup.Get(2001210292);
 		this.RightToLeftLayout = true;
 		this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 		this.Text = StringLookup.Get(2001210245);
-		this.butOpenConfiguration.ResumeLayout(false);
-		this.butOpenConfiguration.PerformLayout();
-		this.butHelp.ResumeLayout(false);
-		this.butHelp.PerformLayout();
+		this.TitleBarToolStrip.ResumeLayout(false);
+		this.TitleBarToolStrip.PerformLayout();
+		this.CompanionToolStrip.ResumeLayout(false);
+		this.CompanionToolStrip.PerformLayout();
 		this.ResumeLayout(false);
 		this.PerformLayout();
-
-	}
-}
-
-/// <summary>
-/// A label that paints a one-pixel border on each side, each with its own colour. Transparent hides
-/// that side.
-/// </summary>
-public sealed class BorderedLabel : System.Windows.Forms.Label
-{
-
-	public BorderedLabel() : base()
-	{
-		// UserPaint makes OnPaint run, so the borders are drawn over the label.
-		SetStyle(System.Windows.Forms.ControlStyles.UserPaint, true);
-		topBorderColor = System.Drawing.Color.Transparent;
-		bottomBorderColor = System.Drawing.Color.Transparent;
-		rightBorderColor = System.Drawing.Color.Transparent;
-		leftBorderColor = System.Drawing.Color.Transparent;
-	}
-	private System.Drawing.Color topBorderColor;
-	private System.Drawing.Color bottomBorderColor;
-	private System.Drawing.Color rightBorderColor;
-	private System.Drawing.Color leftBorderColor;
-	public System.Drawing.Color TopBorderColor()
-	{
-		return topBorderColor;
-	}
-	public void TopBorderColor(System.Drawing.Color value)
-	{
-		topBorderColor = value;
-		this.Invalidate();
-	}
-	public System.Drawing.Color BottomBorderColor()
-	{
-		return bottomBorderColor;
-	}
-	public void BottomBorderColor(System.Drawing.Color value)
-	{
-		bottomBorderColor = value;
-		this.Invalidate();
-	}
-	public System.Drawing.Color RightBorderColor()
-	{
-		return rightBorderColor;
-	}
-	public void RightBorderColor(System.Drawing.Color value)
-	{
-		rightBorderColor = value;
-		this.Invalidate();
-	}
-	public System.Drawing.Color LeftBorderColor()
-	{
-		return leftBorderColor;
-	}
-	public void LeftBorderColor(System.Drawing.Color value)
-	{
-		leftBorderColor = value;
-		this.Invalidate();
-	}
-	protected override void OnSizeChanged(System.EventArgs e)
-	{
-		base.OnSizeChanged(e);
-		try
-		{
-			// A resize repaints at once so the borders follow the new client edges. Errors while
-			// refreshing are ignored.
-			this.Refresh();
-		}
-		catch
-		{
-		}
-	}
-	protected override void OnPaint(System.Windows.Forms.PaintEventArgs e)
-	{
-		base.OnPaint(e);
-		System.Windows.Forms.ControlPaint.DrawBorder(e.Graphics, this.ClientRectangle, leftBorderColor, 1, System.Windows.Forms.ButtonBorderStyle.Solid, topBorderColor, 1, System.Windows.Forms.ButtonBorderStyle.Solid, rightBorderColor, 1, System.Windows.Forms.ButtonBorderStyle.Solid, bottomBorderColor, 1, System.Windows.Forms.ButtonBorderStyle.Solid);
 
 	}
 }
