@@ -25,16 +25,16 @@ public sealed partial class MainForm : AppState
   int stagesCompleted;
   Color butBGColor;
   Color butFGColor;
-  Color butMDColor;
-  Color butOVColor;
+  Color butFocusTextColor;
+  Color miBorderColor;
   Color miBackColor;
-  Color miNameColor;
+  Color butFocusColor;
   readonly System.ComponentModel.IContainer components = null;
   ColorBorderLabel windowPanel;
   System.Windows.Forms.Panel panelMain;
   System.Windows.Forms.Button butGhosts;
   ColorBorderLabel miniPanelGhostIcon;
-  System.Windows.Forms.Button butProcrastination;
+  System.Windows.Forms.Button butMain;
   ColorBorderLabel miniPanelMainIcon;
   System.Windows.Forms.Button butSnapshots;
   ColorBorderLabel miniPanelSnapshotIcon;
@@ -139,11 +139,11 @@ public sealed partial class MainForm : AppState
     Config = new SettingsStore(ThemePath);
     // The splash screen runs its own message loop on a separate thread so it stays responsive
     // while the main form builds. The constructor waits for this thread to set SplashForm.
-    Thread t = new Thread(work_CreateProcrastinationWindow);
+    Thread splashThread = new Thread(work_CreateSplashWindow);
     // The apartment state is only requested here. TrySetApartmentState returns false instead of
     // throwing if it cannot be applied.
-    t.TrySetApartmentState(ApartmentState.MTA);
-    t.Start();
+    splashThread.TrySetApartmentState(ApartmentState.MTA);
+    splashThread.Start();
     Application.Run(new MainForm());
   }
 
@@ -225,38 +225,38 @@ public sealed partial class MainForm : AppState
   {
     // A button whose BackColor equals butBGColor is the active tab. Clicking it again does
     // nothing, and the hover handlers use the same test to leave the active tab's text alone.
-    if (butProcrastination.BackColor != butBGColor)
+    if (butMain.BackColor != butBGColor)
     {
-      miniPanelGhostIcon.SetHeadLightColor(butOVColor);
+      miniPanelGhostIcon.SetHeadLightColor(miBorderColor);
       miniPanelGhostIcon.BackColor = miBackColor;
 
       butGhosts.BackColor = miBackColor;
       butGhosts.FlatAppearance.BorderColor = miBackColor;
 
-      butGhosts.FlatAppearance.MouseDownBackColor = miNameColor;
-      butGhosts.FlatAppearance.MouseOverBackColor = miNameColor;
+      butGhosts.FlatAppearance.MouseDownBackColor = butFocusColor;
+      butGhosts.FlatAppearance.MouseOverBackColor = butFocusColor;
       butGhosts.ForeColor = butFGColor;
 
-      miniPanelSnapshotIcon.SetHeadLightColor(butOVColor);
+      miniPanelSnapshotIcon.SetHeadLightColor(miBorderColor);
       miniPanelSnapshotIcon.BackColor = miBackColor;
 
       butSnapshots.BackColor = miBackColor;
       butSnapshots.FlatAppearance.BorderColor = miBackColor;
 
-      butSnapshots.FlatAppearance.MouseDownBackColor = miNameColor;
-      butSnapshots.FlatAppearance.MouseOverBackColor = miNameColor;
+      butSnapshots.FlatAppearance.MouseDownBackColor = butFocusColor;
+      butSnapshots.FlatAppearance.MouseOverBackColor = butFocusColor;
       butSnapshots.ForeColor = butFGColor;
 
       // The active tab's header light is transparent, so its frame opens into the content panel
-      // below. Inactive tabs get butOVColor instead.
+      // below. Inactive tabs get miBorderColor instead.
       miniPanelMainIcon.SetHeadLightColor(Color.Transparent);
       miniPanelMainIcon.BackColor = butBGColor;
 
-      butProcrastination.BackColor = butBGColor;
-      butProcrastination.FlatAppearance.BorderColor = butBGColor;
+      butMain.BackColor = butBGColor;
+      butMain.FlatAppearance.BorderColor = butBGColor;
 
-      butProcrastination.FlatAppearance.MouseDownBackColor = butBGColor;
-      butProcrastination.FlatAppearance.MouseOverBackColor = butBGColor;
+      butMain.FlatAppearance.MouseDownBackColor = butBGColor;
+      butMain.FlatAppearance.MouseOverBackColor = butBGColor;
 
       panelMain.Show();
       panelGhosts.Hide();
@@ -268,24 +268,24 @@ public sealed partial class MainForm : AppState
   {
     if (butGhosts.BackColor != butBGColor)
     {
-      miniPanelMainIcon.SetHeadLightColor(butOVColor);
+      miniPanelMainIcon.SetHeadLightColor(miBorderColor);
       miniPanelMainIcon.BackColor = miBackColor;
 
-      butProcrastination.BackColor = miBackColor;
-      butProcrastination.FlatAppearance.BorderColor = miBackColor;
+      butMain.BackColor = miBackColor;
+      butMain.FlatAppearance.BorderColor = miBackColor;
 
-      butProcrastination.FlatAppearance.MouseDownBackColor = miNameColor;
-      butProcrastination.FlatAppearance.MouseOverBackColor = miNameColor;
-      butProcrastination.ForeColor = butFGColor;
+      butMain.FlatAppearance.MouseDownBackColor = butFocusColor;
+      butMain.FlatAppearance.MouseOverBackColor = butFocusColor;
+      butMain.ForeColor = butFGColor;
 
-      miniPanelSnapshotIcon.SetHeadLightColor(butOVColor);
+      miniPanelSnapshotIcon.SetHeadLightColor(miBorderColor);
       miniPanelSnapshotIcon.BackColor = miBackColor;
 
       butSnapshots.BackColor = miBackColor;
       butSnapshots.FlatAppearance.BorderColor = miBackColor;
 
-      butSnapshots.FlatAppearance.MouseDownBackColor = miNameColor;
-      butSnapshots.FlatAppearance.MouseOverBackColor = miNameColor;
+      butSnapshots.FlatAppearance.MouseDownBackColor = butFocusColor;
+      butSnapshots.FlatAppearance.MouseOverBackColor = butFocusColor;
       butSnapshots.ForeColor = butFGColor;
 
       miniPanelGhostIcon.SetHeadLightColor(Color.Transparent);
@@ -307,24 +307,24 @@ public sealed partial class MainForm : AppState
   {
     if (butSnapshots.BackColor != butBGColor)
     {
-      miniPanelMainIcon.SetHeadLightColor(butOVColor);
+      miniPanelMainIcon.SetHeadLightColor(miBorderColor);
       miniPanelMainIcon.BackColor = miBackColor;
 
-      butProcrastination.BackColor = miBackColor;
-      butProcrastination.FlatAppearance.BorderColor = miBackColor;
+      butMain.BackColor = miBackColor;
+      butMain.FlatAppearance.BorderColor = miBackColor;
 
-      butProcrastination.FlatAppearance.MouseDownBackColor = miNameColor;
-      butProcrastination.FlatAppearance.MouseOverBackColor = miNameColor;
-      butProcrastination.ForeColor = butFGColor;
+      butMain.FlatAppearance.MouseDownBackColor = butFocusColor;
+      butMain.FlatAppearance.MouseOverBackColor = butFocusColor;
+      butMain.ForeColor = butFGColor;
 
-      miniPanelGhostIcon.SetHeadLightColor(butOVColor);
+      miniPanelGhostIcon.SetHeadLightColor(miBorderColor);
       miniPanelGhostIcon.BackColor = miBackColor;
 
       butGhosts.BackColor = miBackColor;
       butGhosts.FlatAppearance.BorderColor = miBackColor;
 
-      butGhosts.FlatAppearance.MouseDownBackColor = miNameColor;
-      butGhosts.FlatAppearance.MouseOverBackColor = miNameColor;
+      butGhosts.FlatAppearance.MouseDownBackColor = butFocusColor;
+      butGhosts.FlatAppearance.MouseOverBackColor = butFocusColor;
       butGhosts.ForeColor = butFGColor;
 
       miniPanelSnapshotIcon.SetHeadLightColor(Color.Transparent);
@@ -344,9 +344,9 @@ public sealed partial class MainForm : AppState
 
   void Main_Form_MainButton_MouseEnter(object sender, EventArgs e)
   {
-    if (butProcrastination.BackColor != butBGColor)
+    if (butMain.BackColor != butBGColor)
     {
-      butProcrastination.ForeColor = butMDColor;
+      butMain.ForeColor = butFocusTextColor;
     }
   }
 
@@ -354,7 +354,7 @@ public sealed partial class MainForm : AppState
   {
     if (butGhosts.BackColor != butBGColor)
     {
-      butGhosts.ForeColor = butMDColor;
+      butGhosts.ForeColor = butFocusTextColor;
     }
   }
 
@@ -362,15 +362,15 @@ public sealed partial class MainForm : AppState
   {
     if (butSnapshots.BackColor != butBGColor)
     {
-      butSnapshots.ForeColor = butMDColor;
+      butSnapshots.ForeColor = butFocusTextColor;
     }
   }
 
   void Main_Form_MainButton_MouseLeave(object sender, EventArgs e)
   {
-    if (butProcrastination.BackColor != butBGColor)
+    if (butMain.BackColor != butBGColor)
     {
-      butProcrastination.ForeColor = butFGColor;
+      butMain.ForeColor = butFGColor;
     }
   }
 
@@ -394,7 +394,7 @@ public sealed partial class MainForm : AppState
   {
     // The frame panel is kept 2 pixels larger than its button, which sits 1 pixel inside it as set
     // in Main_Form_PositionsUpdate.
-    miniPanelMainIcon.Size = new Size(butProcrastination.Size.Width + 2, butProcrastination.Size.Height + 2);
+    miniPanelMainIcon.Size = new Size(butMain.Size.Width + 2, butMain.Size.Height + 2);
 
   }
   void Main_Form_GhostButton_Resize(object sender, EventArgs e)
@@ -506,7 +506,7 @@ public sealed partial class MainForm : AppState
     //Leftmost dock button
     miniPanelMainIcon.Location = new Point(10, TitleBar.Location.Y + TitleBar.Size.Height + 10);
 
-    butProcrastination.Location = new Point(miniPanelMainIcon.Location.X + 1, miniPanelMainIcon.Location.Y + 1);
+    butMain.Location = new Point(miniPanelMainIcon.Location.X + 1, miniPanelMainIcon.Location.Y + 1);
 
     // The window panel starts 1 pixel above the bottom of the tab frame so the tab and the content
     // border overlap.
@@ -581,7 +581,7 @@ public sealed partial class MainForm : AppState
   void LoadTexts()
   {
     this.Text = PathHelper.GetFileTitle(Application.ExecutablePath);
-    butProcrastination.Text = EnvInfo.GetText(StringResolver.Get(-730713598), StringResolver.Get(-730714442));
+    butMain.Text = EnvInfo.GetText(StringResolver.Get(-730713598), StringResolver.Get(-730714442));
     butGhosts.Text = EnvInfo.GetText(StringResolver.Get(-730713598), StringResolver.Get(-730714439));
     butSnapshots.Text = EnvInfo.GetText(StringResolver.Get(-730713598), StringResolver.Get(-730714452));
   }
@@ -604,7 +604,7 @@ public sealed partial class MainForm : AppState
         Image img = ImageHelper.Resize(Image.FromFile(loadImageFile), StandardIconSize / 2, StandardIconSize / 2);
         if (ReverseIcons)
           img.RotateFlip(RotateFlipType.RotateNoneFlipX);
-        butProcrastination.Image = (Image)img.Clone();
+        butMain.Image = (Image)img.Clone();
         img.Dispose();
       }
       loadImageFile = LoadImageIcon(StringResolver.Get(-730715832));
@@ -660,108 +660,108 @@ public sealed partial class MainForm : AppState
   void ConfigureDrawing()
   {
     // Each colour key is optional. When a key is missing or empty, the matching cached colour
-    // (butBGColor, butOVColor and the rest) keeps its default, and the tab handlers then compare
+    // (butBGColor, miBorderColor and the rest) keeps its default, and the tab handlers then compare
     // against that default.
     string colorTemp = Config.ReadValue("ColorWindowBore");
 
     if (!string.IsNullOrEmpty(colorTemp))
     {
-      Color c = Config.ConvertFromHTML(colorTemp);
+      Color windowBoreColor = Config.ConvertFromHTML(colorTemp);
 
-      windowPanel.BackColor = c;
+      windowPanel.BackColor = windowBoreColor;
 
-      butProcrastination.BackColor = c;
-      butProcrastination.FlatAppearance.MouseDownBackColor = c;
-      butProcrastination.FlatAppearance.MouseOverBackColor = c;
+      butMain.BackColor = windowBoreColor;
+      butMain.FlatAppearance.MouseDownBackColor = windowBoreColor;
+      butMain.FlatAppearance.MouseOverBackColor = windowBoreColor;
 
-      miniPanelMainIcon.BackColor = c;
-      miniPanelGhostIcon.BackColor = c;
-      miniPanelSnapshotIcon.BackColor = c;
+      miniPanelMainIcon.BackColor = windowBoreColor;
+      miniPanelGhostIcon.BackColor = windowBoreColor;
+      miniPanelSnapshotIcon.BackColor = windowBoreColor;
 
-      butBGColor = c;
+      butBGColor = windowBoreColor;
 
-      panelGhosts.BackColor = c;
+      panelGhosts.BackColor = windowBoreColor;
 
-      panelMain.BackColor = c;
+      panelMain.BackColor = windowBoreColor;
 
-      panelSnapshots.BackColor = c;
+      panelSnapshots.BackColor = windowBoreColor;
     }
 
     //Bumpers (lines)
     colorTemp = Config.ReadValue("ColorMainBackGround");
     if (!string.IsNullOrEmpty(colorTemp))
     {
-      Color c1 = Config.ConvertFromHTML(colorTemp);
+      Color mainBackColor = Config.ConvertFromHTML(colorTemp);
 
-      windowPanel.SetHeadLightColor(c1);
-      windowPanel.SetBoreColor(c1);
-      windowPanel.SetTailLightColor(c1);
-      windowPanel.SetBumperColor(c1);
+      windowPanel.SetHeadLightColor(mainBackColor);
+      windowPanel.SetBoreColor(mainBackColor);
+      windowPanel.SetTailLightColor(mainBackColor);
+      windowPanel.SetBumperColor(mainBackColor);
 
       miniPanelMainIcon.SetHeadLightColor(Color.Transparent);
-      miniPanelMainIcon.SetBoreColor(c1);
-      miniPanelMainIcon.SetTailLightColor(c1);
-      miniPanelMainIcon.SetBumperColor(c1);
+      miniPanelMainIcon.SetBoreColor(mainBackColor);
+      miniPanelMainIcon.SetTailLightColor(mainBackColor);
+      miniPanelMainIcon.SetBumperColor(mainBackColor);
 
-      miniPanelGhostIcon.SetHeadLightColor(c1);
-      miniPanelGhostIcon.SetBoreColor(c1);
-      miniPanelGhostIcon.SetTailLightColor(c1);
-      miniPanelGhostIcon.SetBumperColor(c1);
+      miniPanelGhostIcon.SetHeadLightColor(mainBackColor);
+      miniPanelGhostIcon.SetBoreColor(mainBackColor);
+      miniPanelGhostIcon.SetTailLightColor(mainBackColor);
+      miniPanelGhostIcon.SetBumperColor(mainBackColor);
 
-      miniPanelSnapshotIcon.SetHeadLightColor(c1);
-      miniPanelSnapshotIcon.SetBoreColor(c1);
-      miniPanelSnapshotIcon.SetTailLightColor(c1);
-      miniPanelSnapshotIcon.SetBumperColor(c1);
+      miniPanelSnapshotIcon.SetHeadLightColor(mainBackColor);
+      miniPanelSnapshotIcon.SetBoreColor(mainBackColor);
+      miniPanelSnapshotIcon.SetTailLightColor(mainBackColor);
+      miniPanelSnapshotIcon.SetBumperColor(mainBackColor);
 
-      butOVColor = c1;
+      miBorderColor = mainBackColor;
     }
 
     //Buttons back color
     colorTemp = Config.ReadValue("ColorBackGround");
     if (!string.IsNullOrEmpty(colorTemp))
     {
-      Color c2 = Config.ConvertFromHTML(colorTemp);
+      Color buttonBackColor = Config.ConvertFromHTML(colorTemp);
 
-      butGhosts.BackColor = c2;
-      butSnapshots.BackColor = c2;
+      butGhosts.BackColor = buttonBackColor;
+      butSnapshots.BackColor = buttonBackColor;
 
-      miBackColor = c2;
+      miBackColor = buttonBackColor;
     }
 
     //Buttons text
     colorTemp = Config.ReadValue("ColorButtonTitle");
     if (!string.IsNullOrEmpty(colorTemp))
     {
-      Color c3 = Config.ConvertFromHTML(colorTemp);
+      Color buttonTitleColor = Config.ConvertFromHTML(colorTemp);
 
-      butGhosts.ForeColor = c3;
-      butSnapshots.ForeColor = c3;
-      butFGColor = c3;
+      butGhosts.ForeColor = buttonTitleColor;
+      butSnapshots.ForeColor = buttonTitleColor;
+      butFGColor = buttonTitleColor;
     }
 
     //Buttons back in focus color
     colorTemp = Config.ReadValue("ColorButtonFocus");
     if (!string.IsNullOrEmpty(colorTemp))
     {
-      Color c4 = Config.ConvertFromHTML(colorTemp);
+      Color buttonFocusColor = Config.ConvertFromHTML(colorTemp);
 
-      butGhosts.FlatAppearance.MouseDownBackColor = c4;
-      butGhosts.FlatAppearance.MouseOverBackColor = c4;
+      butGhosts.FlatAppearance.MouseDownBackColor = buttonFocusColor;
+      butGhosts.FlatAppearance.MouseOverBackColor = buttonFocusColor;
 
-      butSnapshots.FlatAppearance.MouseDownBackColor = c4;
-      butSnapshots.FlatAppearance.MouseOverBackColor = c4;
+      butSnapshots.FlatAppearance.MouseDownBackColor = buttonFocusColor;
+      butSnapshots.FlatAppearance.MouseOverBackColor = buttonFocusColor;
 
-      miNameColor = c4;
+      butFocusColor = buttonFocusColor;
     }
 
     //Buttons text on hover
     colorTemp = Config.ReadValue("ColorButtonFocusText");
     if (!string.IsNullOrEmpty(colorTemp))
     {
-      Color c5 = Config.ConvertFromHTML(colorTemp);
+      Color buttonFocusTextColor = Config.ConvertFromHTML(colorTemp);
 
-      butProcrastination.ForeColor = c5;
-      butMDColor = c5;
+      butMain.ForeColor = buttonFocusTextColor;
+      butFocusTextColor = buttonFocusTextColor;
     }
   }
 
@@ -783,11 +783,11 @@ public sealed partial class MainForm : AppState
 
     // Without a configured value, the default theme path is used. Otherwise the value is appended
     // to a fixed prefix under the startup path.
-    string keyValue = LangFile.ReadValue(StringResolver.Get(-730715745), StringResolver.Get(-730715763));
-    if (string.IsNullOrEmpty(keyValue))
+    string themeFolder = LangFile.ReadValue(StringResolver.Get(-730715745), StringResolver.Get(-730715763));
+    if (string.IsNullOrEmpty(themeFolder))
       ThemePath = Application.StartupPath + StringResolver.Get(-730715535);
     else
-      ThemePath = Application.StartupPath + StringResolver.Get(-730715537) + keyValue;
+      ThemePath = Application.StartupPath + StringResolver.Get(-730715537) + themeFolder;
 
     HelpFile = StringResolver.Get(-730715554);
     if (!LangFile.ReadAll().ToLower().Contains(StringResolver.Get(-730715577)))
@@ -847,7 +847,7 @@ public sealed partial class MainForm : AppState
     panelGhosts = new System.Windows.Forms.Panel();
     panelSnapshots = new System.Windows.Forms.Panel();
     butGhosts = new System.Windows.Forms.Button();
-    butProcrastination = new System.Windows.Forms.Button();
+    butMain = new System.Windows.Forms.Button();
     butSnapshots = new System.Windows.Forms.Button();
     miniPanelSnapshotIcon = new ColorBorderLabel();
     miniPanelGhostIcon = new ColorBorderLabel();
@@ -909,29 +909,29 @@ public sealed partial class MainForm : AppState
     butGhosts.MouseLeave += new EventHandler(Main_Form_GhostButton_MouseLeave);
     butGhosts.Resize += new EventHandler(Main_Form_GhostButton_Resize);
     // 
-    // butProcrastination
+    // butMain
     // 
-    butProcrastination.AutoSize = true;
-    butProcrastination.BackColor = Color.White;
-    butProcrastination.FlatAppearance.BorderColor = Color.Silver;
-    butProcrastination.FlatAppearance.BorderSize = 0;
-    butProcrastination.FlatAppearance.MouseDownBackColor = SystemColors.ActiveCaption;
-    butProcrastination.FlatAppearance.MouseOverBackColor = SystemColors.ActiveCaption;
-    butProcrastination.FlatStyle = FlatStyle.Flat;
-    butProcrastination.ImageAlign = ContentAlignment.MiddleLeft;
-    butProcrastination.Location = new Point(12, 55);
-    butProcrastination.Name = StringResolver.Get(-730715426);
-    butProcrastination.Size = new Size(46, 30);
-    butProcrastination.TabIndex = 57;
-    butProcrastination.Text = StringResolver.Get(-730715444);
-    butProcrastination.TextAlign = ContentAlignment.MiddleLeft;
-    butProcrastination.TextImageRelation = TextImageRelation.ImageBeforeText;
-    butProcrastination.UseMnemonic = false;
-    butProcrastination.UseVisualStyleBackColor = false;
-    butProcrastination.Click += new EventHandler(Main_Form_MainButton_Click);
-    butProcrastination.MouseEnter += new EventHandler(Main_Form_MainButton_MouseEnter);
-    butProcrastination.MouseLeave += new EventHandler(Main_Form_MainButton_MouseLeave);
-    butProcrastination.Resize += new EventHandler(Main_Form_MainButton_Resize);
+    butMain.AutoSize = true;
+    butMain.BackColor = Color.White;
+    butMain.FlatAppearance.BorderColor = Color.Silver;
+    butMain.FlatAppearance.BorderSize = 0;
+    butMain.FlatAppearance.MouseDownBackColor = SystemColors.ActiveCaption;
+    butMain.FlatAppearance.MouseOverBackColor = SystemColors.ActiveCaption;
+    butMain.FlatStyle = FlatStyle.Flat;
+    butMain.ImageAlign = ContentAlignment.MiddleLeft;
+    butMain.Location = new Point(12, 55);
+    butMain.Name = StringResolver.Get(-730715426);
+    butMain.Size = new Size(46, 30);
+    butMain.TabIndex = 57;
+    butMain.Text = StringResolver.Get(-730715444);
+    butMain.TextAlign = ContentAlignment.MiddleLeft;
+    butMain.TextImageRelation = TextImageRelation.ImageBeforeText;
+    butMain.UseMnemonic = false;
+    butMain.UseVisualStyleBackColor = false;
+    butMain.Click += new EventHandler(Main_Form_MainButton_Click);
+    butMain.MouseEnter += new EventHandler(Main_Form_MainButton_MouseEnter);
+    butMain.MouseLeave += new EventHandler(Main_Form_MainButton_MouseLeave);
+    butMain.Resize += new EventHandler(Main_Form_MainButton_Resize);
     // 
     // butSnapshots
     // 
@@ -1031,7 +1031,7 @@ public sealed partial class MainForm : AppState
     this.Controls.Add(miniPanelSnapshotIcon);
     this.Controls.Add(butGhosts);
     this.Controls.Add(miniPanelGhostIcon);
-    this.Controls.Add(butProcrastination);
+    this.Controls.Add(butMain);
     this.Controls.Add(miniPanelMainIcon);
     this.Controls.Add(windowPanel);
     this.MinimumSize = new Size(550, 350);
@@ -1062,7 +1062,7 @@ public sealed partial class MainForm : AppState
   /// Application.Run blocks this thread for the splash's lifetime. The thread ends once the splash
   /// closes.
   /// </summary>
-  static void work_CreateProcrastinationWindow()
+  static void work_CreateSplashWindow()
   {
     SplashForm = new SplashForm();
     Application.Run(SplashForm);

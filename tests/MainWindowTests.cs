@@ -103,7 +103,7 @@ public class MainWindowTests : IDisposable
         Call(typeof(MainForm), "LoadGlobals");
         AppState.Config = new SettingsStore(AppState.ThemePath);
         MainForm.SplashForm = null;
-        splash = new Thread(() => Call(typeof(MainForm), "work_CreateProcrastinationWindow"));
+        splash = new Thread(() => Call(typeof(MainForm), "work_CreateSplashWindow"));
         splash.Start();
         form = new MainForm();
         Assert.NotEqual(IntPtr.Zero, form.Handle);
@@ -257,7 +257,7 @@ public class MainWindowTests : IDisposable
         WriteTheme("ColorWindowBore=#112233\nColorBackGround=#445566\n");
         AppState.Config = new SettingsStore(AppState.ThemePath);
         Load();
-        Button main = Get<Button>(form, "butProcrastination"), ghosts = Get<Button>(form, "butGhosts");
+        Button main = Get<Button>(form, "butMain"), ghosts = Get<Button>(form, "butGhosts");
         Assert.Equal(ColorTranslator.FromHtml("#112233"), Get<Panel>(form, "panelMain").BackColor);
         Assert.Equal(StringResolver.Get(-730714442), main.Text);
         Assert.Equal(StringResolver.Get(-730714439), ghosts.Text);

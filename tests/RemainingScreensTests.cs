@@ -44,7 +44,7 @@ public class RemainingScreensTests : IDisposable
         Call(typeof(MainForm), "LoadGlobals");
         AppState.Config = new SettingsStore(AppState.ThemePath);
         MainForm.SplashForm = null;
-        Thread splash = new Thread(() => Call(typeof(MainForm), "work_CreateProcrastinationWindow"));
+        Thread splash = new Thread(() => Call(typeof(MainForm), "work_CreateSplashWindow"));
         splash.Start();
         form = new MainForm();
         Assert.NotEqual(IntPtr.Zero, form.Handle);
