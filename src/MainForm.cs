@@ -78,7 +78,7 @@ public sealed partial class MainForm : AppState
 
     // Three stages must report before the splash closes. Each call to Main_CheckFinished counts
     // one stage, whichever progress, status or completion event caused it.
-    stagesRequired = 3;
+    stagesRequired = MAX_DATA_COLLECTION;
     stagesCompleted = 0;
 
     //Check Windows version.
