@@ -9,11 +9,11 @@ public sealed class ComponentEntry
 {
 	public enum Category
 	{
-		MF,
+		Main,
 
 		RegistryValue,
 
-		GC
+		Shared
 	}
 
 	public enum EntryType
@@ -52,8 +52,8 @@ public sealed class ComponentEntry
 	/// </summary>
 	public ComponentEntry(ScanResult entry)
 	{
-		category = entry.GetItemType() == Category.RegistryValue.ToString() ? Category.RegistryValue : Category.MF;
-		entryType = category == Category.MF ? (EntryType)System.Enum.Parse(typeof(EntryType), entry.GetItemType()) : EntryType.RegistryKey;
+		category = entry.GetItemType() == Category.RegistryValue.ToString() ? Category.RegistryValue : Category.Main;
+		entryType = category == Category.Main ? (EntryType)System.Enum.Parse(typeof(EntryType), entry.GetItemType()) : EntryType.RegistryKey;
 		name = entry.getName();
 		path = entry.GetItemPath();
 		text = entry.GetItemDescription();

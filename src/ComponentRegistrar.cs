@@ -58,8 +58,8 @@ public sealed partial class ComponentRegistrar
 	private bool hasErrors;
 
 	/// <summary>
-	/// Splits the entries into three lists by category. Entries whose category is none of MF,
-	/// RegistryValue or GC are dropped and never processed. The three "Done" flags gate Finish, so
+	/// Splits the entries into three lists by category. Entries whose category is none of Main,
+	/// RegistryValue or Shared are dropped and never processed. The three "Done" flags gate Finish, so
 	/// each phase must set its flag even when its list is empty.
 	/// </summary>
 	public ComponentRegistrar(List<ComponentEntry> entries, string folder)
@@ -107,7 +107,7 @@ public sealed partial class ComponentRegistrar
 
 		{
 
-			if (entry.GetCategory() == ComponentEntry.Category.MF)
+			if (entry.GetCategory() == ComponentEntry.Category.Main)
 
 			{
 
@@ -123,7 +123,7 @@ public sealed partial class ComponentRegistrar
 
 			}
 
-			else if (entry.GetCategory() == ComponentEntry.Category.GC)
+			else if (entry.GetCategory() == ComponentEntry.Category.Shared)
 
 			{
 
