@@ -15,39 +15,39 @@ public class formExtract : System.Windows.Forms.Form
             // The form is never meant to show, only to run this load step.
             this.Opacity = 0;
             this.Visible= false;
-            string _Auto = "";           
+            string autoSwitch = "";           
             if (!System.IO.Directory.Exists(System.IO.Path.GetTempPath() + "\\Mibetix_Setup"))
             {
                 System.IO.Directory.CreateDirectory(System.IO.Path.GetTempPath() + "\\Mibetix_Setup");
 
             }           
             bool extracted = Extract(System.IO.Path.GetTempPath() + "\\Mibetix_Setup");
-            string[] Arg;
+            string[] args;
             try
             {
-                Arg = Environment.GetCommandLineArgs();
-                // Arg[0] is the program path. With no arguments Arg[1] throws, the catch swallows
-                // it, and _Auto stays empty. Only an exact, case-sensitive "/Auto" in first place
+                args = Environment.GetCommandLineArgs();
+                // args[0] is the program path. With no arguments args[1] throws, the catch swallows
+                // it, and autoSwitch stays empty. Only an exact, case-sensitive "/Auto" in first place
                 // is passed on.
-                if (Arg[1] == "/Auto")
-                    _Auto = " /Auto";          
+                if (args[1] == "/Auto")
+                    autoSwitch = " /Auto";          
 
             }
             catch
             { 
             }
          
-            Process _EXTRAERCAB = new Process();
-            _EXTRAERCAB.StartInfo.FileName = System.IO.Path.GetTempPath() + "\\Mibetix_Setup\\ASetup.exe";
-            _EXTRAERCAB.StartInfo.Arguments = " /Install /AUninstall" + _Auto;
+            Process setup = new Process();
+            setup.StartInfo.FileName = System.IO.Path.GetTempPath() + "\\Mibetix_Setup\\ASetup.exe";
+            setup.StartInfo.Arguments = " /Install /AUninstall" + autoSwitch;
             // Start does not wait, so this helper exits while ASetup.exe keeps running. When a file
             // could not be written, the setup is not started on missing or stale files.
             if (extracted)
-                _EXTRAERCAB.Start();
+                setup.Start();
             this.Close();
             System.Windows.Forms.Application.Exit();
         }
-    private bool Extract(string _RutaCarpeta)
+    private bool Extract(string targetFolder)
     {
         bool extracted = true;
         try
@@ -57,48 +57,48 @@ public class formExtract : System.Windows.Forms.Form
             {
                 // A failure on one resource skips only that file; extraction carries on with the
                 // rest.
-                System.IO.Stream fs = null;
-                System.IO.FileStream fsCrear = null;
+                System.IO.Stream resourceStream = null;
+                System.IO.FileStream outputStream = null;
                 try
                 {
-                    fs = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(name);
-                    System.IO.BinaryReader br = new System.IO.BinaryReader(fs);
-                    string ruta = name;
+                    resourceStream = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(name);
+                    System.IO.BinaryReader reader = new System.IO.BinaryReader(resourceStream);
+                    string relativePath = name;
 
                     if (name.Contains(" ++++IxroviaMibetix++++ "))
                     {
                         // Resource names use " ++++IxroviaMibetix++++ " as a folder separator,
                         // so "a ++++IxroviaMibetix++++ b.dll" becomes "a\b.dll" and its folder
                         // "a" is created first.
-                        ruta = name.Replace(" ++++IxroviaMibetix++++ ", "\\");
+                        relativePath = name.Replace(" ++++IxroviaMibetix++++ ", "\\");
 
-                        if (!System.IO.Directory.Exists(_RutaCarpeta + "\\" + ruta.Substring(0, ruta.LastIndexOf("\\"))))
+                        if (!System.IO.Directory.Exists(targetFolder + "\\" + relativePath.Substring(0, relativePath.LastIndexOf("\\"))))
                         {
-                            System.IO.Directory.CreateDirectory(_RutaCarpeta + "\\" + ruta.Substring(0, ruta.LastIndexOf("\\")));
+                            System.IO.Directory.CreateDirectory(targetFolder + "\\" + relativePath.Substring(0, relativePath.LastIndexOf("\\")));
                         }
                     }
                     // Any copy left from an earlier run is replaced.
-                    if (System.IO.File.Exists(_RutaCarpeta + "\\" + ruta))
+                    if (System.IO.File.Exists(targetFolder + "\\" + relativePath))
                     {
-                        System.IO.File.Delete(_RutaCarpeta + "\\" + ruta);
+                        System.IO.File.Delete(targetFolder + "\\" + relativePath);
                     }
-                    fsCrear = new System.IO.FileStream(_RutaCarpeta + "\\" + ruta, System.IO.FileMode.Create);
-                    System.IO.BinaryWriter bw = new System.IO.BinaryWriter(fsCrear);
+                    outputStream = new System.IO.FileStream(targetFolder + "\\" + relativePath, System.IO.FileMode.Create);
+                    System.IO.BinaryWriter writer = new System.IO.BinaryWriter(outputStream);
                     // The whole resource is copied through one buffer the size of the stream.
-                    byte[] ar = new byte[fs.Length];
-                    fs.Read(ar, 0, ar.Length);
-                    bw.Write(ar);
-                    br.Close();
-                    bw.Close();
-                    fsCrear.Close();
+                    byte[] buffer = new byte[resourceStream.Length];
+                    resourceStream.Read(buffer, 0, buffer.Length);
+                    writer.Write(buffer);
+                    reader.Close();
+                    writer.Close();
+                    outputStream.Close();
                 }
                 catch
                 {
                     extracted = false;
-                    if (fs != null)
-                        fs.Close();
-                    if (fsCrear != null)
-                        fsCrear.Close();
+                    if (resourceStream != null)
+                        resourceStream.Close();
+                    if (outputStream != null)
+                        outputStream.Close();
                 }
             }
         }
