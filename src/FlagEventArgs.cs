@@ -11,8 +11,8 @@ public sealed class FlagEventArgs:  System.EventArgs {
         return this.flag;
     }
 
-    public void Flag(bool arg) {
-        this.flag = arg;
+    public void Flag(bool value) {
+        this.flag = value;
     }
 
 }

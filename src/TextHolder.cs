@@ -9,8 +9,8 @@ public sealed class TextHolder {
         return this.text;
     }
 
-    public void Text(string arg) {
-        this.text = arg;
+    public void Text(string value) {
+        this.text = value;
     }
 
 }
