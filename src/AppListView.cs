@@ -5,8 +5,8 @@ using System.Windows.Forms;
 /// <summary>
 /// The suite's grouped list: a ListView that shows its items in groups and keeps what the
 /// designer serialised for it (the per-column width table and its entry list) and whether its
-/// groups may collapse. The programs use it as AppListView (001), ItemListView (008) and
-/// ImageButton (011) with their own member names. Collapsible groups are a Windows list-view
+/// groups may collapse. The programs use it as AppListView (the About window), ItemListView
+/// (AppConfig) and ImageButton (the AppSettings updater) with their own member names. Collapsible groups are a Windows list-view
 /// message (LVM_SETGROUPINFO) that Mono's ListView lacks, so the mode is kept and the groups show
 /// expanded.
 /// </summary>
@@ -55,7 +55,7 @@ public class ColumnInfo
 {
 }
 
-/// <summary>The grouped list under the names 008 uses.</summary>
+/// <summary>The grouped list under the names AppConfig uses.</summary>
 public class ItemListView : AppListView
 {
     public enum ListViewOptions { None = (int)CollapseMode.None, Collapsible = (int)CollapseMode.Collapsible }
@@ -103,7 +103,7 @@ public class ItemListView : AppListView
     }
 }
 
-/// <summary>The grouped list under the name 011 uses.</summary>
+/// <summary>The grouped list under the name the AppSettings updater uses.</summary>
 public class ImageButton : AppListView
 {
     public enum GroupState { None = (int)CollapseMode.None, Collapsible = (int)CollapseMode.Collapsible }

@@ -7,8 +7,8 @@ using System.IO;
 /// The suite's icon loader: the icon of a file at the size it was built with, kept per path so a
 /// file is read once. An .ico file gives its own icon, a picture file its picture, any other file
 /// the icon associated with it; a missing or unreadable file gives a blank (transparent) image of
-/// that size. The programs use it as IconCache (001, 005), IconLoader (002), ImageLoader (008) and
-/// ImageCache (011).
+/// that size. The programs use it as IconCache (AppListForm, AppState), IconLoader (AppBase),
+/// ImageLoader (AppConfig) and ImageCache (AppSettings).
 /// </summary>
 public class IconCache
 {
@@ -81,7 +81,7 @@ public class IconCache
     }
 }
 
-/// <summary>The icon loader under the name 002 uses.</summary>
+/// <summary>The icon loader under the name AppBase uses.</summary>
 public class IconLoader : IconCache
 {
     public IconLoader(int size) : base(size)
@@ -89,7 +89,7 @@ public class IconLoader : IconCache
     }
 }
 
-/// <summary>The icon loader under the names 008 uses.</summary>
+/// <summary>The icon loader under the names AppConfig uses.</summary>
 public class ImageLoader : IconCache
 {
     public ImageLoader(int size) : base(size)
@@ -107,7 +107,7 @@ public class ImageLoader : IconCache
     }
 }
 
-/// <summary>The icon loader under the name 011 uses.</summary>
+/// <summary>The icon loader under the name AppSettings uses.</summary>
 public class ImageCache : IconCache
 {
     public ImageCache(int size) : base(size)
@@ -115,7 +115,7 @@ public class ImageCache : IconCache
     }
 }
 
-/// <summary>002 reads a loaded icon with ToImage().</summary>
+/// <summary>AppBase reads a loaded icon with ToImage().</summary>
 public static class IconImageExtensions
 {
     public static Image ToImage(this Icon icon)

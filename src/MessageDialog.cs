@@ -105,7 +105,7 @@ public class MessageDialog : Form
     }
 }
 
-/// <summary>The message dialog under the name 001 and 010 use, with their enum names.</summary>
+/// <summary>The message dialog under the name AppListForm and MainForm use, with their enum names.</summary>
 public class ErrorDialog : MessageDialog
 {
     public enum DialogIcons { Error = (int)DialogIcon.Error }
@@ -125,7 +125,7 @@ public class ErrorDialog : MessageDialog
     }
 }
 
-/// <summary>The message dialog under the name 008 uses: the icon comes before the buttons.</summary>
+/// <summary>The message dialog under the name AppConfig uses: the icon comes before the buttons.</summary>
 public class InputDialog : MessageDialog
 {
     public InputDialog(string title, string header, string text, DialogIcon icon, DialogButtons buttons, bool rightToLeft, Image image)
