@@ -27,7 +27,7 @@ public class AppListView : ListView
 
     public CollapseMode GroupCollapse { get; private set; }
 
-    public void AttachResizingToGroup(CollapseMode mode)
+    public void SetGroupCollapse(CollapseMode mode)
     {
         GroupCollapse = mode;
     }
@@ -68,7 +68,7 @@ public class ItemListView : AppListView
     public ListViewOptions Mode
     {
         get { return (ListViewOptions)GroupCollapse; }
-        set { AttachResizingToGroup((CollapseMode)value); }
+        set { SetGroupCollapse((CollapseMode)value); }
     }
 
     public void SetGroupState(ListViewOptions mode)
@@ -110,6 +110,6 @@ public class ImageButton : AppListView
 
     public void SetGroupState(GroupState mode)
     {
-        AttachResizingToGroup((CollapseMode)mode);
+        SetGroupCollapse((CollapseMode)mode);
     }
 }

@@ -72,7 +72,7 @@ public sealed class AppListForm : Form
         try
         {
             // If this fails, the list keeps the CollapseMode.None set in InitializeComponent.
-            listView1.AttachResizingToGroup(AppListView.CollapseMode.Collapsible);
+            listView1.SetGroupCollapse(AppListView.CollapseMode.Collapsible);
         }
         catch { }
 
@@ -541,7 +541,7 @@ public sealed class AppListForm : Form
         this.listView1.Margin = new System.Windows.Forms.Padding(4, 4, 4, 4);
         this.listView1.MultiSelect = false;
         this.listView1.Name = "listView1";
-        this.listView1.AttachResizingToGroup(AppListView.CollapseMode.None);
+        this.listView1.SetGroupCollapse(AppListView.CollapseMode.None);
         this.listView1.RightToLeftLayout = true;
         this.listView1.ShowItemToolTips = true;
         this.listView1.Size = new System.Drawing.Size(651, 293);
