@@ -1,11 +1,11 @@
 /// <summary>The files of the About window's folder that may be sibling programs.</summary>
 public static class OsDirectoryFiles
 {
-    public const string prefix = "*.exe";
+    public const string SearchPattern = "*.exe";
 }
 
 /// <summary>Fixed parts of paths under the program's folder.</summary>
-public static class OsClsFol
+public static class ProgramFolderPaths
 {
     /// <summary>The option INI beside the program.</summary>
     public const string IniOptions = "\\Options.ini";

@@ -332,9 +332,9 @@ public sealed class AppListForm : Form
     {
         try
         {
-            // Only files in the startup folder that match the OsDirectoryFiles.prefix pattern are
+            // Only files in the startup folder that match the OsDirectoryFiles.SearchPattern pattern are
             // considered. Any exception stops the scan silently and keeps the items already added.
-            string[] acceptedFiles = Directory.GetFiles(Application.StartupPath, OsDirectoryFiles.prefix);
+            string[] acceptedFiles = Directory.GetFiles(Application.StartupPath, OsDirectoryFiles.SearchPattern);
 
             ListViewItem item;
             FileVersionInfo fv;
@@ -388,7 +388,7 @@ public sealed class AppListForm : Form
         this.SetStyle(ControlStyles.DoubleBuffer, true);
         Control.CheckForIllegalCrossThreadCalls = false;
         Translator = new Localizer();
-        ConfigFile = new IniFile((Application.StartupPath) + OsClsFol.IniOptions);
+        ConfigFile = new IniFile((Application.StartupPath) + ProgramFolderPaths.IniOptions);
         CatalogFile = new IniFile((Application.StartupPath) + @"\FENVARO\settings.fenvaro");
         // Twice the message box font height, e.g. 16 → 32. The small image list then uses half of
         // this.
@@ -410,7 +410,7 @@ public sealed class AppListForm : Form
         }
         else
         {
-            ThemePath = Application.StartupPath + OsClsFol.PersonalData + dir;
+            ThemePath = Application.StartupPath + ProgramFolderPaths.PersonalData + dir;
         }
         Theme = new SettingsStore(ThemePath);
     }
