@@ -9,7 +9,7 @@ public static class AppInfo
 {
     public static string Name { get; private set; }
 
-    public static void SetTheme(string exeName)
+    public static void Register(string exeName)
     {
         Name = exeName;
     }
@@ -19,7 +19,7 @@ public static class AppInfo
 public static class LayoutHelper
 {
     /// <summary>Shows the product name and version of the program in the window's labels.</summary>
-    public static void AppNamePath(Form form)
+    public static void ShowProductNameAndVersion(Form form)
     {
         foreach (Control c in form.Controls.Find("labelProductName", true))
         {
@@ -47,7 +47,7 @@ public static class TextHeightExtensions
     /// <summary>
     /// Height of the text word-wrapped to width (on one line when singleLine), plus padding.
     /// </summary>
-    public static int getEmptyHeighPadding(this string text, int width, int padding, bool singleLine)
+    public static int GetPaddedTextHeight(this string text, int width, int padding, bool singleLine)
     {
         TextFormatFlags flags = singleLine ? TextFormatFlags.SingleLine : TextFormatFlags.WordBreak;
         return TextRenderer.MeasureText(text ?? string.Empty, Control.DefaultFont, new Size(width, 0), flags).Height + padding;

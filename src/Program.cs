@@ -49,12 +49,12 @@ public sealed class AppListForm : Form
     public AppListForm()
     {
         this.InitializeComponent();
-        AppInfo.SetTheme(Path.GetFileNameWithoutExtension(Application.ExecutablePath));
+        AppInfo.Register(Path.GetFileNameWithoutExtension(Application.ExecutablePath));
         // This must run first. It creates Translator, Theme and IconSize, which every later step
         // and the hash check rely on.
         this.Initialization();
         this.columnCheckByApp();
-        LayoutHelper.AppNamePath(this);
+        LayoutHelper.ShowProductNameAndVersion(this);
         this.SetColor();
         // Labels get their final text here, before SetDynamicSize measures that text to set their
         // heights.
@@ -294,12 +294,12 @@ public sealed class AppListForm : Form
         this.labelVersion.Font = new Font(this.labelVersion.Font.FontFamily, this.labelVersion.Font.Size + 0.02f, this.labelVersion.Font.Style);
         // The labels are stacked top to bottom in order: version, product name, l1. Each one's Y
         // depends on the height set just before it.
-        int b = this.labelVersion.Text.getEmptyHeighPadding(this.labelVersion.Size.Width, 7, false);
+        int b = this.labelVersion.Text.GetPaddedTextHeight(this.labelVersion.Size.Width, 7, false);
         this.labelVersion.Size = new Size(this.labelVersion.Size.Width, b);
-        b = this.labelProductName.Text.getEmptyHeighPadding(this.labelProductName.Size.Width, 7, false);
+        b = this.labelProductName.Text.GetPaddedTextHeight(this.labelProductName.Size.Width, 7, false);
         this.labelProductName.Size = new Size(this.labelProductName.Size.Width, b);
         this.labelProductName.Location = new Point(this.labelVersion.Location.X, this.labelVersion.Location.Y + this.labelVersion.Size.Height);
-        b = this.l1.Text.getEmptyHeighPadding(this.l1.Size.Width, 7, false);
+        b = this.l1.Text.GetPaddedTextHeight(this.l1.Size.Width, 7, false);
         this.l1.Size = new Size(this.l1.Size.Width, b);
         this.l1.Location = new Point(this.labelProductName.Location.X, this.labelProductName.Location.Y + this.labelProductName.Size.Height);
         // The list container sits 2 pixels below l1. The list is inset 1 pixel inside its border,
