@@ -6,9 +6,9 @@ using System.Drawing;
 public sealed class SettingsStore : IDisposable
 {
     private IniFile store;
-    public SettingsStore(string registryPath)
+    public SettingsStore(string folder)
     {
-        store = new IniFile($"{registryPath}\\AAbout");
+        store = new IniFile($"{folder}\\AAbout");
     }
     public string ReadValue(string key)
     {
