@@ -19,10 +19,10 @@ public sealed class AppListForm : Form
     public static LicenseStorage.LicenseKind Edition;
     public static IconCache Icons;
     private IContainer components;
-    private ColorBorderLabel btncont;
+    private ColorBorderLabel listFrame;
     private ImageList imageListBuilt;
     private Button buttonOK;
-    private AppListView listView1;
+    private AppListView appList;
     private ColorBorderLabel panelBox;
     private Label labelProductName;
     private Label labelVersion;
@@ -60,19 +60,19 @@ public sealed class AppListForm : Form
         // heights.
         this.SetLanguage();
         this.SetDynamicSize();
-        this.IntializeStyle();
+        this.AddColumns();
         // The group must exist before PopulateList, which assigns every item to Groups[0].
         this.SetGroup();
         this.PopulateList();
     }
 
-    private void Form1_Load(object sender, EventArgs e)
+    private void AppListForm_Load(object sender, EventArgs e)
     {
         this.Icon = IconProvider.GetApplicationIcon();
         try
         {
             // If this fails, the list keeps the CollapseMode.None set in InitializeComponent.
-            listView1.SetGroupCollapse(AppListView.CollapseMode.Collapsible);
+            appList.SetGroupCollapse(AppListView.CollapseMode.Collapsible);
         }
         catch { }
 
@@ -84,7 +84,7 @@ public sealed class AppListForm : Form
         EditionThread.Priority = ThreadPriority.Highest;
         EditionThread.Start();
     }
-    private void Form1_FormClosing(object sender, FormClosingEventArgs e)
+    private void AppListForm_FormClosing(object sender, FormClosingEventArgs e)
     {
         try
         {
@@ -102,25 +102,25 @@ public sealed class AppListForm : Form
     /// Column 0 stays at least list width / 1.5 and the other columns at least width / 3.5. For a
     /// 651-pixel list that is 434 and 186. Any exception cancels the resize.
     /// </summary>
-    private void listView1_ColumnWidthChanging(object sender, ColumnWidthChangingEventArgs e)
+    private void appList_ColumnWidthChanging(object sender, ColumnWidthChangingEventArgs e)
     {
         try
         {
             if (e.ColumnIndex == 0)
             {
-                if (e.NewWidth < Convert.ToInt32(this.listView1.Size.Width / 1.5))
+                if (e.NewWidth < Convert.ToInt32(this.appList.Size.Width / 1.5))
                 {
-                    e.NewWidth = Convert.ToInt32(this.listView1.Size.Width / 1.5);
-                    this.listView1.Columns[e.ColumnIndex].Width = Convert.ToInt32(this.listView1.Size.Width / 1.5);
+                    e.NewWidth = Convert.ToInt32(this.appList.Size.Width / 1.5);
+                    this.appList.Columns[e.ColumnIndex].Width = Convert.ToInt32(this.appList.Size.Width / 1.5);
                     e.Cancel = true;
                 }
             }
             else if (e.ColumnIndex > 0)
             {
-                if (e.NewWidth < Convert.ToInt32(this.listView1.Size.Width / 3.5))
+                if (e.NewWidth < Convert.ToInt32(this.appList.Size.Width / 3.5))
                 {
-                    e.NewWidth = Convert.ToInt32(this.listView1.Size.Width / 3.5);
-                    this.listView1.Columns[e.ColumnIndex].Width = Convert.ToInt32(this.listView1.Size.Width / 3.5);
+                    e.NewWidth = Convert.ToInt32(this.appList.Size.Width / 3.5);
+                    this.appList.Columns[e.ColumnIndex].Width = Convert.ToInt32(this.appList.Size.Width / 3.5);
                     e.Cancel = true;
                 }
             }
@@ -239,27 +239,27 @@ public sealed class AppListForm : Form
             this.title.ForeColor = Theme.ParseColor(dcol);
         }
         // General_Panel_Text is read a second time here; this time it colours all four borders of
-        // btncont.
+        // listFrame.
         dcol = Theme.ReadValue("General_Panel_Text");
         if (!string.IsNullOrEmpty(dcol))
         {
             Color opc = Theme.ParseColor(dcol);
-            this.btncont.SetLeftBorderColor(opc);
-            this.btncont.SetTopBorderColor(opc);
-            this.btncont.SetRightBorderColor(opc);
-            this.btncont.SetBottomBorderColor(opc);
+            this.listFrame.SetLeftBorderColor(opc);
+            this.listFrame.SetTopBorderColor(opc);
+            this.listFrame.SetRightBorderColor(opc);
+            this.listFrame.SetBottomBorderColor(opc);
         }
         dcol = Theme.ReadValue("ListView_BackGround");
         if (!string.IsNullOrEmpty(dcol))
         {
             Color opc = Theme.ParseColor(dcol);
-            this.listView1.BackColor = opc;
+            this.appList.BackColor = opc;
         }
         dcol = Theme.ReadValue("ListView_Text");
         if (!string.IsNullOrEmpty(dcol))
         {
             Color opc = Theme.ParseColor(dcol);
-            this.listView1.ForeColor = opc;
+            this.appList.ForeColor = opc;
         }
 
     }
@@ -304,9 +304,9 @@ public sealed class AppListForm : Form
         this.l1.Location = new Point(this.labelProductName.Location.X, this.labelProductName.Location.Y + this.labelProductName.Size.Height);
         // The list container sits 2 pixels below l1. The list is inset 1 pixel inside its border,
         // and the description sits 4 pixels below the container.
-        this.btncont.Location = new Point(this.l1.Location.X, this.l1.Location.Y + this.l1.Size.Height + 2);
-        this.listView1.Location = new Point(this.btncont.Location.X + 1, this.btncont.Location.Y + 1);
-        this.labelDesc.Location = new Point(this.btncont.Location.X, this.btncont.Location.Y + this.btncont.Size.Height + 4);
+        this.listFrame.Location = new Point(this.l1.Location.X, this.l1.Location.Y + this.l1.Size.Height + 2);
+        this.appList.Location = new Point(this.listFrame.Location.X + 1, this.listFrame.Location.Y + 1);
+        this.labelDesc.Location = new Point(this.listFrame.Location.X, this.listFrame.Location.Y + this.listFrame.Size.Height + 4);
         // panelBox starts below the title, so its height subtracts the title height and ends 2
         // pixels past the description.
         this.panelBox.Size = new Size(this.panelBox.Size.Width, (this.labelDesc.Location.Y + this.labelDesc.Size.Height) - this.title.Size.Height + 2);
@@ -355,9 +355,9 @@ public sealed class AppListForm : Form
                     {
                         item = new ListViewItem(lb, imageListBuilt.Images.Count - 1);
                         item.SubItems.Add(fv.ProductVersion);
-                        item.Group = this.listView1.Groups[0];
+                        item.Group = this.appList.Groups[0];
                         item.IndentCount = 1;
-                        listView1.Items.Add(item);
+                        appList.Items.Add(item);
                     }
                 }
             }
@@ -370,17 +370,17 @@ public sealed class AppListForm : Form
 
     }
 
-    private void IntializeStyle()
+    private void AddColumns()
     {
-        // These starting widths equal the minimums enforced in listView1_ColumnWidthChanging.
-        this.listView1.Columns.Add(Translator.toArabicMessageBox("Error", "Application"));
-        this.listView1.Columns[0].Width = Convert.ToInt32(this.listView1.Size.Width / 1.5);
-        this.listView1.Columns.Add(Translator.toArabicMessageBox("Error", "Version"));
-        this.listView1.Columns[1].Width = Convert.ToInt32(this.listView1.Size.Width / 3.5);
+        // These starting widths equal the minimums enforced in appList_ColumnWidthChanging.
+        this.appList.Columns.Add(Translator.toArabicMessageBox("Error", "Application"));
+        this.appList.Columns[0].Width = Convert.ToInt32(this.appList.Size.Width / 1.5);
+        this.appList.Columns.Add(Translator.toArabicMessageBox("Error", "Version"));
+        this.appList.Columns[1].Width = Convert.ToInt32(this.appList.Size.Width / 3.5);
     }
     private void SetGroup()
     {
-        this.listView1.Groups.Add(new ListViewGroup(Translator.toArabicMessageBox("Label", "Applications Information")));
+        this.appList.Groups.Add(new ListViewGroup(Translator.toArabicMessageBox("Label", "Applications Information")));
     }
 
     private void Initialization()
@@ -449,8 +449,8 @@ public sealed class AppListForm : Form
         this.labelVersion = new System.Windows.Forms.Label();
         this.labelDesc = new System.Windows.Forms.Label();
         this.l1 = new System.Windows.Forms.Label();
-        this.listView1 = new AppListView();
-        this.btncont = new ColorBorderLabel();
+        this.appList = new AppListView();
+        this.listFrame = new ColorBorderLabel();
         this.title = new ColorBorderLabel();
         this.panelBox = new ColorBorderLabel();
         this.SuspendLayout();
@@ -530,39 +530,39 @@ public sealed class AppListForm : Form
         this.l1.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
         this.l1.UseMnemonic = false;
         // 
-        // listView1
+        // appList
         // 
-        this.listView1.BorderStyle = System.Windows.Forms.BorderStyle.None;
-        this.listView1.FullRowSelect = true;
-        this.listView1.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.Nonclickable;
-        this.listView1.LoadColumnWidths((System.Collections.Generic.Dictionary<int, int>)resources.GetObject("listView1.ColumnWidths"));
-        this.listView1.LoadEntries((System.Collections.Generic.List<AppEntry>)resources.GetObject("listView1.Entries"));
-        this.listView1.Location = new System.Drawing.Point(17, 128);
-        this.listView1.Margin = new System.Windows.Forms.Padding(4, 4, 4, 4);
-        this.listView1.MultiSelect = false;
-        this.listView1.Name = "listView1";
-        this.listView1.SetGroupCollapse(AppListView.CollapseMode.None);
-        this.listView1.RightToLeftLayout = true;
-        this.listView1.ShowItemToolTips = true;
-        this.listView1.Size = new System.Drawing.Size(651, 293);
-        this.listView1.SmallImageList = this.imageListBuilt;
-        this.listView1.Sorting = System.Windows.Forms.SortOrder.Ascending;
-        this.listView1.TabIndex = 52;
-        this.listView1.UseCompatibleStateImageBehavior = false;
-        this.listView1.View = System.Windows.Forms.View.Details;
-        this.listView1.ColumnWidthChanging += new System.Windows.Forms.ColumnWidthChangingEventHandler(this.listView1_ColumnWidthChanging);
+        this.appList.BorderStyle = System.Windows.Forms.BorderStyle.None;
+        this.appList.FullRowSelect = true;
+        this.appList.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.Nonclickable;
+        this.appList.LoadColumnWidths((System.Collections.Generic.Dictionary<int, int>)resources.GetObject("listView1.ColumnWidths"));
+        this.appList.LoadEntries((System.Collections.Generic.List<AppEntry>)resources.GetObject("listView1.Entries"));
+        this.appList.Location = new System.Drawing.Point(17, 128);
+        this.appList.Margin = new System.Windows.Forms.Padding(4, 4, 4, 4);
+        this.appList.MultiSelect = false;
+        this.appList.Name = "listView1";
+        this.appList.SetGroupCollapse(AppListView.CollapseMode.None);
+        this.appList.RightToLeftLayout = true;
+        this.appList.ShowItemToolTips = true;
+        this.appList.Size = new System.Drawing.Size(651, 293);
+        this.appList.SmallImageList = this.imageListBuilt;
+        this.appList.Sorting = System.Windows.Forms.SortOrder.Ascending;
+        this.appList.TabIndex = 52;
+        this.appList.UseCompatibleStateImageBehavior = false;
+        this.appList.View = System.Windows.Forms.View.Details;
+        this.appList.ColumnWidthChanging += new System.Windows.Forms.ColumnWidthChangingEventHandler(this.appList_ColumnWidthChanging);
         // 
-        // btncont
+        // listFrame
         // 
-        this.btncont.SetLeftBorderColor(System.Drawing.Color.Gainsboro);
-        this.btncont.SetTopBorderColor(System.Drawing.Color.Gainsboro);
-        this.btncont.SetRightBorderColor(System.Drawing.Color.Gainsboro);
-        this.btncont.SetBottomBorderColor(System.Drawing.Color.Gainsboro);
-        this.btncont.Location = new System.Drawing.Point(16, 127);
-        this.btncont.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
-        this.btncont.Name = "btncont";
-        this.btncont.Size = new System.Drawing.Size(653, 295);
-        this.btncont.TabIndex = 53;
+        this.listFrame.SetLeftBorderColor(System.Drawing.Color.Gainsboro);
+        this.listFrame.SetTopBorderColor(System.Drawing.Color.Gainsboro);
+        this.listFrame.SetRightBorderColor(System.Drawing.Color.Gainsboro);
+        this.listFrame.SetBottomBorderColor(System.Drawing.Color.Gainsboro);
+        this.listFrame.Location = new System.Drawing.Point(16, 127);
+        this.listFrame.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+        this.listFrame.Name = "btncont";
+        this.listFrame.Size = new System.Drawing.Size(653, 295);
+        this.listFrame.TabIndex = 53;
         // 
         // title
         // 
@@ -613,8 +613,8 @@ public sealed class AppListForm : Form
         this.Controls.Add(this.labelDesc);
         this.Controls.Add(this.labelProductName);
         this.Controls.Add(this.labelVersion);
-        this.Controls.Add(this.listView1);
-        this.Controls.Add(this.btncont);
+        this.Controls.Add(this.appList);
+        this.Controls.Add(this.listFrame);
         this.Controls.Add(this.buttonOK);
         this.Controls.Add(this.title);
         this.Controls.Add(this.panelBox);
@@ -628,8 +628,8 @@ public sealed class AppListForm : Form
         this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
         this.Text = "About Application";
         this.TopMost = true;
-        this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form1_FormClosing);
-        this.Load += new System.EventHandler(this.Form1_Load);
+        this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.AppListForm_FormClosing);
+        this.Load += new System.EventHandler(this.AppListForm_Load);
         this.ResumeLayout(false);
         this.PerformLayout();
 
