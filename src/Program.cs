@@ -188,78 +188,78 @@ public sealed class AppListForm : Form
     /// </summary>
     private void SetColor()
     {
-        string dcol = Theme.ReadValue("Form");
-        if (!string.IsNullOrEmpty(dcol))
+        string colorText = Theme.ReadValue("Form");
+        if (!string.IsNullOrEmpty(colorText))
         {
-            Color opc = Theme.ParseColor(dcol);
-            this.BackColor = opc;
+            Color color = Theme.ParseColor(colorText);
+            this.BackColor = color;
         }
-        dcol = Theme.ReadValue("Button");
-        if (!string.IsNullOrEmpty(dcol))
+        colorText = Theme.ReadValue("Button");
+        if (!string.IsNullOrEmpty(colorText))
         {
-            Color opc = Theme.ParseColor(dcol);
-            this.buttonOK.ForeColor = opc;
+            Color color = Theme.ParseColor(colorText);
+            this.buttonOK.ForeColor = color;
         }
-        dcol = Theme.ReadValue("Headders");
-        if (!string.IsNullOrEmpty(dcol))
+        colorText = Theme.ReadValue("Headders");
+        if (!string.IsNullOrEmpty(colorText))
         {
-            Color opc = Theme.ParseColor(dcol);
-            this.panelBox.BackColor = opc;
-            this.labelVersion.BackColor = opc;
-            this.labelProductName.BackColor = opc;
-            this.labelDesc.BackColor = opc;
-            this.l1.BackColor = opc;
+            Color color = Theme.ParseColor(colorText);
+            this.panelBox.BackColor = color;
+            this.labelVersion.BackColor = color;
+            this.labelProductName.BackColor = color;
+            this.labelDesc.BackColor = color;
+            this.l1.BackColor = color;
         }
-        dcol = Theme.ReadValue("General");
-        if (!string.IsNullOrEmpty(dcol))
+        colorText = Theme.ReadValue("General");
+        if (!string.IsNullOrEmpty(colorText))
         {
-            Color opc = Theme.ParseColor(dcol);
-            LayoutHelper.SetColor(this.Controls, opc);
+            Color color = Theme.ParseColor(colorText);
+            LayoutHelper.SetColor(this.Controls, color);
         }
-        dcol = Theme.ReadValue("General_Panel_Text");
-        if (!string.IsNullOrEmpty(dcol))
+        colorText = Theme.ReadValue("General_Panel_Text");
+        if (!string.IsNullOrEmpty(colorText))
         {
-            this.panelBox.SetLeftBorderColor(Theme.ParseColor(dcol));
+            this.panelBox.SetLeftBorderColor(Theme.ParseColor(colorText));
         }
-        dcol = Theme.ReadValue("General_Panel_BackGround");
-        if (!string.IsNullOrEmpty(dcol))
+        colorText = Theme.ReadValue("General_Panel_BackGround");
+        if (!string.IsNullOrEmpty(colorText))
         {
-            Color opc = Theme.ParseColor(dcol);
-            this.title.BackColor = opc;
+            Color color = Theme.ParseColor(colorText);
+            this.title.BackColor = color;
         }
-        dcol = Theme.ReadValue("Headders_Panel_BackGround");
-        if (!string.IsNullOrEmpty(dcol))
+        colorText = Theme.ReadValue("Headders_Panel_BackGround");
+        if (!string.IsNullOrEmpty(colorText))
         {
-            Color opc = Theme.ParseColor(dcol);
-            this.title.SetLeftBorderColor(opc);
+            Color color = Theme.ParseColor(colorText);
+            this.title.SetLeftBorderColor(color);
         }
-        dcol = Theme.ReadValue("Headders_Panel_Text");
-        if (!string.IsNullOrEmpty(dcol))
+        colorText = Theme.ReadValue("Headders_Panel_Text");
+        if (!string.IsNullOrEmpty(colorText))
         {
-            this.title.ForeColor = Theme.ParseColor(dcol);
+            this.title.ForeColor = Theme.ParseColor(colorText);
         }
         // General_Panel_Text is read a second time here; this time it colours all four borders of
         // listFrame.
-        dcol = Theme.ReadValue("General_Panel_Text");
-        if (!string.IsNullOrEmpty(dcol))
+        colorText = Theme.ReadValue("General_Panel_Text");
+        if (!string.IsNullOrEmpty(colorText))
         {
-            Color opc = Theme.ParseColor(dcol);
-            this.listFrame.SetLeftBorderColor(opc);
-            this.listFrame.SetTopBorderColor(opc);
-            this.listFrame.SetRightBorderColor(opc);
-            this.listFrame.SetBottomBorderColor(opc);
+            Color color = Theme.ParseColor(colorText);
+            this.listFrame.SetLeftBorderColor(color);
+            this.listFrame.SetTopBorderColor(color);
+            this.listFrame.SetRightBorderColor(color);
+            this.listFrame.SetBottomBorderColor(color);
         }
-        dcol = Theme.ReadValue("ListView_BackGround");
-        if (!string.IsNullOrEmpty(dcol))
+        colorText = Theme.ReadValue("ListView_BackGround");
+        if (!string.IsNullOrEmpty(colorText))
         {
-            Color opc = Theme.ParseColor(dcol);
-            this.appList.BackColor = opc;
+            Color color = Theme.ParseColor(colorText);
+            this.appList.BackColor = color;
         }
-        dcol = Theme.ReadValue("ListView_Text");
-        if (!string.IsNullOrEmpty(dcol))
+        colorText = Theme.ReadValue("ListView_Text");
+        if (!string.IsNullOrEmpty(colorText))
         {
-            Color opc = Theme.ParseColor(dcol);
-            this.appList.ForeColor = opc;
+            Color color = Theme.ParseColor(colorText);
+            this.appList.ForeColor = color;
         }
 
     }
@@ -273,34 +273,34 @@ public sealed class AppListForm : Form
         base.Size = new Size(400, 0xc8);
         this.MinimumSize = new Size(20, 10);
         imageListBuilt.ImageSize = new Size(IconSize / 2, IconSize / 2);
-        Rectangle rect = System.Windows.Forms.Screen.PrimaryScreen.Bounds;
-        int cheight = 0;
-        if (rect.Height < this.Size.Height)
+        Rectangle screenBounds = System.Windows.Forms.Screen.PrimaryScreen.Bounds;
+        int height = 0;
+        if (screenBounds.Height < this.Size.Height)
         {
-            cheight = rect.Height;
+            height = screenBounds.Height;
         }
         else
         {
-            cheight = rect.Height - Convert.ToInt32(rect.Height * 0.20);
+            height = screenBounds.Height - Convert.ToInt32(screenBounds.Height * 0.20);
         }
-        // Taking the minimum of cheight plus a non-negative amount and cheight always gives
-        // cheight, so width starts equal to height (864 + 2 → 864). The next check then clamps it
+        // Taking the minimum of height plus a non-negative amount and height always gives
+        // height, so width starts equal to height (864 + 2 → 864). The next check then clamps it
         // to the screen width.
-        this.Size = new Size(Math.Min(cheight + Convert.ToInt32(cheight * 0.002), cheight), cheight);
-        if (rect.Width < this.Size.Width)
+        this.Size = new Size(Math.Min(height + Convert.ToInt32(height * 0.002), height), height);
+        if (screenBounds.Width < this.Size.Width)
         {
-            this.Size = new Size(rect.Width, this.Size.Height);
+            this.Size = new Size(screenBounds.Width, this.Size.Height);
         }
         this.labelVersion.Font = new Font(this.labelVersion.Font.FontFamily, this.labelVersion.Font.Size + 0.02f, this.labelVersion.Font.Style);
         // The labels are stacked top to bottom in order: version, product name, l1. Each one's Y
         // depends on the height set just before it.
-        int b = this.labelVersion.Text.GetPaddedTextHeight(this.labelVersion.Size.Width, 7, false);
-        this.labelVersion.Size = new Size(this.labelVersion.Size.Width, b);
-        b = this.labelProductName.Text.GetPaddedTextHeight(this.labelProductName.Size.Width, 7, false);
-        this.labelProductName.Size = new Size(this.labelProductName.Size.Width, b);
+        int labelHeight = this.labelVersion.Text.GetPaddedTextHeight(this.labelVersion.Size.Width, 7, false);
+        this.labelVersion.Size = new Size(this.labelVersion.Size.Width, labelHeight);
+        labelHeight = this.labelProductName.Text.GetPaddedTextHeight(this.labelProductName.Size.Width, 7, false);
+        this.labelProductName.Size = new Size(this.labelProductName.Size.Width, labelHeight);
         this.labelProductName.Location = new Point(this.labelVersion.Location.X, this.labelVersion.Location.Y + this.labelVersion.Size.Height);
-        b = this.l1.Text.GetPaddedTextHeight(this.l1.Size.Width, 7, false);
-        this.l1.Size = new Size(this.l1.Size.Width, b);
+        labelHeight = this.l1.Text.GetPaddedTextHeight(this.l1.Size.Width, 7, false);
+        this.l1.Size = new Size(this.l1.Size.Width, labelHeight);
         this.l1.Location = new Point(this.labelProductName.Location.X, this.labelProductName.Location.Y + this.labelProductName.Size.Height);
         // The list container sits 2 pixels below l1. The list is inset 1 pixel inside its border,
         // and the description sits 4 pixels below the container.
@@ -337,31 +337,31 @@ public sealed class AppListForm : Form
             string[] acceptedFiles = Directory.GetFiles(Application.StartupPath, OsDirectoryFiles.SearchPattern);
 
             ListViewItem item;
-            FileVersionInfo fv;
-            IconCache ig = new IconCache(16);
-            foreach (string system in acceptedFiles)
+            FileVersionInfo versionInfo;
+            IconCache iconLoader = new IconCache(16);
+            foreach (string file in acceptedFiles)
             {
-                fv = FileVersionInfo.GetVersionInfo(system);
-                if (fv.CompanyName == Strs.rennenoKHA)
+                versionInfo = FileVersionInfo.GetVersionInfo(file);
+                if (versionInfo.CompanyName == Strs.rennenoKHA)
                 {
-                    IconBundle rd = ig.getIconImage(system);
+                    IconBundle icons = iconLoader.getIconImage(file);
                     // The image is added even when the description is empty. The item must be
                     // created right after its own image, because it uses Count - 1 as the image
                     // index.
-                    imageListBuilt.Images.Add(rd.GetImage());
-                    string lb = fv.FileDescription;
+                    imageListBuilt.Images.Add(icons.GetImage());
+                    string description = versionInfo.FileDescription;
 
-                    if (!string.IsNullOrEmpty(lb))
+                    if (!string.IsNullOrEmpty(description))
                     {
-                        item = new ListViewItem(lb, imageListBuilt.Images.Count - 1);
-                        item.SubItems.Add(fv.ProductVersion);
+                        item = new ListViewItem(description, imageListBuilt.Images.Count - 1);
+                        item.SubItems.Add(versionInfo.ProductVersion);
                         item.Group = this.appList.Groups[0];
                         item.IndentCount = 1;
                         appList.Items.Add(item);
                     }
                 }
             }
-            ig = null;
+            iconLoader = null;
         }
         catch
         {
