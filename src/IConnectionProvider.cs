@@ -14,8 +14,3 @@ internal interface IConnection
 
     void Close();
 }
-
-internal interface IRefreshable
-{
-    void Refresh();
-}
