@@ -3,7 +3,7 @@
 internal sealed class AppIcon
 {
     private static global::System.Resources.ResourceManager _resmgr;
-    private static global::System.Globalization.CultureInfo _crrntclt;
+    private static global::System.Globalization.CultureInfo _resourceCulture;
 
     internal AppIcon()
     {
@@ -21,17 +21,17 @@ internal sealed class AppIcon
 
     internal static global::System.Globalization.CultureInfo GetResourceCulture()
     {
-        return _crrntclt;
+        return _resourceCulture;
     }
 
     internal static void SetResourceCulture(global::System.Globalization.CultureInfo value)
     {
-        _crrntclt = value;
+        _resourceCulture = value;
     }
 
     internal static global::System.Drawing.Icon GetIcon()
     {
-        object obj = GetResourceManager().GetObject("AppIcon", _crrntclt);
+        object obj = GetResourceManager().GetObject("AppIcon", _resourceCulture);
         return ((global::System.Drawing.Icon)(obj));
     }
 }

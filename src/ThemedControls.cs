@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 
-// The suite's own input controls. The overlay helpers (006 BannerHelper, 011 LoadingOverlay)
+// The suite's own input controls. The overlay helpers (BannerHelper, LoadingOverlay)
 // only compare control types with them, to disable and re-enable the inputs under the overlay.
 public class ThemedButton : Button
 {
