@@ -24,17 +24,16 @@ public static class FilePathResolver
     public static Int64 GetClusterSize(string path)
     {
         UInt32 clusterSize;
-        Int64 fileClusterCount = 0;
         try
         {
             FileInfo fInfo = new FileInfo(path);
             UInt32 dummy;
             // The call returns zero on failure, and then the method falls through and returns 0.
-            if (IniApi.GetDiskFreeSpace(fInfo.Directory.Root.FullName, out UInt32 sectorsPerCluster, out UInt32 bytesPerCluster, out dummy, out dummy) != 0)
+            if (IniApi.GetDiskFreeSpace(fInfo.Directory.Root.FullName, out UInt32 sectorsPerCluster, out UInt32 bytesPerSector, out dummy, out dummy) != 0)
             {
                 // Cluster size is sectors per cluster times bytes per sector: 8 sectors of 512
                 // bytes give 4096 bytes.
-                clusterSize = (UInt32)(sectorsPerCluster * bytesPerCluster);
+                clusterSize = sectorsPerCluster * bytesPerSector;
                 // The compressed size is used, so a compressed or sparse file is measured by what
                 // it actually occupies rather than by its logical length.
                 UInt32 lowSize = IniApi.GetCompressedFileSize(path, out UInt32 highSize);
@@ -48,8 +47,7 @@ public static class FilePathResolver
                 // cluster counts as a whole one: with 4096-byte clusters, a 5000-byte file gives
                 // (5000 + 4095) / 4096 = 2 clusters, or 8192 bytes.
                 fileSize = (Int64)((((UInt64)highSize) << 32 | lowSize) + (clusterSize - 1));
-                fileClusterCount = (Int64)(fileSize / clusterSize) * clusterSize;
-                return fileClusterCount;
+                return (fileSize / clusterSize) * clusterSize;
             }
         }
         catch { }
@@ -88,10 +86,10 @@ public static class FilePathResolver
     {
         try
         {
-            string trueFile = MachineKeyProvider.ExpandPath(path);
+            string expandedPath = MachineKeyProvider.ExpandPath(path);
             // The second test uses the raw path and rejects directories, because a directory would
             // also make PathFileExists report true.
-            if (File.Exists(trueFile) || (IniApi.PathFileExists(path) && !PathChecks.IsDirectory(trueFile)))
+            if (File.Exists(expandedPath) || (IniApi.PathFileExists(path) && !PathChecks.IsDirectory(expandedPath)))
             {
                 return true;
             }
@@ -144,10 +142,10 @@ public static class FilePathResolver
                 // find either is kept exactly as given.
                 if (!ContainsAnyDrive(path) && !isWinDir)
                 {
-                    string fileView = string.Empty;
-                    if (DoesFileExist(path, MachineKeyProvider.ReplaceText(Environment.GetFolderPath(Environment.SpecialFolder.System), StringTable.Get(343233276), StringTable.Get(343233229)), out fileView))
+                    string systemFile = string.Empty;
+                    if (DoesFileExist(path, MachineKeyProvider.ReplaceText(Environment.GetFolderPath(Environment.SpecialFolder.System), StringTable.Get(343233276), StringTable.Get(343233229)), out systemFile))
                     {
-                        files.Add(fileView);
+                        files.Add(systemFile);
                     }
                 }
                 else if (isWinDir && files.Count == 0)
@@ -209,22 +207,22 @@ public static class FilePathResolver
             {
                 return;
             }
-            FindRealFileNameEx(ref path, ref files, ref layer);
+            FindRealFileNameFromDrive(ref path, ref files, ref layer);
         }
         else if (!isLast)
         {
-            FindRealFileNameEx2(ref path, ref files, ref layer);
+            FindRealFileNameWithoutDrive(ref path, ref files, ref layer);
         }
     }
     
     /// <summary>
-    /// Finds real file name ex.
+    /// Finds the real file name of a path that starts with a drive.
     /// </summary>
     ///
     /// <param name="path">  Full pathname of the file.</param>
     /// <param name="files">[in,out] The files.</param>
     /// <param name="layer">[in,out] The layer.</param>
-    private static void FindRealFileNameEx(ref string path, ref List<string> files, ref int layer)
+    private static void FindRealFileNameFromDrive(ref string path, ref List<string> files, ref int layer)
     {
         string shortenPath = string.Empty;
         string longFile = string.Empty;
@@ -245,7 +243,7 @@ public static class FilePathResolver
         {
             // This splits off the leading candidate file and leaves the remainder, as subFolder,
             // to be searched as the next layer.
-            FindFirstBackSlash(ref path, ref shortenPath);
+            FindFirstPath(ref path, ref shortenPath);
             subFolder = MachineKeyProvider.ReplaceText(path, shortenPath, string.Empty);
             if (DoesFileExist(ref shortenPath))
             {
@@ -281,12 +279,12 @@ public static class FilePathResolver
     }
     
     /// <summary>
-    /// Locates the first back slash.
+    /// Cuts the first file path out of a command line.
     /// </summary>
     ///
     /// <param name="path">     Full pathname of the file.</param>
     /// <param name="firstPath">[in,out] Full pathname of the first file.</param>
-    private static void FindFirstBackSlash(ref string path, ref string firstPath)
+    private static void FindFirstPath(ref string path, ref string firstPath)
     {
         int lastSlash = path.LastIndexOf(StringTable.Get(343233268));
         if (lastSlash > -1)
@@ -302,7 +300,7 @@ public static class FilePathResolver
                 // list of several paths yields only its first entry.
                 if (ContainsAnyDrive(path.Substring(2)))
                 {
-                    int newSlash = LastContainsAnyDrive(path.Substring(2)) + 2;
+                    int newSlash = IndexOfAnyDrive(path.Substring(2)) + 2;
                     firstPath = path.Substring(0, newSlash).Trim(new char[]
                     {
                         ';'
@@ -331,7 +329,7 @@ public static class FilePathResolver
                     firstPath = path.Substring(0, firstSlash).Trim();
                     if (ContainsAnyDrive(firstPath.Substring(2)))
                     {
-                        int newSlash = LastContainsAnyDrive(firstPath.Substring(2)) + 2;
+                        int newSlash = IndexOfAnyDrive(firstPath.Substring(2)) + 2;
                         firstPath = firstPath.Substring(0, newSlash).Trim(new char[]
                         {
                             ';'
@@ -366,7 +364,7 @@ public static class FilePathResolver
                 string subFolder = path.Substring(0, lastSlash);
                 if (ContainsAnyDrive(subFolder.Substring(2)))
                 {
-                    int newSlash = LastContainsAnyDrive(subFolder.Substring(2)) + 2;
+                    int newSlash = IndexOfAnyDrive(subFolder.Substring(2)) + 2;
                     firstPath = subFolder.Substring(0, newSlash).Trim(new char[]
                     {
                         ';'
@@ -386,13 +384,13 @@ public static class FilePathResolver
     }
     
     /// <summary>
-    /// Finds real file name ex 2.
+    /// Finds the real file name of a path that starts with no drive.
     /// </summary>
     ///
     /// <param name="path">  Full pathname of the file.</param>
     /// <param name="files">[in,out] The files.</param>
     /// <param name="layer">[in,out] The layer.</param>
-    private static void FindRealFileNameEx2(ref string path, ref List<string> files, ref int layer)
+    private static void FindRealFileNameWithoutDrive(ref string path, ref List<string> files, ref int layer)
     {
         string shortenPath = string.Empty;
         int backSlash;
@@ -516,7 +514,7 @@ public static class FilePathResolver
         if (ContainsAnyDrive(path))
         {
             layer++;
-            int driveIndex = LastContainsAnyDrive(path);
+            int driveIndex = IndexOfAnyDrive(path);
             path = path.Substring(driveIndex);
             FindRealFileName(ref path, ref files, ref layer, false);
             return;
@@ -644,9 +642,9 @@ public static class FilePathResolver
         {
             // The match is a plain substring test against roots such as drive letters, so a drive
             // root appearing anywhere in the text counts.
-            foreach (DriveInfo di in DriveInfo.GetDrives())
+            foreach (DriveInfo drive in DriveInfo.GetDrives())
             {
-                if (path.ToLower().Contains(di.Name.ToLower()))
+                if (path.ToLower().Contains(drive.Name.ToLower()))
                 {
                     return true;
                 }
@@ -663,25 +661,25 @@ public static class FilePathResolver
     /// <param name="path">Full pathname of the file.</param>
     ///
     /// <returns>The index of the drive, or -1.</returns>
-    static int LastContainsAnyDrive(string path)
+    static int IndexOfAnyDrive(string path)
     {
-        int num = -1;
+        int index = -1;
         try
         {
-            foreach (DriveInfo di in DriveInfo.GetDrives())
+            foreach (DriveInfo drive in DriveInfo.GetDrives())
             {
-                if (path.ToLower().Contains(di.Name.ToLower()))
+                if (path.ToLower().Contains(drive.Name.ToLower()))
                 {
                     // The drives are checked in enumeration order and the first drive that matches
                     // wins, so the index returned is not always the earliest position in the
                     // string.
-                    num = path.IndexOf(di.Name, StringComparison.OrdinalIgnoreCase);
+                    index = path.IndexOf(drive.Name, StringComparison.OrdinalIgnoreCase);
                     break;
                 }
             }
         }
         catch { }
-        return num;
+        return index;
     }
 
     /// <summary>
@@ -695,10 +693,10 @@ public static class FilePathResolver
     {
         try
         {
-            foreach (DriveInfo di in DriveInfo.GetDrives())
+            foreach (DriveInfo drive in DriveInfo.GetDrives())
             {
                 // Drives that are not ready are skipped, unlike in ContainsAnyDrive.
-                if (di.IsReady && path.ToLower().StartsWith(di.Name.ToLower()))
+                if (drive.IsReady && path.ToLower().StartsWith(drive.Name.ToLower()))
                 {
                     return true;
                 }
