@@ -8,40 +8,40 @@ using System.Globalization;
 /// </summary>
 public sealed class IniFile : IDisposable
 {
-    private string data1;
+    private string filePath;
     public IniFile(string fileName)
     {
-        data1 = fileName;
+        filePath = fileName;
     }
     /// <summary>
     /// Returns the language file name; a stored name gets ".xml" appended, and an empty or
     /// unreadable setting falls back to the culture-based default.
     /// </summary>
-    public string ResolveLocation()
+    public string GetLanguageFileName()
     {
-        string r = null;
-        string result = null;
+        string fileName = null;
+        string storedName = null;
         try
         {
-            result = ReadValue(ClzEnvLangResDir.Ark001, ClzEnvLangResDir.Ark109);
+            storedName = ReadValue(ClzEnvLangResDir.Ark001, ClzEnvLangResDir.Ark109);
         }
         catch { }
 
-        if (string.IsNullOrEmpty(result))
+        if (string.IsNullOrEmpty(storedName))
         {
-            r = DefaultLanguage();
+            fileName = DefaultLanguage();
         }
         else
         {
-            r = result + ".xml";
+            fileName = storedName + ".xml";
         }
-        return r;
+        return fileName;
     }
     public void WriteValue(string section, string key, string value)
     {
         try
         {
-            IniApi.WritePrivateProfileString(section, key, value, data1);
+            IniApi.WritePrivateProfileString(section, key, value, filePath);
         }
         catch { }
     }
@@ -49,50 +49,50 @@ public sealed class IniFile : IDisposable
     /// <summary>
     /// Returns an empty string when the key is missing, the file is unreadable or the call fails.
     /// </summary>
-    public string ReadValue(string skt, string kss)
+    public string ReadValue(string section, string key)
     {
-        int ci, rd;
-        rd = 0;
-        ci = 250;
-        System.Text.StringBuilder resu = new System.Text.StringBuilder(ci);
+        int size, charsRead;
+        charsRead = 0;
+        size = 250;
+        System.Text.StringBuilder buffer = new System.Text.StringBuilder(size);
         try
         {
             do
             {
                 // GetPrivateProfileString returns the count of characters copied, excluding the
                 // terminator.
-                rd = IniApi.GetPrivateProfileString(skt, kss, string.Empty, resu, ci, data1);
+                charsRead = IniApi.GetPrivateProfileString(section, key, string.Empty, buffer, size, filePath);
                 // A result of the buffer size minus 1 means the value may have been cut off, so the
                 // buffer doubles and the read repeats; 250 grows to 500, then 1000.
-                if ((rd > 0) && (rd == ci - 1))
+                if ((charsRead > 0) && (charsRead == size - 1))
                 {
-                    ci = ci * 2;
-                    resu = new StringBuilder(ci);
+                    size = size * 2;
+                    buffer = new StringBuilder(size);
                 }
                 else
                 {
-                    if ((rd > 0) && (rd <= ci))
+                    if ((charsRead > 0) && (charsRead <= size))
                     {
-                        resu.Length = rd;
-                        // Setting ci to rd makes the loop condition true, so a complete read ends
+                        buffer.Length = charsRead;
+                        // Setting size to charsRead makes the loop condition true, so a complete read ends
                         // the loop.
-                        ci = rd;
+                        size = charsRead;
                     }
                     else
                     {
-                        // Zero characters read means missing or empty; ci = rd = 0 also ends the
+                        // Zero characters read means missing or empty; size = charsRead = 0 also ends the
                         // loop.
-                        resu = new StringBuilder(0);
-                        ci = rd;
+                        buffer = new StringBuilder(0);
+                        size = charsRead;
                     }
                 }
-            } while (rd != ci);
+            } while (charsRead != size);
         }
         catch
         {
-            resu = new StringBuilder(0);
+            buffer = new StringBuilder(0);
         }
-        return resu.ToString();
+        return buffer.ToString();
     }
     public bool RemoveValue(string section, string key)
     {
@@ -100,7 +100,7 @@ public sealed class IniFile : IDisposable
         {
             // Passing 0 as the value asks the profile API to delete the key; a zero return means
             // the write failed.
-            if (IniApi.WritePrivateProfileString(section, key, 0, data1) == 0)
+            if (IniApi.WritePrivateProfileString(section, key, 0, filePath) == 0)
             {
                 return false;
             }
@@ -116,7 +116,7 @@ public sealed class IniFile : IDisposable
         try
         {
             // Passing 0 as the key removes the whole section with all its keys.
-            if (IniApi.WritePrivateProfileString(section, 0, string.Empty, data1) == 0)
+            if (IniApi.WritePrivateProfileString(section, 0, string.Empty, filePath) == 0)
             {
                 return false;
             }
@@ -133,34 +133,34 @@ public sealed class IniFile : IDisposable
     /// </summary>
     public string[] ReadSectionNames()
     {
-        int size, rd;
-        string[] split;
+        int size, charsRead;
+        string[] names;
         try
         {
             size = 500;
             while (true)
             {
-                byte[] buf = new byte[size];
+                byte[] buffer = new byte[size];
                 // A 0 section asks the API for the section names rather than a value.
-                rd = IniApi.GetPrivateProfileString(0, string.Empty, string.Empty, buf, size, data1);
+                charsRead = IniApi.GetPrivateProfileString(0, string.Empty, string.Empty, buffer, size, filePath);
                 // A count of size - 2 signals the list was truncated, so the buffer doubles from
                 // 500 until the list fits.
-                if (rd >= (size - 2))
+                if (charsRead >= (size - 2))
                 {
                     size = size * 2;
                 }
                 else
                 {
                     // Drops the last null before splitting so no trailing empty entry appears; for
-                    // "a\0b\0\0", rd is 4 and "a\0b" splits into two names.
-                    string alls = System.Text.Encoding.ASCII.GetString(buf, 0, (rd - (rd > 0 ? 1 : 0)));
-                    if (string.IsNullOrEmpty(alls))
+                    // "a\0b\0\0", charsRead is 4 and "a\0b" splits into two names.
+                    string nameList = System.Text.Encoding.ASCII.GetString(buffer, 0, (charsRead - (charsRead > 0 ? 1 : 0)));
+                    if (string.IsNullOrEmpty(nameList))
                     {
-                        split = new string[0];
+                        names = new string[0];
                     }
                     else
                     {
-                        split = alls.Split('\0');
+                        names = nameList.Split('\0');
                     }
                     break;
                 }
@@ -168,39 +168,39 @@ public sealed class IniFile : IDisposable
         }
         catch
         {
-            split = new string[0];
+            names = new string[0];
         }
-        return split;
+        return names;
     }
     /// <summary>
     /// Same buffer-growing scheme as ReadSectionNames, but a 0 key asks for the key names of one
     /// section.
     /// </summary>
-    public string[] ReadKeyNames(string skt)
+    public string[] ReadKeyNames(string section)
     {
-        int size, rd;
-        string[] split;
+        int size, charsRead;
+        string[] names;
         try
         {
             size = 500;
             while (true)
             {
-                byte[] buf = new byte[size];
-                rd = IniApi.GetPrivateProfileString(skt, 0, string.Empty, buf, size, data1);
-                if (rd >= (size - 2))
+                byte[] buffer = new byte[size];
+                charsRead = IniApi.GetPrivateProfileString(section, 0, string.Empty, buffer, size, filePath);
+                if (charsRead >= (size - 2))
                 {
                     size = size * 2;
                 }
                 else
                 {
-                    string alls = System.Text.Encoding.ASCII.GetString(buf, 0, (rd - (rd > 0 ? 1 : 0)));
-                    if (string.IsNullOrEmpty(alls))
+                    string nameList = System.Text.Encoding.ASCII.GetString(buffer, 0, (charsRead - (charsRead > 0 ? 1 : 0)));
+                    if (string.IsNullOrEmpty(nameList))
                     {
-                        split = new string[0];
+                        names = new string[0];
                     }
                     else
                     {
-                        split = alls.Split('\0');
+                        names = nameList.Split('\0');
                     }
                     break;
                 }
@@ -208,9 +208,9 @@ public sealed class IniFile : IDisposable
         }
         catch
         {
-            split = new string[0];
+            names = new string[0];
         }
-        return split;
+        return names;
     }
     /// <summary>
     /// Matches the two-letter prefix of the UI culture, stores the choice in the INI file and
@@ -218,106 +218,106 @@ public sealed class IniFile : IDisposable
     /// </summary>
     private string DefaultLanguage()
     {
-        string r = string.Empty;
+        string fileName = string.Empty;
         if (System.Globalization.CultureInfo.CurrentUICulture.Name.StartsWith("el"))
         {
             WriteValue(ClzEnvLangResDir.Ark001, ClzEnvLangResDir.Ark109, ClzEnvLangResDir.Ark023);
-            r = ClzEnvLangResDir.Ark024;
+            fileName = ClzEnvLangResDir.Ark024;
         }
         else if (System.Globalization.CultureInfo.CurrentUICulture.Name.StartsWith("ar"))
         {
             WriteValue(ClzEnvLangResDir.Ark001, ClzEnvLangResDir.Ark109, ClzEnvLangResDir.Ark003);
-            r = ClzEnvLangResDir.Ark004;
+            fileName = ClzEnvLangResDir.Ark004;
         }
         else if (System.Globalization.CultureInfo.CurrentUICulture.Name.StartsWith("de"))
         {
             WriteValue(ClzEnvLangResDir.Ark001, ClzEnvLangResDir.Ark109, ClzEnvLangResDir.Ark059);
-            r = ClzEnvLangResDir.Ark056;
+            fileName = ClzEnvLangResDir.Ark056;
         }
         else if (System.Globalization.CultureInfo.CurrentUICulture.Name.StartsWith("ro"))
         {
             WriteValue(ClzEnvLangResDir.Ark001, ClzEnvLangResDir.Ark109, ClzEnvLangResDir.Ark066);
-            r = ClzEnvLangResDir.Ark051;
+            fileName = ClzEnvLangResDir.Ark051;
         }
         else if (System.Globalization.CultureInfo.CurrentUICulture.Name.StartsWith("cs"))
         {
             WriteValue(ClzEnvLangResDir.Ark001, ClzEnvLangResDir.Ark109, ClzEnvLangResDir.Ark033);
-            r = ClzEnvLangResDir.Ark020;
+            fileName = ClzEnvLangResDir.Ark020;
         }
         else if (System.Globalization.CultureInfo.CurrentUICulture.Name.StartsWith("es"))
         {
             WriteValue(ClzEnvLangResDir.Ark001, ClzEnvLangResDir.Ark109, ClzEnvLangResDir.Ark048);
-            r = ClzEnvLangResDir.Ark058;
+            fileName = ClzEnvLangResDir.Ark058;
         }
         else if (System.Globalization.CultureInfo.CurrentUICulture.Name.StartsWith("nl"))
         {
             WriteValue(ClzEnvLangResDir.Ark001, ClzEnvLangResDir.Ark109, ClzEnvLangResDir.Ark124);
-            r = ClzEnvLangResDir.Ark132;
+            fileName = ClzEnvLangResDir.Ark132;
         }
         else if (System.Globalization.CultureInfo.CurrentUICulture.Name.StartsWith("pt"))
         {
             WriteValue(ClzEnvLangResDir.Ark001, ClzEnvLangResDir.Ark109, ClzEnvLangResDir.Ark107);
-            r = ClzEnvLangResDir.Ark090;
+            fileName = ClzEnvLangResDir.Ark090;
         }
         else if (System.Globalization.CultureInfo.CurrentUICulture.Name.StartsWith("zh"))
         {
             WriteValue(ClzEnvLangResDir.Ark001, ClzEnvLangResDir.Ark109, ClzEnvLangResDir.Ark042);
-            r = ClzEnvLangResDir.Ark030;
+            fileName = ClzEnvLangResDir.Ark030;
         }
         else if (System.Globalization.CultureInfo.CurrentUICulture.Name.StartsWith("fr"))
         {
             WriteValue(ClzEnvLangResDir.Ark001, ClzEnvLangResDir.Ark109, ClzEnvLangResDir.Ark069);
-            r = ClzEnvLangResDir.Ark062;
+            fileName = ClzEnvLangResDir.Ark062;
         }
         else if (System.Globalization.CultureInfo.CurrentUICulture.Name.StartsWith("sv"))
         {
             WriteValue(ClzEnvLangResDir.Ark001, ClzEnvLangResDir.Ark109, ClzEnvLangResDir.Ark113);
-            r = ClzEnvLangResDir.Ark099;
+            fileName = ClzEnvLangResDir.Ark099;
         }
         else if (System.Globalization.CultureInfo.CurrentUICulture.Name.StartsWith("ru"))
         {
             WriteValue(ClzEnvLangResDir.Ark001, ClzEnvLangResDir.Ark109, ClzEnvLangResDir.Ark081);
-            r = ClzEnvLangResDir.Ark075;
+            fileName = ClzEnvLangResDir.Ark075;
         }
         else if (System.Globalization.CultureInfo.CurrentUICulture.Name.StartsWith("tr"))
         {
             WriteValue(ClzEnvLangResDir.Ark001, ClzEnvLangResDir.Ark109, ClzEnvLangResDir.Ark118);
-            r = ClzEnvLangResDir.Ark116;
+            fileName = ClzEnvLangResDir.Ark116;
         }
         else if (System.Globalization.CultureInfo.CurrentUICulture.Name.StartsWith("hu"))
         {
             WriteValue(ClzEnvLangResDir.Ark001, ClzEnvLangResDir.Ark109, ClzEnvLangResDir.Ark036);
-            r = ClzEnvLangResDir.Ark026;
+            fileName = ClzEnvLangResDir.Ark026;
         }
         else if (System.Globalization.CultureInfo.CurrentUICulture.Name.StartsWith("it"))
         {
             WriteValue(ClzEnvLangResDir.Ark001, ClzEnvLangResDir.Ark109, ClzEnvLangResDir.Ark078);
-            r = ClzEnvLangResDir.Ark070;
+            fileName = ClzEnvLangResDir.Ark070;
         }
         else
         {
             WriteValue(ClzEnvLangResDir.Ark001, ClzEnvLangResDir.Ark109, ClzEnvLangResDir.Ark078);
-            r = ClzEnvLangResDir.Ark070;
+            fileName = ClzEnvLangResDir.Ark070;
         }
         // If the chosen file is missing from the working directory, fall back to whichever of two
-        // other files exists; if neither exists, r stays unchanged.
-        if (!FilePathResolver.FileExists(System.Environment.CurrentDirectory + ClzEnvLangResDir.Ark014 + r))
+        // other files exists; if neither exists, fileName stays unchanged.
+        if (!FilePathResolver.FileExists(System.Environment.CurrentDirectory + ClzEnvLangResDir.Ark014 + fileName))
         {
             if (FilePathResolver.FileExists(System.Environment.CurrentDirectory + ClzEnvLangResDir.Ark013))
             {
                 WriteValue(ClzEnvLangResDir.Ark001, ClzEnvLangResDir.Ark109, ClzEnvLangResDir.Ark078);
-                r = ClzEnvLangResDir.Ark070;
+                fileName = ClzEnvLangResDir.Ark070;
             }
             else
             {
                 if (FilePathResolver.FileExists(System.Environment.CurrentDirectory + ClzEnvLangResDir.Ark002))
                 {
                     WriteValue(ClzEnvLangResDir.Ark001, ClzEnvLangResDir.Ark109, ClzEnvLangResDir.Ark023);
-                    r = ClzEnvLangResDir.Ark024;
+                    fileName = ClzEnvLangResDir.Ark024;
                 }
             }
         }
-        return r;
+        return fileName;
     }
     /// <summary>
     /// The whole file as text, or "" when it cannot be read.
@@ -326,7 +326,7 @@ public sealed class IniFile : IDisposable
     {
         try
         {
-            return System.IO.File.ReadAllText(data1);
+            return System.IO.File.ReadAllText(filePath);
         }
         catch { }
         return string.Empty;
@@ -341,18 +341,18 @@ public sealed class IniFile : IDisposable
     public void Value(string section, string key, string value) { WriteValue(section, key, value); }
     public void Dispose()
     {
-        Dispose2(true);
+        Dispose(true);
         GC.SuppressFinalize(this);
     }
 
     /// <summary>
     /// Only clears the stored path; no unmanaged handle is held.
     /// </summary>
-    protected void Dispose2(bool disposing)
+    protected void Dispose(bool disposing)
     {
         if (disposing)
         {
-            data1 = string.Empty;
+            filePath = string.Empty;
         }
     }
 }
