@@ -72,26 +72,26 @@ public sealed partial class RegistryHelper
     }
     public string[] GetSubKeyNames(RegistryKey rkBase)
     {
-        string[] row = new string[0];
+        string[] names = new string[0];
 
         try
         {
-            row = rkBase.GetSubKeyNames();
+            names = rkBase.GetSubKeyNames();
         }
         catch { }
-        return row;
+        return names;
     }
 
     public string[] GetValueNames(RegistryKey rkBase)
     {
-        string[] row = new string[0];
+        string[] names = new string[0];
 
         try
         {
-            row = rkBase.GetValueNames();
+            names = rkBase.GetValueNames();
         }
         catch { }
-        return row;
+        return names;
     }
     public bool IsValidKey(RegistryKey rkBase)
     {
@@ -104,11 +104,11 @@ public sealed partial class RegistryHelper
     /// <summary>
     /// Case-insensitive match, as registry value names are; an unreadable key yields false.
     /// </summary>
-    public bool HasValueName(RegistryKey rkBase, string namevalue)
+    public bool HasValueName(RegistryKey rkBase, string valueName)
     {
         foreach (string name in GetValueNames(rkBase))
         {
-            if (name.ToLower() == namevalue.ToLower())
+            if (name.ToLower() == valueName.ToLower())
             {
                 return true;
             }
@@ -128,14 +128,14 @@ public sealed partial class RegistryHelper
     /// Creates the subkey if needed, then reopens it writable, because SetValue needs write access;
     /// the opened subkey is always closed and errors are ignored.
     /// </summary>
-    public void WriteValue(RegistryKey rkBase, string newKey, string nameValue, object value, RegistryHelper.RegistryValueType regValuekind)
+    public void WriteValue(RegistryKey rkBase, string newKey, string valueName, object value, RegistryHelper.RegistryValueType kind)
     {
         RegistryKey rkSub = null;
         try
         {
             rkBase.CreateSubKey(newKey);
             rkSub = rkBase.OpenSubKey(newKey, true);
-            rkSub.SetValue(nameValue, value, (RegistryValueKind)regValuekind);
+            rkSub.SetValue(valueName, value, (RegistryValueKind)kind);
             return;
         }
         catch { return; }
@@ -147,11 +147,11 @@ public sealed partial class RegistryHelper
             }
         }
     }
-    public void SetValue(RegistryKey rkBase, string nameValue, object value, RegistryHelper.RegistryValueType kind)
+    public void SetValue(RegistryKey rkBase, string valueName, object value, RegistryHelper.RegistryValueType kind)
     {
         try
         {
-            rkBase.SetValue(nameValue, value, (RegistryValueKind)kind);
+            rkBase.SetValue(valueName, value, (RegistryValueKind)kind);
         }
         catch { }
     }
@@ -163,42 +163,42 @@ public sealed partial class RegistryHelper
         }
         catch { }
     }
-    public void DeleteValue(RegistryKey rkBase, string nameValue)
+    public void DeleteValue(RegistryKey rkBase, string valueName)
     {
         try
         {
-            rkBase.DeleteValue(nameValue);
+            rkBase.DeleteValue(valueName);
         }
         catch { }
     }
-    public RegistryValueKind GetValueKind(RegistryKey rkBase, string nameValue)
+    public RegistryValueKind GetValueKind(RegistryKey rkBase, string valueName)
     {
-        RegistryValueKind rKind = RegistryValueKind.Unknown;
+        RegistryValueKind kind = RegistryValueKind.Unknown;
         try
         {
-            rKind = rkBase.GetValueKind(nameValue);
+            kind = rkBase.GetValueKind(valueName);
         }
         catch
         {
-            rKind = RegistryValueKind.Unknown;
+            kind = RegistryValueKind.Unknown;
         }
-        return rKind;
+        return kind;
     }
     /// <summary>
     /// Returns null for a missing value or on any failure.
     /// </summary>
-    public object GetValue(RegistryKey rkBase, string nameValue)
+    public object GetValue(RegistryKey rkBase, string valueName)
     {
-        object objReg = new object();
+        object value = new object();
         try
         {
-            objReg = rkBase.GetValue(nameValue, null);
+            value = rkBase.GetValue(valueName, null);
         }
         catch
         {
-            objReg = null;
+            value = null;
         }
-        return objReg;
+        return value;
     }
     /// <summary>
     /// Splits a key name into root, parent path and leaf. For "HKEY_CURRENT_USER\A\B\C" it gives
@@ -206,29 +206,29 @@ public sealed partial class RegistryHelper
     /// </summary>
     public object[] SplitKeyPath(RegistryKey rkSub)
     {
-        object[] arrReg = new object[3];
+        object[] parts = new object[3];
         int i = rkSub.Name.IndexOf("\\");
         if (i > -1)
         {
-            arrReg[0] = rkSub.Name.Substring(0, i);
+            parts[0] = rkSub.Name.Substring(0, i);
             // Only these two roots become enum values; any other root stays a string.
-            if ((string)arrReg[0] == "HKEY_CURRENT_USER")
+            if ((string)parts[0] == "HKEY_CURRENT_USER")
             {
-                arrReg[0] = RegistryHelper.RootKey.HKEY_CURRENT_USER;
+                parts[0] = RegistryHelper.RootKey.HKEY_CURRENT_USER;
             }
-            else if ((string)arrReg[0] == "HKEY_LOCAL_MACHINE")
+            else if ((string)parts[0] == "HKEY_LOCAL_MACHINE")
             {
-                arrReg[0] = RegistryHelper.RootKey.HKEY_LOCAL_MACHINE;
+                parts[0] = RegistryHelper.RootKey.HKEY_LOCAL_MACHINE;
             }
-            arrReg[1] = rkSub.Name.Substring(i + 1);
-            i = arrReg[1].ToString().LastIndexOf("\\");
+            parts[1] = rkSub.Name.Substring(i + 1);
+            i = parts[1].ToString().LastIndexOf("\\");
             // A key directly under the root has no leaf part, so slot 2 stays null.
             if (i > -1)
             {
-                arrReg[2] = arrReg[1].ToString().Substring(i + 1);
-                arrReg[1] = arrReg[1].ToString().Substring(0, i);
+                parts[2] = parts[1].ToString().Substring(i + 1);
+                parts[1] = parts[1].ToString().Substring(0, i);
             }
         }
-        return arrReg;
+        return parts;
     }
 }
