@@ -345,24 +345,24 @@ System.Threading.Tasks.TaskContinuationOptions.LongRunning, SecondaryScheduler);
         MessageDialog frm = new MessageDialog(Texts.Read("AAutorunAppName", "Header"), Texts.Read("AAutorunAppName", "Description"), Texts.Read("AAutorunAppName", "CloseButton"), MessageDialog.ButtonSet.Close, MessageDialog.IconKind.None, false, (Bitmap)ImageHelper.Resize(SystemIcons.Exclamation.ToBitmap(),
                                                                                                                                                         IconSize / 2,
                                                                                                                                                         IconSize / 2));
-        RegistryHelper2 registry = new RegistryHelper2();
+        RegistryAccess registry = new RegistryAccess();
         String isInstalled = string.Empty;
         try
         {
             // Lookup order is HKCU 32-bit, HKCU 64-bit, HKLM 32-bit, then HKLM 64-bit. The 64-bit
             // views are tried only on a 64-bit OS, and each reads the key's default value.
-            var value = registry.GetValue(RegistryHelper2.RegistryHive.HKEY_CURRENT_USER, "Software\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\{770C0728-9F36-4AC2-80F6-85294C45674F}_is1", string.Empty, RegistryHelper2.RegistryViewKind.Wow64Key32);
+            var value = registry.GetValue(RegistryAccess.RegistryHive.HKEY_CURRENT_USER, "Software\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\{770C0728-9F36-4AC2-80F6-85294C45674F}_is1", string.Empty, RegistryAccess.RegistryViewKind.Wow64Key32);
             if (value == null && Environment.Is64BitOperatingSystem)
             {
-                value = registry.GetValue(RegistryHelper2.RegistryHive.HKEY_CURRENT_USER, "Software\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\{770C0728-9F36-4AC2-80F6-85294C45674F}_is1", string.Empty, RegistryHelper2.RegistryViewKind.Wow64Key64);
+                value = registry.GetValue(RegistryAccess.RegistryHive.HKEY_CURRENT_USER, "Software\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\{770C0728-9F36-4AC2-80F6-85294C45674F}_is1", string.Empty, RegistryAccess.RegistryViewKind.Wow64Key64);
             }
             if (value == null)
             {
-                value = registry.GetValue(RegistryHelper2.RegistryHive.HKEY_LOCAL_MACHINE, "Software\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\{770C0728-9F36-4AC2-80F6-85294C45674F}_is1", string.Empty, RegistryHelper2.RegistryViewKind.Wow64Key32);
+                value = registry.GetValue(RegistryAccess.RegistryHive.HKEY_LOCAL_MACHINE, "Software\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\{770C0728-9F36-4AC2-80F6-85294C45674F}_is1", string.Empty, RegistryAccess.RegistryViewKind.Wow64Key32);
             }
             if (value == null && Environment.Is64BitOperatingSystem)
             {
-                value = registry.GetValue(RegistryHelper2.RegistryHive.HKEY_LOCAL_MACHINE, "Software\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\{770C0728-9F36-4AC2-80F6-85294C45674F}_is1", string.Empty, RegistryHelper2.RegistryViewKind.Wow64Key64);
+                value = registry.GetValue(RegistryAccess.RegistryHive.HKEY_LOCAL_MACHINE, "Software\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\{770C0728-9F36-4AC2-80F6-85294C45674F}_is1", string.Empty, RegistryAccess.RegistryViewKind.Wow64Key64);
             }
             isInstalled = (value == null) ? string.Empty : value.ToString();
             // A non-empty value opens the update page instead of the about box. An empty value or

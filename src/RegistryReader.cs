@@ -2,7 +2,7 @@ using System.Data;
 using System.Windows.Forms;
 using Microsoft.Win32;
 
-public sealed class RegistryReader : RegistryHelper2
+public sealed class RegistryReader : RegistryAccess
 {
 		public RegistryReader()
 		{
@@ -13,7 +13,7 @@ public sealed class RegistryReader : RegistryHelper2
 		/// {0x01, 0xAB} gives "01 AB ". Any exception, including a missing key or a non-byte[]
 		/// value, yields null.
 		/// </summary>
-		public static string ReadRegistryValueAsString(RegistryHelper2.RegistryHive _regRoot, string _keyName, string _valueName, RegistryHelper2.RegistryViewKind _regEntryBitness)
+		public static string ReadRegistryValueAsString(RegistryAccess.RegistryHive _regRoot, string _keyName, string _valueName, RegistryAccess.RegistryViewKind _regEntryBitness)
 		{
 			string _sResult = string.Empty;
 			RegistryKey _baseKey = null;

@@ -1,7 +1,7 @@
 using System;
 using Microsoft.Win32;
 
-public partial class RegistryHelper2
+public partial class RegistryAccess
 	{
 	
 	/// <summary>
@@ -20,7 +20,7 @@ public partial class RegistryHelper2
 	
 	private string name;
 	
-	public RegistryHelper2()
+	public RegistryAccess()
 		{
 		name = string.Empty;
 		}

@@ -1,8 +1,8 @@
 /// <summary>
-/// The enums of RegistryHelper2. Their values equal those of Microsoft.Win32.RegistryView and
-/// RegistryValueKind, which the casts in RegistryHelper2 rely on.
+/// The enums of RegistryAccess. Their values equal those of Microsoft.Win32.RegistryView and
+/// RegistryValueKind, which the casts in RegistryAccess rely on.
 /// </summary>
-public partial class RegistryHelper2
+public partial class RegistryAccess
 {
 	public enum RegistryViewKind
 	{
