@@ -10,37 +10,37 @@ using System.Diagnostics;
 
 public sealed class EventLog : IDisposable
 {
-    private Database oDB;
-    private string THREATLIST;
+    private Database database;
+    private string threatTable;
     
     public EventLog(string path)
     {
-        THREATLIST = StringTable.Get(343230614);
-        string oFileNameDB = path + StringTable.Get(343233268) + THREATLIST;
+        threatTable = StringTable.Get(343230614);
+        string databasePath = path + StringTable.Get(343233268) + threatTable;
         // The folder is created if it is missing, before the database file is opened inside it.
         if (!FileSystem.IsDirectory(path))
         {
             Directory.CreateDirectory(path);
         }
-        oDB = new Database(oFileNameDB, StringTable.Get(343230821));
+        database = new Database(databasePath, StringTable.Get(343230821));
         // The default tables are created first, then the threat table. The final false argument is
         // passed through to CreateTable unchanged.
-        oDB.CreateDefaultTables();
-        oDB.CreateTable(THREATLIST, StringTable.Get(343230793), false);
+        database.CreateDefaultTables();
+        database.CreateTable(threatTable, StringTable.Get(343230793), false);
     }
     
     public void Commit()
     {
-        oDB.InsertPreset();
+        database.InsertPreset();
     }
 
-    public void AddEntry(Database.Edition threatSev, string name, string sev, string desc)
+    public void AddEntry(Database.Edition threatType, string name, string severity, string description)
     {
         // Text values are wrapped in quotes and escaped by doubling single quotes, so names
         // containing an apostrophe keep valid SQL. A null value is still concatenated as empty
         // text.
-        string strSQL = StringTable.Get(343230948) + (int)threatSev + StringTable.Get(343230504) + EscapeSql(name) + StringTable.Get(343230514) + EscapeSql(sev) + StringTable.Get(343230514) + EscapeSql(desc) + StringTable.Get(343230527);
-        oDB.ExecuteNonQuery(THREATLIST, strSQL, null);
+        string sql = StringTable.Get(343230948) + (int)threatType + StringTable.Get(343230504) + EscapeSql(name) + StringTable.Get(343230514) + EscapeSql(severity) + StringTable.Get(343230514) + EscapeSql(description) + StringTable.Get(343230527);
+        database.ExecuteNonQuery(threatTable, sql, null);
     }
 
     private static string EscapeSql(string value)
@@ -50,26 +50,26 @@ public sealed class EventLog : IDisposable
 
     public List<EventRecord> ReadEntries(string colName)
     {
-        List<EventRecord> oValue = new List<EventRecord>();
-        string orderByColumn = StringTable.Get(343230939) + THREATLIST + StringTable.Get(343230873);
+        List<EventRecord> entries = new List<EventRecord>();
+        string orderByColumn = StringTable.Get(343230939) + threatTable + StringTable.Get(343230873);
         // Every row must have at least five columns in this order: id, type, name, severity,
         // description. A null or non-numeric id or type makes Convert throw.
-        foreach (string[] column in oDB.ComplexReader(orderByColumn, colName, 5))
+        foreach (string[] row in database.ComplexReader(orderByColumn, colName, 5))
         {
-            EventRecord oData = new EventRecord();
-            oData.SetThreatID(Convert.ToInt32(column[0]));
-            oData.SetThreatType((Database.Edition)Convert.ToInt32(column[1]));
-            oData.SetThreatName(column[2].ToString());
-            oData.SetThreatSeverity(column[3].ToString());
-            oData.SetThreatDescription(column[4].ToString());
-            oValue.Add(oData);
+            EventRecord entry = new EventRecord();
+            entry.SetThreatID(Convert.ToInt32(row[0]));
+            entry.SetThreatType((Database.Edition)Convert.ToInt32(row[1]));
+            entry.SetThreatName(row[2].ToString());
+            entry.SetThreatSeverity(row[3].ToString());
+            entry.SetThreatDescription(row[4].ToString());
+            entries.Add(entry);
         }
-        return oValue;
+        return entries;
     }
     
     public void DeleteEntry(int id)
     {
-        oDB.RemoveField(THREATLIST, id);
+        database.RemoveField(threatTable, id);
     }
     
     public void Dispose()
@@ -86,8 +86,8 @@ public sealed class EventLog : IDisposable
     {
         if (disposing)
         {
-            oDB.Dispose();
-            THREATLIST = string.Empty;
+            database.Dispose();
+            threatTable = string.Empty;
         }
     }
 }
