@@ -15,14 +15,14 @@ public static class CursorExtensions
     }
     public static int GetCursorHeight(this Cursor cursor)
     {
-        cf.cn iconInfo;
-        iconInfo = new cf.cn();
+        Win32Api.IconInfo iconInfo;
+        iconInfo = new Win32Api.IconInfo();
         // If the icon info cannot be read, the full cursor height is used.
-        if (!(cf.ts(cursor.Handle, ref  iconInfo)))
+        if (!(Win32Api.GetIconInfo(cursor.Handle, ref  iconInfo)))
         {
             return cursor.Size.Height;
         }
-        var mask = System.Drawing.Image.FromHbitmap(iconInfo.uu);
+        var mask = System.Drawing.Image.FromHbitmap(iconInfo.hbmMask);
         try
         {
             BitmapData data = mask.LockBits(new System.Drawing.Rectangle(0, 0, mask.Width, mask.Height), ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format1bppIndexed);
@@ -53,8 +53,8 @@ public static class CursorExtensions
         }
         finally
         {
-            cf.tt(iconInfo.uu);
-            cf.tt(iconInfo.uv);
+            Win32Api.DeleteObject(iconInfo.hbmMask);
+            Win32Api.DeleteObject(iconInfo.hbmColor);
             mask.Dispose();
         }
     }

@@ -23,12 +23,12 @@ public sealed class NoDoubleClickTreeView : TreeView
     }
     protected override void OnHandleCreated(EventArgs e)
     {
-        cf.ts(Handle, setExtendedStyleMessage, (IntPtr)doubleBufferStyle, (IntPtr)doubleBufferStyle);
+        Win32Api.SendMessage(Handle, setExtendedStyleMessage, (IntPtr)doubleBufferStyle, (IntPtr)doubleBufferStyle);
         base.OnHandleCreated(e);
         // This runs only outside the designer, on NT-family Windows version 6 or later.
         if (!DesignMode && Environment.OSVersion.Platform == PlatformID.Win32NT && Environment.OSVersion.Version.Major >= 6)
         {
-            cf.ts(Handle, TextLookup.aav(-1440957923), (string)null);
+            Win32Api.SetWindowTheme(Handle, TextLookup.aav(-1440957923), null);
         }
     }
 }

@@ -17,7 +17,7 @@ public static class ShellResourceLoader
             // The id must be written negative, as in "file.dll,-123", which yields 123. A positive
             // number overflows the unsigned conversion, and the method then returns null.
             resourceId = Convert.ToUInt32(-Convert.ToInt32(parts[1]));
-            module = cf.afc(modulePath + Convert.ToChar(0));
+            module = Win32Api.LoadLibrary(modulePath + Convert.ToChar(0));
             String handleText = null;
             try
             {
@@ -41,7 +41,7 @@ public static class ShellResourceLoader
         }
         finally
         {
-            cf.tw(module);
+            Win32Api.FreeLibrary(module);
         }
     }
     /// <summary>
@@ -58,7 +58,7 @@ public static class ShellResourceLoader
             if (!resourceReference.Contains(TextLookup.aav(-1440962977)))     {
                 reference = resourceReference.Replace(TextLookup.aav(-1440963166),     TextLookup.aav(-1440962977));
             }
-            if (cf.ts(TextLookup.aav(-1440963145) + System.IO.Path.GetFileName(path) + TextLookup.aav(-1440963186) + reference + TextLookup.aav(-1440963195), result, result.Capacity, (IntPtr)0) == 0)
+            if (Win32Api.SHLoadIndirectString(TextLookup.aav(-1440963145) + System.IO.Path.GetFileName(path) + TextLookup.aav(-1440963186) + reference + TextLookup.aav(-1440963195), result, result.Capacity, (IntPtr)0) == 0)
             {
                 return result.ToString();
             }
@@ -67,14 +67,14 @@ public static class ShellResourceLoader
         }
         try    {
             // A reference with no colon throws here. That skips straight to the full-path attempt.
-            if (cf.ts(TextLookup.aav(-1440963145) + System.IO.Path.GetFileName(path) + TextLookup.aav(-1440963171) + alternate + TextLookup.aav(-1440963098) + resourceReference.Split(':')[1] + TextLookup.aav(-1440963195), result, result.Capacity, (IntPtr)0) == 0)    {
+            if (Win32Api.SHLoadIndirectString(TextLookup.aav(-1440963145) + System.IO.Path.GetFileName(path) + TextLookup.aav(-1440963171) + alternate + TextLookup.aav(-1440963098) + resourceReference.Split(':')[1] + TextLookup.aav(-1440963195), result, result.Capacity, (IntPtr)0) == 0)    {
                 return result.ToString();
             }
         }
         catch    {
         }
         try    {
-            if (cf.ts(TextLookup.aav(-1440963145) + path + TextLookup.aav(-1440963084) + resourceReference + TextLookup.aav(-1440963195), result, result.Capacity, (IntPtr)0) == 0)    {
+            if (Win32Api.SHLoadIndirectString(TextLookup.aav(-1440963145) + path + TextLookup.aav(-1440963084) + resourceReference + TextLookup.aav(-1440963195), result, result.Capacity, (IntPtr)0) == 0)    {
                 return result.ToString();
             }
         }    catch    {
@@ -91,7 +91,7 @@ public static class ShellResourceLoader
         {
             try
             {
-                cf.ts(module, resourceId, buffer, buffer.Capacity + 1);
+                Win32Api.LoadString(module, resourceId, buffer, buffer.Capacity + 1);
                 if ((buffer.Length > 0) && (buffer.Length == size))
                 {
                     size *= 2;
