@@ -108,7 +108,7 @@ public static class ControlHelper
     /// An indirect resource reference such as "@shell32.dll,-21" without its "@" and quotes
     /// (used by ShellResourceLoader).
     /// </summary>
-    public static string qp(string reference)
+    public static string StripReference(string reference)
     {
         return reference.Trim().TrimStart('@').Trim('"');
     }
@@ -116,7 +116,7 @@ public static class ControlHelper
     /// <summary>
     /// The reference with its environment variables expanded (used by ShellResourceLoader).
     /// </summary>
-    public static string qo(string reference)
+    public static string ExpandEnvironmentVariables(string reference)
     {
         return System.Environment.ExpandEnvironmentVariables(reference);
     }

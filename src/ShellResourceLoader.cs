@@ -6,8 +6,8 @@ public static class ShellResourceLoader
 {
     public static string LoadStringFromModule(string resource)
     {
-        resource = ControlHelper.qp(resource);
-        string[] parts = ControlHelper.qo(resource).Split(',');
+        resource = ControlHelper.StripReference(resource);
+        string[] parts = ControlHelper.ExpandEnvironmentVariables(resource).Split(',');
         string modulePath = String.Empty;
         uint resourceId = 0;
         IntPtr module = IntPtr.Zero;
