@@ -20,7 +20,7 @@ public sealed partial class CheckpointBrowserControl : UserControl
     /// Replaced on every LoadBackUps call, and each new store gets HandleCheckpointEvent subscribed
     /// to BackUpFinished.
     /// </summary>
-    private CheckpointStore _bu;
+    private CheckpointStore _checkpointStore;
     /// <summary>
     /// Both colours stay Color.Empty when the theme has no matching key.
     /// </summary>
@@ -176,13 +176,13 @@ public sealed partial class CheckpointBrowserControl : UserControl
             string sCoreDbPath = CheckpointStore.GetCoreDbPath();
             IconBundle pic = AppConfig.imageLoader.GetPic(sCoreDbPath);
 
-            if (_bu.CheckpointExists() == false)
+            if (_checkpointStore.CheckpointExists() == false)
             {
                 LoadingOverlay.ShowOverlay(this,
                     (Bitmap) ImageHelper.Resize(pic.LargeImage, AppConfig.iconSize, AppConfig.iconSize),
                     AppConfig.Localizer.GetString("Added", "CheckpointAdded"), LoadingOverlay.OverlayMode.Progress);
 
-                _bu.SetCheckpoint(true);
+                _checkpointStore.SetCheckpoint(true);
             }
             else
             {
@@ -190,7 +190,7 @@ public sealed partial class CheckpointBrowserControl : UserControl
                     (Bitmap) ImageHelper.Resize(pic.LargeImage, AppConfig.iconSize, AppConfig.iconSize),
                     AppConfig.Localizer.GetString("Added", "GenericReplaced"), LoadingOverlay.OverlayMode.Progress);
 
-                _bu.SetCheckpoint(
+                _checkpointStore.SetCheckpoint(
                     AppConfig.Localizer.GetString("Added", "Comment_Checkpoint1"),
                     CheckpointStore.BackupType.Checkpoint);
             }
@@ -224,21 +224,21 @@ public sealed partial class CheckpointBrowserControl : UserControl
     {
         if (lv.SelectedIndices.Count > 0)
         {
-            InputDialog dial = new InputDialog(tsmiRestore.Text,
+            InputDialog dialog = new InputDialog(tsmiRestore.Text,
                 AppConfig.Localizer.GetString("BackUp", "Information"),
                 AppConfig.Localizer.GetString("Added", "RestoreReplaced") + " " +
                 AppConfig.Localizer.GetString("BackUp", "RestoreConsequences"),
                 InputDialog.DialogIcon.Information,
                 InputDialog.DialogButtons.YesNo,
-                false, (Bitmap) tsbRestore.Image);
+                false, tsbRestore.Image);
 
-            if (dial.ShowDialog() == DialogResult.OK)
+            if (dialog.ShowDialog() == DialogResult.OK)
             {
                 Cursor = Cursors.WaitCursor;
                 this.ParentForm.Cursor = Cursors.WaitCursor;
 
                 ListViewItem item = lv.SelectedItems[0];
-                _bu.SetCheckpoint(Convert.ToInt32(item.Tag));
+                _checkpointStore.SetCheckpoint(Convert.ToInt32(item.Tag));
 
                 LoadBackUps();
 
@@ -265,11 +265,11 @@ public sealed partial class CheckpointBrowserControl : UserControl
     {
         if (lv.SelectedIndices.Count > 0)
         {
-            InputDialog dial = new InputDialog(tsmiDelete.Text, AppConfig.Localizer.GetString("BackUp", "Information"),
+            InputDialog dialog = new InputDialog(tsmiDelete.Text, AppConfig.Localizer.GetString("BackUp", "Information"),
                 AppConfig.Localizer.GetString("Added", "CheckpointDelete"), InputDialog.DialogIcon.Question,
-                InputDialog.DialogButtons.OkCancel, false, (Bitmap) tsbDelete.Image);
+                InputDialog.DialogButtons.OkCancel, false, tsbDelete.Image);
 
-            if (dial.ShowDialog() == DialogResult.OK)
+            if (dialog.ShowDialog() == DialogResult.OK)
             {
                 string sCoreDbPath = CheckpointStore.GetCoreDbPath();
                 IconBundle pic = AppConfig.imageLoader.GetPic(sCoreDbPath);
@@ -279,7 +279,7 @@ public sealed partial class CheckpointBrowserControl : UserControl
                     AppConfig.Localizer.GetString("Added", "Deleted"), LoadingOverlay.OverlayMode.Progress);
 
                 ListViewItem item = lv.SelectedItems[0];
-                _bu.DeleteBackUp(Convert.ToInt32(item.Tag));
+                _checkpointStore.DeleteBackUp(Convert.ToInt32(item.Tag));
 
                 pic = null;
             }
@@ -499,7 +499,7 @@ public sealed partial class CheckpointBrowserControl : UserControl
                 else if (e.BackUpType == CheckpointEventArgs.CheckpointEventKind.Checkpoint)
                 {
                     LoadingOverlay.SetOverlayText(AppConfig.Localizer.GetString("Added", "GenericReplaced"));
-                    _bu.SetCheckpoint(
+                    _checkpointStore.SetCheckpoint(
                         AppConfig.Localizer.GetString("Added", "Comment_Checkpoint1"),
                         CheckpointStore.BackupType.Checkpoint);
                 }
@@ -551,8 +551,8 @@ public sealed partial class CheckpointBrowserControl : UserControl
     /// </summary> 
     private void LoadBackUps()
     {
-        _bu = new CheckpointStore();
-        _bu.BackUpFinished += HandleCheckpointEvent;
+        _checkpointStore = new CheckpointStore();
+        _checkpointStore.BackUpFinished += HandleCheckpointEvent;
 
         lv.BeginUpdate();
 
@@ -560,9 +560,9 @@ public sealed partial class CheckpointBrowserControl : UserControl
         tsbDelete.Enabled = false;
         lv.Items.Clear();
 
-        if (_bu.CheckpointExists())
+        if (_checkpointStore.CheckpointExists())
         {
-            List<CheckpointItem> backUpList = _bu.GetCheckpoint();
+            List<CheckpointItem> backUpList = _checkpointStore.GetCheckpoint();
             // The store's order is reversed, so [A, B, C] shows as C, B, A, and C is highlighted.
             backUpList.Reverse();
 
