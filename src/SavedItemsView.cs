@@ -17,7 +17,7 @@ public sealed class SavedItemsView : UserControl
 {
     #region Declarations
     private Dictionary<string, int> groupsImageIndexesDic;
-    private ItemRepository groupBoxManage;
+    private ItemRepository itemRepository;
     private IContainer components;
     private ItemListView MainListView;
     private ImageList mainImageList;
@@ -203,7 +203,7 @@ public sealed class SavedItemsView : UserControl
                     scratchFile.Dispose();
                     GC.Collect();
                     FileDeleter.Delete(directoryPath, false, false, false, null);
-                    groupBoxManage.deleteBoxItem(data.getID());
+                    itemRepository.deleteBoxItem(data.getID());
                     item.Remove();
                 }
                 // Directory
@@ -213,12 +213,12 @@ public sealed class SavedItemsView : UserControl
                     string directoryPath = Application.StartupPath + "\\Boxes\\" + data.getLocation() + "\\" + data.getFileName();
                     if (PathChecks.IsDirectory(directoryPath))
                     {
-                        ArchiveReader BM2 = new ArchiveReader(directoryPath);
-                        List<ArchiveEntry> directoryContent = BM2.GetEntries(null);
+                        ArchiveReader archiveReader = new ArchiveReader(directoryPath);
+                        List<ArchiveEntry> directoryContent = archiveReader.GetEntries(null);
                         // Reader is closed and finalizers are run before copying, so the backup
                         // folder's files are no longer open when they are copied and later
                         // deleted.
-                        BM2.Close();
+                        archiveReader.Close();
                         GC.Collect();
                         GC.WaitForPendingFinalizers();
                         // Move files and Folders to their original places ...
@@ -265,7 +265,7 @@ public sealed class SavedItemsView : UserControl
 
                             // after that, the folder itself is removed
                             FileDeleter.Delete(directoryPath, false);
-                            groupBoxManage.deleteBoxItem(data.getID());
+                            itemRepository.deleteBoxItem(data.getID());
                             item.Remove();
                         }
                     }
@@ -302,7 +302,7 @@ public sealed class SavedItemsView : UserControl
             AppConfig.LocalizedStrings.GetString("SavedItemsView", "deleteTextBold")
            ,
                 InputDialog.DialogIcon.Negative,
-                InputDialog.DialogButtons.StickToSides, false, (Bitmap)this.toolStripButtonDelete.Image);
+                InputDialog.DialogButtons.StickToSides, false, this.toolStripButtonDelete.Image);
             if (deleteForm.ShowDialog() == DialogResult.OK)
             {
                 this.Cursor = Cursors.WaitCursor;
@@ -324,7 +324,7 @@ public sealed class SavedItemsView : UserControl
                     }
                     if (deleteResult)
                     {
-                        groupBoxManage.deleteBoxItem(data.getID());
+                        itemRepository.deleteBoxItem(data.getID());
                         item.Remove();
                     }
                 }
@@ -473,43 +473,43 @@ public sealed class SavedItemsView : UserControl
         string color = AppConfig.ThemeSettings.GetSetting("htmlColor_Theme");
         if(!string.IsNullOrEmpty(color))
         {
-            Color backc = AppConfig.ThemeSettings.ParseColor(color);
-            BackColor = backc;
-            toolStrip1.BackColor = backc;
+            Color backColor = AppConfig.ThemeSettings.ParseColor(color);
+            BackColor = backColor;
+            toolStrip1.BackColor = backColor;
         }
         // Toolstrip toolbuttons
         color = AppConfig.ThemeSettings.GetSetting("htmlColor_GradientBackColor");
         if (!string.IsNullOrEmpty(color))
         {
-            Color backc = AppConfig.ThemeSettings.ParseColor(color);
-            ControlHelper.ApplyChangeToControls(this.Controls, backc);
-            ControlHelper.ApplyChangeToControls(toolStrip1, backc);
-            ControlHelper.ApplyChangeToControls(contextMenu, backc);
+            Color backColor = AppConfig.ThemeSettings.ParseColor(color);
+            ControlHelper.ApplyChangeToControls(this.Controls, backColor);
+            ControlHelper.ApplyChangeToControls(toolStrip1, backColor);
+            ControlHelper.ApplyChangeToControls(contextMenu, backColor);
         }
         // UserControl Button BackColors
         color = AppConfig.ThemeSettings.GetSetting("htmlColor_GradientForeColor");
         if (!string.IsNullOrEmpty(color))
         {
-            Color backc = AppConfig.ThemeSettings.ParseColor(color);
-            boxList1.TopBorderColor(backc);
-            boxList1.BottomBorderColor(backc);
-            boxList1.LeftBorderColor(backc);
-            boxList1.RightBorderColor(backc);
+            Color borderColor = AppConfig.ThemeSettings.ParseColor(color);
+            boxList1.TopBorderColor(borderColor);
+            boxList1.BottomBorderColor(borderColor);
+            boxList1.LeftBorderColor(borderColor);
+            boxList1.RightBorderColor(borderColor);
         }
         // ListView BackColor
         color = AppConfig.ThemeSettings.GetSetting("htmlColor_GradientControlBackColor");
         if (!string.IsNullOrEmpty(color))
         {
-            Color backc = AppConfig.ThemeSettings.ParseColor(color);
-            MainListView.BackColor = backc;
-            boxList1.BackColor = backc;
+            Color backColor = AppConfig.ThemeSettings.ParseColor(color);
+            MainListView.BackColor = backColor;
+            boxList1.BackColor = backColor;
         }
         // ListView FrontColor
         color = AppConfig.ThemeSettings.GetSetting("htmlColor_GradientControlForeColor");
         if (!string.IsNullOrEmpty(color))
         {
-            Color backc = AppConfig.ThemeSettings.ParseColor(color);
-            MainListView.ForeColor = backc;
+            Color foreColor = AppConfig.ThemeSettings.ParseColor(color);
+            MainListView.ForeColor = foreColor;
         }
     }
 
@@ -538,15 +538,15 @@ public sealed class SavedItemsView : UserControl
         toolStrip1.Renderer = AppConfig.ToolBarRenderer;
         // Getting the key from groups
         List<string> validGroupsKeys = ControlHelper.GetGroupsList(false, true);
-        IconBundle boxItemConfig = null;
+        IconBundle groupIcon = null;
         foreach (string key in validGroupsKeys)
         {
             try
             {
                 if (File.Exists(Application.StartupPath + "\\Groups\\" + key + "\\group.xml"))
                 {
-                    boxItemConfig = AppConfig.IconLoader.Load(Application.StartupPath + "\\Groups\\" + key + "\\group.xml");
-                    mainImageList.Images.Add(ImageHelper.Resize(boxItemConfig.GetImage(), AppConfig.ControlHeight / 2, AppConfig.ControlHeight / 2));
+                    groupIcon = AppConfig.IconLoader.Load(Application.StartupPath + "\\Groups\\" + key + "\\group.xml");
+                    mainImageList.Images.Add(ImageHelper.Resize(groupIcon.GetImage(), AppConfig.ControlHeight / 2, AppConfig.ControlHeight / 2));
                     this.MainListView.Groups.Add("Group::" + key, FileInfoFormatter.GetGroupName(Application.StartupPath + "\\Groups\\" + key + "\\group.xml").Replace(".xml", string.Empty));
                     // Index is incremented only after the image, the group and the key have all
                     // been added. If a step fails partway, the counter no longer matches the
@@ -557,7 +557,7 @@ public sealed class SavedItemsView : UserControl
             }
             catch { }
         }
-        boxItemConfig = null;
+        groupIcon = null;
     }
 
     /// <summary>
@@ -567,7 +567,7 @@ public sealed class SavedItemsView : UserControl
     /// </summary>
     private void AddGroupsToMainListView()
     {
-        groupBoxManage = new ItemRepository();
+        itemRepository = new ItemRepository();
         MainListView.BeginUpdate();
         toolStripButtonDelete.Enabled = false;
         toolStripButtonInfo.Enabled = false;
@@ -575,7 +575,7 @@ public sealed class SavedItemsView : UserControl
         this.MainListView.Items.Clear();
         ListViewItem addItem;
         // returns boxItems in reversed order in DatabaseFile
-        List<BackupEntry> itemsToAdd = groupBoxManage.getRestorePath(null);
+        List<BackupEntry> itemsToAdd = itemRepository.getRestorePath(null);
         if (itemsToAdd.Count > 0)
         {
             // inverse order in database...
@@ -625,7 +625,7 @@ public sealed class SavedItemsView : UserControl
                 else
                 {
                     // remove non-existing packages from DB
-                    groupBoxManage.deleteBoxItem(Convert.ToInt32(item.getID()));
+                    itemRepository.deleteBoxItem(item.getID());
                 }
             }
         }
