@@ -33,7 +33,7 @@ public sealed class ItemRepository
     /// The records of one location, or of all when location is null, oldest first. A missing or
     /// unreadable index gives an empty list.
     /// </summary>
-    public List<BackupEntry> getRestorePath(string location)
+    public List<BackupEntry> getBackupEntries(string location)
     {
         List<BackupEntry> entries = new List<BackupEntry>();
         foreach (XElement record in Load().Root.Elements("Record"))

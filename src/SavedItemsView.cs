@@ -575,7 +575,7 @@ public sealed class SavedItemsView : UserControl
         this.MainListView.Items.Clear();
         ListViewItem addItem;
         // returns boxItems in reversed order in DatabaseFile
-        List<BackupEntry> itemsToAdd = itemRepository.getRestorePath(null);
+        List<BackupEntry> itemsToAdd = itemRepository.getBackupEntries(null);
         if (itemsToAdd.Count > 0)
         {
             // inverse order in database...

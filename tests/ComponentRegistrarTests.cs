@@ -32,7 +32,7 @@ public class ComponentRegistrarTests
         string keyPath = "Software\\" + R(-730716704) + Guid.NewGuid().ToString("N");
         string hkcu = "HKEY_CURRENT_USER\\" + keyPath;
         ItemRepository history = new ItemRepository();
-        List<int> records = history.getRestorePath(null).Select(r => r.getID()).ToList();
+        List<int> records = history.getBackupEntries(null).Select(r => r.getID()).ToList();
         ImagePanel panel = NewPanel(backups);
         string config = panel.Watcher.Repository.GetStoragePath() + R(-730711480);
         try
@@ -65,7 +65,7 @@ public class ComponentRegistrarTests
                 Assert.Equal(new[] { "kept" }, key.GetValueNames());
             Assert.Equal(ConfigAfter, File.ReadAllText(config));
 
-            List<BackupEntry> added = history.getRestorePath(null).Where(r => !records.Contains(r.getID())).ToList();
+            List<BackupEntry> added = history.getBackupEntries(null).Where(r => !records.Contains(r.getID())).ToList();
             if (!backups)
             {
                 Assert.Empty(added);
@@ -112,7 +112,7 @@ public class ComponentRegistrarTests
     {
         string runKey = R(-730693639);
         ItemRepository history = new ItemRepository();
-        List<int> records = history.getRestorePath(null).Select(r => r.getID()).ToList();
+        List<int> records = history.getBackupEntries(null).Select(r => r.getID()).ToList();
         using (RegistryKey key = Registry.CurrentUser.CreateSubKey(runKey))
         {
             key.SetValue("v1", "one");
@@ -142,7 +142,7 @@ public class ComponentRegistrarTests
                     Assert.Equal(new[] { "kept" }, key.GetValueNames());
                     Assert.Empty(key.GetSubKeyNames());
                 }
-                BackupEntry record = Assert.Single(history.getRestorePath(null), r => !records.Contains(r.getID()));
+                BackupEntry record = Assert.Single(history.getBackupEntries(null), r => !records.Contains(r.getID()));
                 Assert.Equal(EntryKinds.EntryKind.type_Zip_Package, record.getDataType());
                 Assert.Equal("2", record.getOrder());
                 new ScratchFile(true, null).RestoreFrom(Application.StartupPath + R(-730716715) + record.getFileName());
@@ -166,7 +166,7 @@ public class ComponentRegistrarTests
     {
         string keyPath = "Software\\" + R(-730716704) + Guid.NewGuid().ToString("N");
         ItemRepository history = new ItemRepository();
-        List<int> records = history.getRestorePath(null).Select(r => r.getID()).ToList();
+        List<int> records = history.getBackupEntries(null).Select(r => r.getID()).ToList();
         NewPanel(true);
         try
         {
@@ -195,7 +195,7 @@ public class ComponentRegistrarTests
     // Drops the records a test added, with their backup folder or file.
     private static void DropNewRecords(ItemRepository history, List<int> records)
     {
-        foreach (BackupEntry record in history.getRestorePath(null).Where(r => !records.Contains(r.getID())))
+        foreach (BackupEntry record in history.getBackupEntries(null).Where(r => !records.Contains(r.getID())))
         {
             string path = Application.StartupPath + R(-730716715) + record.getFileName();
             if (Directory.Exists(path))
