@@ -609,7 +609,7 @@ public sealed class SavedItemsView : UserControl
                     addItem.SubItems.Add(parseInTimeStamp(item.getFileName()));
                     // human-read-size
                     if (item.getDataType() == EntryKinds.EntryKind.type_Directory)
-                        addItem.SubItems.Add(FileInfoFormatter.SizeSuffix(BundleLocator.GetZipSize(source, true), 0));
+                        addItem.SubItems.Add(FileInfoFormatter.SizeSuffix(BundleLocator.GetFolderSize(source, true), 0));
                     else
                         addItem.SubItems.Add(FileInfoFormatter.SizeSuffix(FilePathResolver.GetFileLength(source), 0));
                     addItem.IndentCount = 1;
