@@ -36,13 +36,13 @@ public sealed partial class RegistryAccessor
 		try
 		{
 			// RegistryViewMode is cast straight to RegistryView, so its numeric values must match.
-			RegistryKey lRegKeyLocalMachine = RegistryKey.OpenBaseKey((Microsoft.Win32.RegistryHive)iHKeyBase, (RegistryView)iRegistryView);
+			RegistryKey lRegKeyBase = RegistryKey.OpenBaseKey((Microsoft.Win32.RegistryHive)iHKeyBase, (RegistryView)iRegistryView);
 
-			RegistryKey lRegKey = lRegKeyLocalMachine.OpenSubKey(iSubKey, iWritable);
+			RegistryKey lRegKey = lRegKeyBase.OpenSubKey(iSubKey, iWritable);
 
 			result = lRegKey.GetSubKeyNames();
 
-			lRegKeyLocalMachine.Close();
+			lRegKeyBase.Close();
 			lRegKey.Close();
 		}
 		catch
@@ -61,13 +61,13 @@ public sealed partial class RegistryAccessor
 			// A key that does not exist yields the empty array without opening it.
 			if (KeyExists(iHKeyBase, iSubKey, iRegistryView) == true)
 			{
-				RegistryKey lRegKeyLocalMachine = RegistryKey.OpenBaseKey((Microsoft.Win32.RegistryHive)iHKeyBase, (RegistryView)iRegistryView);
+				RegistryKey lRegKeyBase = RegistryKey.OpenBaseKey((Microsoft.Win32.RegistryHive)iHKeyBase, (RegistryView)iRegistryView);
 
-				RegistryKey lRegKey = lRegKeyLocalMachine.OpenSubKey(iSubKey, iWritable);
+				RegistryKey lRegKey = lRegKeyBase.OpenSubKey(iSubKey, iWritable);
 
 				result = lRegKey.GetValueNames();
 
-				lRegKeyLocalMachine.Close();
+				lRegKeyBase.Close();
 				lRegKey.Close();
 			}
 		}
@@ -85,20 +85,20 @@ public sealed partial class RegistryAccessor
 	{
 		try
 		{
-			RegistryKey lRegKeyLocalMachine = RegistryKey.OpenBaseKey((Microsoft.Win32.RegistryHive)iHKeyBase, (RegistryView)iRegistryView);
+			RegistryKey lRegKeyBase = RegistryKey.OpenBaseKey((Microsoft.Win32.RegistryHive)iHKeyBase, (RegistryView)iRegistryView);
 
-			RegistryKey lRegKey = lRegKeyLocalMachine.OpenSubKey(iSubKey);
+			RegistryKey lRegKey = lRegKeyBase.OpenSubKey(iSubKey);
 
 			if ((lRegKey == null) || (lRegKey.ToString() == string.Empty))
 			{
-				lRegKeyLocalMachine.Close();
+				lRegKeyBase.Close();
 
 				return false;
 			}
 
 			lRegKey.Close();
 
-			lRegKeyLocalMachine.Close();
+			lRegKeyBase.Close();
 
 			return true;
 		}
@@ -113,15 +113,15 @@ public sealed partial class RegistryAccessor
 	{
 		try
 		{
-			string[] lSubKeys = GetValueNames(iHKeyBase, iSubKey, iRegistryView, false);
+			string[] lValueNames = GetValueNames(iHKeyBase, iSubKey, iRegistryView, false);
 
-			if (lSubKeys.Length > 0)
+			if (lValueNames.Length > 0)
 			{
-				for (int i = 0; i < lSubKeys.Length; i++)
+				for (int i = 0; i < lValueNames.Length; i++)
 				{
 					// Names are compared case-insensitively; only iValueName is trimmed. A null
 					// iValueName ends in the catch and gives false.
-					if (lSubKeys[i].ToLower() == iValueName.Trim().ToLower())
+					if (lValueNames[i].ToLower() == iValueName.Trim().ToLower())
 					{
 						return true;
 					}
@@ -139,15 +139,15 @@ public sealed partial class RegistryAccessor
 	{
 		try
 		{
-			RegistryKey lRegKeyLocalMachine = RegistryKey.OpenBaseKey((Microsoft.Win32.RegistryHive)iHKeyBase, (RegistryView)iRegistryView);
+			RegistryKey lRegKeyBase = RegistryKey.OpenBaseKey((Microsoft.Win32.RegistryHive)iHKeyBase, (RegistryView)iRegistryView);
 
 			// A missing key gives null and Close then throws; a denied write access also throws.
 			// Both report false.
-			RegistryKey lRegKeySubKey = lRegKeyLocalMachine.OpenSubKey(iSubKey, true);
+			RegistryKey lRegKeySubKey = lRegKeyBase.OpenSubKey(iSubKey, true);
 
 			lRegKeySubKey.Close();
 
-			lRegKeyLocalMachine.Close();
+			lRegKeyBase.Close();
 
 			return true;
 		}
@@ -162,12 +162,12 @@ public sealed partial class RegistryAccessor
 	{
 		try
 		{
-			RegistryKey lRegKeyLocalMachine = RegistryKey.OpenBaseKey((Microsoft.Win32.RegistryHive)iHKeyBase, (RegistryView)iRegistryView);
+			RegistryKey lRegKeyBase = RegistryKey.OpenBaseKey((Microsoft.Win32.RegistryHive)iHKeyBase, (RegistryView)iRegistryView);
 
 			// CreateSubKey opens an existing key instead of failing, so this call can be repeated.
-			lRegKeyLocalMachine.CreateSubKey(iSubKey).Close();
+			lRegKeyBase.CreateSubKey(iSubKey).Close();
 
-			lRegKeyLocalMachine.Close();
+			lRegKeyBase.Close();
 		}
 		catch
 		{
@@ -178,19 +178,19 @@ public sealed partial class RegistryAccessor
 	{
 		try
 		{
-			RegistryKey lRegKeyLocalMachine = RegistryKey.OpenBaseKey((Microsoft.Win32.RegistryHive)iHKeyBase, (RegistryView)iRegistryView);
+			RegistryKey lRegKeyBase = RegistryKey.OpenBaseKey((Microsoft.Win32.RegistryHive)iHKeyBase, (RegistryView)iRegistryView);
 
 			// The path is created first so a write to a new key succeeds. Failures are swallowed
 			// silently.
-			lRegKeyLocalMachine.CreateSubKey(iSubKey).Close();
+			lRegKeyBase.CreateSubKey(iSubKey).Close();
 
-			RegistryKey lRegKey = lRegKeyLocalMachine.OpenSubKey(iSubKey, true);
+			RegistryKey lRegKey = lRegKeyBase.OpenSubKey(iSubKey, true);
 
 			// RegistryValueType is cast to RegistryValueKind and must match it numerically.
 			lRegKey.SetValue(iValueName, iValue, (RegistryValueKind)iRegValueKind);
 
 			lRegKey.Close();
-			lRegKeyLocalMachine.Close();
+			lRegKeyBase.Close();
 		}
 		catch
 		{
@@ -203,19 +203,19 @@ public sealed partial class RegistryAccessor
 		{
 			if (KeyExists(iHKeyBase, iSubKey, iRegistryView) == true)
 			{
-				RegistryKey lRegKeyLocalMachine = RegistryKey.OpenBaseKey((Microsoft.Win32.RegistryHive)iHKeyBase, (RegistryView)iRegistryView);
+				RegistryKey lRegKeyBase = RegistryKey.OpenBaseKey((Microsoft.Win32.RegistryHive)iHKeyBase, (RegistryView)iRegistryView);
 
-				RegistryKey lRegKeySubKey = lRegKeyLocalMachine.OpenSubKey(iSubKey, true);
+				RegistryKey lRegKeySubKey = lRegKeyBase.OpenSubKey(iSubKey, true);
 
 				if (lRegKeySubKey != null)
 				{
 					// DeleteSubKeyTree removes the key together with all its subkeys and values.
-					lRegKeyLocalMachine.DeleteSubKeyTree(iSubKey);
+					lRegKeyBase.DeleteSubKeyTree(iSubKey);
 				}
 
 				lRegKeySubKey.Close();
 
-				lRegKeyLocalMachine.Close();
+				lRegKeyBase.Close();
 			}
 		}
 		catch
@@ -229,9 +229,9 @@ public sealed partial class RegistryAccessor
 		{
 			if (ValueExists(iHKeyBase, iSubKey, iValueName, iRegistryView) == true)
 			{
-				RegistryKey lRegKeyLocalMachine = RegistryKey.OpenBaseKey((Microsoft.Win32.RegistryHive)iHKeyBase, (RegistryView)iRegistryView);
+				RegistryKey lRegKeyBase = RegistryKey.OpenBaseKey((Microsoft.Win32.RegistryHive)iHKeyBase, (RegistryView)iRegistryView);
 
-				RegistryKey lRegKeySubKey = lRegKeyLocalMachine.OpenSubKey(iSubKey, true);
+				RegistryKey lRegKeySubKey = lRegKeyBase.OpenSubKey(iSubKey, true);
 
 				if (lRegKeySubKey != null)
 				{
@@ -240,7 +240,7 @@ public sealed partial class RegistryAccessor
 
 				lRegKeySubKey.Close();
 
-				lRegKeyLocalMachine.Close();
+				lRegKeyBase.Close();
 			}
 		}
 		catch
@@ -257,9 +257,9 @@ public sealed partial class RegistryAccessor
 
 		try
 		{
-			RegistryKey lRegKeyLocalMachine = RegistryKey.OpenBaseKey((Microsoft.Win32.RegistryHive)iHKeyBase, (RegistryView)iRegistryView);
+			RegistryKey lRegKeyBase = RegistryKey.OpenBaseKey((Microsoft.Win32.RegistryHive)iHKeyBase, (RegistryView)iRegistryView);
 
-			lRegKey = lRegKeyLocalMachine.OpenSubKey(iSubKey, false);
+			lRegKey = lRegKeyBase.OpenSubKey(iSubKey, false);
 
 			RegistryValueKind lRegValueKind;
 
@@ -274,7 +274,7 @@ public sealed partial class RegistryAccessor
 
 			lRegKey.Close();
 
-			lRegKeyLocalMachine.Close();
+			lRegKeyBase.Close();
 
 			return lRegValueKind;
 		}
@@ -297,28 +297,28 @@ public sealed partial class RegistryAccessor
 	{
 		try
 		{
-			RegistryKey lRegKeyLocalMachine = RegistryKey.OpenBaseKey((Microsoft.Win32.RegistryHive)iHKeyBase, (RegistryView)iRegistryView);
+			RegistryKey lRegKeyBase = RegistryKey.OpenBaseKey((Microsoft.Win32.RegistryHive)iHKeyBase, (RegistryView)iRegistryView);
 
-			RegistryKey lRegKey = lRegKeyLocalMachine.OpenSubKey(iSubKey, false);
+			RegistryKey lRegKey = lRegKeyBase.OpenSubKey(iSubKey, false);
 
-			Object lObject = new Object();
+			Object lValue = new Object();
 
 			if (lRegKey != null)
 			{
 				// GetValue without options expands environment variables in expandable string
 				// values.
-				lObject = lRegKey.GetValue(iValueName, null);
+				lValue = lRegKey.GetValue(iValueName, null);
 			}
 			else
 			{
-				lObject = null;
+				lValue = null;
 			}
 
 			lRegKey.Close();
 
-			lRegKeyLocalMachine.Close();
+			lRegKeyBase.Close();
 
-			return lObject;
+			return lValue;
 		}
 		catch
 		{
