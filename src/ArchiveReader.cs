@@ -4,7 +4,7 @@ using System.IO;
 using System.Text;
 
 // A file backup folder (StartupPath\Boxes\<location>\<stamp>) and its index <folder>\Backup.BAA.
-// 010 ComponentRegistrar fills it through FileBackup(folder).Copy(pairs), 008 SavedItemsView reads
+// ComponentRegistrar fills it through FileBackup(folder).Copy(pairs), SavedItemsView reads
 // it here to copy everything back; both are this one class (the writer's members join it). The
 // index is UTF-8 text, one entry a line, in the order a restore must follow (a folder before
 // what it holds), fields separated by a tab:

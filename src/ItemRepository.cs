@@ -6,8 +6,8 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 
 // The backup index ("DatabaseFile"): one record per backup that a removal left under
-// StartupPath\Boxes. 010 ComponentRegistrar writes the records through HistoryLogger.AddRecord,
-// 008 SavedItemsView lists and prunes them here; both are this one class (the writer's members
+// StartupPath\Boxes. ComponentRegistrar writes the records through HistoryLogger.AddRecord,
+// SavedItemsView lists and prunes them here; both are this one class (the writer's members
 // join it). The file is StartupPath\Boxes\History.xml:
 //   <History>
 //     <Record Id="1" Kind="type_Directory" Location="MainForm" FileName="20261214 034500"

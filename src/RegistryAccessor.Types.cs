@@ -23,7 +23,7 @@ public sealed partial class RegistryAccessor
 		None = -1
 	}
 
-	// The view under the name 010 ComponentRegistrar uses, with the calls it makes.
+	// The view under the name ComponentRegistrar uses, with the calls it makes.
 	public enum RegistryArchitecture
 	{
 		x64 = 256,

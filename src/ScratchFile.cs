@@ -4,8 +4,8 @@ using System.Linq;
 using System.Xml.Linq;
 using Microsoft.Win32;
 
-// A registry backup file. 010 ComponentRegistrar writes one through RegistryBackup (BackupKey /
-// BackupValue of each key or value before it is deleted, GetFileName, Dispose), 008 SavedItemsView
+// A registry backup file. ComponentRegistrar writes one through RegistryBackup (BackupKey /
+// BackupValue of each key or value before it is deleted, GetFileName, Dispose), SavedItemsView
 // restores it here through RestoreFrom; both are this one class (the writer's members join it;
 // new ScratchFile(true, null) restores, new RegistryBackup(false, null) starts a new file).
 // The file lies in StartupPath\Boxes\<location>\; a registry-only backup is listed by its own name,
