@@ -21,10 +21,10 @@ public sealed class PropertiesDialog : Form
 	private ColorSwatchPanel panelListViewInfoViewBorder;
 
 	/// <summary>
-	/// iImage must be non-null. iCommands picks the status line and iExceptionMessage supplies the
+	/// iImage must be non-null. iStatus picks the status line and iExceptionMessage supplies the
 	/// detail rows.
 	/// </summary>
-	public PropertiesDialog(Bitmap iImage, string iText, string iCommands, string iExceptionMessage)
+	public PropertiesDialog(Bitmap iImage, string iText, string iStatus, string iExceptionMessage)
 	{
 		InitializeComponent();
 
@@ -46,7 +46,7 @@ public sealed class PropertiesDialog : Form
 
 		AfterLanguageSupport();
 
-		this.AfterControlsTuning(iCommands, iExceptionMessage);
+		this.AfterControlsTuning(iStatus, iExceptionMessage);
 	}
 
 	private void PropertiesDialog_Load(object iSender, EventArgs iEvent)
@@ -218,7 +218,7 @@ public sealed class PropertiesDialog : Form
 		Close();
 	}
 
-	private void AfterControlsTuning(string iCommands, string iExceptionMessage)
+	private void AfterControlsTuning(string iStatus, string iExceptionMessage)
 	{
 		listViewInfoView.Columns.Add("Content");
 		// The single column stays 20 px narrower than the list.
@@ -228,11 +228,11 @@ public sealed class PropertiesDialog : Form
 
 		// The comparison is exact and case-sensitive. Any other value, null included, shows the
 		// "ignored" status.
-		if (iCommands == "Success")
+		if (iStatus == "Success")
 		{
 			lMessage = AppConfig.LocalizedStrings.Translate("AssemblyVersionDetector/listViewInfoView/Messages", "success");
 		}
-		else if (iCommands == "Warning")
+		else if (iStatus == "Warning")
 		{
 			lMessage = AppConfig.LocalizedStrings.Translate("AssemblyVersionDetector/listViewInfoView/Messages", "warning");
 		}
