@@ -16,6 +16,6 @@ public sealed class IconBundle
     /// <summary>The image to show: the large one, else the small one.</summary>
     public Image GetImage()
     {
-        return (Image)LargeImage ?? SmallImage;
+        return LargeImage ?? SmallImage;
     }
 }
