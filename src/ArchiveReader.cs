@@ -138,5 +138,5 @@ public sealed class ArchiveEntry
     public string getName() { return name; }
 
     /// <summary>The original path the entry is restored to.</summary>
-    public string getRelativePath() { return path; }
+    public string getOriginalPath() { return path; }
 }

@@ -230,7 +230,7 @@ public sealed class SavedItemsView : UserControl
                             // failure keeps the backup.
                             if (dataItem.GetEntryType() == EntryKinds.EntryKind.type_Directory)
                             {
-                                    Directory.CreateDirectory(dataItem.getRelativePath());
+                                    Directory.CreateDirectory(dataItem.getOriginalPath());
                             }
                             else if(dataItem.GetEntryType() == EntryKinds.EntryKind.type_Normal)
                             {
@@ -239,7 +239,7 @@ public sealed class SavedItemsView : UserControl
                                     // Two-argument File.Copy does not overwrite, so a file that
                                     // already exists at its original path is left as it is. That
                                     // error is noted per file and the restore continues.
-                                    File.Copy(directoryPath + "\\" + dataItem.getName(), dataItem.getRelativePath());
+                                    File.Copy(directoryPath + "\\" + dataItem.getName(), dataItem.getOriginalPath());
                                 }
                                 catch
                                 {

@@ -80,9 +80,9 @@ public class ComponentRegistrarTests
             foreach (ArchiveEntry item in reader.GetEntries(null))
             {
                 if (item.GetEntryType() == EntryKinds.EntryKind.type_Directory)
-                    Directory.CreateDirectory(item.getRelativePath());
+                    Directory.CreateDirectory(item.getOriginalPath());
                 else
-                    File.Copy(Path.Combine(folder, item.getName()), item.getRelativePath());
+                    File.Copy(Path.Combine(folder, item.getName()), item.getOriginalPath());
             }
             reader.Close();
             string registryFile = folder + R(-730713384) + record.getFileName() + R(-730713243) + "MainFolder.dat";
