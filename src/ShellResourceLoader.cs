@@ -58,7 +58,7 @@ public static class ShellResourceLoader
             if (!resourceReference.Contains(TextLookup.aav(-1440962977)))     {
                 reference = resourceReference.Replace(TextLookup.aav(-1440963166),     TextLookup.aav(-1440962977));
             }
-            if (Win32Api.SHLoadIndirectString(TextLookup.aav(-1440963145) + System.IO.Path.GetFileName(path) + TextLookup.aav(-1440963186) + reference + TextLookup.aav(-1440963195), result, result.Capacity, (IntPtr)0) == 0)
+            if (Win32Api.SHLoadIndirectString(TextLookup.aav(-1440963145) + System.IO.Path.GetFileName(path) + TextLookup.aav(-1440963186) + reference + TextLookup.aav(-1440963195), result, result.Capacity, IntPtr.Zero) == 0)
             {
                 return result.ToString();
             }
@@ -67,14 +67,14 @@ public static class ShellResourceLoader
         }
         try    {
             // A reference with no colon throws here. That skips straight to the full-path attempt.
-            if (Win32Api.SHLoadIndirectString(TextLookup.aav(-1440963145) + System.IO.Path.GetFileName(path) + TextLookup.aav(-1440963171) + alternate + TextLookup.aav(-1440963098) + resourceReference.Split(':')[1] + TextLookup.aav(-1440963195), result, result.Capacity, (IntPtr)0) == 0)    {
+            if (Win32Api.SHLoadIndirectString(TextLookup.aav(-1440963145) + System.IO.Path.GetFileName(path) + TextLookup.aav(-1440963171) + alternate + TextLookup.aav(-1440963098) + resourceReference.Split(':')[1] + TextLookup.aav(-1440963195), result, result.Capacity, IntPtr.Zero) == 0)    {
                 return result.ToString();
             }
         }
         catch    {
         }
         try    {
-            if (Win32Api.SHLoadIndirectString(TextLookup.aav(-1440963145) + path + TextLookup.aav(-1440963084) + resourceReference + TextLookup.aav(-1440963195), result, result.Capacity, (IntPtr)0) == 0)    {
+            if (Win32Api.SHLoadIndirectString(TextLookup.aav(-1440963145) + path + TextLookup.aav(-1440963084) + resourceReference + TextLookup.aav(-1440963195), result, result.Capacity, IntPtr.Zero) == 0)    {
                 return result.ToString();
             }
         }    catch    {
