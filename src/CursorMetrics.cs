@@ -35,16 +35,16 @@ public static class CursorMetrics
     /// <returns>Height of the smallest rectangle that could contain the cursor.</returns>
     public static int GetCursorHeight(this System.Windows.Forms.Cursor cursor)
     {
-        // When the vf call fails, the nominal cursor height is returned instead.
+        // When the GetIconInfo call fails, the nominal cursor height is returned instead.
         NativeInterop.NativeBitmapHandles pointsIconInfo = default(NativeInterop.NativeBitmapHandles);
-        bool result = NativeInterop.vf(cursor.Handle, ref pointsIconInfo);
+        bool result = NativeInterop.GetIconInfo(cursor.Handle, ref pointsIconInfo);
 
         if (!result)
         {
             return cursor.Size.Height;
         }
 
-        using (Bitmap maskBitmap = System.Drawing.Image.FromHbitmap(pointsIconInfo.wh))
+        using (Bitmap maskBitmap = System.Drawing.Image.FromHbitmap(pointsIconInfo.hbmMask))
         {
             try
             {
@@ -75,9 +75,9 @@ public static class CursorMetrics
             }
             finally
             {
-                // In finally, so vg runs on both handles even when LockBits or the scan throws.
-                NativeInterop.vg(pointsIconInfo.wh);
-                NativeInterop.vg(pointsIconInfo.wi);
+                // In finally, so DeleteObject runs on both handles even when LockBits or the scan throws.
+                NativeInterop.DeleteObject(pointsIconInfo.hbmMask);
+                NativeInterop.DeleteObject(pointsIconInfo.hbmColor);
             }
         } // End using (...)
     }

@@ -121,32 +121,32 @@ public static class FileDeleter {
     }
 
     public static void Delete(string source, string destination) {
-        NativeInterop.vf(source, destination, NativeInterop.ShellOptions.DelayUntilReboot);
+        NativeInterop.MoveFileEx(source, destination, NativeInterop.ShellOptions.DelayUntilReboot);
     }
 
     public static void Delete(string path) {
-        NativeInterop.vf(path, (string)null, NativeInterop.ShellOptions.DelayUntilReboot);
+        NativeInterop.MoveFileEx(path, null, NativeInterop.ShellOptions.DelayUntilReboot);
     }
 
     /// <summary>
-    /// Success needs both a zero return and xy still zero afterwards.
+    /// Success needs both a zero return and fAnyOperationsAborted still zero afterwards.
     /// </summary>
     public static bool DeleteWithShell(nint ownerHandle, List<string> paths) {
         try {
             NativeInterop.ShellFileOperation operation = default(NativeInterop.ShellFileOperation);
-            operation.xt = ownerHandle;
-            operation.xu = 3u;
-            operation.xv = System.Runtime.InteropServices.Marshal.StringToHGlobalUni(BuildFileList(paths.ToArray()));
-            operation.xw = System.Runtime.InteropServices.Marshal.StringToHGlobalUni(string.Empty);
-            operation.xx = 24641;
-            operation.ya = string.Empty;
-            operation.xy = 0;
-            operation.xz = System.IntPtr.Zero;
-            int result = NativeInterop.vf(ref operation);
+            operation.hwnd = ownerHandle;
+            operation.wFunc = 3u;
+            operation.pFrom = System.Runtime.InteropServices.Marshal.StringToHGlobalUni(BuildFileList(paths.ToArray()));
+            operation.pTo = System.Runtime.InteropServices.Marshal.StringToHGlobalUni(string.Empty);
+            operation.fFlags = 24641;
+            operation.lpszProgressTitle = string.Empty;
+            operation.fAnyOperationsAborted = 0;
+            operation.hNameMappings = System.IntPtr.Zero;
+            int result = NativeInterop.SHFileOperation(ref operation);
             // The two lists were copied to native memory above; free them once the call is done.
-            System.Runtime.InteropServices.Marshal.FreeHGlobal(operation.xv);
-            System.Runtime.InteropServices.Marshal.FreeHGlobal(operation.xw);
-            if (result == 0 && operation.xy == 0) {
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(operation.pFrom);
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(operation.pTo);
+            if (result == 0 && operation.fAnyOperationsAborted == 0) {
                 return true;
             }
         } catch {

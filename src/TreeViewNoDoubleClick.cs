@@ -25,12 +25,12 @@ public sealed class TreeViewNoDoubleClick : TreeView {
     /// see it.
     /// </summary>
     protected override void OnHandleCreated(EventArgs e) {
-        NativeInterop.vf(this.Handle, setExtendedStyleMessage, (IntPtr)doubleBufferStyle, (IntPtr)doubleBufferStyle);
+        NativeInterop.SendMessage(this.Handle, setExtendedStyleMessage, (IntPtr)doubleBufferStyle, (IntPtr)doubleBufferStyle);
         base.OnHandleCreated(e);
         // This runs only on NT version 6 or later and outside the designer. Elsewhere the second
         // call is skipped.
         if (!this.DesignMode && Environment.OSVersion.Platform == PlatformID.Win32NT && Environment.OSVersion.Version.Major >= 6) {
-            NativeInterop.vf(this.Handle, ResourceStrings.yv(-2132066490), (string)null);
+            NativeInterop.SetWindowTheme(this.Handle, ResourceStrings.yv(-2132066490), null);
         }
     }
 

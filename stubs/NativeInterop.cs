@@ -9,14 +9,14 @@ using System.Runtime.InteropServices;
 
 internal static class NativeInterop
 {
-    /// <summary>ICONINFO: wh is the mask bitmap, wi the colour bitmap.</summary>
+    /// <summary>ICONINFO: hbmMask is the mask bitmap, hbmColor the colour bitmap.</summary>
     public struct NativeBitmapHandles
     {
         public bool fIcon;
         public int xHotspot;
         public int yHotspot;
-        public IntPtr wh;
-        public IntPtr wi;
+        public IntPtr hbmMask;
+        public IntPtr hbmColor;
     }
 
     /// <summary>MoveFileEx flags.</summary>
@@ -29,18 +29,19 @@ internal static class NativeInterop
         WriteThrough = 8
     }
 
-    /// <summary>SHFILEOPSTRUCT: xt owner, xu function (3 = delete), xv source list, xw target,
-    /// xx flags, xy set when an operation was aborted, xz name mappings, ya progress title.</summary>
+    /// <summary>SHFILEOPSTRUCT: hwnd owner, wFunc function (3 = delete), pFrom source list, pTo
+    /// target, fFlags flags, fAnyOperationsAborted set when an operation was aborted,
+    /// hNameMappings name mappings, lpszProgressTitle progress title.</summary>
     public struct ShellFileOperation
     {
-        public IntPtr xt;
-        public uint xu;
-        public IntPtr xv;
-        public IntPtr xw;
-        public ushort xx;
-        public int xy;
-        public IntPtr xz;
-        public string ya;
+        public IntPtr hwnd;
+        public uint wFunc;
+        public IntPtr pFrom;
+        public IntPtr pTo;
+        public ushort fFlags;
+        public int fAnyOperationsAborted;
+        public IntPtr hNameMappings;
+        public string lpszProgressTitle;
     }
 
     public static void CopyMemory(IntPtr destination, IntPtr source, uint length)
@@ -51,11 +52,11 @@ internal static class NativeInterop
     }
 
     /// <summary>GetIconInfo: no icon handles here, so it fails and the caller uses Cursor.Size.</summary>
-    public static bool vf(IntPtr icon, ref NativeBitmapHandles info) { return false; }
+    public static bool GetIconInfo(IntPtr icon, ref NativeBitmapHandles info) { return false; }
 
     /// <summary>MoveFileEx: a move or delete at the next reboot cannot be scheduled here, so it
     /// fails; any other move is done at once.</summary>
-    public static bool vf(string source, string destination, ShellOptions options)
+    public static bool MoveFileEx(string source, string destination, ShellOptions options)
     {
         if ((options & ShellOptions.DelayUntilReboot) != 0)
             return false;
@@ -79,14 +80,14 @@ internal static class NativeInterop
 
     /// <summary>SHFileOperation: deletes (function 3) the files and folders of the
     /// null-separated source list; 0 means success.</summary>
-    public static int vf(ref ShellFileOperation operation)
+    public static int SHFileOperation(ref ShellFileOperation operation)
     {
-        if (operation.xu != 3 || operation.xv == IntPtr.Zero)
+        if (operation.wFunc != 3 || operation.pFrom == IntPtr.Zero)
             return 0x78;
         List<string> paths = new List<string>();
         for (int offset = 0; ; )
         {
-            string path = Marshal.PtrToStringUni(new IntPtr(operation.xv.ToInt64() + offset));
+            string path = Marshal.PtrToStringUni(new IntPtr(operation.pFrom.ToInt64() + offset));
             if (string.IsNullOrEmpty(path))
                 break;
             paths.Add(path);
@@ -112,11 +113,11 @@ internal static class NativeInterop
     }
 
     /// <summary>SendMessage: no window messages here.</summary>
-    public static IntPtr vf(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam) { return IntPtr.Zero; }
+    public static IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam) { return IntPtr.Zero; }
 
     /// <summary>SetWindowTheme: no themes here; reports success (S_OK).</summary>
-    public static int vf(IntPtr hWnd, string subAppName, string subIdList) { return 0; }
+    public static int SetWindowTheme(IntPtr hWnd, string subAppName, string subIdList) { return 0; }
 
     /// <summary>DeleteObject.</summary>
-    public static bool vg(IntPtr handle) { return handle != IntPtr.Zero; }
+    public static bool DeleteObject(IntPtr handle) { return handle != IntPtr.Zero; }
 }
