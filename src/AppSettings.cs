@@ -121,7 +121,7 @@ public sealed class AppSettings : Form
 	public AppSettings()
 	{
 		InitializeComponent();
-		Diagnostics2.Initialize(Path.GetFileNameWithoutExtension(Application.ExecutablePath));
+		ProcessHelper.Initialize(Path.GetFileNameWithoutExtension(Application.ExecutablePath));
 		InitContext();
 		PermissionFixer.Run();
 		VerifyExecutable();

@@ -286,7 +286,7 @@ public static class BannerHelper
         #endregion
         #region KillGarbage
         // This runs even when the removal above threw, because it sits outside the try.
-        Diagnostics2.zl();
+        ProcessHelper.CollectGarbage();
         #endregion
     }
     /// <summary>
@@ -555,7 +555,7 @@ public static class BannerHelper
         }
         #endregion
         #region KillGarbage
-        Diagnostics2.zl();
+        ProcessHelper.CollectGarbage();
         #endregion
     }
     /// <summary>

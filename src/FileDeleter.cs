@@ -5,12 +5,12 @@ using System.Windows.Forms;
 
 public static class FileDeleter {
     /// <summary>
-    /// A count of zero proceeds only when zo returns an empty list, and then the process lookup is
+    /// A count of zero proceeds only when FindHoldingPrograms returns an empty list, and then the process lookup is
     /// skipped. A positive count deletes directly. A negative count or any exception gives false.
     /// </summary>
     public static bool Delete(string path, int count) {
         try {
-            if (count == 0 && Diagnostics2.zo(path).Count == count) {
+            if (count == 0 && ProcessHelper.FindHoldingPrograms(path).Count == count) {
                 return Delete(path, false, false, true, null);
             }
             if (count > 0) {
@@ -42,17 +42,17 @@ public static class FileDeleter {
             return true;
         } catch {
             if (!processesHandled) {
-                processes = Diagnostics2.zp(path);
+                processes = ProcessHelper.StopHoldingProcesses(path);
                 if (processes.Count > 0) {
                     return Delete(path, report, retried, true, processes);
                 }
             }
         }
-        // gf receives the list only after the second attempt, and only when processes were found.
+        // RestartPrograms receives the list only after the second attempt, and only when processes were found.
         if (processesHandled && processes.Count > 0) {
-            Diagnostics2.gf(processes, false);
+            ProcessHelper.RestartPrograms(processes, false);
         }
-        // A report is written only when no retry was taken, for example an IOException where zp
+        // A report is written only when no retry was taken, for example an IOException where StopHoldingProcesses
         // finds no processes.
         if (report && !retried && !processesHandled) {
             ErrorReporter reporter = new ErrorReporter();

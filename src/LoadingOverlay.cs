@@ -63,7 +63,7 @@ public static partial class LoadingOverlay
         {
         }
         // This is outside the try, so it runs even when removal throws partway through.
-        Diagnostics2.zl();
+        ProcessHelper.CollectGarbage();
     }
     /// <summary>
     /// The pieces, their pictures (the banner's file and the icon) and the message font were made
@@ -155,7 +155,7 @@ public static partial class LoadingOverlay
         catch
         {
         }
-        Diagnostics2.zl();
+        ProcessHelper.CollectGarbage();
     }
     /// <summary>
     /// Same arithmetic as LayoutOverlay, for a Form host.

@@ -68,7 +68,7 @@ internal static class AppSettingsHost
         AppSettings form = (AppSettings)FormatterServices.GetUninitializedObject(typeof(AppSettings));
         typeof(Form).GetConstructor(Type.EmptyTypes).Invoke(form, null);
         Call(form, "InitializeComponent");
-        Diagnostics2.Initialize(Path.GetFileNameWithoutExtension(Application.ExecutablePath));
+        ProcessHelper.Initialize(Path.GetFileNameWithoutExtension(Application.ExecutablePath));
         // InitContext up to ReadCommandLine.
         Control.CheckForIllegalCrossThreadCalls = false;
         AppSettings.Translator = new Translator();

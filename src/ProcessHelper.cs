@@ -6,7 +6,7 @@ using System.IO;
 /// <summary>
 /// The program's registration, memory clean-up and the processes that hold a file.
 /// </summary>
-public static class Diagnostics2 {
+public static class ProcessHelper {
     /// <summary>
     /// Registers the running program under its exe name.
     /// </summary>
@@ -17,7 +17,7 @@ public static class Diagnostics2 {
     /// <summary>
     /// Collects garbage and waits for the finalizers.
     /// </summary>
-    public static void zl() {
+    public static void CollectGarbage() {
         GC.Collect();
         GC.WaitForPendingFinalizers();
     }
@@ -26,7 +26,7 @@ public static class Diagnostics2 {
     /// The programs (full paths) whose running process was started from the file or has it loaded
     /// as a module; empty when none or when they cannot be read.
     /// </summary>
-    public static List<string> zo(string path) {
+    public static List<string> FindHoldingPrograms(string path) {
         List<string> programs = new List<string>();
         foreach (Process process in FindHolders(path)) {
             try {
@@ -41,10 +41,10 @@ public static class Diagnostics2 {
 
     /// <summary>
     /// Stops the processes that hold the file (a close request first, then a kill after three
-    /// seconds) and returns their programs, so gf can start them again.
+    /// seconds) and returns their programs, so RestartPrograms can start them again.
     /// </summary>
-    public static List<string> zp(string path) {
-        List<string> programs = zo(path);
+    public static List<string> StopHoldingProcesses(string path) {
+        List<string> programs = FindHoldingPrograms(path);
         foreach (Process process in FindHolders(path)) {
             try {
                 if (!process.CloseMainWindow() || !process.WaitForExit(3000)) {
@@ -59,7 +59,7 @@ public static class Diagnostics2 {
     /// <summary>
     /// Starts the listed programs again; with wait set, waits until each is ready for input.
     /// </summary>
-    public static void gf(List<string> programs, bool wait) {
+    public static void RestartPrograms(List<string> programs, bool wait) {
         foreach (string program in programs) {
             try {
                 Process process = Process.Start(program);
