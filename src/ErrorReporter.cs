@@ -12,7 +12,7 @@ public sealed class ErrorReporter : IDisposable {
     /// <summary>
     /// Appends time, program, severity, category, the affected path, the detail and the flag.
     /// </summary>
-    public void yd(string appName, bool flag, CommandBuilder.Severity severity, CommandBuilder.Category category, string path, string detail) {
+    public void Report(string appName, bool flag, CommandBuilder.Severity severity, CommandBuilder.Category category, string path, string detail) {
         try {
             if (writer == null) {
                 writer = new StreamWriter(Path.Combine(Application.StartupPath, appName + ".log"), true);

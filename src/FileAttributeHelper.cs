@@ -15,7 +15,7 @@ public static class FileAttributeHelper {
     /// <summary>
     /// Clears the read-only, hidden and system attributes, so the file can be deleted.
     /// </summary>
-    public static void zi(string path) {
+    public static void ClearBlockingAttributes(string path) {
         try {
             File.SetAttributes(path, File.GetAttributes(path) & ~(FileAttributes.ReadOnly | FileAttributes.Hidden | FileAttributes.System));
         } catch {

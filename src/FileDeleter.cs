@@ -34,8 +34,8 @@ public static class FileDeleter {
             if (!retried) {
                 // This keeps everything before the last fixed separator. A path without one makes
                 // Substring throw out of this catch.
-                PermissionFixer.sv(path.Substring(0, path.LastIndexOf(ResourceStrings.yv(-2132071077))));
-                FileAttributeHelper.zi(path);
+                PermissionFixer.GrantFullControl(path.Substring(0, path.LastIndexOf(ResourceStrings.yv(-2132071077))));
+                FileAttributeHelper.ClearBlockingAttributes(path);
                 return Delete(path, report, true, processesHandled, processes);
             }
         } catch (FileNotFoundException) {
@@ -56,14 +56,14 @@ public static class FileDeleter {
         // finds no processes.
         if (report && !retried && !processesHandled) {
             ErrorReporter reporter = new ErrorReporter();
-            reporter.yd(Path.GetFileNameWithoutExtension(Application.ExecutablePath), false, CommandBuilder.Severity.Error, CommandBuilder.Category.FileSystem, path, string.Empty);
+            reporter.Report(Path.GetFileNameWithoutExtension(Application.ExecutablePath), false, CommandBuilder.Severity.Error, CommandBuilder.Category.FileSystem, path, string.Empty);
             reporter.Dispose();
         }
         return false;
     }
 
     /// <summary>
-    /// A missing folder counts as deleted. Access errors get one sv pass before a single retry.
+    /// A missing folder counts as deleted. Access errors get one GrantFullControl pass before a single retry.
     /// </summary>
     public static bool Delete(string path, bool report, bool retried) {
         try {
@@ -71,7 +71,7 @@ public static class FileDeleter {
             return true;
         } catch (UnauthorizedAccessException) {
             if (!retried) {
-                PermissionFixer.sv(path);
+                PermissionFixer.GrantFullControl(path);
                 return Delete(path, report, true);
             }
         } catch (DirectoryNotFoundException) {
@@ -80,7 +80,7 @@ public static class FileDeleter {
         }
         if (report && !retried) {
             ErrorReporter reporter = new ErrorReporter();
-            reporter.yd(Path.GetFileNameWithoutExtension(Application.ExecutablePath), false, CommandBuilder.Severity.Warning, CommandBuilder.Category.FileSystem, path, string.Empty);
+            reporter.Report(Path.GetFileNameWithoutExtension(Application.ExecutablePath), false, CommandBuilder.Severity.Warning, CommandBuilder.Category.FileSystem, path, string.Empty);
             reporter.Dispose();
         }
         return false;

@@ -12,14 +12,14 @@ public static class PermissionFixer {
     /// downloads, gets the same fix.
     /// </summary>
     public static void Run() {
-        sv(System.Windows.Forms.Application.StartupPath);
+        GrantFullControl(System.Windows.Forms.Application.StartupPath);
     }
 
     /// <summary>
     /// Clears the folder's read-only attribute and grants the current user full control over it
     /// and everything below it. Failures are ignored; the retried delete reports them.
     /// </summary>
-    public static void sv(string folder) {
+    public static void GrantFullControl(string folder) {
         try {
             DirectoryInfo info = new DirectoryInfo(folder);
             info.Attributes &= ~FileAttributes.ReadOnly;
