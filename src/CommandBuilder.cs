@@ -24,8 +24,8 @@ public sealed class CommandBuilder : IDisposable {
         database = new SqliteDatabase(path, ResourceStrings.yv(-2132069921) + options);
     }
 
-    public void Execute() {
-        database.Open2();
+    public void Open() {
+        database.Open();
     }
 
     /// <summary>
@@ -46,8 +46,8 @@ public sealed class CommandBuilder : IDisposable {
         database.Execute(ResourceStrings.yv(-2132070029) + table + ResourceStrings.yv(-2132070142) + values);
     }
 
-    public void ExecuteElevated() {
-        database.Close2();
+    public void Close() {
+        database.Close();
     }
 
     /// <summary>
@@ -78,7 +78,7 @@ public sealed class CommandBuilder : IDisposable {
         database.Execute(sql);
     }
 
-    public void ExecuteElevated(string sql) {
+    public void ExecuteInTransaction(string sql) {
         database.ExecuteInTransaction(sql);
     }
 

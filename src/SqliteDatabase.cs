@@ -18,12 +18,12 @@ public sealed partial class SqliteDatabase : IDisposable
     /// <summary>
     /// Initializes the SQLite object.
     /// </summary>
-    /// <param name="dir">The source directory.</param>
+    /// <param name="path">The database file.</param>
     /// <param name="pwd">The database password.</param>
-    public SqliteDatabase(string dir, string pwd = "")
+    public SqliteDatabase(string path, string pwd = "")
     {
-        // Nothing opens here; every command and query needs Open2 to have set connection.
-        databasePath = dir;
+        // Nothing opens here; every command and query needs Open to have set connection.
+        databasePath = path;
 
         password = pwd;
     }
@@ -31,7 +31,7 @@ public sealed partial class SqliteDatabase : IDisposable
     /// <summary>
     /// Instance a Connection object.
     /// </summary>
-    public void Open2()
+    public void Open()
     {
         System.Data.SQLite.SQLiteConnectionStringBuilder stringBuilder = new System.Data.SQLite.SQLiteConnectionStringBuilder();
 
@@ -68,7 +68,7 @@ public sealed partial class SqliteDatabase : IDisposable
     /// <summary>
     /// Closes the Connection object.
     /// </summary>
-    public void Close2()
+    public void Close()
     {
         // Errors, including a null connection, are swallowed, so Dispose can call this in any
         // state.
@@ -107,20 +107,20 @@ public sealed partial class SqliteDatabase : IDisposable
     {
         System.Data.SQLite.SQLiteCommand newCommand = new System.Data.SQLite.SQLiteCommand(commandString, connection);
 
-        System.Data.SQLite.SQLiteTransaction trasaction;
+        System.Data.SQLite.SQLiteTransaction transaction;
         // BeginTransaction sits outside the try, so a null or closed connection throws to the
         // caller.
-        trasaction = connection.BeginTransaction();
+        transaction = connection.BeginTransaction();
         try
         {
             newCommand.ExecuteNonQuery();
             // Without Commit, disposing the transaction rolls it back, so a failed command leaves
             // no change, and its error reaches the caller.
-            trasaction.Commit();
+            transaction.Commit();
         }
         finally
         {
-            trasaction.Dispose();
+            transaction.Dispose();
             newCommand.Dispose();
         }
     }
@@ -132,23 +132,23 @@ public sealed partial class SqliteDatabase : IDisposable
     public void ExecuteBatch(List<string> commands)
     {
         // All parallel calls share this one command on the one connection.
-        CommandBatch h = new CommandBatch();
-        h.command = new System.Data.SQLite.SQLiteCommand(connection);
+        CommandBatch batch = new CommandBatch();
+        batch.command = new System.Data.SQLite.SQLiteCommand(connection);
 
-        System.Data.SQLite.SQLiteTransaction trasaction;
-        trasaction = connection.BeginTransaction();
+        System.Data.SQLite.SQLiteTransaction transaction;
+        transaction = connection.BeginTransaction();
         try
         {
             // Parallel.ForEach returns only after every command ran and gives no order, so
             // commands must not depend on one another. Any failure skips Commit, Dispose then
             // rolls back, and the failure reaches the caller.
-            System.Threading.Tasks.Parallel.ForEach(commands, h.rg);
-            trasaction.Commit();
+            System.Threading.Tasks.Parallel.ForEach(commands, batch.ExecuteOne);
+            transaction.Commit();
         }
         finally
         {
-            trasaction.Dispose();
-            h.command.Dispose();
+            transaction.Dispose();
+            batch.command.Dispose();
         }
     }
 
@@ -236,7 +236,7 @@ public sealed partial class SqliteDatabase : IDisposable
     {
         if (disposing)
         {
-            Close2();
+            Close();
 
             connection = null;
 
@@ -260,7 +260,7 @@ public sealed partial class SqliteDatabase : IDisposable
         /// Runs one command of the batch. The parallel workers share the command, so each takes
         /// it in turn.
         /// </summary>
-        public void rg(string sql)
+        public void ExecuteOne(string sql)
         {
             lock (command)
             {

@@ -16,10 +16,10 @@ public class DataHelperTests
         // xunit runs shadow copies of the assemblies; SQLite's native part must sit beside its copy.
         string shadow = Path.GetDirectoryName(typeof(System.Data.SQLite.SQLiteConnection).Assembly.Location);
         File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SQLite.Interop.dll"), Path.Combine(shadow, "SQLite.Interop.dll"), true);
-        Assert.ThrowsAny<Exception>(() => new SqliteDatabase(Path.Combine(dir, "missing", "db")).Open2());
+        Assert.ThrowsAny<Exception>(() => new SqliteDatabase(Path.Combine(dir, "missing", "db")).Open());
         using (SqliteDatabase db = new SqliteDatabase(Path.Combine(dir, "db")))
         {
-            db.Open2();
+            db.Open();
             db.Execute("CREATE TABLE t (a INTEGER, b TEXT)");
             db.ExecuteInTransaction("INSERT INTO t VALUES (1, 'x')");
             db.ExecuteBatch(new List<string> { "INSERT INTO t VALUES (2, 'y')" });
