@@ -24,7 +24,7 @@ public sealed class AppSettings : Form
 	public static IniFile SettingsStore;
 	public static SettingsStore ThemeSettings;
 	public static string ThemeFolder;
-	public static bool HasExtraFeatures;
+	public static bool IsRightToLeft;
 	public static List<Bitmap> LoadedBitmaps;
 	public static ImageCache ImageCache;
 	public static UpdateService Updater;
@@ -37,7 +37,7 @@ public sealed class AppSettings : Form
 	/// </summary>
 	private bool _bGetUpdateDataDone;
 	private bool _bDownloadDone;
-	public static int BatchSize;
+	public static int ContentOffsetY;
 	public static string ProductEdition;
 	public static bool IsStandalone;
 	public static bool IsAutoUpdate;
@@ -72,23 +72,23 @@ public sealed class AppSettings : Form
 	{
 		get { return ThemeSettings; }
 	}
-	public static int ib
+	public static int OverlayOffsetY
 	{
-		get { return BatchSize; }
+		get { return ContentOffsetY; }
 	}
 	public static int FormPositionVerticalSettings
 	{
-		get { return BatchSize; }
+		get { return ContentOffsetY; }
 	}
-	public static bool hs
+	public static bool MirrorLayout
 	{
-		get { return HasExtraFeatures; }
+		get { return IsRightToLeft; }
 	}
 	public static bool Local_RightToLeftIntegration
 	{
-		get { return HasExtraFeatures; }
+		get { return IsRightToLeft; }
 	}
-	public static string iv(string fileName)
+	public static string FindThemeFile(string fileName)
 	{
 		return FindFilePath(fileName);
 	}
@@ -556,11 +556,11 @@ public sealed class AppSettings : Form
 		_bDownloadDone = false;
 		if (Translator.IsLoaded())
 		{
-			HasExtraFeatures = true;
+			IsRightToLeft = true;
 		}
 		else
 		{
-			HasExtraFeatures = false;
+			IsRightToLeft = false;
 		}
 
 		// With no theme setting, the default theme folder is used; otherwise the setting is

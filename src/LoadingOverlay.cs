@@ -94,18 +94,18 @@ public static partial class LoadingOverlay
             // 10+32+10+10+10 = 72.
             frame.Size = new Size(num + imageBox.Size.Width + num + messageLabel.Size.Width + num, num + imageBox.Size.Height + num + banner.Size.Height + num);
             // The box is centred in the client area, and every piece is lifted by the same
-            // AppSettings.ib / 2 so they stay aligned. For an 800x600 client and a 277x72 box: X =
-            // 400 - 138 = 262, Y = 300 - 36 - ib/2.
-            frame.Location = new Point(host.ClientSize.Width / 2 - frame.Size.Width / 2, host.ClientSize.Height / 2 - frame.Size.Height / 2 - AppSettings.ib / 2);
+            // AppSettings.OverlayOffsetY / 2 so they stay aligned. For an 800x600 client and a 277x72 box: X =
+            // 400 - 138 = 262, Y = 300 - 36 - OverlayOffsetY/2.
+            frame.Location = new Point(host.ClientSize.Width / 2 - frame.Size.Width / 2, host.ClientSize.Height / 2 - frame.Size.Height / 2 - AppSettings.OverlayOffsetY / 2);
             // The banner is centred on the host by itself, not on the box, and sits one margin
             // below the icon row.
-            banner.Location = new Point(host.ClientSize.Width / 2 - banner.Size.Width / 2, host.ClientSize.Height / 2 - frame.Size.Height / 2 + num + imageBox.Size.Height + num - AppSettings.ib / 2);
-            imageBox.Location = new Point(host.ClientSize.Width / 2 - frame.Size.Width / 2 + num, host.ClientSize.Height / 2 - frame.Size.Height / 2 + num - AppSettings.ib / 2);
+            banner.Location = new Point(host.ClientSize.Width / 2 - banner.Size.Width / 2, host.ClientSize.Height / 2 - frame.Size.Height / 2 + num + imageBox.Size.Height + num - AppSettings.OverlayOffsetY / 2);
+            imageBox.Location = new Point(host.ClientSize.Width / 2 - frame.Size.Width / 2 + num, host.ClientSize.Height / 2 - frame.Size.Height / 2 + num - AppSettings.OverlayOffsetY / 2);
             // This centres the message vertically on the icon.
-            messageLabel.Location = new Point(host.ClientSize.Width / 2 - frame.Size.Width / 2 + num + imageBox.Size.Width + num, host.ClientSize.Height / 2 - frame.Size.Height / 2 + num + imageBox.Size.Height / 2 - messageLabel.Size.Height / 2 - AppSettings.ib / 2);
+            messageLabel.Location = new Point(host.ClientSize.Width / 2 - frame.Size.Width / 2 + num + imageBox.Size.Width + num, host.ClientSize.Height / 2 - frame.Size.Height / 2 + num + imageBox.Size.Height / 2 - messageLabel.Size.Height / 2 - AppSettings.OverlayOffsetY / 2);
             // When this is set, the icon moves to the right edge of the box and the message starts
             // at its left margin.
-            if (AppSettings.hs)
+            if (AppSettings.MirrorLayout)
             {
                 imageBox.Location = new Point(host.ClientSize.Width / 2 + frame.Size.Width / 2 - num - imageBox.Size.Width, imageBox.Location.Y);
                 messageLabel.Location = new Point(host.ClientSize.Width / 2 - frame.Size.Width / 2 + num, messageLabel.Location.Y);
@@ -168,11 +168,11 @@ public static partial class LoadingOverlay
             messageLabel.Size = new Size(MachineKeyProvider.pi(messageLabel.Text, false), messageLabel.Size.Height);
             frame.MinimumSize = new Size(banner.Size.Width + num * 2, frame.Size.Height);
             frame.Size = new Size(num + imageBox.Size.Width + num + messageLabel.Size.Width + num, num + imageBox.Size.Height + num + banner.Size.Height + num);
-            frame.Location = new Point(host.ClientSize.Width / 2 - frame.Size.Width / 2, host.ClientSize.Height / 2 - frame.Size.Height / 2 - AppSettings.ib / 2);
-            banner.Location = new Point(host.ClientSize.Width / 2 - banner.Size.Width / 2, host.ClientSize.Height / 2 - frame.Size.Height / 2 + num + imageBox.Size.Height + num - AppSettings.ib / 2);
-            imageBox.Location = new Point(host.ClientSize.Width / 2 - frame.Size.Width / 2 + num, host.ClientSize.Height / 2 - frame.Size.Height / 2 + num - AppSettings.ib / 2);
-            messageLabel.Location = new Point(host.ClientSize.Width / 2 - frame.Size.Width / 2 + num + imageBox.Size.Width + num, host.ClientSize.Height / 2 - frame.Size.Height / 2 + num + imageBox.Size.Height / 2 - messageLabel.Size.Height / 2 - AppSettings.ib / 2);
-            if (AppSettings.hs)
+            frame.Location = new Point(host.ClientSize.Width / 2 - frame.Size.Width / 2, host.ClientSize.Height / 2 - frame.Size.Height / 2 - AppSettings.OverlayOffsetY / 2);
+            banner.Location = new Point(host.ClientSize.Width / 2 - banner.Size.Width / 2, host.ClientSize.Height / 2 - frame.Size.Height / 2 + num + imageBox.Size.Height + num - AppSettings.OverlayOffsetY / 2);
+            imageBox.Location = new Point(host.ClientSize.Width / 2 - frame.Size.Width / 2 + num, host.ClientSize.Height / 2 - frame.Size.Height / 2 + num - AppSettings.OverlayOffsetY / 2);
+            messageLabel.Location = new Point(host.ClientSize.Width / 2 - frame.Size.Width / 2 + num + imageBox.Size.Width + num, host.ClientSize.Height / 2 - frame.Size.Height / 2 + num + imageBox.Size.Height / 2 - messageLabel.Size.Height / 2 - AppSettings.OverlayOffsetY / 2);
+            if (AppSettings.MirrorLayout)
             {
                 imageBox.Location = new Point(host.ClientSize.Width / 2 + frame.Size.Width / 2 - num - imageBox.Size.Width, imageBox.Location.Y);
                 messageLabel.Location = new Point(host.ClientSize.Width / 2 - frame.Size.Width / 2 + num, messageLabel.Location.Y);
@@ -263,7 +263,7 @@ public static partial class LoadingOverlay
             banner.SizeMode = PictureBoxSizeMode.StretchImage;
             banner.Enabled = true;
             banner.Tag = tag;
-            string text3 = AppSettings.iv(ResourceStrings.yv(-2132068746));
+            string text3 = AppSettings.FindThemeFile(ResourceStrings.yv(-2132068746));
             // Image.FromFile keeps the file open while the image is in use. A missing file throws
             // and ends the setup here, after the box has already been added.
             if (text3 != string.Empty)
@@ -386,7 +386,7 @@ public static partial class LoadingOverlay
             banner.SizeMode = PictureBoxSizeMode.StretchImage;
             banner.Enabled = true;
             banner.Tag = tag;
-            string text3 = AppSettings.iv(ResourceStrings.yv(-2132068746));
+            string text3 = AppSettings.FindThemeFile(ResourceStrings.yv(-2132068746));
             if (text3 != string.Empty)
             {
                 banner.Image = Image.FromFile(text3);

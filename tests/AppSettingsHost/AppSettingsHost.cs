@@ -77,7 +77,7 @@ internal static class AppSettingsHost
         AppSettings.LoadedBitmaps = new List<Bitmap>();
         AppSettings.IconSize = SystemFonts.MessageBoxFont.Height * 2;
         AppSettings.ImageCache = new ImageCache(AppSettings.IconSize);
-        AppSettings.HasExtraFeatures = AppSettings.Translator.IsLoaded();
+        AppSettings.IsRightToLeft = AppSettings.Translator.IsLoaded();
         string theme = AppSettings.SettingsStore.Read(ResourceStrings.Get(-2132072958), ResourceStrings.Get(-2132072944));
         AppSettings.ThemeFolder = Application.StartupPath + (string.IsNullOrEmpty(theme) ? ResourceStrings.Get(-2132072916) : ResourceStrings.Get(-2132072910) + theme);
         AppSettings.ThemeSettings = new SettingsStore(AppSettings.ThemeFolder);
