@@ -37,25 +37,25 @@ public static partial class LoadingOverlay
             }
             // Matches are collected first so that host.Controls is not changed while it is being
             // enumerated.
-            List<Control> list = new List<Control>();
-            foreach (Control control2 in host.Controls)
+            List<Control> pieces = new List<Control>();
+            foreach (Control candidate in host.Controls)
             {
-                if (control2.GetType() == typeof(Label) || control2.GetType() == typeof(PictureBox) || control2.GetType() == typeof(BorderColorLabel))
+                if (candidate.GetType() == typeof(Label) || candidate.GetType() == typeof(PictureBox) || candidate.GetType() == typeof(BorderColorLabel))
                 {
                     // These are the four names given to the pieces in ShowOverlay, so only the
                     // overlay's own label, pictures and panel are removed.
-                    if (control2.Name == ResourceStrings.yv(-2132068918) || control2.Name == ResourceStrings.yv(-2132068842) || control2.Name == ResourceStrings.yv(-2132068784) || control2.Name == ResourceStrings.yv(-2132068678))
+                    if (candidate.Name == ResourceStrings.yv(-2132068918) || candidate.Name == ResourceStrings.yv(-2132068842) || candidate.Name == ResourceStrings.yv(-2132068784) || candidate.Name == ResourceStrings.yv(-2132068678))
                     {
-                        list.Add(control2);
+                        pieces.Add(candidate);
                     }
                 }
             }
-            foreach (Control control3 in list)
+            foreach (Control piece in pieces)
             {
                 host.Invoke((MethodInvoker)delegate
                 {
-                    host.Controls.Remove(control3);
-                    ReleasePiece(control3);
+                    host.Controls.Remove(piece);
+                    ReleasePiece(piece);
                 });
             }
         }
@@ -82,33 +82,33 @@ public static partial class LoadingOverlay
     {
         try
         {
-            int num = 10;
+            int margin = 10;
             messageLabel.Size = new Size(MachineKeyProvider.pi(messageLabel.Text, false), messageLabel.Size.Height);
             // MinimumSize is set before Size, so the new Size is clamped to it. The box is never
             // narrower than the banner plus 10 on each side (257 + 20 = 277), and never shorter
             // than it was before this call.
-            frame.MinimumSize = new Size(banner.Size.Width + num * 2, frame.Size.Height);
+            frame.MinimumSize = new Size(banner.Size.Width + margin * 2, frame.Size.Height);
             // Width is margin, icon, margin, message, margin. Height is margin, icon, margin,
             // banner, margin. With a 32x32 icon and a 200-wide message the width is
             // 10+32+10+200+10 = 262, raised to 277 by the minimum, and the height is
             // 10+32+10+10+10 = 72.
-            frame.Size = new Size(num + imageBox.Size.Width + num + messageLabel.Size.Width + num, num + imageBox.Size.Height + num + banner.Size.Height + num);
+            frame.Size = new Size(margin + imageBox.Size.Width + margin + messageLabel.Size.Width + margin, margin + imageBox.Size.Height + margin + banner.Size.Height + margin);
             // The box is centred in the client area, and every piece is lifted by the same
             // AppSettings.OverlayOffsetY / 2 so they stay aligned. For an 800x600 client and a 277x72 box: X =
             // 400 - 138 = 262, Y = 300 - 36 - OverlayOffsetY/2.
             frame.Location = new Point(host.ClientSize.Width / 2 - frame.Size.Width / 2, host.ClientSize.Height / 2 - frame.Size.Height / 2 - AppSettings.OverlayOffsetY / 2);
             // The banner is centred on the host by itself, not on the box, and sits one margin
             // below the icon row.
-            banner.Location = new Point(host.ClientSize.Width / 2 - banner.Size.Width / 2, host.ClientSize.Height / 2 - frame.Size.Height / 2 + num + imageBox.Size.Height + num - AppSettings.OverlayOffsetY / 2);
-            imageBox.Location = new Point(host.ClientSize.Width / 2 - frame.Size.Width / 2 + num, host.ClientSize.Height / 2 - frame.Size.Height / 2 + num - AppSettings.OverlayOffsetY / 2);
+            banner.Location = new Point(host.ClientSize.Width / 2 - banner.Size.Width / 2, host.ClientSize.Height / 2 - frame.Size.Height / 2 + margin + imageBox.Size.Height + margin - AppSettings.OverlayOffsetY / 2);
+            imageBox.Location = new Point(host.ClientSize.Width / 2 - frame.Size.Width / 2 + margin, host.ClientSize.Height / 2 - frame.Size.Height / 2 + margin - AppSettings.OverlayOffsetY / 2);
             // This centres the message vertically on the icon.
-            messageLabel.Location = new Point(host.ClientSize.Width / 2 - frame.Size.Width / 2 + num + imageBox.Size.Width + num, host.ClientSize.Height / 2 - frame.Size.Height / 2 + num + imageBox.Size.Height / 2 - messageLabel.Size.Height / 2 - AppSettings.OverlayOffsetY / 2);
+            messageLabel.Location = new Point(host.ClientSize.Width / 2 - frame.Size.Width / 2 + margin + imageBox.Size.Width + margin, host.ClientSize.Height / 2 - frame.Size.Height / 2 + margin + imageBox.Size.Height / 2 - messageLabel.Size.Height / 2 - AppSettings.OverlayOffsetY / 2);
             // When this is set, the icon moves to the right edge of the box and the message starts
             // at its left margin.
             if (AppSettings.MirrorLayout)
             {
-                imageBox.Location = new Point(host.ClientSize.Width / 2 + frame.Size.Width / 2 - num - imageBox.Size.Width, imageBox.Location.Y);
-                messageLabel.Location = new Point(host.ClientSize.Width / 2 - frame.Size.Width / 2 + num, messageLabel.Location.Y);
+                imageBox.Location = new Point(host.ClientSize.Width / 2 + frame.Size.Width / 2 - margin - imageBox.Size.Width, imageBox.Location.Y);
+                messageLabel.Location = new Point(host.ClientSize.Width / 2 - frame.Size.Width / 2 + margin, messageLabel.Location.Y);
             }
         }
         catch
@@ -132,23 +132,23 @@ public static partial class LoadingOverlay
                     });
                 }
             }
-            List<Control> list = new List<Control>();
-            foreach (Control control2 in host.Controls)
+            List<Control> pieces = new List<Control>();
+            foreach (Control candidate in host.Controls)
             {
-                if (control2.GetType() == typeof(Label) || control2.GetType() == typeof(PictureBox) || control2.GetType() == typeof(BorderColorLabel))
+                if (candidate.GetType() == typeof(Label) || candidate.GetType() == typeof(PictureBox) || candidate.GetType() == typeof(BorderColorLabel))
                 {
-                    if (control2.Name == ResourceStrings.yv(-2132068918) || control2.Name == ResourceStrings.yv(-2132068842) || control2.Name == ResourceStrings.yv(-2132068784) || control2.Name == ResourceStrings.yv(-2132068678))
+                    if (candidate.Name == ResourceStrings.yv(-2132068918) || candidate.Name == ResourceStrings.yv(-2132068842) || candidate.Name == ResourceStrings.yv(-2132068784) || candidate.Name == ResourceStrings.yv(-2132068678))
                     {
-                        list.Add(control2);
+                        pieces.Add(candidate);
                     }
                 }
             }
-            foreach (Control control3 in list)
+            foreach (Control piece in pieces)
             {
                 host.Invoke((MethodInvoker)delegate
                 {
-                    host.Controls.Remove(control3);
-                    ReleasePiece(control3);
+                    host.Controls.Remove(piece);
+                    ReleasePiece(piece);
                 });
             }
         }
@@ -164,18 +164,18 @@ public static partial class LoadingOverlay
     {
         try
         {
-            int num = 10;
+            int margin = 10;
             messageLabel.Size = new Size(MachineKeyProvider.pi(messageLabel.Text, false), messageLabel.Size.Height);
-            frame.MinimumSize = new Size(banner.Size.Width + num * 2, frame.Size.Height);
-            frame.Size = new Size(num + imageBox.Size.Width + num + messageLabel.Size.Width + num, num + imageBox.Size.Height + num + banner.Size.Height + num);
+            frame.MinimumSize = new Size(banner.Size.Width + margin * 2, frame.Size.Height);
+            frame.Size = new Size(margin + imageBox.Size.Width + margin + messageLabel.Size.Width + margin, margin + imageBox.Size.Height + margin + banner.Size.Height + margin);
             frame.Location = new Point(host.ClientSize.Width / 2 - frame.Size.Width / 2, host.ClientSize.Height / 2 - frame.Size.Height / 2 - AppSettings.OverlayOffsetY / 2);
-            banner.Location = new Point(host.ClientSize.Width / 2 - banner.Size.Width / 2, host.ClientSize.Height / 2 - frame.Size.Height / 2 + num + imageBox.Size.Height + num - AppSettings.OverlayOffsetY / 2);
-            imageBox.Location = new Point(host.ClientSize.Width / 2 - frame.Size.Width / 2 + num, host.ClientSize.Height / 2 - frame.Size.Height / 2 + num - AppSettings.OverlayOffsetY / 2);
-            messageLabel.Location = new Point(host.ClientSize.Width / 2 - frame.Size.Width / 2 + num + imageBox.Size.Width + num, host.ClientSize.Height / 2 - frame.Size.Height / 2 + num + imageBox.Size.Height / 2 - messageLabel.Size.Height / 2 - AppSettings.OverlayOffsetY / 2);
+            banner.Location = new Point(host.ClientSize.Width / 2 - banner.Size.Width / 2, host.ClientSize.Height / 2 - frame.Size.Height / 2 + margin + imageBox.Size.Height + margin - AppSettings.OverlayOffsetY / 2);
+            imageBox.Location = new Point(host.ClientSize.Width / 2 - frame.Size.Width / 2 + margin, host.ClientSize.Height / 2 - frame.Size.Height / 2 + margin - AppSettings.OverlayOffsetY / 2);
+            messageLabel.Location = new Point(host.ClientSize.Width / 2 - frame.Size.Width / 2 + margin + imageBox.Size.Width + margin, host.ClientSize.Height / 2 - frame.Size.Height / 2 + margin + imageBox.Size.Height / 2 - messageLabel.Size.Height / 2 - AppSettings.OverlayOffsetY / 2);
             if (AppSettings.MirrorLayout)
             {
-                imageBox.Location = new Point(host.ClientSize.Width / 2 + frame.Size.Width / 2 - num - imageBox.Size.Width, imageBox.Location.Y);
-                messageLabel.Location = new Point(host.ClientSize.Width / 2 - frame.Size.Width / 2 + num, messageLabel.Location.Y);
+                imageBox.Location = new Point(host.ClientSize.Width / 2 + frame.Size.Width / 2 - margin - imageBox.Size.Width, imageBox.Location.Y);
+                messageLabel.Location = new Point(host.ClientSize.Width / 2 - frame.Size.Width / 2 + margin, messageLabel.Location.Y);
             }
         }
         catch
@@ -203,7 +203,7 @@ public static partial class LoadingOverlay
                 }
             }
             //default values
-            Color color = Color.Black; Color color2 = color; Color color3 = Color.White;
+            Color backColor = Color.Black; Color borderColor = backColor; Color foreColor = Color.White;
             string tag = ResourceStrings.yv(-2132068693);
             // An absent or empty setting keeps the default: black background and border, white
             // text. messageBoxMode uses one setting for both background and border,
@@ -211,43 +211,43 @@ public static partial class LoadingOverlay
             // defaults.
             if (mode == OverlayMode.messageBoxMode) //messageBox settings
             {
-                string text1 = AppSettings.ColorSettings.tn(ResourceStrings.yv(-2132073823));
-                if (!string.IsNullOrEmpty(text1))
+                string setting = AppSettings.ColorSettings.tn(ResourceStrings.yv(-2132073823));
+                if (!string.IsNullOrEmpty(setting))
                 {
-                    color = AppSettings.ColorSettings.aax(text1);
-                    color2 = color;
+                    backColor = AppSettings.ColorSettings.aax(setting);
+                    borderColor = backColor;
                 }
-                text1 = AppSettings.ColorSettings.tn(ResourceStrings.yv(-2132073897));
-                if (!string.IsNullOrEmpty(text1))
+                setting = AppSettings.ColorSettings.tn(ResourceStrings.yv(-2132073897));
+                if (!string.IsNullOrEmpty(setting))
                 {
-                    color3 = AppSettings.ColorSettings.aax(text1);
+                    foreColor = AppSettings.ColorSettings.aax(setting);
                 }
             } // nav and button settings
             else if (mode == OverlayMode.NavAndButtonMode)
             {
-                string text2 = AppSettings.ColorSettings.tn(ResourceStrings.yv(-2132072580));
-                if (!string.IsNullOrEmpty(text2))
+                string setting = AppSettings.ColorSettings.tn(ResourceStrings.yv(-2132072580));
+                if (!string.IsNullOrEmpty(setting))
                 {
-                    color = AppSettings.ColorSettings.aax(text2);
+                    backColor = AppSettings.ColorSettings.aax(setting);
                 }
-                text2 = AppSettings.ColorSettings.tn(ResourceStrings.yv(-2132073979));
-                if (!string.IsNullOrEmpty(text2))
+                setting = AppSettings.ColorSettings.tn(ResourceStrings.yv(-2132073979));
+                if (!string.IsNullOrEmpty(setting))
                 {
-                    color2 = AppSettings.ColorSettings.aax(text2);
+                    borderColor = AppSettings.ColorSettings.aax(setting);
                 }
-                text2 = AppSettings.ColorSettings.tn(ResourceStrings.yv(-2132072699));
-                if (!string.IsNullOrEmpty(text2))
+                setting = AppSettings.ColorSettings.tn(ResourceStrings.yv(-2132072699));
+                if (!string.IsNullOrEmpty(setting))
                 {
-                    color3 = AppSettings.ColorSettings.aax(text2);
+                    foreColor = AppSettings.ColorSettings.aax(setting);
                 }
             }
             frame = new BorderColorLabel();
             frame.Name = ResourceStrings.yv(-2132068678);
-            frame.BackColor = color;
-            frame.SetBottomColor(color2);
-            frame.SetTopColor(color2);
-            frame.SetRightColor(color2);
-            frame.SetLeftColor(color2);
+            frame.BackColor = backColor;
+            frame.SetBottomColor(borderColor);
+            frame.SetTopColor(borderColor);
+            frame.SetRightColor(borderColor);
+            frame.SetLeftColor(borderColor);
             // The 50 here becomes the floor on the box height, because the layout methods take the
             // minimum height from the current height.
             frame.Size = new Size(281, 50);
@@ -258,17 +258,17 @@ public static partial class LoadingOverlay
             });
             banner = new PictureBox();
             banner.Name = ResourceStrings.yv(-2132068784);
-            banner.BackColor = color;
+            banner.BackColor = backColor;
             banner.Size = new Size(257, 10);
             banner.SizeMode = PictureBoxSizeMode.StretchImage;
             banner.Enabled = true;
             banner.Tag = tag;
-            string text3 = AppSettings.FindThemeFile(ResourceStrings.yv(-2132068746));
+            string bannerPath = AppSettings.FindThemeFile(ResourceStrings.yv(-2132068746));
             // Image.FromFile keeps the file open while the image is in use. A missing file throws
             // and ends the setup here, after the box has already been added.
-            if (text3 != string.Empty)
+            if (bannerPath != string.Empty)
             {
-                banner.Image = Image.FromFile(text3);
+                banner.Image = Image.FromFile(bannerPath);
             }
             host.Invoke((MethodInvoker)delegate
             {
@@ -276,7 +276,7 @@ public static partial class LoadingOverlay
             });
             imageBox = new PictureBox();
             imageBox.Name = ResourceStrings.yv(-2132068842);
-            imageBox.BackColor = color;
+            imageBox.BackColor = backColor;
             // The box takes the icon's own size, so StretchImage does not distort it. A null image
             // throws here.
             imageBox.Size = new Size(image.Size.Width, image.Size.Height);
@@ -289,11 +289,11 @@ public static partial class LoadingOverlay
             });
             messageLabel = new Label();
             messageLabel.Name = ResourceStrings.yv(-2132068918);
-            messageLabel.BackColor = color;
+            messageLabel.BackColor = backColor;
             messageLabel.Size = new Size(218, 39);
             messageLabel.TextAlign = ContentAlignment.MiddleLeft;
             messageLabel.Text = text;
-            messageLabel.ForeColor = color3;
+            messageLabel.ForeColor = foreColor;
             messageLabel.Tag = tag;
             // The label uses the message-box system font family and size, keeping its current
             // style.
@@ -332,47 +332,47 @@ public static partial class LoadingOverlay
                     });
                 }
             }
-            Color color = Color.Black; Color color2 = color; Color color3 = Color.White;
+            Color backColor = Color.Black; Color borderColor = backColor; Color foreColor = Color.White;
             string tag = ResourceStrings.yv(-2132068693);
             if (mode == OverlayMode.messageBoxMode) //messageBox settings
             {
-                string text1 = AppSettings.ColorSettings.tn(ResourceStrings.yv(-2132073823));
-                if (!string.IsNullOrEmpty(text1))
+                string setting = AppSettings.ColorSettings.tn(ResourceStrings.yv(-2132073823));
+                if (!string.IsNullOrEmpty(setting))
                 {
-                    color = AppSettings.ColorSettings.aax(text1);
-                    color2 = color;
+                    backColor = AppSettings.ColorSettings.aax(setting);
+                    borderColor = backColor;
                 }
-                text1 = AppSettings.ColorSettings.tn(ResourceStrings.yv(-2132073897));
-                if (!string.IsNullOrEmpty(text1))
+                setting = AppSettings.ColorSettings.tn(ResourceStrings.yv(-2132073897));
+                if (!string.IsNullOrEmpty(setting))
                 {
-                    color3 = AppSettings.ColorSettings.aax(text1);
+                    foreColor = AppSettings.ColorSettings.aax(setting);
                 }
             } // nav and button settings
             else if (mode == OverlayMode.NavAndButtonMode)
             {
-                string text2 = AppSettings.ColorSettings.tn(ResourceStrings.yv(-2132072580));
-                if (!string.IsNullOrEmpty(text2))
+                string setting = AppSettings.ColorSettings.tn(ResourceStrings.yv(-2132072580));
+                if (!string.IsNullOrEmpty(setting))
                 {
-                    color = AppSettings.ColorSettings.aax(text2);
+                    backColor = AppSettings.ColorSettings.aax(setting);
                 }
-                text2 = AppSettings.ColorSettings.tn(ResourceStrings.yv(-2132073979));
-                if (!string.IsNullOrEmpty(text2))
+                setting = AppSettings.ColorSettings.tn(ResourceStrings.yv(-2132073979));
+                if (!string.IsNullOrEmpty(setting))
                 {
-                    color2 = AppSettings.ColorSettings.aax(text2);
+                    borderColor = AppSettings.ColorSettings.aax(setting);
                 }
-                text2 = AppSettings.ColorSettings.tn(ResourceStrings.yv(-2132072699));
-                if (!string.IsNullOrEmpty(text2))
+                setting = AppSettings.ColorSettings.tn(ResourceStrings.yv(-2132072699));
+                if (!string.IsNullOrEmpty(setting))
                 {
-                    color3 = AppSettings.ColorSettings.aax(text2);
+                    foreColor = AppSettings.ColorSettings.aax(setting);
                 }
             }
             frame = new BorderColorLabel();
             frame.Name = ResourceStrings.yv(-2132068678);
-            frame.BackColor = color;
-            frame.SetBottomColor(color2);
-            frame.SetTopColor(color2);
-            frame.SetRightColor(color2);
-            frame.SetLeftColor(color2);
+            frame.BackColor = backColor;
+            frame.SetBottomColor(borderColor);
+            frame.SetTopColor(borderColor);
+            frame.SetRightColor(borderColor);
+            frame.SetLeftColor(borderColor);
             frame.Size = new Size(281, 50);
             frame.Tag = tag;
             host.Invoke((MethodInvoker)delegate
@@ -381,15 +381,15 @@ public static partial class LoadingOverlay
             });
             banner = new PictureBox();
             banner.Name = ResourceStrings.yv(-2132068784);
-            banner.BackColor = color;
+            banner.BackColor = backColor;
             banner.Size = new Size(257, 10);
             banner.SizeMode = PictureBoxSizeMode.StretchImage;
             banner.Enabled = true;
             banner.Tag = tag;
-            string text3 = AppSettings.FindThemeFile(ResourceStrings.yv(-2132068746));
-            if (text3 != string.Empty)
+            string bannerPath = AppSettings.FindThemeFile(ResourceStrings.yv(-2132068746));
+            if (bannerPath != string.Empty)
             {
-                banner.Image = Image.FromFile(text3);
+                banner.Image = Image.FromFile(bannerPath);
             }
             host.Invoke((MethodInvoker)delegate
             {
@@ -397,7 +397,7 @@ public static partial class LoadingOverlay
             });
             imageBox = new PictureBox();
             imageBox.Name = ResourceStrings.yv(-2132068842);
-            imageBox.BackColor = color;
+            imageBox.BackColor = backColor;
             imageBox.Size = new Size(image.Size.Width, image.Size.Height);
             imageBox.SizeMode = PictureBoxSizeMode.StretchImage;
             imageBox.Image = image;
@@ -408,11 +408,11 @@ public static partial class LoadingOverlay
             });
             messageLabel = new Label();
             messageLabel.Name = ResourceStrings.yv(-2132068918);
-            messageLabel.BackColor = color;
+            messageLabel.BackColor = backColor;
             messageLabel.Size = new Size(218, 39);
             messageLabel.TextAlign = ContentAlignment.MiddleLeft;
             messageLabel.Text = text;
-            messageLabel.ForeColor = color3;
+            messageLabel.ForeColor = foreColor;
             messageLabel.Tag = tag;
             messageLabel.Font = new Font(SystemFonts.MessageBoxFont.FontFamily.Name, SystemFonts.MessageBoxFont.Size, messageLabel.Font.Style);
             host.Invoke((MethodInvoker)delegate
@@ -442,7 +442,7 @@ public static partial class LoadingOverlay
 }
 /// <summary>
 /// Carries one bool, which stays false until SetFlag is called. Renamed from FlagEventArgs, the
-/// name of the 010 class.
+/// name of the class in FlagEventArgs.cs.
 /// </summary>
 public sealed class OverlayFlagEventArgs : EventArgs
 {
