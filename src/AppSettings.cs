@@ -267,36 +267,31 @@ public sealed class AppSettings : Form
 		string color = ThemeSettings.GetValue(ResourceStrings.Get(-2132073753));
 		if (!string.IsNullOrEmpty(color))
 		{
-			Color ColorForm = ThemeSettings.ToColor(color);
-			this.BackColor = ColorForm;
+			this.BackColor = ThemeSettings.ToColor(color);
 		}
 
 		color = ThemeSettings.GetValue(ResourceStrings.Get(-2132073848));
 		if (!string.IsNullOrEmpty(color))
 		{
-			Color ButtonColorFrom = ThemeSettings.ToColor(color);
-			_btnRestore.ForeColor = ButtonColorFrom;
+			_btnRestore.ForeColor = ThemeSettings.ToColor(color);
 		}
 
 		color = ThemeSettings.GetValue(ResourceStrings.Get(-2132073827));
 		if (!string.IsNullOrEmpty(color))
 		{
-			Color PanelBack = ThemeSettings.ToColor(color);
-			_pnlMain.BackColor = PanelBack;
+			_pnlMain.BackColor = ThemeSettings.ToColor(color);
 		}
 
 		color = ThemeSettings.GetValue(ResourceStrings.Get(-2132073823));
 		if (!string.IsNullOrEmpty(color))
 		{
-			Color TopPanelBack = ThemeSettings.ToColor(color);
-			topPanel.BackColor = TopPanelBack;
+			topPanel.BackColor = ThemeSettings.ToColor(color);
 		}
 
 		color = ThemeSettings.GetValue(ResourceStrings.Get(-2132073802));
 		if (!string.IsNullOrEmpty(color))
 		{
-			Color TopPanelBorder = ThemeSettings.ToColor(color);
-			topPanel.SetBottomColor(TopPanelBorder);
+			topPanel.SetBottomColor(ThemeSettings.ToColor(color));
 		}
 
 		color = ThemeSettings.GetValue(ResourceStrings.Get(-2132073897));
@@ -318,22 +313,19 @@ public sealed class AppSettings : Form
 		color = ThemeSettings.GetValue(ResourceStrings.Get(-2132072580));
 		if (!string.IsNullOrEmpty(color))
 		{
-			Color ListViewBack = ThemeSettings.ToColor(color);
-			_lv.BackColor = ListViewBack;
+			_lv.BackColor = ThemeSettings.ToColor(color);
 		}
 
 		color = ThemeSettings.GetValue(ResourceStrings.Get(-2132072699));
 		if (!string.IsNullOrEmpty(color))
 		{
-			Color ListViewFore = ThemeSettings.ToColor(color);
-			_lv.ForeColor = ListViewFore;
+			_lv.ForeColor = ThemeSettings.ToColor(color);
 		}
 
 		color = ThemeSettings.GetValue(ResourceStrings.Get(-2132073979));
 		if (!string.IsNullOrEmpty(color))
 		{
-			Color TextImage = ThemeSettings.ToColor(color);
-			_pnlMain.SetBottomColor(TextImage);
+			_pnlMain.SetBottomColor(ThemeSettings.ToColor(color));
 		}
 	}
 
@@ -355,7 +347,7 @@ public sealed class AppSettings : Form
 	/// Loads the single icon that every list item uses at index 0. When neither the theme folder
 	/// nor the fallback folder holds the file, the image list stays empty and items show no icon.
 	/// </summary>
-	private void CambiarImagenPanel2()
+	private void LoadListIcon()
 	{
 		_updateImages.Images.Clear();
 		string ImagenPath = FindFilePath(ResourceStrings.Get(-2132072660));
@@ -395,28 +387,28 @@ public sealed class AppSettings : Form
 			ListViewGroup lvGroup = new ListViewGroup(grupo);
 			_lv.Groups.Add(lvGroup);
 
-			foreach (UpdateResponseData item2 in updateFiles)
+			foreach (UpdateResponseData update in updateFiles)
 			{
 				string text = string.Empty;
-				string tipo = item2.Tipo;
+				string tipo = update.Tipo;
 				if (tipo == ResourceStrings.Get(-2132070879))
 				{
-					text = item2.Nombre;
+					text = update.Nombre;
 				}
 				else if (tipo == ResourceStrings.Get(-2132072714))
 				{
-					text = string.Format(Translator.GetString(ResourceStrings.Get(-2132070978), ResourceStrings.Get(-2132072818)), item2.Subtitulo);
+					text = string.Format(Translator.GetString(ResourceStrings.Get(-2132070978), ResourceStrings.Get(-2132072818)), update.Subtitulo);
 				}
 
 				item = new ListViewItem(text);
-				item.SubItems.Add(item2.Version);
+				item.SubItems.Add(update.Version);
 
 				item.ImageIndex = 0;
 				item.IndentCount = 1;
 				// Groups[0] is the group added above, because this method only runs once per form,
 				// from the guarded OnUpdateResponse.
 				item.Group = _lv.Groups[0];
-				item.Tag = item2;
+				item.Tag = update;
 
 				_lv.Items.Add(item);
 			}
@@ -469,7 +461,7 @@ public sealed class AppSettings : Form
 		// With no updates, the form closes without recording a check time.
 		if (updateFiles.Count > 0)
 		{
-			CambiarImagenPanel2();
+			LoadListIcon();
 			LoadUpdateList();
 			ToggleOverlay(this, false);
 			// Automatic start needs standalone mode, the unlimited edition and auto-update
