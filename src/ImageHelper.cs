@@ -20,22 +20,21 @@ public static class ImageHelper
 		try
 		{
 			// mix it with a gradient
-			Color color2 = secondColor;
 			Brush brushNormal = new LinearGradientBrush(new Rectangle(0, 0, primaryImage.Width + 10, height),
-														Color.Transparent, color2, LinearGradientMode.Vertical);
+														Color.Transparent, secondColor, LinearGradientMode.Vertical);
 			bitmap.SetResolution(primaryImage.HorizontalResolution, primaryImage.VerticalResolution);
 
 			using (brushNormal)
 			using (var graphic = Graphics.FromImage(bitmap))
 			{
 				// combine images
-				var image1 = (Bitmap)primaryImage;
-				graphic.DrawImage(image1, 0, 0, primaryImage.Width, primaryImage.Height);
+				var original = (Bitmap)primaryImage;
+				graphic.DrawImage(original, 0, 0, primaryImage.Width, primaryImage.Height);
 				// The copy is flipped, so the caller's image stays upright.
-				using (var image2 = (Bitmap)primaryImage.Clone())
+				using (var reflection = (Bitmap)primaryImage.Clone())
 				{
-					image2.RotateFlip(RotateFlipType.Rotate180FlipX);
-					graphic.DrawImage(image2, 0, primaryImage.Height);
+					reflection.RotateFlip(RotateFlipType.Rotate180FlipX);
+					graphic.DrawImage(reflection, 0, primaryImage.Height);
 				}
 
 				graphic.FillRectangle(brushNormal, new Rectangle(0, primaryImage.Height, primaryImage.Width, 100));
@@ -59,11 +58,11 @@ public static class ImageHelper
 			using (Graphics gfx = Graphics.FromImage(image))
 			{
 				gfx.DrawImage(primaryImage, new Rectangle(0, 0, primaryImage.Width, primaryImage.Height));
-				Image im = new Bitmap(secondImage, new Size(primaryImage.Size.Width / 2, primaryImage.Size.Height / 2));
+				Image smallImage = new Bitmap(secondImage, new Size(primaryImage.Size.Width / 2, primaryImage.Size.Height / 2));
 
-				gfx.DrawImage(im, new Rectangle(primaryImage.Width / 2, primaryImage.Height / 2, im.Width, im.Height));
+				gfx.DrawImage(smallImage, new Rectangle(primaryImage.Width / 2, primaryImage.Height / 2, smallImage.Width, smallImage.Height));
 				gfx.Save();
-				im.Dispose();
+				smallImage.Dispose();
 			}
 		}
 		catch
@@ -205,12 +204,12 @@ public static class ImageHelper
 	/// Renders a real CheckBox into a square as tall as its preferred height, then centers that in
 	/// a square of size / 2, e.g. 16 px for size 32.
 	/// </summary>
-	public static Image RenderCheckBoxImage(Color colorControl, int size, bool boolean)
+	public static Image RenderCheckBoxImage(Color backColor, int size, bool isChecked)
 	{
 		CheckBox control = new CheckBox();
 		control.Size = new Size(size / 2, size / 2);
-		control.BackColor = colorControl;
-		control.Checked = boolean;
+		control.BackColor = backColor;
+		control.Checked = isChecked;
 		Bitmap bmp = new Bitmap(control.PreferredSize.Height, control.PreferredSize.Height);
 		control.DrawToBitmap(bmp, new Rectangle(0, 0, control.PreferredSize.Height, control.PreferredSize.Height));
 		control.Dispose();
