@@ -11,22 +11,22 @@ public static class GzipFileArchive
     /// <summary>
     /// Compresses the specified file into a specified file.
     /// </summary>
-    /// <param name="sourceDirectory">Path to source file, that should be compressed.</param>
+    /// <param name="sourceFile">Path to source file, that should be compressed.</param>
     /// <param name="targetFile">Path to target file.</param>
-    public static void CompressFile(string sourceDirectory, string targetFile)
+    public static void CompressFile(string sourceFile, string targetFile)
     {
         // Errors are swallowed, so callers get no signal and must check the target file
         // themselves.
         try
         {
             // Get path to parent directory (store folder with files)
-            if (sourceDirectory[sourceDirectory.Length - 1] == Path.DirectorySeparatorChar)
+            if (sourceFile[sourceFile.Length - 1] == Path.DirectorySeparatorChar)
             {
                 // Drops one trailing separator so the stored sub path does not end with it.
-                sourceDirectory = sourceDirectory.Substring(0, sourceDirectory.Length - 1);
+                sourceFile = sourceFile.Substring(0, sourceFile.Length - 1);
             }
 
-            string parentDirectory = sourceDirectory.Substring(0, sourceDirectory.LastIndexOf(ResourceStrings.yv(-2132071077)));
+            string parentDirectory = sourceFile.Substring(0, sourceFile.LastIndexOf(ResourceStrings.yv(-2132071077)));
 
             // Start of sub path
             int startPosition = parentDirectory[parentDirectory.Length - 1] == Path.DirectorySeparatorChar 
@@ -36,7 +36,7 @@ public static class GzipFileArchive
             GZipStream streamFileTarget = new GZipStream(new FileStream(targetFile, FileMode.Create, FileAccess.Write, FileShare.None), CompressionMode.Compress);
 
             // Store main folder with all
-            string subPath = sourceDirectory.Substring(startPosition);
+            string subPath = sourceFile.Substring(startPosition);
             // The source path is read as a single file, producing one entry named by its sub path.
             WriteEntry(parentDirectory, subPath, streamFileTarget);
 
@@ -153,7 +153,7 @@ public static class GzipFileArchive
         {
             // Read file; one that cannot be read throws before any of its entry is written, so the
             // archive stays aligned and the entry is left out.
-            byte[] file = File.ReadAllBytes(Path.Combine(directory, subPath));
+            byte[] content = File.ReadAllBytes(Path.Combine(directory, subPath));
 
             // Write length of directory name
             char[] directoryNameChars = subPath.ToCharArray();
@@ -167,10 +167,10 @@ public static class GzipFileArchive
             }
 
             // Write file length
-            stream.Write(BitConverter.GetBytes(file.Length), 0, 4);
+            stream.Write(BitConverter.GetBytes(content.Length), 0, 4);
 
             // Write file content
-            stream.Write(file, 0, file.Length);
+            stream.Write(content, 0, content.Length);
         }
         catch {}
     }
