@@ -3,12 +3,12 @@ using System;
 /// <summary>
 /// Carries one boolean flag, false until SetFlag sets it.
 /// </summary>
-public sealed class FlagEventArgs2 : EventArgs
+public sealed class StopRasterizationEventArgs : EventArgs
 {
 	bool _stopRasterization;
 
 	#region .Ctor
-		public FlagEventArgs2() : base()
+		public StopRasterizationEventArgs() : base()
 		{
 		}
 	#endregion
@@ -18,9 +18,9 @@ public sealed class FlagEventArgs2 : EventArgs
 		{
 			return _stopRasterization;
 		}
-		public void SetFlag(bool s)
+		public void SetFlag(bool value)
 		{
-			_stopRasterization = s;
+			_stopRasterization = value;
 		}
 	#endregion
 }
