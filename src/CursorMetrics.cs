@@ -36,15 +36,15 @@ public static class CursorMetrics
     public static int GetCursorHeight(this System.Windows.Forms.Cursor cursor)
     {
         // When the GetIconInfo call fails, the nominal cursor height is returned instead.
-        NativeInterop.NativeBitmapHandles pointsIconInfo = default(NativeInterop.NativeBitmapHandles);
-        bool result = NativeInterop.GetIconInfo(cursor.Handle, ref pointsIconInfo);
+        NativeInterop.NativeBitmapHandles iconInfo = default(NativeInterop.NativeBitmapHandles);
+        bool result = NativeInterop.GetIconInfo(cursor.Handle, ref iconInfo);
 
         if (!result)
         {
             return cursor.Size.Height;
         }
 
-        using (Bitmap maskBitmap = System.Drawing.Image.FromHbitmap(pointsIconInfo.hbmMask))
+        using (Bitmap maskBitmap = System.Drawing.Image.FromHbitmap(iconInfo.hbmMask))
         {
             try
             {
@@ -76,8 +76,8 @@ public static class CursorMetrics
             finally
             {
                 // In finally, so DeleteObject runs on both handles even when LockBits or the scan throws.
-                NativeInterop.DeleteObject(pointsIconInfo.hbmMask);
-                NativeInterop.DeleteObject(pointsIconInfo.hbmColor);
+                NativeInterop.DeleteObject(iconInfo.hbmMask);
+                NativeInterop.DeleteObject(iconInfo.hbmColor);
             }
         } // End using (...)
     }

@@ -52,10 +52,10 @@ public sealed partial class UpdateResponseArgs : EventArgs
 
 
 
-    public void SetMetadata(UpdateMetadata action)
+    public void SetMetadata(UpdateMetadata value)
     {
 
-        metadata = action;
+        metadata = value;
 
     }
 
