@@ -2,8 +2,8 @@ using System;
 using System.Text.RegularExpressions;
 
 /// <summary>
-/// Machine key of the licence file and the path text helpers (006 calls it MachineId, 003
-/// FormHelper).
+/// Machine key of the licence file and the path text helpers (FilePathResolver and FileLocator
+/// use them).
 /// </summary>
 public static class MachineKeyProvider {
     /// <summary>
@@ -32,8 +32,8 @@ public static class MachineKeyProvider {
         return Regex.Replace(text, Regex.Escape(oldText), (newText ?? string.Empty).Replace("$", "$$"), RegexOptions.IgnoreCase);
     }
 
-    // The names 011 AppSettings, LoadingOverlay and 006 BannerHelper give the helpers of 008
-    // ControlHelper: text width in the message box font, the common look, hide/show while built.
+    // The names AppSettings, LoadingOverlay and BannerHelper give the helpers of ControlHelper:
+    // text width in the message box font, the common look, hide/show while built.
     public static int pi(string text, bool bold) { return ControlHelper.GetTextWidth(text, bold); }
     public static void SetStyleForm(System.Windows.Forms.Form form) { ControlHelper.Apply(form); }
     public static void SetStyleForm(System.Windows.Forms.Form form, bool visible) { ControlHelper.SetWindowVisibilityLock(form, visible); }
