@@ -284,7 +284,7 @@ public static class BannerHelper
         #endregion
         #region KillGarbage
         // This runs even when the removal above threw, because it sits outside the try.
-        Diagnostics2.zl();
+        ProcessHelper.CollectGarbage();
         #endregion
     }
     /// <summary>
@@ -550,7 +550,7 @@ public static class BannerHelper
         }
         #endregion
         #region KillGarbage
-        Diagnostics2.zl();
+        ProcessHelper.CollectGarbage();
         #endregion
     }
     /// <summary>

@@ -5,12 +5,12 @@ using System.Windows.Forms;
 
 public static class FileDeleter {
     /// <summary>
-    /// A count of zero proceeds only when zo returns an empty list, and then the process lookup is
+    /// A count of zero proceeds only when FindHoldingPrograms returns an empty list, and then the process lookup is
     /// skipped. A positive count deletes directly. A negative count or any exception gives false.
     /// </summary>
     public static bool Delete(string path, int count) {
         try {
-            if (count == 0 && Diagnostics2.zo(path).Count == count) {
+            if (count == 0 && ProcessHelper.FindHoldingPrograms(path).Count == count) {
                 return Delete(path, false, false, true, null);
             }
             if (count > 0) {
@@ -34,36 +34,36 @@ public static class FileDeleter {
             if (!retried) {
                 // This keeps everything before the last fixed separator. A path without one makes
                 // Substring throw out of this catch.
-                PermissionFixer.sv(path.Substring(0, path.LastIndexOf(ResourceStrings.yv(-2132071077))));
-                FileAttributeHelper.zi(path);
+                PermissionFixer.GrantFullControl(path.Substring(0, path.LastIndexOf(ResourceStrings.yv(-2132071077))));
+                FileAttributeHelper.ClearBlockingAttributes(path);
                 return Delete(path, report, true, processesHandled, processes);
             }
         } catch (FileNotFoundException) {
             return true;
         } catch {
             if (!processesHandled) {
-                processes = Diagnostics2.zp(path);
+                processes = ProcessHelper.StopHoldingProcesses(path);
                 if (processes.Count > 0) {
                     return Delete(path, report, retried, true, processes);
                 }
             }
         }
-        // gf receives the list only after the second attempt, and only when processes were found.
+        // RestartPrograms receives the list only after the second attempt, and only when processes were found.
         if (processesHandled && processes.Count > 0) {
-            Diagnostics2.gf(processes, false);
+            ProcessHelper.RestartPrograms(processes, false);
         }
-        // A report is written only when no retry was taken, for example an IOException where zp
+        // A report is written only when no retry was taken, for example an IOException where StopHoldingProcesses
         // finds no processes.
         if (report && !retried && !processesHandled) {
             ErrorReporter reporter = new ErrorReporter();
-            reporter.yd(Path.GetFileNameWithoutExtension(Application.ExecutablePath), false, CommandBuilder.Severity.Error, CommandBuilder.Category.FileSystem, path, string.Empty);
+            reporter.Report(Path.GetFileNameWithoutExtension(Application.ExecutablePath), false, CommandBuilder.Severity.Error, CommandBuilder.Category.FileSystem, path, string.Empty);
             reporter.Dispose();
         }
         return false;
     }
 
     /// <summary>
-    /// A missing folder counts as deleted. Access errors get one sv pass before a single retry.
+    /// A missing folder counts as deleted. Access errors get one GrantFullControl pass before a single retry.
     /// </summary>
     public static bool Delete(string path, bool report, bool retried) {
         try {
@@ -71,7 +71,7 @@ public static class FileDeleter {
             return true;
         } catch (UnauthorizedAccessException) {
             if (!retried) {
-                PermissionFixer.sv(path);
+                PermissionFixer.GrantFullControl(path);
                 return Delete(path, report, true);
             }
         } catch (DirectoryNotFoundException) {
@@ -80,7 +80,7 @@ public static class FileDeleter {
         }
         if (report && !retried) {
             ErrorReporter reporter = new ErrorReporter();
-            reporter.yd(Path.GetFileNameWithoutExtension(Application.ExecutablePath), false, CommandBuilder.Severity.Warning, CommandBuilder.Category.FileSystem, path, string.Empty);
+            reporter.Report(Path.GetFileNameWithoutExtension(Application.ExecutablePath), false, CommandBuilder.Severity.Warning, CommandBuilder.Category.FileSystem, path, string.Empty);
             reporter.Dispose();
         }
         return false;
@@ -121,32 +121,32 @@ public static class FileDeleter {
     }
 
     public static void Delete(string source, string destination) {
-        NativeInterop.vf(source, destination, NativeInterop.ShellOptions.DelayUntilReboot);
+        NativeInterop.MoveFileEx(source, destination, NativeInterop.ShellOptions.DelayUntilReboot);
     }
 
     public static void Delete(string path) {
-        NativeInterop.vf(path, (string)null, NativeInterop.ShellOptions.DelayUntilReboot);
+        NativeInterop.MoveFileEx(path, null, NativeInterop.ShellOptions.DelayUntilReboot);
     }
 
     /// <summary>
-    /// Success needs both a zero return and xy still zero afterwards.
+    /// Success needs both a zero return and fAnyOperationsAborted still zero afterwards.
     /// </summary>
     public static bool DeleteWithShell(nint ownerHandle, List<string> paths) {
         try {
             NativeInterop.ShellFileOperation operation = default(NativeInterop.ShellFileOperation);
-            operation.xt = ownerHandle;
-            operation.xu = 3u;
-            operation.xv = System.Runtime.InteropServices.Marshal.StringToHGlobalUni(BuildFileList(paths.ToArray()));
-            operation.xw = System.Runtime.InteropServices.Marshal.StringToHGlobalUni(string.Empty);
-            operation.xx = 24641;
-            operation.ya = string.Empty;
-            operation.xy = 0;
-            operation.xz = System.IntPtr.Zero;
-            int result = NativeInterop.vf(ref operation);
+            operation.hwnd = ownerHandle;
+            operation.wFunc = 3u;
+            operation.pFrom = System.Runtime.InteropServices.Marshal.StringToHGlobalUni(BuildFileList(paths.ToArray()));
+            operation.pTo = System.Runtime.InteropServices.Marshal.StringToHGlobalUni(string.Empty);
+            operation.fFlags = 24641;
+            operation.lpszProgressTitle = string.Empty;
+            operation.fAnyOperationsAborted = 0;
+            operation.hNameMappings = System.IntPtr.Zero;
+            int result = NativeInterop.SHFileOperation(ref operation);
             // The two lists were copied to native memory above; free them once the call is done.
-            System.Runtime.InteropServices.Marshal.FreeHGlobal(operation.xv);
-            System.Runtime.InteropServices.Marshal.FreeHGlobal(operation.xw);
-            if (result == 0 && operation.xy == 0) {
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(operation.pFrom);
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(operation.pTo);
+            if (result == 0 && operation.fAnyOperationsAborted == 0) {
                 return true;
             }
         } catch {
