@@ -1,4 +1,4 @@
-// Stand-in for the hidden-string table ClzEnvLangResDir that 006 IniFile reads (PLAN.md §3): no
+// Stand-in for the hidden-string table ClzEnvLangResDir that IniFile reads (PLAN.md §3): no
 // text is decoded; every field holds its own name.
 
 internal static class ClzEnvLangResDir

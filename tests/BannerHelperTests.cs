@@ -3,7 +3,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
-// 006 BannerHelper: the banner over a host control, which it may build from a worker thread.
+// BannerHelper: the banner over a host control, which it may build from a worker thread.
 public class BannerHelperTests
 {
     // From a worker thread the four parts join the host, are laid out around its centre and

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using Xunit;
 
-// 011's data helpers that no screen reaches yet: the SQLite layer (SqliteDatabase) and the folder
+// The updater's data helpers that no screen reaches yet: the SQLite layer (SqliteDatabase) and the folder
 // archive (GzipFileArchive), called as their future callers would.
 public class DataHelperTests
 {

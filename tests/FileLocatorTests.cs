@@ -3,8 +3,8 @@ using System.IO;
 using System.Runtime.InteropServices.ComTypes;
 using Xunit;
 
-// The file checks of 003 FileLocator and its twin 006 FilePathResolver, and 003's file-time
-// join: no screen calls these yet.
+// The file checks of FileLocator and its twin FilePathResolver, and the FileTimeExtensions
+// file-time join: no screen calls these yet.
 public class FileLocatorTests
 {
     [Fact]

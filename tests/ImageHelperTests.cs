@@ -4,7 +4,7 @@ using System.IO;
 using System.Runtime.InteropServices;
 using Xunit;
 
-// 011 ImageHelper's drawing helpers that no screen calls yet: the reflection leaves the caller's
+// ImageHelper's drawing helpers that no screen calls yet: the reflection leaves the caller's
 // image as it was, and a palette image is copied with its own colours.
 public class ImageHelperTests
 {

@@ -10,7 +10,7 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 using Xunit;
 
-// The main window (MainForm, 010) behind the install check of its base window: it is built the
+// The main window (MainForm) behind the install check of its base window: it is built the
 // way Main does after its start guard, and loads the way Main_Form_Load does after ApplyWindowStyle
 // (whose first step is the check). Its data are registry keys and storage-folder entries made under
 // the code's token names while the window is up.

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.IO;
 using Xunit;
 
-// The updater (011 AppSettings) against the stand-in update server (stubs/UpdateServer). Started
+// The updater (AppSettings) against the stand-in update server (stubs/UpdateServer). Started
 // as its users start it, it ends at its company-name checks; the jobs behind them run in the test
 // host tests/AppSettingsHost, which builds the same dialog without the checks. The settings files,
 // the work folder and the started program sit beside the host's folder under the names the

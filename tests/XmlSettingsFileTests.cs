@@ -2,7 +2,7 @@ using System.IO;
 using System.Xml;
 using Xunit;
 
-// 006 XmlSettingsFile: values saved as text under their element path.
+// XmlSettingsFile: values saved as text under their element path.
 public class XmlSettingsFileTests
 {
     // A value with markup characters is saved as written, in an existing node or under a new parent.

@@ -1,4 +1,4 @@
-// Stand-in for the update server that 011 UpdateService asks. It serves one folder over HTTP on
+// Stand-in for the update server that UpdateService asks. It serves one folder over HTTP on
 // 127.0.0.1 and prints its address (http://127.0.0.1:PORT/) once it listens:
 //     mono UpdateServer.exe FOLDER [PORT]
 // GET /NAME.xml answers the manifest FOLDER/NAME.xml of the program NAME with the licence record
