@@ -211,34 +211,34 @@ public static partial class LoadingOverlay
             // defaults.
             if (mode == OverlayMode.messageBoxMode) //messageBox settings
             {
-                string setting = AppSettings.ColorSettings.tn(ResourceStrings.yv(-2132073823));
+                string setting = AppSettings.ColorSettings.ReadValue(ResourceStrings.yv(-2132073823));
                 if (!string.IsNullOrEmpty(setting))
                 {
-                    backColor = AppSettings.ColorSettings.aax(setting);
+                    backColor = AppSettings.ColorSettings.ConvertFromHTML(setting);
                     borderColor = backColor;
                 }
-                setting = AppSettings.ColorSettings.tn(ResourceStrings.yv(-2132073897));
+                setting = AppSettings.ColorSettings.ReadValue(ResourceStrings.yv(-2132073897));
                 if (!string.IsNullOrEmpty(setting))
                 {
-                    foreColor = AppSettings.ColorSettings.aax(setting);
+                    foreColor = AppSettings.ColorSettings.ConvertFromHTML(setting);
                 }
             } // nav and button settings
             else if (mode == OverlayMode.NavAndButtonMode)
             {
-                string setting = AppSettings.ColorSettings.tn(ResourceStrings.yv(-2132072580));
+                string setting = AppSettings.ColorSettings.ReadValue(ResourceStrings.yv(-2132072580));
                 if (!string.IsNullOrEmpty(setting))
                 {
-                    backColor = AppSettings.ColorSettings.aax(setting);
+                    backColor = AppSettings.ColorSettings.ConvertFromHTML(setting);
                 }
-                setting = AppSettings.ColorSettings.tn(ResourceStrings.yv(-2132073979));
+                setting = AppSettings.ColorSettings.ReadValue(ResourceStrings.yv(-2132073979));
                 if (!string.IsNullOrEmpty(setting))
                 {
-                    borderColor = AppSettings.ColorSettings.aax(setting);
+                    borderColor = AppSettings.ColorSettings.ConvertFromHTML(setting);
                 }
-                setting = AppSettings.ColorSettings.tn(ResourceStrings.yv(-2132072699));
+                setting = AppSettings.ColorSettings.ReadValue(ResourceStrings.yv(-2132072699));
                 if (!string.IsNullOrEmpty(setting))
                 {
-                    foreColor = AppSettings.ColorSettings.aax(setting);
+                    foreColor = AppSettings.ColorSettings.ConvertFromHTML(setting);
                 }
             }
             frame = new BorderColorLabel();
@@ -336,34 +336,34 @@ public static partial class LoadingOverlay
             string tag = ResourceStrings.yv(-2132068693);
             if (mode == OverlayMode.messageBoxMode) //messageBox settings
             {
-                string setting = AppSettings.ColorSettings.tn(ResourceStrings.yv(-2132073823));
+                string setting = AppSettings.ColorSettings.ReadValue(ResourceStrings.yv(-2132073823));
                 if (!string.IsNullOrEmpty(setting))
                 {
-                    backColor = AppSettings.ColorSettings.aax(setting);
+                    backColor = AppSettings.ColorSettings.ConvertFromHTML(setting);
                     borderColor = backColor;
                 }
-                setting = AppSettings.ColorSettings.tn(ResourceStrings.yv(-2132073897));
+                setting = AppSettings.ColorSettings.ReadValue(ResourceStrings.yv(-2132073897));
                 if (!string.IsNullOrEmpty(setting))
                 {
-                    foreColor = AppSettings.ColorSettings.aax(setting);
+                    foreColor = AppSettings.ColorSettings.ConvertFromHTML(setting);
                 }
             } // nav and button settings
             else if (mode == OverlayMode.NavAndButtonMode)
             {
-                string setting = AppSettings.ColorSettings.tn(ResourceStrings.yv(-2132072580));
+                string setting = AppSettings.ColorSettings.ReadValue(ResourceStrings.yv(-2132072580));
                 if (!string.IsNullOrEmpty(setting))
                 {
-                    backColor = AppSettings.ColorSettings.aax(setting);
+                    backColor = AppSettings.ColorSettings.ConvertFromHTML(setting);
                 }
-                setting = AppSettings.ColorSettings.tn(ResourceStrings.yv(-2132073979));
+                setting = AppSettings.ColorSettings.ReadValue(ResourceStrings.yv(-2132073979));
                 if (!string.IsNullOrEmpty(setting))
                 {
-                    borderColor = AppSettings.ColorSettings.aax(setting);
+                    borderColor = AppSettings.ColorSettings.ConvertFromHTML(setting);
                 }
-                setting = AppSettings.ColorSettings.tn(ResourceStrings.yv(-2132072699));
+                setting = AppSettings.ColorSettings.ReadValue(ResourceStrings.yv(-2132072699));
                 if (!string.IsNullOrEmpty(setting))
                 {
-                    foreColor = AppSettings.ColorSettings.aax(setting);
+                    foreColor = AppSettings.ColorSettings.ConvertFromHTML(setting);
                 }
             }
             frame = new BorderColorLabel();

@@ -47,8 +47,6 @@ public sealed class SettingsStore : IDisposable
     public Color FixColorFromString(string text) { return ConvertFromHTML(text); }
     public Color getColorFromString(string text) { return ConvertFromHTML(text); }
     public Color ToColor(string text) { return ConvertFromHTML(text); }
-    public string tn(string key) { return ReadValue(key); }
-    public Color aax(string text) { return ConvertFromHTML(text); }
     public string GetSetting(string key) { return ReadValue(key); }
     public string GetThemeValue(string key) { return ReadValue(key); }
     public string GetCode(string key) { return ReadValue(key); }
