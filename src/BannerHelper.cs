@@ -298,7 +298,7 @@ public static class BannerHelper
             // The 10-pixel border is used both as the outer padding and as the gap between parts.
             int MessageBorder = 10;
             // The caption keeps its height and takes its width from the measured text.
-            RCaption.Size = new Size(MachineKeyProvider.pi(RCaption.Text, false), RCaption.Size.Height);
+            RCaption.Size = new Size(ControlHelper.GetTextWidth(RCaption.Text, false), RCaption.Size.Height);
             // The frame is never narrower than the top line plus padding on both sides: 257 + 20 =
             // 277.
             RFrame.MinimumSize = new Size(RPictureUpperLine.Size.Width + (MessageBorder * 2), RFrame.Size.Height);
@@ -564,7 +564,7 @@ public static class BannerHelper
             // This has the same geometry as the UserControl overload. Keep the two in step when
             // changing either.
             int MessageBorder = 10;
-            RCaption.Size = new Size(MachineKeyProvider.pi(RCaption.Text, false), RCaption.Size.Height);
+            RCaption.Size = new Size(ControlHelper.GetTextWidth(RCaption.Text, false), RCaption.Size.Height);
             RFrame.MinimumSize = new Size(RPictureUpperLine.Size.Width + (MessageBorder * 2), RFrame.Size.Height);
             RFrame.Size = new Size((MessageBorder + RPictureImage.Size.Width + MessageBorder + RCaption.Size.Width + MessageBorder),
                 (MessageBorder + RPictureImage.Size.Height + MessageBorder + RPictureUpperLine.Size.Height + MessageBorder));

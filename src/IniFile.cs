@@ -336,7 +336,6 @@ public sealed class IniFile : IDisposable
     public string Read() { return ReadAll(); }
     public void Write(string section, string key, string value) { WriteValue(section, key, value); }
     public string GetValue(string section, string key) { return ReadValue(section, key); }
-    public string di(string section, string key) { return ReadValue(section, key); }
     public string Value(string section, string key) { return ReadValue(section, key); }
     public void Value(string section, string key, string value) { WriteValue(section, key, value); }
     public void Dispose()

@@ -83,7 +83,7 @@ public static partial class LoadingOverlay
         try
         {
             int margin = 10;
-            messageLabel.Size = new Size(MachineKeyProvider.pi(messageLabel.Text, false), messageLabel.Size.Height);
+            messageLabel.Size = new Size(ControlHelper.GetTextWidth(messageLabel.Text, false), messageLabel.Size.Height);
             // MinimumSize is set before Size, so the new Size is clamped to it. The box is never
             // narrower than the banner plus 10 on each side (257 + 20 = 277), and never shorter
             // than it was before this call.
@@ -165,7 +165,7 @@ public static partial class LoadingOverlay
         try
         {
             int margin = 10;
-            messageLabel.Size = new Size(MachineKeyProvider.pi(messageLabel.Text, false), messageLabel.Size.Height);
+            messageLabel.Size = new Size(ControlHelper.GetTextWidth(messageLabel.Text, false), messageLabel.Size.Height);
             frame.MinimumSize = new Size(banner.Size.Width + margin * 2, frame.Size.Height);
             frame.Size = new Size(margin + imageBox.Size.Width + margin + messageLabel.Size.Width + margin, margin + imageBox.Size.Height + margin + banner.Size.Height + margin);
             frame.Location = new Point(host.ClientSize.Width / 2 - frame.Size.Width / 2, host.ClientSize.Height / 2 - frame.Size.Height / 2 - AppSettings.OverlayOffsetY / 2);

@@ -33,8 +33,7 @@ public static class MachineKeyProvider {
     }
 
     // The names AppSettings, LoadingOverlay and BannerHelper give the helpers of ControlHelper:
-    // text width in the message box font, the common look, hide/show while built.
-    public static int pi(string text, bool bold) { return ControlHelper.GetTextWidth(text, bold); }
+    // the common look, hide/show while built.
     public static void SetStyleForm(System.Windows.Forms.Form form) { ControlHelper.Apply(form); }
     public static void SetStyleForm(System.Windows.Forms.Form form, bool visible) { ControlHelper.SetWindowVisibilityLock(form, visible); }
 }

@@ -16,7 +16,7 @@ public sealed class SettingsStore : IDisposable
         string result = string.Empty;
         try
         {
-            result = store.di(@"__n36ce50187cd18637086a1642", key);
+            result = store.ReadValue(@"__n36ce50187cd18637086a1642", key);
         }
         catch { }
         return result;
