@@ -28,7 +28,7 @@ public sealed class AppListForm : Form
     private Label labelVersion;
     private ColorBorderLabel title;
     private Label labelDesc;
-    private Label l1;
+    private Label labelEdition;
     public readonly string Identifier = Strs.rennenoKHA;
     public static int IconSize = 32;
     public static readonly int BaseSize = 48;
@@ -76,7 +76,7 @@ public sealed class AppListForm : Form
         }
         catch { }
 
-        // l1 is written from this background thread. That relies on
+        // labelEdition is written from this background thread. That relies on
         // CheckForIllegalCrossThreadCalls being set false in Initialization. IsBackground keeps
         // the thread from holding the process open.
         Thread EditionThread = new Thread(iconchkThread) { IsBackground = true };
@@ -154,7 +154,7 @@ public sealed class AppListForm : Form
         }
     }
     /// <summary>
-    /// Any edition level not listed falls through to "Unknown". l1 is re-enabled here after
+    /// Any edition level not listed falls through to "Unknown". labelEdition is re-enabled here after
     /// SetLanguage disabled it while it showed "Checking".
     /// </summary>
     void iconchk()
@@ -162,25 +162,25 @@ public sealed class AppListForm : Form
         Edition = LicenseStorage.Load().Kind;
         if (Edition == LicenseStorage.LicenseKind.Personal)
         {
-            l1.Text = Translator.toArabicMessageBox("Label", "Icons Info") + "  :  " + Translator.toArabicMessageBox("Label", "Exists");
+            labelEdition.Text = Translator.toArabicMessageBox("Label", "Icons Info") + "  :  " + Translator.toArabicMessageBox("Label", "Exists");
         }
         else if (Edition == LicenseStorage.LicenseKind.Standard)
         {
-            l1.Text = Translator.toArabicMessageBox("Label", "Icons Info") + "  :  " + Translator.toArabicMessageBox("Label", "External");
+            labelEdition.Text = Translator.toArabicMessageBox("Label", "Icons Info") + "  :  " + Translator.toArabicMessageBox("Label", "External");
         }
         else if (Edition == LicenseStorage.LicenseKind.Professional)
         {
-            l1.Text = Translator.toArabicMessageBox("Label", "Icons Info") + "  :  " + Translator.toArabicMessageBox("Label", "Both");
+            labelEdition.Text = Translator.toArabicMessageBox("Label", "Icons Info") + "  :  " + Translator.toArabicMessageBox("Label", "Both");
         }
         else if (Edition == LicenseStorage.LicenseKind.Enterprise)
         {
-            l1.Text = Translator.toArabicMessageBox("Label", "Icons Info") + "  :  " + Translator.toArabicMessageBox("Label", "Internal");
+            labelEdition.Text = Translator.toArabicMessageBox("Label", "Icons Info") + "  :  " + Translator.toArabicMessageBox("Label", "Internal");
         }
         else
         {
-            l1.Text = Translator.toArabicMessageBox("Label", "Icons Info") + "  :  " + Translator.toArabicMessageBox("Label", "Unknown");
+            labelEdition.Text = Translator.toArabicMessageBox("Label", "Icons Info") + "  :  " + Translator.toArabicMessageBox("Label", "Unknown");
         }
-        l1.Enabled = true;
+        labelEdition.Enabled = true;
     }
     /// <summary>
     /// Every theme key is optional. A missing or empty value keeps the colour set in
@@ -208,7 +208,7 @@ public sealed class AppListForm : Form
             this.labelVersion.BackColor = color;
             this.labelProductName.BackColor = color;
             this.labelDesc.BackColor = color;
-            this.l1.BackColor = color;
+            this.labelEdition.BackColor = color;
         }
         colorText = Theme.ReadValue("General");
         if (!string.IsNullOrEmpty(colorText))
@@ -292,19 +292,19 @@ public sealed class AppListForm : Form
             this.Size = new Size(screenBounds.Width, this.Size.Height);
         }
         this.labelVersion.Font = new Font(this.labelVersion.Font.FontFamily, this.labelVersion.Font.Size + 0.02f, this.labelVersion.Font.Style);
-        // The labels are stacked top to bottom in order: version, product name, l1. Each one's Y
+        // The labels are stacked top to bottom in order: version, product name, labelEdition. Each one's Y
         // depends on the height set just before it.
         int labelHeight = this.labelVersion.Text.GetPaddedTextHeight(this.labelVersion.Size.Width, 7, false);
         this.labelVersion.Size = new Size(this.labelVersion.Size.Width, labelHeight);
         labelHeight = this.labelProductName.Text.GetPaddedTextHeight(this.labelProductName.Size.Width, 7, false);
         this.labelProductName.Size = new Size(this.labelProductName.Size.Width, labelHeight);
         this.labelProductName.Location = new Point(this.labelVersion.Location.X, this.labelVersion.Location.Y + this.labelVersion.Size.Height);
-        labelHeight = this.l1.Text.GetPaddedTextHeight(this.l1.Size.Width, 7, false);
-        this.l1.Size = new Size(this.l1.Size.Width, labelHeight);
-        this.l1.Location = new Point(this.labelProductName.Location.X, this.labelProductName.Location.Y + this.labelProductName.Size.Height);
-        // The list container sits 2 pixels below l1. The list is inset 1 pixel inside its border,
+        labelHeight = this.labelEdition.Text.GetPaddedTextHeight(this.labelEdition.Size.Width, 7, false);
+        this.labelEdition.Size = new Size(this.labelEdition.Size.Width, labelHeight);
+        this.labelEdition.Location = new Point(this.labelProductName.Location.X, this.labelProductName.Location.Y + this.labelProductName.Size.Height);
+        // The list container sits 2 pixels below labelEdition. The list is inset 1 pixel inside its border,
         // and the description sits 4 pixels below the container.
-        this.listFrame.Location = new Point(this.l1.Location.X, this.l1.Location.Y + this.l1.Size.Height + 2);
+        this.listFrame.Location = new Point(this.labelEdition.Location.X, this.labelEdition.Location.Y + this.labelEdition.Size.Height + 2);
         this.appList.Location = new Point(this.listFrame.Location.X + 1, this.listFrame.Location.Y + 1);
         this.labelDesc.Location = new Point(this.listFrame.Location.X, this.listFrame.Location.Y + this.listFrame.Size.Height + 4);
         // panelBox starts below the title, so its height subtracts the title height and ends 2
@@ -319,8 +319,8 @@ public sealed class AppListForm : Form
         this.labelDesc.Text = Translator.toArabicMessageBox("Label", "Developed In Hail City, Ha'il Region, Saudi Arabia");
         // This appends to the designer text, so calling it a second time would repeat the suffix.
         this.labelProductName.Text = this.labelProductName.Text + "  :  " + Translator.toArabicMessageBox("Label", "Personal Use - 64 Bit");
-        this.l1.Text = Translator.toArabicMessageBox("Label", "Icons Info") + "  :  " + Translator.toArabicMessageBox("Label", "Checking");
-        this.l1.Enabled = false;
+        this.labelEdition.Text = Translator.toArabicMessageBox("Label", "Icons Info") + "  :  " + Translator.toArabicMessageBox("Label", "Checking");
+        this.labelEdition.Enabled = false;
         if (Environment.Is64BitOperatingSystem)
         {
             this.labelVersion.Text = this.labelVersion.Text + "  -  " + Translator.toArabicMessageBox("Label", "Windows 64 bit");
@@ -448,7 +448,7 @@ public sealed class AppListForm : Form
         this.labelProductName = new System.Windows.Forms.Label();
         this.labelVersion = new System.Windows.Forms.Label();
         this.labelDesc = new System.Windows.Forms.Label();
-        this.l1 = new System.Windows.Forms.Label();
+        this.labelEdition = new System.Windows.Forms.Label();
         this.appList = new AppListView();
         this.listFrame = new ColorBorderLabel();
         this.title = new ColorBorderLabel();
@@ -516,19 +516,19 @@ public sealed class AppListForm : Form
         this.labelDesc.Text = resources.GetString("svrlbl.Text");
         this.labelDesc.UseMnemonic = false;
         // 
-        // l1
+        // labelEdition
         // 
-        this.l1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+        this.labelEdition.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-        this.l1.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-        this.l1.Location = new System.Drawing.Point(16, 98);
-        this.l1.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
-        this.l1.Name = "l1";
-        this.l1.Size = new System.Drawing.Size(652, 27);
-        this.l1.TabIndex = 59;
-        this.l1.Text = "l1";
-        this.l1.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-        this.l1.UseMnemonic = false;
+        this.labelEdition.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+        this.labelEdition.Location = new System.Drawing.Point(16, 98);
+        this.labelEdition.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+        this.labelEdition.Name = "l1";
+        this.labelEdition.Size = new System.Drawing.Size(652, 27);
+        this.labelEdition.TabIndex = 59;
+        this.labelEdition.Text = "l1";
+        this.labelEdition.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+        this.labelEdition.UseMnemonic = false;
         // 
         // appList
         // 
@@ -609,7 +609,7 @@ public sealed class AppListForm : Form
         this.AutoScaleDimensions = new System.Drawing.SizeF(8F, 16F);
         this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
         this.ClientSize = new System.Drawing.Size(685, 545);
-        this.Controls.Add(this.l1);
+        this.Controls.Add(this.labelEdition);
         this.Controls.Add(this.labelDesc);
         this.Controls.Add(this.labelProductName);
         this.Controls.Add(this.labelVersion);

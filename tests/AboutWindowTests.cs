@@ -82,7 +82,7 @@ public class AboutWindowTests
         Run(dir, "parts ar-SA", out var report);
         Assert.Equal("AR about", report["form.Text"].Single());
         Assert.Equal("AR title", report["title"].Single());
-        Assert.Equal("Icons Info  :  AR checking", report["l1"].Single());
+        Assert.Equal("Icons Info  :  AR checking", report["labelEdition"].Single());
         Assert.Equal("OK", report["buttonOK"].Single());
         Assert.Equal("True", report["HasLocale"].Single());
     }
